@@ -1,0 +1,25 @@
+using System.Data;
+
+namespace Automotive.Services
+{
+	public class VehicleOffersServices
+	{
+		/// <summary>
+		/// Passes the data-layer table straight through.
+		/// </summary>
+		public static DataTable GetVehicleOffers(int idBusinessOpportunity)
+		{
+			DataTable dt = Automotive.DataLayer.VehicleOffersDataLayer.GetVehicleOffers(idBusinessOpportunity);
+
+			return dt;
+		}
+
+		public static int GetIdDevelopmentLine(int idProduct)
+		{
+			// Returns -1 when the model has no matching row.
+			int idDevelopmentLine = Automotive.DataLayer.VehicleOffersDataLayer.GetIdDevelopmentLine(idProduct);
+
+			return idDevelopmentLine;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Data;
+
+namespace Automotive.Services
+{
+	public class VehicleServices
+	{
+		public static DataTable GetVehiclesForCustomer(Guid idContact)
+		{
+			// Passes the data-layer table straight through, without filtering.
+			DataTable dt = Automotive.DataLayer.VehicleDataLayer.GetVehiclesForCustomer(idContact);
+
+			return dt;
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using ASPNetPortal;
+
+namespace CallCentrum.Services
+{
+    public class CommonServices
+    {
+        #region Public properties
+
+        public static string UrlToPhoneList
+        {
+            get
+            {
+                // The setting is read on every access and is not cached.
+                string result = Functions.GetStringFromAppSettings("UrlToPhoneList");
+                return result;
+            }
+        }
+
+        public static string ConnectionString
+        {
+            get
+            {
+                string result = Functions.GetStringFromAppSettings("ConnectionString");
+                return result;
+            }
+        }
+
+        public static int NumberOfQuestionsInForm
+        {
+            // These limits are fixed in code, not read from settings, so changing them needs a
+            // rebuild.
+            get { return 50; }
+        }
+
+        public static int NumberOfResponsesInQuestion
+        {
+            get { return 15; }
+        }
+
+        #endregion
+    }
+}

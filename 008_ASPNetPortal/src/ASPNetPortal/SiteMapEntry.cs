@@ -1,0 +1,9 @@
+namespace ASPNetPortal {
+  public class SiteMapEntry  {
+    public string URL;
+    public string Text;
+    public string Target;
+    public string ID;
+    
+  }
+}

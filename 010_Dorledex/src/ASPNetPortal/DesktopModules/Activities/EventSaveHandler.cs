@@ -1,0 +1,6 @@
+namespace ASPNetPortal.DesktopModules.Activities
+{
+  using System;
+
+  public delegate void EventSaveHandler(object sender, EventArgs e);
+}

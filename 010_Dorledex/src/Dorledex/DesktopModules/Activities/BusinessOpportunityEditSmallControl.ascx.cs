@@ -1,0 +1,36 @@
+using System;
+
+using Ixleria.Torlafen.Activities.Web;
+
+namespace Dorledex.DesktopModules.Activities
+{
+	/// <summary>
+	///		Summary description for BusinessOpportunityEditSmallControl.
+	/// </summary>
+	public abstract class BusinessOpportunityEditSmallControl : BusinessOpportunityEditControl
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		Required method for Designer support - do not modify
+		///		the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

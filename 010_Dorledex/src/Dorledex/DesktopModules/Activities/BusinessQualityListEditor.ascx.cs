@@ -1,0 +1,43 @@
+using System;
+using System.ComponentModel;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using ASPNetPortal;
+
+namespace Dorledex.DesktopModules.Activities
+{	
+	/// <summary>
+	///		Summary description for BusinessQualityListEditor.
+	/// </summary>
+	public class BusinessQualityListEditor : System.Web.UI.UserControl
+	{
+		#region Page Load
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+		#endregion
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+
+			base.OnInit (e);
+		}
+		
+		/// <summary>
+		///		Required method for Designer support - do not modify
+		///		the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+
+		
+	}
+}

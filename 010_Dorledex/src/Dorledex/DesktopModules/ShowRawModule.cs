@@ -1,0 +1,7 @@
+namespace Dorledex.DesktopModules
+{
+	public class ShowRawModule : Coral.DesktopModules.ShowRawModule
+	{
+		public ShowRawModule() {}	
+	}
+}

@@ -1,0 +1,8 @@
+namespace Dorledex
+{
+	using ASPNetPortal;
+
+	public abstract class Cultures : ASPNetPortal.Cultures
+	{
+	}
+}

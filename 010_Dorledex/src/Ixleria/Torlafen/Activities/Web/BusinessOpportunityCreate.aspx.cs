@@ -1,0 +1,43 @@
+namespace Ixleria.Torlafen.Activities.Web
+{
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using System.Web.UI;
+
+	/// <summary>
+	/// Summary description for BusinessOpportunityCreate..
+	/// </summary>
+	public class BusinessOpportunityCreate : BusinessOpportunityEdit
+	{
+		
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+
+		}
+
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			// The base OnInit also wires the inherited Page_Load, so the edit control's setup
+			// still runs here.
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		Required method for Designer support - do not modify
+		///		the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

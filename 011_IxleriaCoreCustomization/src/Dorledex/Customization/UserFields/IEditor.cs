@@ -1,0 +1,11 @@
+namespace Dorledex.Customization.UserFields
+{
+	public interface IEditor
+	{
+		object ControlValue
+		{
+			get;
+			set;
+		}
+	}
+}

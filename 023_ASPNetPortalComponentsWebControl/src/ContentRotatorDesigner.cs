@@ -1,0 +1,45 @@
+using System;
+using System.Design;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.Design;
+
+using ASPNetPortal.Components.WebControls;
+
+namespace ASPNetPortal.Components.WebControls
+{
+	/// <summary>
+	/// Designer-Klasse für das ContentRotatorControl.
+	/// </summary>
+	public class ContentRotatorDesigner : ControlDesigner
+	{
+    public override string GetDesignTimeHtml()
+    {
+      // Base design-time output is returned unchanged.
+      string retStr = base.GetDesignTimeHtml();
+      return retStr;
+
+    }
+
+    /// <summary>
+    /// Item does not override ToString, so the persisted inner content is the Item type name, not
+    /// element markup.
+    /// </summary>
+    public override string GetPersistInnerHtml()
+    {
+      Item Item = new Item();
+      Item.ChangedControl = "Test";
+      return Item.ToString();
+    }
+
+	  /// <summary>
+	  /// Writes to the console only; base change handling is not called.
+	  /// </summary>
+	  public override void OnComponentChanged(object _sender, ComponentChangedEventArgs _ce)
+	  {
+	    Console.WriteLine("OnChange {0}", _ce.ToString());
+	  }
+  }
+}
