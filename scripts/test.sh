@@ -1,6 +1,8 @@
 #!/bin/bash
-# Builds everything, starts what the tests need and runs the tests.
+# Builds everything, starts what the tests need (MariaDB and the SQL Server stand-in) and runs the tests.
 set -e
 cd "$(dirname "$0")/.."
 dotnet build Dorledex.sln -v q -clp:NoSummary
+bash scripts/services.sh start
+trap 'bash scripts/services.sh stop' EXIT
 dotnet test tests/Tests.csproj --no-build

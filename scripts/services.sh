@@ -1,0 +1,73 @@
+#!/bin/bash
+# Starts and stops the services the program needs on this machine: MariaDB (127.0.0.1:3307, data
+# in run/mariadb, database crm loaded fresh from db/*.sql) and the SQL Server stand-in
+# (stubs/SqlServer/bin/SqlServer.exe, TDS on 127.0.0.1:14330). Usage: scripts/services.sh start|stop
+set -e
+ROOT="$(cd "$(dirname "$0")/.." && pwd)"
+RUN="$ROOT/run"
+DATA="$RUN/mariadb"
+SOCK="$RUN/mariadb.sock"
+DBPORT=3307
+TDSPORT=14330
+
+wait_port() { # port seconds
+    for i in $(seq 1 $(( $2 * 5 ))); do
+        (exec 3<>/dev/tcp/127.0.0.1/$1) 2>/dev/null && return 0
+        sleep 0.2
+    done
+    return 1
+}
+
+stop_pid() { # pidfile
+    [ -f "$1" ] || return 0
+    local pid; pid=$(cat "$1")
+    if kill -0 "$pid" 2>/dev/null; then
+        kill "$pid"
+        for i in $(seq 1 100); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+        kill -0 "$pid" 2>/dev/null && kill -9 "$pid"
+    fi
+    rm -f "$1"
+}
+
+start() {
+    mkdir -p "$RUN"
+    stop_pid "$RUN/sqlserver.pid"
+    if ! [ -f "$RUN/mariadb.pid" ] || ! kill -0 "$(cat "$RUN/mariadb.pid")" 2>/dev/null; then
+        if [ ! -d "$DATA/mysql" ]; then
+            rm -rf "$DATA"
+            mariadb-install-db --no-defaults --user="$(id -un)" --datadir="$DATA" --lower-case-table-names=1 \
+                --auth-root-authentication-method=normal --skip-test-db > "$RUN/mariadb-install.log" 2>&1
+        fi
+        mariadbd --no-defaults --user="$(id -un)" --datadir="$DATA" --bind-address=127.0.0.1 \
+            --port=$DBPORT --socket="$SOCK" --pid-file="$RUN/mariadb.pid" --skip-name-resolve \
+            --log-error="$RUN/mariadb.log" --character-set-server=utf8mb4 \
+            --collation-server=utf8mb4_unicode_ci --lower-case-table-names=1 > /dev/null 2>&1 &
+        for i in $(seq 1 150); do
+            mariadb --no-defaults --default-character-set=utf8mb4 -S "$SOCK" -uroot -e 'SELECT 1' >/dev/null 2>&1 && break
+            sleep 0.2
+        done
+        mariadb --no-defaults --default-character-set=utf8mb4 -S "$SOCK" -uroot -e 'SELECT 1' >/dev/null || { echo "MariaDB did not start, see $RUN/mariadb.log" >&2; exit 1; }
+    fi
+    mariadb --no-defaults --default-character-set=utf8mb4 -S "$SOCK" -uroot -e 'DROP DATABASE IF EXISTS crm; CREATE DATABASE crm CHARACTER SET utf8mb4 COLLATE utf8mb4_unicode_ci;'
+    for f in "$ROOT"/db/*.sql; do
+        [ -e "$f" ] || continue
+        mariadb --no-defaults --default-character-set=utf8mb4 -S "$SOCK" -uroot crm < "$f" || { echo "loading $f failed" >&2; exit 1; }
+    done
+    EXE="$ROOT/stubs/SqlServer/bin/SqlServer.exe"
+    [ -f "$EXE" ] || { echo "$EXE is missing: build stubs/SqlServer/SqlServer.csproj first" >&2; exit 1; }
+    nohup mono "$EXE" > "$RUN/sqlserver.log" 2>&1 &
+    echo $! > "$RUN/sqlserver.pid"
+    wait_port $TDSPORT 30 || { echo "the SQL Server stand-in did not start, see $RUN/sqlserver.log" >&2; exit 1; }
+    echo "MariaDB on 127.0.0.1:$DBPORT, SQL Server stand-in on 127.0.0.1:$TDSPORT"
+}
+
+stop() {
+    stop_pid "$RUN/sqlserver.pid"
+    stop_pid "$RUN/mariadb.pid"
+}
+
+case "$1" in
+    start) start ;;
+    stop) stop ;;
+    *) echo "usage: $0 start|stop" >&2; exit 2 ;;
+esac
