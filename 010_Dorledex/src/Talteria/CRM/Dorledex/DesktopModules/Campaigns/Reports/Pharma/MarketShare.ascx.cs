@@ -12,6 +12,7 @@ using System.Data.SqlClient;
 using ASPNetPortal;
 using ASPNetPortal.Components;
 using ASPNetPortal.Components.WebControls;
+using _ = ASPNetPortal._; // both namespaces above hold a class _; the static _.__ is ASPNetPortal._
 using Talteria.CRM.Dorledex.MapService;
 using Talteria.CRM.Core.Licensing;
 
