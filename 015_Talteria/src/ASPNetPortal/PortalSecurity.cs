@@ -498,7 +498,17 @@ namespace ASPNetPortal
             SalesBoss = 1009,
 
             Representantive = 1010,
-            CentralWorker = 1011
+            CentralWorker = 1011,
+
+            // names used by other parts for the roles above
+            Admin = SystemAdmin, Admins = SystemAdmin, Administrator = SystemAdmin, Administrators = SystemAdmin,
+            CCAdmins = CC_Admin, CallCentrumAdmin = CC_Admin, CCOperators = CC_User,
+            SalesRepresentative = Representantive, Representant_PHARMA = Representantive,
+
+            // roles without a name here: IsInRole answers false
+            CCSupervisors = 1014, BOContactPerson = 1015,
+            // every active user
+            ActiveUser = 1016
             
 		};
 	}

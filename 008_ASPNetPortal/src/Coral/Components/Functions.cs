@@ -21,7 +21,7 @@ using Dorledex.Core;
 using Talteria.CRM.Core.Services;
 using Dorledex;
 
-using DTO = Talteria.CRM.Core.ServicesDataContracts;
+using DTO = Talteria.CRM.Core.Entities;
 
 namespace Coral.Components
 {

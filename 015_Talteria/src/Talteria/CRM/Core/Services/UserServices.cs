@@ -5,7 +5,7 @@ using Talteria.CRM.Core.DataLayer;
 using Talteria.CRM.Core.Entities;
 
 using ASPNetPortal;
-using ASPNetPortal.PortalSecurity;
+using static ASPNetPortal.PortalSecurity;
 
 namespace Talteria.CRM.Core.Services
 {

@@ -1,0 +1,226 @@
+-- 01 Core: users, roles, home pages, files, lookups and the procedures of 015 (MariaDB).
+
+CREATE TABLE Users (
+	UserID INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(50),
+	Email VARCHAR(100),
+	Password VARCHAR(20),
+	IsActive BOOLEAN NOT NULL DEFAULT 1,
+	InternalEmail VARCHAR(100),
+	CreatedDate DATETIME(3),
+	EmailTemplateURL VARCHAR(255),
+	ApplicationScheme INT NOT NULL DEFAULT 0,
+	TaskListSettings INT NOT NULL DEFAULT 0,
+	LanguageCulture VARCHAR(10),
+	PersonalNumber VARCHAR(50),
+	Department VARCHAR(100)
+);
+
+-- RoleID = the values of PortalSecurity.EnumRoles (0 = Admins).
+CREATE TABLE Roles (
+	RoleID INT AUTO_INCREMENT PRIMARY KEY,
+	PortalID INT NOT NULL DEFAULT 0,
+	RoleName VARCHAR(50) NOT NULL
+);
+
+CREATE TABLE UserRoles (
+	UserID INT NOT NULL,
+	RoleID INT NOT NULL,
+	PRIMARY KEY (UserID, RoleID)
+);
+
+-- Licensed subsystems a user works in (seats).
+CREATE TABLE UserSubsystems (
+	UserID INT NOT NULL,
+	SubsystemId VARCHAR(50) NOT NULL,
+	PRIMARY KEY (UserID, SubsystemId)
+);
+
+CREATE TABLE HomePages (
+	Id INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(100) NOT NULL,
+	URL VARCHAR(255) NOT NULL,
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+
+CREATE TABLE UserHomePages (
+	IdUser INT PRIMARY KEY,
+	IdHomePage INT NOT NULL
+);
+
+-- Folder roles given to new document folders, by right (Read, Write, Admin).
+CREATE TABLE DefaultFolderRoles (
+	Name VARCHAR(10) PRIMARY KEY,
+	Roles VARCHAR(256)
+);
+
+CREATE TABLE FreeMailDomains (
+	Domain VARCHAR(100) PRIMARY KEY
+);
+
+CREATE TABLE HourRates (
+	Id INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(100) NOT NULL,
+	Rate DECIMAL(19,4) NOT NULL
+);
+
+-- Files handed out by FileImage.ashx (FileImage, FileImageHandler).
+CREATE TABLE FileImages (
+	Id UUID PRIMARY KEY,
+	Data LONGBLOB,
+	FileName VARCHAR(255),
+	ContentType VARCHAR(100),
+	CreatedDate DATETIME(3) NOT NULL DEFAULT NOW(3)
+);
+
+DELIMITER //
+
+-- UserDataLayer
+CREATE PROCEDURE proc_CORE_GetAllUsers()
+BEGIN
+	SELECT * FROM Users ORDER BY Name;
+END //
+
+CREATE PROCEDURE proc_CORE_GetAllActiveUsers()
+BEGIN
+	SELECT * FROM Users WHERE IsActive = 1 ORDER BY Name;
+END //
+
+CREATE PROCEDURE proc_CORE_GetUserById(UserID INT)
+BEGIN
+	SELECT * FROM Users u WHERE u.UserID = UserID;
+END //
+
+CREATE PROCEDURE proc_CORE_GetLastCreatedUser()
+BEGIN
+	SELECT * FROM Users ORDER BY CreatedDate DESC, UserID DESC LIMIT 1;
+END //
+
+CREATE PROCEDURE proc_CORE_GetUsersByRole(RoleID INT)
+BEGIN
+	SELECT u.* FROM Users u JOIN UserRoles ur ON ur.UserID = u.UserID
+	WHERE ur.RoleID = RoleID AND u.IsActive = 1 ORDER BY u.Name;
+END //
+
+CREATE PROCEDURE proc_CORE_CreateUser(OUT UserID INT, Name VARCHAR(50), Email VARCHAR(100),
+	InternalEmail VARCHAR(100), EmailTemplateURL VARCHAR(255), ApplicationScheme INT,
+	TaskListSettings INT, LanguageCulture VARCHAR(10))
+BEGIN
+	INSERT INTO Users (Name, Email, InternalEmail, CreatedDate, EmailTemplateURL, ApplicationScheme,
+		TaskListSettings, LanguageCulture)
+	VALUES (Name, Email, InternalEmail, NOW(3), EmailTemplateURL, IFNULL(ApplicationScheme, 0),
+		IFNULL(TaskListSettings, 0), LanguageCulture);
+	SET UserID = LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE proc_CORE_UpdateUser(UserID INT, Name VARCHAR(50), Email VARCHAR(100),
+	InternalEmail VARCHAR(100), EmailTemplateURL VARCHAR(255), ApplicationScheme INT,
+	TaskListSettings INT, LanguageCulture VARCHAR(10))
+BEGIN
+	UPDATE Users u SET u.Name = Name, u.Email = Email, u.InternalEmail = InternalEmail,
+		u.EmailTemplateURL = EmailTemplateURL, u.ApplicationScheme = IFNULL(ApplicationScheme, 0),
+		u.TaskListSettings = IFNULL(TaskListSettings, 0), u.LanguageCulture = LanguageCulture
+	WHERE u.UserID = UserID;
+END //
+
+-- DataLayer.Security (PortalSecurity.Email, UserPersonalNumber, UserDepartment)
+CREATE PROCEDURE GetUserFieldByExternalId(ExternalId VARCHAR(50))
+BEGIN
+	SELECT Email, PersonalNumber, Department FROM Users WHERE UserID = ExternalId;
+END //
+
+-- SecurityDB
+CREATE PROCEDURE proc_CORE_GetNumberUsedSubsystems()
+BEGIN
+	SELECT s.SubsystemId, COUNT(*) AS UsersCount FROM UserSubsystems s
+	JOIN Users u ON u.UserID = s.UserID WHERE u.IsActive = 1 GROUP BY s.SubsystemId;
+END //
+
+-- The tab that holds the administration modules (definitions under ~/Admin/ or ~/admin/).
+CREATE PROCEDURE proc_CORE_GetAdminTabId()
+BEGIN
+	SELECT IFNULL(MIN(m.TabID), 0) FROM Modules m
+	JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID WHERE d.DesktopSrc LIKE '~/admin/%';
+END //
+
+-- The login of the database connection, without host.
+CREATE PROCEDURE proc_CORE_GetUserEmailFromSQL()
+BEGIN
+	SELECT SUBSTRING_INDEX(USER(), '@', 1);
+END //
+
+-- Core.AdminDB: the roles of a portal, or of a user when @UserID is given.
+CREATE PROCEDURE GetPortalRoles(PortalID INT, UserID INT)
+BEGIN
+	SELECT r.RoleID, r.RoleName FROM Roles r WHERE r.PortalID = PortalID
+	AND (UserID IS NULL OR EXISTS (SELECT 1 FROM UserRoles ur WHERE ur.RoleID = r.RoleID AND ur.UserID = UserID))
+	ORDER BY r.RoleName;
+END //
+
+-- ASPNetPortal.PortalSecurity
+CREATE PROCEDURE GetDefaultFolderRoles(Name VARCHAR(10), OUT Roles VARCHAR(256))
+BEGIN
+	SET Roles = (SELECT f.Roles FROM DefaultFolderRoles f WHERE f.Name = Name);
+END //
+
+-- ASPNetPortal.SqlFunctions: not MSDE, so the full-text procedures run.
+CREATE PROCEDURE proc_ADMIN_IsMSDEUsed(OUT isUsed INT)
+BEGIN
+	SET isUsed = 0;
+END //
+
+-- HomePageDataLayer
+CREATE PROCEDURE GetAllActiveHomePages()
+BEGIN
+	SELECT Id, Name, URL FROM HomePages WHERE IsActive = 1 ORDER BY Id;
+END //
+
+CREATE PROCEDURE GetHomePageById(Id INT)
+BEGIN
+	SELECT h.Id, h.Name, h.URL FROM HomePages h WHERE h.Id = Id;
+END //
+
+CREATE PROCEDURE GetUserHomePageByIdUser(idUser VARCHAR(100))
+BEGIN
+	SELECT h.Id, h.Name, h.URL FROM HomePages h JOIN UserHomePages uh ON uh.IdHomePage = h.Id
+	WHERE uh.IdUser = idUser;
+END //
+
+CREATE PROCEDURE SaveHomePageForUser(idUser VARCHAR(100), idHomePage VARCHAR(100))
+BEGIN
+	REPLACE INTO UserHomePages (IdUser, IdHomePage) VALUES (idUser, idHomePage);
+END //
+
+-- FreeMailDomainDataLayer, HourRateDataLayer
+CREATE PROCEDURE proc_CORE_GetAllFreeMailDomain()
+BEGIN
+	SELECT Domain FROM FreeMailDomains ORDER BY Domain;
+END //
+
+CREATE PROCEDURE proc_CORE_GetAllHourRates()
+BEGIN
+	SELECT Id, Name, Rate FROM HourRates ORDER BY Name;
+END //
+
+-- FileImage
+CREATE PROCEDURE proc_CORE_SaveFileImage(Id UUID, Data LONGBLOB, FileName VARCHAR(255), ContentType VARCHAR(100))
+BEGIN
+	INSERT INTO FileImages (Id, Data, FileName, ContentType) VALUES (Id, Data, FileName, ContentType);
+END //
+
+CREATE PROCEDURE proc_CORE_GetFileImageById(Id UUID)
+BEGIN
+	SELECT f.Data, f.FileName, f.ContentType FROM FileImages f WHERE f.Id = Id;
+END //
+
+DELIMITER ;
+
+-- Seed: the first administrator (signs in as "admin"), the Admins role, start pages,
+-- default folder roles.
+INSERT INTO Users (Name, Email, IsActive, InternalEmail, CreatedDate) VALUES ('Administrator', 'admin', 1, 'admin@localhost', NOW(3));
+INSERT INTO Roles (PortalID, RoleName) VALUES (0, 'Admins');
+UPDATE Roles SET RoleID = 0 WHERE RoleName = 'Admins';
+INSERT INTO UserRoles (UserID, RoleID) SELECT UserID, 0 FROM Users WHERE Email = 'admin';
+INSERT INTO HomePages (Name, URL) VALUES ('Last contact', 'LastContact'),
+	('Advanced search', 'DesktopModules/Contacts/AdvancedSearchContactsPage.aspx?ClearControlStateBeforLoad=true');
+INSERT INTO DefaultFolderRoles (Name, Roles) VALUES ('Read', 'All Users;'), ('Write', 'Admins;'), ('Admin', 'Admins;');
