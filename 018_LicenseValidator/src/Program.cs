@@ -6,8 +6,7 @@ namespace LicenseValidator
 {
     using System.Text;
 
-    using Core.Licensing;
-    using Core.Licensing.LicenseProviders;
+    using Talteria.CRM.Core.Licensing;
 
     public class Program
 	{

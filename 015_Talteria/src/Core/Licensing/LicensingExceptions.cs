@@ -1,6 +1,6 @@
 using System;
 
-namespace Core.Licensing
+namespace Talteria.CRM.Core.Licensing
 {
     public class LicenseNotFoundException : System.ApplicationException
     {
@@ -9,9 +9,9 @@ namespace Core.Licensing
     }
 
     /// <summary>
-    /// Derives from LicenseNotFoundException, so handlers catching that type also catch this one.
+    /// Not derived from LicenseNotFoundException: ErrorPage tests that type last and would overwrite this caption.
     /// </summary>
-    public class LicenseException : LicenseNotFoundException
+    public class LicenseException : System.ApplicationException
     {
         /// <summary>
         /// The message always comes from the translation catalogue under one fixed key.

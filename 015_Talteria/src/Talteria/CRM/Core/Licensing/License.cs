@@ -32,7 +32,9 @@ namespace Talteria.CRM.Core.Licensing
 		private static DataTable subsystems = null;
 
 		public enum ProductTypes {CRMS3, CRMS3Start, CRMS3StartRegistered, CRM_NET, CRM_PremiumPack, CRM_Automotive, CRM_Pharma, CRM_CallCentre};
-		public enum Subsystems {portal, contacts, documents, activities, customization, campaigns, moneys3, callcentrum, sep, abra, omega, offers, outlook, chat, store, workflow, service, automotive, pharma, mapreports, accounting, stock};
+		public enum Subsystems {portal, contacts, documents, activities, customization, campaigns, moneys3, callcentrum, sep, abra, omega, offers, outlook, chat, store, workflow, service, automotive, pharma, mapreports, accounting, stock,
+			// names of later callers; IsSubsystemAllowed compares ids without case, CallCenter and Money by their ids
+			CallCenter, CallCentrum, Money, MoneyS3, Abra, ABRA, SEP, Stock, WorkFlow, Service, Omega, Pharma, Automotive, PharmaResearches, FeedBackToPodnikaniCZ, FarmaMarketingTelemarketing, Kriticky_Zpusob_Obchodovani, Projects, PriceList};
 		public enum SubsystemsOld {portal, contacts, documents, activities, changemanagement, customization, bugtracking, invoicing, synchronization, projects, store, campaigns, templates, invoicing1, pricelist, workflow, service, automotive, pharma, mapreports, accounting, stock};
 
 		public static string TalteriaPublicKey = "<RSAKeyValue><Modulus>9062UNZJTE8CrlYI4zMUTQxGi4qaakeHN5mbLJZwMK+t7zC532WHfCx3eZbzeFpTnyRHT/i2bz4JE5/frO9ONQ==</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
@@ -239,7 +241,8 @@ namespace Talteria.CRM.Core.Licensing
 			}
 		}
 
-		public enum EnumCustomizationLevel2 {Nothing=0, TALTERIA=1, ValvoTec=2, Prima=3, Rustique=4, WelriMex=5, Roofs=6, LorlaTo=7, FENSARA=8, Galrivia=9}; 
+		public enum EnumCustomizationLevel2 {Nothing=0, TALTERIA=1, ValvoTec=2, Prima=3, Rustique=4, WelriMex=5, Roofs=6, LorlaTo=7, FENSARA=8, Galrivia=9,
+			ALDEREN=10, ActivityContracts=11, Contracts=12, CyklyModelu=13, GarrivoSPSSBalik=14, OpportunityPrimaryGroupEnabled=15, SIS=16, SPSS=17, ZakazkyBO=18}; 
 
 		//je to arraylist kvuli Translator.ReturnLocalizedNameOfCustomization, takze je mozno udelat CustomizationLevel2 kombinovany
 		public static ArrayList _CustomizationLevel2;
@@ -764,14 +767,14 @@ namespace Talteria.CRM.Core.Licensing
 		{
 			foreach (Subsystem subsystem in this.AllowedSubSystems)
 				if (subsystem != null)
-					if (subsystem.Id.Equals(subsystemID))
+					if (String.Compare(subsystem.Id, subsystemID, true) == 0)
 						return true;
 			return false;
 		}
 
 		public bool IsSubsystemAllowed(Subsystems ss)
 		{
-			bool toRe = this.IsSubsystemAllowed(ss.ToString());
+			bool toRe = this.IsSubsystemAllowed(ss == Subsystems.CallCenter ? Subsystems.callcentrum.ToString() : ss == Subsystems.Money ? Subsystems.moneys3.ToString() : ss.ToString());
 
 			return toRe;
 		}
