@@ -111,7 +111,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
 
         public static void ImportContactsFromListToCampaign(int campaignId, IReportQuery reportQuery, string databaseName, CampaignContactMapping mapping)
         {
-            using (SqlConnection conn = new SqlConnection(Talteria.CRM.Core.DataLayer.Connections.ConnectionString))
+            using (SqlConnection conn = new SqlConnection(ASPNetPortal.Connections.ConnectionString))
             {
                 GetImportSQLCommand(campaignId, reportQuery, databaseName, mapping);
 

@@ -58,6 +58,12 @@ namespace Talteria.CRM.Core.Entities
         /// </summary>
         STOCK_ProviderHeader,
 
-        STOCK_activityType
+        STOCK_activityType,
+
+        ActivityTypes,
+        BusinessOpportunities,
+        BusinessOpportunityReasons,
+        CTI,
+        CTICaller
 	}
 }

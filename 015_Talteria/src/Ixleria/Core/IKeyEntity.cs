@@ -1,0 +1,37 @@
+namespace Ixleria.Core
+{
+	/// <summary>
+	/// Entity that user-defined fields hang on: its key and its type.
+	/// </summary>
+	public interface IKeyEntity
+	{
+		/// <summary>
+		/// (Read-only) Primary id of the entity as text.
+		/// </summary>
+		string PrimaryId { get; }
+
+		/// <summary>
+		/// (Read-only) Type of the entity, a value of ExternalTypes.
+		/// </summary>
+		int ExternalType { get; }
+	}
+
+	/// <summary>
+	/// Types of the entities with user-defined fields (stored as ExternalType). A person gives 1
+	/// (Person.ExternalType); the Czech and older names are the same values.
+	/// </summary>
+	public enum ExternalTypes
+	{
+		NoExternalType = -1,
+		Firm = 0,
+		Firma = Firm,
+		Person = 1,
+		Osoba = Person,
+		Contact = Person,
+		HeadQuarters = 2,
+		Activity = 3,
+		BusinessOpportunity = 4,
+		Activities_BO = BusinessOpportunity,
+		BONameContract = 5
+	}
+}
