@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Web.UI;
 
 using Microsoft.Web.UI.WebControls;
+using TreeNode = Microsoft.Web.UI.WebControls.TreeNode; // not the ASP.NET 2.0 one
 using Dorledex;
 using Coral;
 

@@ -11,8 +11,6 @@ using Ixleria.Torlafen.Contacts.DataLayer;
 using ASPNetPortal;
 using Ixleria.Torlafen.Activities.Shared;
 using System.Globalization;
-using Symbol.Collections;
-using Symbol.Collections.Specialized;
 
 namespace WebService
 {

@@ -6,8 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using ASPNetPortal;
-using Symbol.Collections;
-using Symbol.Collections.Specialized;
 using Ixleria.Torlafen.Contacts.Services;
 using Ixleria.Torlafen.Contacts.PublicEntities;
 using Ixleria.Torlafen.Contacts.Support;

@@ -7,6 +7,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Microsoft.Web.UI.WebControls;
+// System.Web.UI.WebControls (ASP.NET 2.0) has its own TreeView and TreeNode: the IE ones are meant
+using TreeView = Microsoft.Web.UI.WebControls.TreeView;
+using TreeNode = Microsoft.Web.UI.WebControls.TreeNode;
+using TreeNodeCollection = Microsoft.Web.UI.WebControls.TreeNodeCollection;
 using System.Configuration;
 using Coral.Components;
 using ASPNetPortal;

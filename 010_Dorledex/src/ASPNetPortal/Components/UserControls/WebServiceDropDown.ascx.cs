@@ -10,6 +10,7 @@ namespace ASPNetPortal.Components.UserControls
 	using System.Web.UI;
 	using ASPNetPortal.Components.WebControls;
 	using Dorledex;
+	using Functions = Dorledex.Functions; // MSIEControls has a Functions class too
 
 	/// <summary>
 	/// Inner markup content is parsed into the InnerDropDownWebService property.
