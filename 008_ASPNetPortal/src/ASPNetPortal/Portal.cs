@@ -21,7 +21,7 @@ namespace ASPNetPortal {
 	/// Base page of the portal: browser check, client scripts, licence checks,
 	/// server-side view state and redirect helpers.
 	/// </summary>
-	public class Portal : System.Web.UI.Page
+	public partial class Portal : System.Web.UI.Page
 	{
 		public const string DoNotCheckBrowserForCurrentURLParamName = "DoNotCheckBrowserForCurrentURL";
 		public const string VIEW_STATE_FIELD_NAME = "__VIEWSTATE__";

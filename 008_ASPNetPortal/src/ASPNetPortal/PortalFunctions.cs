@@ -1,6 +1,5 @@
 using System;
 using System.Data.OleDb;
-using Coral = System.Web.HttpContext;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -11,6 +10,7 @@ using Dorledex;
 
 namespace ASPNetPortal
 {
+	using Coral = System.Web.HttpContext;
 	/// <summary>
 	/// The PortalFunctions are a series of utility functions that are used internally
 	/// and are available to the entire Portal application.

@@ -10,13 +10,13 @@ using System.Web.UI;
 using System.Resources;
 using ASPNetPortal;
 
-namespace Dorledex
+namespace ASPNetPortal
 {
   /// <summary>
   /// Role lookups for tabs, module types and module instances. Most results are cached per key in
   /// PortalSettings.Current.Items, so repeated checks in the same settings scope skip the database.
   /// </summary>
-  public class PortalSecurity
+  public partial class PortalSecurity
   {
     /// <summary>
     /// Kept lower case because every role list is lowered before it is searched. The "All users"

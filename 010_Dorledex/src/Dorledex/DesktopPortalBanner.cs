@@ -43,7 +43,6 @@ namespace Dorledex {
 			this.HyperLinkGoCRM.NavigateUrl = "~/Default.aspx?tabid=" + AdminDB.CRMTabID.ToString() + "&highlightTabId=" + AdminDB.CRMTabID.ToString();
 
 			this.administrateSpan.Visible = base.Request.Path.IndexOf("ShowTabs") > 0 && tabs.Visible && PortalSecurity.IsInRoles(PortalSecurity.GetTabAuthorizedManagers(portalSettings.ActiveTab.TabId));
-			this.administrateSpan.Visible = false;
 
 			string persistableURL = Functions.GetCurrentPersistableURL;
 			AddToFavorites.Enabled = persistableURL != null;

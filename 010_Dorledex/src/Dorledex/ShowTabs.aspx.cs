@@ -120,6 +120,7 @@ namespace Dorledex
                     {
                         loggedSubsystem = false;
                         userLogin = false;
+                        licensed = false;
 
                         foreach (DataRow userSubsytem in userSubsytems.Rows)
                             if (userSubsytem[0].ToString() == portalModule.SubsystemId) userLogin = true;
@@ -127,7 +128,7 @@ namespace Dorledex
                         foreach (Talteria.CRM.Core.Licensing.Subsystem subsystem in allowedSubSystems)
                         {
                             if (subsystem.Id == portalModule.SubsystemId) loggedSubsystem = true;
-                            if (Talteria.CRM.Core.Licensing.License.CountUsersInSubsystem(subsystem.Id) <= subsystem.NamedUsers) licensed = true;
+                            if (subsystem.Id == portalModule.SubsystemId && Talteria.CRM.Core.Licensing.License.CountUsersInSubsystem(subsystem.Id) <= subsystem.NamedUsers) licensed = true;
                         }
 
                         if (loggedSubsystem)

@@ -9,7 +9,6 @@ using System.Collections;
 using System.Text.RegularExpressions;
 using System.Reflection;
 using Ixleria.Torlafen.Contacts.Support;
-using Talteria.CRM.Core.IO;
 using Core;
 using Talteria.CRM.Core.Localization;
 using Talteria.CRM.Core.Licensing;
@@ -19,7 +18,7 @@ namespace ASPNetPortal
 	/// <summary>
 	/// Functions class contains additional support functions
 	/// </summary>
-	public class Functions
+	public partial class Functions
 	{
 		#region static properties/methods		
 		private static string _MoneyFormat=null;

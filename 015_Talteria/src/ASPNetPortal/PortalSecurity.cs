@@ -17,7 +17,7 @@ namespace ASPNetPortal
 
     #region member class PortalSecurity
 
-    public class PortalSecurity
+    public partial class PortalSecurity
     {
 		// UserIds
 		static System.Collections.Hashtable UserIds = new System.Collections.Hashtable();

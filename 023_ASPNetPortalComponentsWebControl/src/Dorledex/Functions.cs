@@ -15,7 +15,7 @@ namespace Dorledex
 	/// Static helpers for skins, URLs, encoding and text trimming; most members read
 	/// HttpContext.Current and need a live request.
 	/// </summary>
-	public class Functions
+	public partial class Functions
 	{
 		/// <summary>
 		/// Patches image's url.

@@ -8,7 +8,7 @@ namespace Coral.Components
 	/// <summary>
 	/// Summary description for String functions.
 	/// </summary>
-	public class StringFunctions
+	public partial class StringFunctions
 	{
 		/// <summary>
 		/// Check query string parameters and get new query string
