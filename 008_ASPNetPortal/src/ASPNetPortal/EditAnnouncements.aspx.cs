@@ -7,6 +7,7 @@ using System.Data.SqlClient;
 using ASPNetPortal.Components.WebControls;
 using Ixleria.Torlafen.Contacts.Support;
 using Ixleria.Torlafen.Activities.Shared;
+using NullableDateTime = Ixleria.Torlafen.Contacts.Support.NullableDateTime;
 
 
 

@@ -287,7 +287,7 @@ namespace ASPNetPortal.DesktopModules.Activities
 		{
 			Dorledex.Projects.Entities.Project project = new Dorledex.Projects.Entities.Project();
 
-			NullableTypes.NullableGuid customerID = new NullableTypes.NullableGuid(bo.CustomerId);
+			NullableTypes::NullableGuid customerID = new NullableTypes::NullableGuid(bo.CustomerId);
 			int primaryGroupID = int.Parse(this.DropDownListGroups.SelectedItem.Value);
 			decimal budget = decimal.Parse(this.BudgetLabelEdit.Text);
 			string name = this.NameLabelEdit.Text;

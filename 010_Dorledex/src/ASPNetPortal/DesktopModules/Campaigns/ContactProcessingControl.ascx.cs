@@ -15,6 +15,7 @@ using Ixleria.Torlafen.Contacts.PublicEntities;
 using Ixleria.Torlafen.Contacts.Support;
 using Ixleria.Torlafen.Activities.DataLayer;
 using Ixleria.Torlafen.Activities.Shared;
+using NullableDateTime = Ixleria.Torlafen.Activities.Shared.NullableDateTime;
 using ASPNetPortal.DesktopModules.Contacts;
 using Ixleria.Torlafen.Activities.Web;
 using Talteria.CRM.Core.DataLayer;

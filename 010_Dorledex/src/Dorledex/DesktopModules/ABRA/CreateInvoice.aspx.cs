@@ -20,6 +20,7 @@ using Ixleria.Torlafen.Contacts.Support;
 using Ixleria.Torlafen.Contacts.WebControls;
 using Ixleria.Torlafen.Activities.Web;
 using Ixleria.Torlafen.Activities.Shared;
+using NullableGuid = Ixleria.Torlafen.Activities.Shared.NullableGuid;
 using Ixleria.Torlafen.Activities.OQL.Filtering;
 using Ixleria.Torlafen.Activities.Entities;
 using Ixleria.Torlafen.Activities.Services;

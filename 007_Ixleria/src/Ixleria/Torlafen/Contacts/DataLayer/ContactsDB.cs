@@ -8,6 +8,9 @@ using ASPNetPortal;
 using Ixleria.Torlafen.Contacts.PublicEntities;
 using Ixleria.Torlafen.Contacts.Support;
 using Ixleria.Torlafen.Activities.Shared;
+using NullableDateTime = Ixleria.Torlafen.Contacts.Support.NullableDateTime;
+using NullableGuid = Ixleria.Torlafen.Contacts.Support.NullableGuid;
+using NullableInt = Ixleria.Torlafen.Contacts.Support.NullableInt;
 using Talteria.CRM.Core.Licensing;
 
 

@@ -4,6 +4,9 @@ using System.Data.SqlClient;
 using Ixleria.Torlafen.Contacts.Support ; 
 using Ixleria.Torlafen.Contacts.PublicEntities ;
 using Ixleria.Torlafen.Activities.Shared ; 
+using NullableDateTime = Ixleria.Torlafen.Contacts.Support.NullableDateTime;
+using NullableGuid = Ixleria.Torlafen.Contacts.Support.NullableGuid;
+using NullableInt = Ixleria.Torlafen.Contacts.Support.NullableInt;
 using Ixleria.Invoicing.DataLayer;
 
 

@@ -190,3 +190,14 @@ namespace Talteria.CRM.Core.DataLayer
         }
     }
 }
+
+namespace Ixleria.Invoicing.DataLayer
+{
+    /// <summary>
+    /// The common data layer services under the name that the invoicing, contacts and documents
+    /// data layers use (kept beside its base, so both come into the build together).
+    /// </summary>
+    public class DataLayerService : Talteria.CRM.Core.DataLayer.DataLayerService
+    {
+    }
+}

@@ -10,6 +10,8 @@ using Ixleria.Torlafen.Contacts.Support;
 using Ixleria.Torlafen.Activities.Services;
 using Ixleria.Torlafen.Activities.Entities;
 using Ixleria.Torlafen.Activities.Shared;
+using NullableDateTime = Ixleria.Torlafen.Contacts.Support.NullableDateTime;
+using NullableGuid = Ixleria.Torlafen.Contacts.Support.NullableGuid;
 
 using ASPNetPortal; 
 
