@@ -3,4 +3,5 @@
 set -e
 cd "$(dirname "$0")/.."
 dotnet build Dorledex.sln -v q -clp:NoSummary
-dotnet test tests/Tests.csproj --no-build
+# the WinForms tests need a display: Xvfb
+xvfb-run -a dotnet test tests/Tests.csproj --no-build

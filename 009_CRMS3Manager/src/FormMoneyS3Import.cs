@@ -8,12 +8,7 @@ using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
 
-using TALTERIA.CRM.DB;
 using TALTERIA.CRM.CRMManager;
-using TALTERIA.CRM.CRMManager.Services;
-using TALTERIA.CRM.Core.DB;
-using TALTERIA.CRM.Core.MainDB;
-using TALTERIA.CRM.Core.Localization;
 
 using Dorledex.MoneyS3.Entities;
 using Dorledex.MoneyS3.Services;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using TALTERIA.CRM.CRMManager;
 
-using Talteria.CRM.Core.Classes;
 using Talteria.CRM.Core.Services;
 
 using CRMS3Manager.Services;

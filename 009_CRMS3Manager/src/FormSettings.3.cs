@@ -348,7 +348,7 @@ namespace CRMS3Manager
             // folder gives the relative path "\Web.config"; only File.Exists decides whether the
             // web settings are read, and if it fails the connection, SMTP, country and
             // customization fields keep their previous values.
-            string WebConfigPath = WebFolder + @"\Web.config";
+            string WebConfigPath = Path.Combine(WebFolder, "Web.config");
             TextBoxWebFolder.Text = WebFolder;
 
             if (WebConfigPath != null && File.Exists(WebConfigPath))

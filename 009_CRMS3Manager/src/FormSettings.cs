@@ -1,7 +1,6 @@
 using ASPNetPortal;
 using Contacts;
 using Core;
-using MoneyS3;
 using System;
 using System.ComponentModel;
 using System.Net.Mail;
@@ -161,7 +160,7 @@ namespace CRMS3Manager
             {
                 // A separator is always appended, so "C:\Web" gives "C:\Web\License.key". An empty
                 // folder gives "\License.key".
-                string strFilePath = ((Control)this.TextBoxWebFolder).Text.Trim() + "\\" + "License.key";
+                string strFilePath = System.IO.Path.Combine(((Control)this.TextBoxWebFolder).Text.Trim(), "License.key");
                 return strFilePath;
             }
 		}
@@ -171,7 +170,7 @@ namespace CRMS3Manager
             {
                 // Same rule as LicenseKeyPath: the folder text is trimmed and a backslash is
                 // always inserted before the file name.
-                string strFilePath = ((Control)this.TextBoxWebFolder).Text.Trim() + "\\" + "LogForDeveloper_Export.txt";
+                string strFilePath = System.IO.Path.Combine(((Control)this.TextBoxWebFolder).Text.Trim(), "LogForDeveloper_Export.txt");
                 return strFilePath;
             }
 		}
@@ -179,7 +178,7 @@ namespace CRMS3Manager
 		{
             get
             {
-                string strFilePath = ((Control)this.TextBoxWebFolder).Text.Trim() + "\\" + "LogWebService.txt";
+                string strFilePath = System.IO.Path.Combine(((Control)this.TextBoxWebFolder).Text.Trim(), "LogWebService.txt");
                 return strFilePath;
             }
 		}
@@ -199,7 +198,7 @@ namespace CRMS3Manager
             {
                 // There is no trailing-backslash check here, unlike LogForUserPath and
                 // LogForDeveloperPath.
-                string strFilePath = ((Control)this.TextBoxWebFolder).Text.Trim() + "\\Web.config";
+                string strFilePath = System.IO.Path.Combine(((Control)this.TextBoxWebFolder).Text.Trim(), "Web.config");
                 return strFilePath;
             }
 		}
@@ -214,7 +213,7 @@ namespace CRMS3Manager
                 {
                     // A backslash is added only when the folder does not already end with one.
                     // Both "C:\Web" and "C:\Web\" give "C:\Web\LogForUser.txt".
-                    string strFilePath = strWebPath + ((strWebPath[strWebPath.Length - 1] == '\\') ? string.Empty : "\\") + "LogForUser.txt";
+                    string strFilePath = System.IO.Path.Combine(strWebPath, "LogForUser.txt");
                     return strFilePath;
                 }
                 else return string.Empty;
@@ -230,7 +229,7 @@ namespace CRMS3Manager
                 {
                     // Same separator rule as LogForUserPath, giving e.g.
                     // "C:\Web\LogForDeveloper.txt".
-                    string strFilePath = strWebPath + ((strWebPath[strWebPath.Length - 1] == '\\') ? string.Empty : "\\") + "LogForDeveloper.txt";
+                    string strFilePath = System.IO.Path.Combine(strWebPath, "LogForDeveloper.txt");
                     return strFilePath;
                 }
                 else return string.Empty;
