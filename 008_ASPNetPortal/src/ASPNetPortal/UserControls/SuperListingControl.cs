@@ -573,7 +573,7 @@ namespace ASPNetPortal.UserControls
 				((System.Web.UI.WebControls.CheckBox)e.Item.Cells[IndexOfSelectDataGridColumn].Controls[0]).Checked = SelectedRecordsMemo.Contains(id);
 				for (int i = 0; i < DataGridForSuperListing.Columns.Count && i < e.Item.Cells.Count; i++)
 				{
-					BoundColumn column = DataGridForSuperListing.Columns[i] as BoundColumn;
+					System.Web.UI.WebControls.BoundColumn column = DataGridForSuperListing.Columns[i] as System.Web.UI.WebControls.BoundColumn;
 					if (column != null && column.DataField.Length > 0 && rowView.Row.Table.Columns.Contains(column.DataField) && rowView[column.DataField] is Control)
 						e.Item.Cells[i].Controls.Add((Control)rowView[column.DataField]);
 				}
@@ -608,7 +608,7 @@ namespace ASPNetPortal.UserControls
 			DataGridForSuperListing.ID = "DataGridForSuperListing";
 			DataGridForSuperListing.AutoGenerateColumns = false;
 			DataGridForSuperListing.Columns.Add(new TemplateColumn());
-			BoundColumn keyColumn = new BoundColumn();
+			System.Web.UI.WebControls.BoundColumn keyColumn = new System.Web.UI.WebControls.BoundColumn();
 			DataGridForSuperListing.Columns.Add(keyColumn);
 			DataGridForSuperListing.Columns[IndexOfSelectDataGridColumn].Visible = false;
 			keyColumn.Visible = false;
