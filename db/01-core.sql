@@ -224,3 +224,63 @@ INSERT INTO UserRoles (UserID, RoleID) SELECT UserID, 0 FROM Users WHERE Email =
 INSERT INTO HomePages (Name, URL) VALUES ('Last contact', 'LastContact'),
 	('Advanced search', 'DesktopModules/Contacts/AdvancedSearchContactsPage.aspx?ClearControlStateBeforLoad=true');
 INSERT INTO DefaultFolderRoles (Name, Roles) VALUES ('Read', 'All Users;'), ('Write', 'Admins;'), ('Admin', 'Admins;');
+
+-- Database admin (DatabaseSettingsDataLayer): the tables that "delete all data" keeps, by name: the
+-- configuration (IsConfig = 1: exported and imported as XML by the manager) and the user accounts.
+-- The db files of other areas add their own rows (e.g. the portal's tabs and modules as configuration).
+CREATE TABLE KeptTables (
+	TableName VARCHAR(64) PRIMARY KEY,
+	IsConfig BOOLEAN NOT NULL
+);
+INSERT INTO KeptTables (TableName, IsConfig) VALUES ('CONFIG', 1), ('HomePages', 1), ('DefaultFolderRoles', 1),
+	('FreeMailDomains', 1), ('HourRates', 1), ('KeptTables', 0), ('Users', 0), ('Roles', 0), ('UserRoles', 0),
+	('UserSubsystems', 0), ('UserHomePages', 0);
+
+DELIMITER //
+
+-- Empties every other table of the database. A table that cannot be emptied yet (rows of another
+-- table refer to it) is left for the next run: the manager runs this 6 times and reports the last error.
+CREATE PROCEDURE proc_ADMIN_DeleteAllData()
+BEGIN
+	DECLARE failed INT DEFAULT 0;
+	BEGIN
+		DECLARE done INT DEFAULT 0;
+		DECLARE t VARCHAR(64);
+		DECLARE names CURSOR FOR SELECT TABLE_NAME FROM information_schema.TABLES
+			WHERE TABLE_SCHEMA = DATABASE() AND TABLE_TYPE = 'BASE TABLE'
+			AND LOWER(TABLE_NAME) NOT IN (SELECT LOWER(TableName) FROM KeptTables);
+		DECLARE CONTINUE HANDLER FOR NOT FOUND SET done = 1;
+		DECLARE CONTINUE HANDLER FOR SQLEXCEPTION SET failed = failed + 1;
+		OPEN names;
+		tables_loop: LOOP
+			FETCH names INTO t;
+			IF done THEN LEAVE tables_loop; END IF;
+			SET @sql = CONCAT('DELETE FROM `', REPLACE(t, '`', '``'), '`');
+			PREPARE s FROM @sql;
+			EXECUTE s;
+			DEALLOCATE PREPARE s;
+		END LOOP;
+		CLOSE names;
+	END;
+	IF failed > 0 THEN
+		SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Some tables still hold rows that other tables refer to';
+	END IF;
+END //
+
+-- The identity (AUTO_INCREMENT) columns of a table: any row = the table has one.
+CREATE PROCEDURE proc_CORE_GetIdentityColumns(`Table` VARCHAR(100))
+BEGIN
+	SELECT COLUMN_NAME FROM information_schema.COLUMNS
+	WHERE TABLE_SCHEMA = DATABASE() AND LOWER(TABLE_NAME) = LOWER(`Table`) AND EXTRA LIKE '%auto_increment%';
+END //
+
+-- The configuration tables that exist, in the column Table.
+CREATE PROCEDURE proc_CORE_GetConfigTables()
+BEGIN
+	SELECT k.TableName AS `Table` FROM KeptTables k
+	WHERE k.IsConfig = 1 AND EXISTS (SELECT 1 FROM information_schema.TABLES i
+		WHERE i.TABLE_SCHEMA = DATABASE() AND LOWER(i.TABLE_NAME) = LOWER(k.TableName))
+	ORDER BY k.TableName;
+END //
+
+DELIMITER ;

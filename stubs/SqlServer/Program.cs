@@ -19,6 +19,7 @@ namespace SqlServerStub
             MariaDb = ConfigurationManager.AppSettings["MariaDb"];
             SqlMode = ConfigurationManager.AppSettings["SqlMode"] ?? "MSSQL";
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+            Session.CreateMsdb();
             listener.Start();
             Console.WriteLine("SQL Server stand-in on 127.0.0.1:" + port + ", handing on to MariaDB");
             while (true)

@@ -21,7 +21,7 @@ namespace SqlServerStub
         public int Ordinal;
     }
 
-    public class Session
+    public partial class Session
     {
         const int Select = 0xC1, Other = 0xC5;
         const int DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttn = 0x20;
@@ -166,7 +166,7 @@ namespace SqlServerStub
             try
             {
                 MySqlConnectionStringBuilder cs = new MySqlConnectionStringBuilder(Program.MariaDb);
-                if (database.Length > 0) cs.Database = database;
+                if (database.Length > 0 && !database.Equals("master", StringComparison.OrdinalIgnoreCase)) cs.Database = database;
                 db = new MySqlConnection(cs.ConnectionString);
                 db.Open();
                 Execute("SET SESSION sql_mode = '" + Program.SqlMode.Replace("'", "") + "'");
@@ -289,6 +289,7 @@ namespace SqlServerStub
         {
             string procedure;
             List<Param> callArgs;
+            if (RunAdmin(sql, values, w, inProc)) return;
             if (SqlRewriter.ParseCall(sql, out procedure, out callArgs))
             {
                 CallProcedure(procedure, callArgs, values, w, inProc);

@@ -52,7 +52,7 @@ namespace Talteria.CRM.Core.Services
            {               
                Assembly a = Assembly.GetExecutingAssembly();
                
-               string path = Path.GetDirectoryName(a.Location) + @"\BackupDatabase";
+               string path = Path.Combine(Path.GetDirectoryName(a.Location), "BackupDatabase");
                
                if(!Directory.Exists(path)) 
                    Directory.CreateDirectory(path);
@@ -151,7 +151,7 @@ namespace Talteria.CRM.Core.Services
             // attempt propagates to the caller.
             try
             {
-                 path = BackupPath + @"\" + BackupFileName;
+                 path = Path.Combine(BackupPath, BackupFileName);
 
                  DatabaseSettingsDataLayer.BackupDatabase(path);
             }
