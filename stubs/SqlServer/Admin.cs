@@ -1,6 +1,6 @@
 // Part of the SQL Server stand-in: the database admin statements of the CRM (015 DatabaseSettingsDataLayer)
 // that MariaDB has no counterpart for. BACKUP DATABASE writes a mariadb-dump file and records it in
-// msdb.backupset/backupmediafamily (as SQL Server's msdb does); RESTORE VERIFYONLY checks that the file
+// msdb.backupset/backupfile (the file in backupfile.physical_name, where the code's query reads it); RESTORE VERIFYONLY checks that the file
 // is a whole dump; RESTORE DATABASE (in the batch on master, behind the cursor that KILLs the sessions of
 // the database) makes the database afresh and loads the dump with the mariadb client; SELECT ... FOR XML
 // AUTO gives one element per row, its non-null columns as attributes, in rows of 2033 characters of one
@@ -35,9 +35,9 @@ namespace SqlServerStub
             {
                 c.Open();
                 new MySqlCommand("CREATE DATABASE IF NOT EXISTS msdb; " +
-                    "CREATE TABLE IF NOT EXISTS msdb.backupmediafamily (media_set_id INT AUTO_INCREMENT PRIMARY KEY, physical_device_name VARCHAR(260) NOT NULL); " +
-                    "CREATE TABLE IF NOT EXISTS msdb.backupset (backup_set_id INT AUTO_INCREMENT PRIMARY KEY, media_set_id INT NOT NULL, " +
-                    "database_name VARCHAR(128) NOT NULL, backup_finish_date DATETIME(3) NOT NULL)", c).ExecuteNonQuery();
+                    "CREATE TABLE IF NOT EXISTS msdb.backupset (backup_set_id INT AUTO_INCREMENT PRIMARY KEY, " +
+                    "database_name VARCHAR(128) NOT NULL, backup_finish_date DATETIME(3) NOT NULL); " +
+                    "CREATE TABLE IF NOT EXISTS msdb.backupfile (backup_set_id INT NOT NULL, physical_name VARCHAR(260) NOT NULL)", c).ExecuteNonQuery();
             }
         }
 
@@ -52,8 +52,8 @@ namespace SqlServerStub
                     string file = Value(m, values);
                     RunTool("mariadb-dump", "--routines --single-transaction --result-file=" + Quote(file) + " " + Quote(m.Groups["db"].Value), null);
                     Verify(file);
-                    using (MySqlCommand cmd = new MySqlCommand("INSERT INTO msdb.backupmediafamily (physical_device_name) VALUES (@file); " +
-                        "INSERT INTO msdb.backupset (media_set_id, database_name, backup_finish_date) VALUES (LAST_INSERT_ID(), @db, NOW(3))", db))
+                    using (MySqlCommand cmd = new MySqlCommand("INSERT INTO msdb.backupset (database_name, backup_finish_date) VALUES (@db, NOW(3)); " +
+                        "INSERT INTO msdb.backupfile (backup_set_id, physical_name) VALUES (LAST_INSERT_ID(), @file)", db))
                     {
                         cmd.Parameters.AddWithValue("@file", Path.GetFullPath(file));
                         cmd.Parameters.AddWithValue("@db", m.Groups["db"].Value);

@@ -61,9 +61,9 @@ namespace Talteria.CRM.Core.DataLayer
             DatabaseConnection conn = new DatabaseConnection();
             conn.SetConnectionString(connection.ConnectionString);
 
-            string sqlQuery = @"SELECT DISTINCT F.[physical_device_name] 
-                     FROM [msdb].[dbo].[backupset] S JOIN [msdb].[dbo].[backupmediafamily] F 
-                     ON S.[media_set_id] = F.[media_set_id] 
+            string sqlQuery = @"SELECT DISTINCT F.[physical_name] 
+                     FROM [msdb].[dbo].[backupset] S JOIN [msdb].[dbo].[backupfile] F 
+                     ON S.[backup_set_id] = F.[backup_set_id] 
                      WHERE S.[database_name] = @dbName";
 
             Backup[] bkps = null;
