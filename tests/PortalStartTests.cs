@@ -1,0 +1,52 @@
+using Xunit;
+
+namespace Tests
+{
+	// The portal's start (area 02, jobs 1, 2, 10) over HTTP; the seed is db/02-portal.sql.
+	[Collection("web")]
+	public class PortalStartTests
+	{
+		private readonly WebSites sites;
+
+		public PortalStartTests(WebSites sites)
+		{
+			this.sites = sites;
+		}
+
+		[Fact]
+		public void StartedAsAUserStartsItThePortalShowsTheLicenceMessage()
+		{
+			Assert.Equal(401, sites.Plain.Get("/", null).Status);
+			WebSite.Page page = sites.Plain.Get("/", "admin");
+			Assert.Contains("Přístup odmítnut - Neplatná licence", page.Body);
+			Assert.Contains("Pro přístup k aplikaci není instalována platná licence.", page.Body);
+		}
+
+		[Fact]
+		public void ATabShowsTheModulesPlacedOnIt()
+		{
+			WebSite.Page home = sites.Licensed.Get("/ShowTabs.aspx?tabId=-1", "admin");
+			Assert.Equal(200, home.Status);
+			Assert.Contains(">Vítejte<", home.Body);
+			Assert.Contains(">Odkazy<", home.Body);
+			WebSite.Page admin = sites.Licensed.Get("/ShowTabs.aspx?tabId=3", "admin");
+			Assert.Contains(">Oddělení<", admin.Body);
+			Assert.DoesNotContain(">Vítejte<", admin.Body);
+		}
+
+		[Fact]
+		public void ATabOfOtherRolesSendsToAccessDenied()
+		{
+			WebSite.Page page = sites.Licensed.Get("/ShowTabs.aspx?tabId=3", "nobody");
+			Assert.EndsWith("/Admin/AccessDenied.aspx", page.Url.AbsolutePath);
+			Assert.Contains("Přístup odmítnut", page.Body);
+		}
+
+		[Fact]
+		public void TheDefaultPageOpensTheStartPage()
+		{
+			WebSite.Page page = sites.Licensed.Get("/Default.aspx", "admin");
+			Assert.Contains("window.open( '" + sites.Licensed.Root + "/ShowTabs.aspx?tabId=-1'", page.Body);
+		}
+	}
+}

@@ -1,0 +1,154 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+using Xunit;
+
+namespace Tests
+{
+	// The portal under xsp4 on a free loopback port, driven over HTTP as a browser would: GET, and
+	// POST back of a page's form with its view state, signed in by HTTP Basic (stubs/SignIn).
+	public class WebSite : IDisposable
+	{
+		public readonly string Root;
+		private readonly Process xsp;
+		private readonly string copy;
+		private readonly CookieContainer cookies = new CookieContainer();
+
+		// licensed: the test host of tests/host.sh (a copy of web/ with the tests' licence module);
+		// otherwise web/ itself as scripts/start.sh serves it.
+		public WebSite(bool licensed)
+		{
+			string repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			Root = "http://127.0.0.1:" + port;
+			copy = licensed ? Path.Combine(Path.GetTempPath(), "crm-site-" + port) : null;
+			ProcessStartInfo info = licensed
+				? new ProcessStartInfo("bash", "tests/host.sh " + port + " " + copy)
+				: new ProcessStartInfo("xsp4", "--address 127.0.0.1 --port " + port + " --root " + Path.Combine(repo, "web") + " --nonstop");
+			info.WorkingDirectory = licensed ? repo : Path.Combine(repo, "web");
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
+			info.RedirectStandardError = true;
+			xsp = Process.Start(info);
+			xsp.OutputDataReceived += delegate { };
+			xsp.ErrorDataReceived += delegate { };
+			xsp.BeginOutputReadLine();
+			xsp.BeginErrorReadLine();
+			for (int i = 0; i < 300; i++)
+			{
+				try { using (new TcpClient("127.0.0.1", port)) return; }
+				catch (SocketException) { System.Threading.Thread.Sleep(200); }
+			}
+			throw new Exception("xsp4 did not start on port " + port);
+		}
+
+		public void Dispose()
+		{
+			if (!xsp.HasExited)
+				xsp.Kill();
+			xsp.WaitForExit();
+			if (copy != null && Directory.Exists(copy))
+				Directory.Delete(copy, true);
+		}
+
+		public class Page
+		{
+			public int Status;
+			public string Body;
+			public Uri Url;
+		}
+
+		// GET, following redirects, signed in as user (null: no credentials).
+		public Page Get(string path, string user)
+		{
+			return Send(new Uri(new Uri(Root), path), user, null);
+		}
+
+		// POSTs the page's form back with its hidden fields (view state) and the given name/value pairs.
+		public Page Post(Page page, string user, params string[] nameValues)
+		{
+			StringBuilder form = new StringBuilder();
+			foreach (Match input in Regex.Matches(page.Body, "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
+				Add(form, Attribute(input.Value, "name"), HttpUtility.HtmlDecode(Attribute(input.Value, "value")));
+			for (int i = 0; i + 1 < nameValues.Length; i += 2)
+				Add(form, nameValues[i], nameValues[i + 1]);
+			string action = HttpUtility.HtmlDecode(Attribute(Regex.Match(page.Body, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action"));
+			return Send(new Uri(page.Url, action), user, form.ToString());
+		}
+
+		private Page Send(Uri url, string user, string form)
+		{
+			for (int hop = 0; ; hop++)
+			{
+				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+				request.AllowAutoRedirect = false;
+				request.CookieContainer = cookies;
+				if (user != null)
+					request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":x"));
+				if (form != null)
+				{
+					byte[] data = Encoding.UTF8.GetBytes(form);
+					request.Method = "POST";
+					request.ContentType = "application/x-www-form-urlencoded";
+					using (Stream stream = request.GetRequestStream())
+						stream.Write(data, 0, data.Length);
+				}
+				HttpWebResponse response;
+				try { response = (HttpWebResponse)request.GetResponse(); }
+				catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
+				using (response)
+				{
+					Page page = new Page();
+					page.Status = (int)response.StatusCode;
+					page.Url = url;
+					using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+						page.Body = reader.ReadToEnd();
+					string location = response.Headers["Location"];
+					if (page.Status < 300 || page.Status >= 400 || location == null || hop == 5)
+						return page;
+					url = new Uri(url, location);
+					form = null;
+				}
+			}
+		}
+
+		private static string Attribute(string tag, string name)
+		{
+			Match m = Regex.Match(tag, "\\b" + name + "=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+			return m.Success ? m.Groups[1].Value : "";
+		}
+
+		private static void Add(StringBuilder form, string name, string value)
+		{
+			if (form.Length > 0)
+				form.Append('&');
+			form.Append(HttpUtility.UrlEncode(name)).Append('=').Append(HttpUtility.UrlEncode(value));
+		}
+	}
+
+	// Both sites start once for all web tests: the plain one and the test host behind the licence.
+	public class WebSites : IDisposable
+	{
+		public readonly WebSite Plain = new WebSite(false);
+		public readonly WebSite Licensed = new WebSite(true);
+
+		public void Dispose()
+		{
+			Plain.Dispose();
+			Licensed.Dispose();
+		}
+	}
+
+	[CollectionDefinition("web")]
+	public class WebCollection : ICollectionFixture<WebSites>
+	{
+	}
+}

@@ -1,0 +1,20 @@
+#!/bin/bash
+# The test host (PLAN.md "The licence"): a copy of web/ in DIR whose web.config adds the tests-only
+# TestLicenceModule (tests/TestLicence), served by xsp4 on 127.0.0.1:PORT in the foreground.
+# Usage: tests/host.sh [PORT [DIR]]   (defaults 8081 and a new folder under /tmp; MariaDB and the
+# stand-in must run: scripts/services.sh start). The web tests start it the same way.
+set -e
+ROOT="$(cd "$(dirname "$0")/.." && pwd)"
+PORT="${1:-8081}"
+DIR="${2:-$(mktemp -d /tmp/crm-site.XXXXXX)}"
+MODULE="$ROOT/tests/TestLicence/bin/TestLicence.dll"
+[ -f "$MODULE" ] || { echo "$MODULE is missing: run dotnet build Dorledex.sln first" >&2; exit 1; }
+mkdir -p "$DIR"
+cp -r "$ROOT/web/." "$DIR/"
+rm -rf "$DIR/obj" "$DIR"/IISLogs/*.log
+cp "$MODULE" "$DIR/bin/"
+sed -i 's|\(<add name="SignIn" [^>]*/>\)|\1\n      <add name="TestLicence" type="Tests.TestLicenceModule, TestLicence" />|' "$DIR/web.config"
+grep -q TestLicenceModule "$DIR/web.config"
+echo "test host: $DIR on http://127.0.0.1:$PORT/" >&2
+cd "$DIR"
+exec xsp4 --address 127.0.0.1 --port "$PORT" --root "$DIR" --nonstop

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="Dorledex.ErrorPages.StackTraceControl" %>
+<div class="StackTrace"><%= StactTrace %></div>
