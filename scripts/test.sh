@@ -5,4 +5,5 @@ cd "$(dirname "$0")/.."
 dotnet build Dorledex.sln -v q -clp:NoSummary
 bash scripts/services.sh start
 trap 'bash scripts/services.sh stop' EXIT
-dotnet test tests/Tests.csproj --no-build
+# the WinForms tests need a display: Xvfb
+xvfb-run -a dotnet test tests/Tests.csproj --no-build
