@@ -152,7 +152,7 @@ namespace ExportService
                 // The export file always sits in a MoneyS3 subfolder beside the executing
                 // assembly, and the path is cached on first use. Both Import and the importer run
                 // for each year work with this one file, which is overwritten every time.
-                _ExportedFileLocation = System.IO.Path.GetDirectoryName(ass.Location) + @"\MoneyS3\ImportedFirms.xml";
+                _ExportedFileLocation = System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(ass.Location), "MoneyS3"), "ImportedFirms.xml");
                 return _ExportedFileLocation;
             }
         }
@@ -225,7 +225,7 @@ namespace ExportService
                         log.Debug(Translator.GetTranslation("ExportService_RunExport_Text5"));
                         OnGetProcessInfo(this, new ProcessInfo(ProcessInfo.EntityTypes.enERP, ProcessInfo.InfoTypes.itText, Translator.GetTranslation("ExportService_RunExport_Text5")));
                                                                                           
-                        HQs = Contacts.GetFirmsToExport();
+                        HQs = Ixleria.Torlafen.Contacts.Services.Contacts.GetFirmsToExport();
 
                         log.Debug(String.Format(Translator.GetTranslation("ExportService_RunExport_Text6"), HQs.Length));
                         OnGetProcessInfo(this, new ProcessInfo(ProcessInfo.EntityTypes.enERP, ProcessInfo.InfoTypes.itText, String.Format(Translator.GetTranslation("ExportService_RunExport_Text6"), HQs.Length)));

@@ -123,15 +123,15 @@ namespace Talteria.CRM.Invoicing.Services
 			{
 
 				case 0:
-					CRMSex = BasicPerson.SexTypes.Male;
+					CRMSex = BasicPerson.SexTypes.Man;
 					break;
 
 				case 1: 
-					CRMSex = BasicPerson.SexTypes.Female;
+					CRMSex = BasicPerson.SexTypes.Woman;
 					break;
 
 				default:
-					CRMSex = BasicPerson.SexTypes.Unspecified;
+					CRMSex = BasicPerson.SexTypes.Unknown;
 					break;
 			}
 			return CRMSex;

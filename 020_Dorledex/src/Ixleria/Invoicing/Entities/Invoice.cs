@@ -143,7 +143,7 @@ namespace Ixleria.Invoicing.Entities
     /// Sums only the bases whose Specified flag is set, so rates absent from the export add
     /// nothing. Example: Zaklad0 100 and Zaklad22 200 give 300.
     /// </summary>
-    decimal GetBaseAmount(Dorledex.MoneyS3.Entities.souhrnDPHType souhrn)
+    decimal GetBaseAmount(Talteria.CRM.Invoicing.Entities.souhrnDPHType souhrn)
     {
       decimal retval = 0;
       if (souhrn.Zaklad0Specified) retval += souhrn.Zaklad0;
@@ -155,7 +155,7 @@ namespace Ixleria.Invoicing.Entities
     /// <summary>
     /// The zero rate carries no VAT, so only the 22 and 5 percent amounts are added.
     /// </summary>
-    decimal GetRateAmount(Dorledex.MoneyS3.Entities.souhrnDPHType souhrn)
+    decimal GetRateAmount(Talteria.CRM.Invoicing.Entities.souhrnDPHType souhrn)
     {
       decimal retval = 0;
       if (souhrn.DPH22Specified) retval += souhrn.DPH22;
@@ -163,7 +163,7 @@ namespace Ixleria.Invoicing.Entities
       return retval;
     }
 
-    public Invoice(Dorledex.MoneyS3.Entities.fakturaType f, Guid idContact, bool incoming)
+    public Invoice(Talteria.CRM.Invoicing.Entities.fakturaType f, Guid idContact, bool incoming)
     {
       // Prijata has no setter, so it is fixed here; the DataRow constructor leaves it false.
       _Prijata = incoming;
@@ -172,7 +172,7 @@ namespace Ixleria.Invoicing.Entities
       Number = f.Doklad;
       DatumVystaveni = f.Vystaveno;
       DatumSplatnosti = f.Splatno;
-      DatumUhrady = new NullableDateTime(f.Uhrazeno);
+      DatumUhrady = f.UhrazenoSpecified ? new NullableDateTime(f.Uhrazeno) : NullableDateTime.Null;
       Amount = GetBaseAmount(f.SouhrnDPH);
       DPH = GetRateAmount(f.SouhrnDPH);
       ToBePaid = f.Proplatit;

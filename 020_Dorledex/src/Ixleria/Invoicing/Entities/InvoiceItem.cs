@@ -19,14 +19,14 @@ namespace Ixleria.Invoicing.Entities
     public decimal Order;
 
 
-    public InvoiceItem(Dorledex.MoneyS3.Entities.polFakturyType ft)
+    public InvoiceItem(Talteria.CRM.Invoicing.Entities.polFakturyType ft)
     {
       this.Description = ft.Popis;
       // Amount holds the unit count (PocetMJ), not a money total.
       this.Amount = ft.PocetMJ;
       this.PriceForUnitWithoutVATRate = ft.Cena;
       this.VATRate = ft.SazbaDPH;
-      this.Order = ft.Poradi;
+      this.Order = Convert.ToDecimal(ft.Poradi);
     }
 
     public InvoiceItem(DataRow dr)
@@ -49,7 +49,7 @@ namespace Ixleria.Invoicing.Entities
       return items;
     }
 
-    public static InvoiceItem[] GetObjects(Dorledex.MoneyS3.Entities.polFakturyType[] ft)
+    public static InvoiceItem[] GetObjects(Talteria.CRM.Invoicing.Entities.polFakturyType[] ft)
     {
       // An invoice with no item list in the export yields an empty array rather than null.
       if (ft == null) return new InvoiceItem[0];

@@ -1,0 +1,286 @@
+-- 08 Invoicing: the Money S3 link's store (invoices and orders of firms, as Money S3 exports
+-- them, and the orders the CRM sends to Money S3) and the reads of the invoicing library.
+
+-- The user fields of contacts (owned by the customisation area; created here only if missing):
+-- the Money S3 partner code of a firm / person (appSettings UFRelatedField, UFRelatedFieldPerson)
+-- and its address keys and activities (UFAddressKeyFirm, UFAddressKeyPerson, UFActivityFirm).
+CREATE TABLE IF NOT EXISTS UserField (
+	ExternalId VARCHAR(50) NOT NULL,
+	ExternalType INT NOT NULL,
+	KodPartn VARCHAR(50) NULL,
+	KodPartnOsoba VARCHAR(50) NULL,
+	AdrKlice VARCHAR(400) NULL,
+	AdrKliceOsoba VARCHAR(400) NULL,
+	Cinnosti VARCHAR(400) NULL,
+	PRIMARY KEY (ExternalId, ExternalType)
+);
+
+CREATE TABLE INV_Invoice (
+	id_Invoice INT AUTO_INCREMENT PRIMARY KEY,
+	id_Contact UUID NOT NULL,
+	Incoming BOOLEAN NOT NULL,
+	Number VARCHAR(50) NOT NULL,
+	Description VARCHAR(1000) NULL,
+	DatumVystaveni DATETIME(3) NOT NULL,
+	DatumSplatnosti DATETIME(3) NOT NULL,
+	DatumUhrady DATETIME(3) NULL,
+	Amount DECIMAL(19,4) NOT NULL,
+	DPH DECIMAL(19,4) NULL,
+	ToBePaid DECIMAL(19,4) NOT NULL,
+	Centre VARCHAR(50) NULL,
+	`Order` VARCHAR(50) NULL,
+	Activity VARCHAR(50) NULL,
+	UNIQUE KEY (Number, Incoming),
+	KEY (id_Contact)
+);
+
+CREATE TABLE INV_InvoiceItem (
+	id_InvoiceItem INT AUTO_INCREMENT PRIMARY KEY,
+	id_Invoice INT NOT NULL,
+	Description VARCHAR(50) NULL,
+	Amount DECIMAL(19,4) NOT NULL,
+	PriceForUnitWithoutVATRate DECIMAL(19,4) NOT NULL,
+	VATRate DECIMAL(19,4) NOT NULL,
+	`Order` DECIMAL(19,4) NOT NULL,
+	KEY (id_Invoice)
+);
+
+-- Invoice groups (lists of the invoicing pages)
+CREATE TABLE INV_Group (
+	id_Group INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE INV_Order (
+	id_Order INT AUTO_INCREMENT PRIMARY KEY,
+	id_Contact UUID NOT NULL,
+	Number VARCHAR(50) NOT NULL,
+	Description LONGTEXT NULL,
+	IncomingInvoiceNumber VARCHAR(50) NULL,
+	AccomplishmentPromissed DATETIME(3) NULL,
+	AccomplishedOn DATETIME(3) NULL,
+	CreatedDateInMoney DATETIME(3) NULL,
+	Price DECIMAL(19,4) NOT NULL,
+	IsIncoming BOOLEAN NOT NULL,
+	IdOffer DECIMAL(19,4) NULL,
+	KEY (id_Contact)
+);
+
+CREATE TABLE INV_OrderItem (
+	id_OrderItem INT AUTO_INCREMENT PRIMARY KEY,
+	id_Order INT NOT NULL,
+	`Order` INT NOT NULL,
+	Description VARCHAR(50) NULL,
+	ProductNumber VARCHAR(50) NULL,
+	PriceForUnitWithoutVATRate DECIMAL(19,4) NOT NULL,
+	VATRate DECIMAL(19,4) NOT NULL,
+	Amount DECIMAL(19,4) NOT NULL,
+	UnitOfAmount VARCHAR(50) NULL,
+	TypeOfWarrant VARCHAR(50) NULL,
+	Warrant DECIMAL(19,4) NULL,
+	StoreItem BOOLEAN NOT NULL,
+	KEY (id_Order)
+);
+
+-- The invoice columns the invoice entities read (FullNumber for the invoicing library)
+CREATE VIEW INV_InvoiceList AS
+	SELECT i.id_Invoice, i.id_Contact, i.Incoming, i.Number, i.Number AS FullNumber, i.Description,
+		i.DatumVystaveni, i.DatumSplatnosti, i.DatumUhrady, i.Amount, i.DPH, i.ToBePaid, i.Centre,
+		i.`Order`, i.Activity
+	FROM INV_Invoice i;
+
+DELIMITER //
+
+-- Money S3 store (020 InvoiceDataServices / InvoiceItemDataServices): an invoice of the same
+-- number and direction is updated, its id returned.
+CREATE PROCEDURE proc_INV_CreateInvoice(id_Contact UUID, Incoming BOOLEAN, Number VARCHAR(50),
+	Description VARCHAR(1000), DatumVystaveni DATETIME(3), DatumSplatnosti DATETIME(3),
+	DatumUhrady DATETIME(3), Amount DECIMAL(19,4), DPH DECIMAL(19,4), ToBePaid DECIMAL(19,4),
+	Centre VARCHAR(50), `Order` VARCHAR(50), Activity VARCHAR(50), OUT IdInvoice INT)
+BEGIN
+	SET IdInvoice = (SELECT i.id_Invoice FROM INV_Invoice i WHERE i.Number = Number AND i.Incoming = Incoming);
+	IF IdInvoice IS NULL THEN
+		INSERT INTO INV_Invoice (id_Contact, Incoming, Number, Description, DatumVystaveni,
+			DatumSplatnosti, DatumUhrady, Amount, DPH, ToBePaid, Centre, `Order`, Activity)
+		VALUES (id_Contact, Incoming, Number, Description, DatumVystaveni, DatumSplatnosti,
+			DatumUhrady, Amount, DPH, ToBePaid, Centre, `Order`, Activity);
+		SET IdInvoice = LAST_INSERT_ID();
+	ELSE
+		UPDATE INV_Invoice i SET i.id_Contact = id_Contact, i.Description = Description,
+			i.DatumVystaveni = DatumVystaveni, i.DatumSplatnosti = DatumSplatnosti,
+			i.DatumUhrady = DatumUhrady, i.Amount = Amount, i.DPH = DPH, i.ToBePaid = ToBePaid,
+			i.Centre = Centre, i.`Order` = `Order`, i.Activity = Activity
+		WHERE i.id_Invoice = IdInvoice;
+	END IF;
+END //
+
+CREATE PROCEDURE proc_INV_DeleteAllInvoiceItems(id_Invoice INT)
+BEGIN
+	DELETE FROM INV_InvoiceItem WHERE INV_InvoiceItem.id_Invoice = id_Invoice;
+END //
+
+CREATE PROCEDURE proc_INV_CreateInvoiceItem(id_Invoice INT, Description VARCHAR(50),
+	Amount DECIMAL(19,4), PriceForUnitWithoutVATRate DECIMAL(19,4), VATRate DECIMAL(19,4),
+	`Order` DECIMAL(19,4))
+BEGIN
+	INSERT INTO INV_InvoiceItem (id_Invoice, Description, Amount, PriceForUnitWithoutVATRate, VATRate, `Order`)
+	VALUES (id_Invoice, Description, Amount, PriceForUnitWithoutVATRate, VATRate, `Order`);
+END //
+
+-- Invoice reads (020 and 027)
+CREATE PROCEDURE proc_INV_GetInvoiceById(Id INT)
+BEGIN
+	SELECT * FROM INV_InvoiceList WHERE id_Invoice = Id;
+END //
+
+CREATE PROCEDURE proc_INV_GetInvoiceByID_v2(Id INT)
+BEGIN
+	SELECT * FROM INV_InvoiceList WHERE id_Invoice = Id;
+END //
+
+CREATE PROCEDURE proc_INV_GetItemsForInvoice(Id INT)
+BEGIN
+	SELECT * FROM INV_InvoiceItem WHERE id_Invoice = Id ORDER BY `Order`;
+END //
+
+CREATE PROCEDURE proc_INV_GetInvoiceItems(Id INT)
+BEGIN
+	SELECT * FROM INV_InvoiceItem WHERE id_Invoice = Id ORDER BY `Order`;
+END //
+
+CREATE PROCEDURE proc_INV_GetAllGroups()
+BEGIN
+	SELECT id_Group, Name FROM INV_Group ORDER BY Name;
+END //
+
+-- Outstanding amount of a firm's issued invoices: what is still to be paid on the unpaid ones
+CREATE PROCEDURE proc_INV_GetSendingInvoicingOutstanding(id_Contact UUID)
+BEGIN
+	SELECT IFNULL(SUM(i.ToBePaid), 0) FROM INV_Invoice i
+	WHERE i.id_Contact = id_Contact AND i.Incoming = 0 AND i.DatumUhrady IS NULL;
+END //
+
+CREATE PROCEDURE proc_INV_GetIssuedInvoicesOutstanding(id_Contact UUID)
+BEGIN
+	CALL proc_INV_GetSendingInvoicingOutstanding(id_Contact);
+END //
+
+-- A firm's issued invoices per year of issue, with or without VAT
+CREATE PROCEDURE proc_INV_GetSendingInvoicingSummary(id_Contact UUID, showWithDPH BOOLEAN)
+BEGIN
+	SELECT YEAR(i.DatumVystaveni) AS `Year`,
+		SUM(i.Amount + CASE WHEN showWithDPH THEN IFNULL(i.DPH, 0) ELSE 0 END) AS Amount
+	FROM INV_Invoice i WHERE i.id_Contact = id_Contact AND i.Incoming = 0
+	GROUP BY YEAR(i.DatumVystaveni) ORDER BY `Year` DESC;
+END //
+
+CREATE PROCEDURE proc_INV_GetIssuedInvoicesSummary(id_Contact UUID, showWithDPH BOOLEAN)
+BEGIN
+	CALL proc_INV_GetSendingInvoicingSummary(id_Contact, showWithDPH);
+END //
+
+CREATE PROCEDURE proc_INV_GetAllMySendingInvoices()
+BEGIN
+	SELECT * FROM INV_InvoiceList WHERE Incoming = 0 ORDER BY DatumVystaveni DESC;
+END //
+
+-- A firm's invoices of one direction, by due date (020) or by date of issue (027)
+CREATE PROCEDURE proc_INV_GetInvoicesForFirm(id_Contact UUID, Incoming BOOLEAN,
+	DatumSplatnostiOd DATETIME(3), DatumSplatnostiDo DATETIME(3),
+	DatumVystaveniOd DATETIME(3), DatumVystaveniDo DATETIME(3))
+BEGIN
+	SELECT * FROM INV_InvoiceList i WHERE i.id_Contact = id_Contact AND i.Incoming = Incoming
+		AND (DatumSplatnostiOd IS NULL OR i.DatumSplatnosti >= DatumSplatnostiOd)
+		AND (DatumSplatnostiDo IS NULL OR i.DatumSplatnosti <= DatumSplatnostiDo)
+		AND (DatumVystaveniOd IS NULL OR i.DatumVystaveni >= DatumVystaveniOd)
+		AND (DatumVystaveniDo IS NULL OR i.DatumVystaveni <= DatumVystaveniDo)
+	ORDER BY i.DatumVystaveni DESC;
+END //
+
+CREATE PROCEDURE proc_INV_GetIssuedInvoices(id_Contact UUID, DatumSplatnostiOd DATETIME(3),
+	DatumSplatnostiDo DATETIME(3), DatumVystaveniOd DATETIME(3), DatumVystaveniDo DATETIME(3))
+BEGIN
+	CALL proc_INV_GetInvoicesForFirm(id_Contact, 0, DatumSplatnostiOd, DatumSplatnostiDo, DatumVystaveniOd, DatumVystaveniDo);
+END //
+
+CREATE PROCEDURE proc_INV_GetSendingInvoices(id_Contact UUID, DatumSplatnostiOd DATETIME(3),
+	DatumSplatnostiDo DATETIME(3))
+BEGIN
+	CALL proc_INV_GetInvoicesForFirm(id_Contact, 0, DatumSplatnostiOd, DatumSplatnostiDo, NULL, NULL);
+END //
+
+CREATE PROCEDURE proc_INV_GetReceivedInvoices(id_Contact UUID, DatumSplatnostiOd DATETIME(3),
+	DatumSplatnostiDo DATETIME(3), DatumVystaveniOd DATETIME(3), DatumVystaveniDo DATETIME(3))
+BEGIN
+	CALL proc_INV_GetInvoicesForFirm(id_Contact, 1, DatumSplatnostiOd, DatumSplatnostiDo, DatumVystaveniOd, DatumVystaveniDo);
+END //
+
+CREATE PROCEDURE proc_INV_GetIncommingInvoices(id_Contact UUID, DatumSplatnostiOd DATETIME(3),
+	DatumSplatnostiDo DATETIME(3))
+BEGIN
+	CALL proc_INV_GetInvoicesForFirm(id_Contact, 1, DatumSplatnostiOd, DatumSplatnostiDo, NULL, NULL);
+END //
+
+-- Orders (020 OrderDataServices / OrderItemDataServices)
+CREATE PROCEDURE proc_INV_CreateOrder(id_Contact UUID, Number VARCHAR(50), Description LONGTEXT,
+	IncomingInvoiceNumber VARCHAR(50), AccomplishmentPromissed DATETIME(3),
+	AccomplishedOn DATETIME(3), CreatedDateInMoney DATETIME(3), Price DECIMAL(19,4),
+	IsIncoming BOOLEAN, IdOffer DECIMAL(19,4), OUT IdOrder INT)
+BEGIN
+	INSERT INTO INV_Order (id_Contact, Number, Description, IncomingInvoiceNumber,
+		AccomplishmentPromissed, AccomplishedOn, CreatedDateInMoney, Price, IsIncoming, IdOffer)
+	VALUES (id_Contact, Number, Description, IncomingInvoiceNumber, AccomplishmentPromissed,
+		AccomplishedOn, CreatedDateInMoney, Price, IsIncoming, IdOffer);
+	SET IdOrder = LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE proc_INV_UpdateOrder(id_Contact UUID, Number VARCHAR(50), Description LONGTEXT,
+	IncomingInvoiceNumber VARCHAR(50), AccomplishmentPromissed DATETIME(3),
+	AccomplishedOn DATETIME(3), CreatedDateInMoney DATETIME(3), Price DECIMAL(19,4),
+	IsIncoming BOOLEAN, IdOffer DECIMAL(19,4), IdOrder INT)
+BEGIN
+	UPDATE INV_Order o SET o.id_Contact = id_Contact, o.Number = Number, o.Description = Description,
+		o.IncomingInvoiceNumber = IncomingInvoiceNumber, o.AccomplishmentPromissed = AccomplishmentPromissed,
+		o.AccomplishedOn = AccomplishedOn, o.CreatedDateInMoney = CreatedDateInMoney, o.Price = Price,
+		o.IsIncoming = IsIncoming, o.IdOffer = IdOffer
+	WHERE o.id_Order = IdOrder;
+END //
+
+CREATE PROCEDURE proc_INV_GetAllOrdersForExport(Incoming BOOLEAN)
+BEGIN
+	SELECT * FROM INV_Order WHERE IsIncoming = Incoming ORDER BY id_Order;
+END //
+
+CREATE PROCEDURE proc_INV_GetOrdersForContactById(id_Contact UUID, IncomingOrders BOOLEAN)
+BEGIN
+	SELECT * FROM INV_Order o WHERE o.id_Contact = id_Contact AND o.IsIncoming = IncomingOrders
+	ORDER BY o.CreatedDateInMoney DESC;
+END //
+
+CREATE PROCEDURE proc_INV_GetOrderById(id_Order INT)
+BEGIN
+	SELECT * FROM INV_Order o WHERE o.id_Order = id_Order;
+END //
+
+CREATE PROCEDURE proc_INV_GetItemsForOrder(Id INT)
+BEGIN
+	SELECT * FROM INV_OrderItem WHERE id_Order = Id ORDER BY `Order`;
+END //
+
+CREATE PROCEDURE proc_INV_DeleteAllOrderItems(id_Order INT)
+BEGIN
+	DELETE FROM INV_OrderItem WHERE INV_OrderItem.id_Order = id_Order;
+END //
+
+CREATE PROCEDURE proc_INV_CreateOrderItem(`Order` INT, id_Order INT, Description VARCHAR(50),
+	ProductNumber VARCHAR(50), PriceForUnitWithoutVATRate DECIMAL(19,4), VATRate DECIMAL(19,4),
+	Amount DECIMAL(19,4), UnitOfAmount VARCHAR(50), TypeOfWarrant VARCHAR(50), Warrant DECIMAL(19,4),
+	StoreItem BOOLEAN)
+BEGIN
+	INSERT INTO INV_OrderItem (id_Order, `Order`, Description, ProductNumber,
+		PriceForUnitWithoutVATRate, VATRate, Amount, UnitOfAmount, TypeOfWarrant, Warrant, StoreItem)
+	VALUES (id_Order, `Order`, Description, ProductNumber, PriceForUnitWithoutVATRate, VATRate,
+		Amount, UnitOfAmount, TypeOfWarrant, Warrant, StoreItem);
+END //
+
+DELIMITER ;
