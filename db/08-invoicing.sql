@@ -284,3 +284,23 @@ BEGIN
 END //
 
 DELIMITER ;
+
+DELIMITER //
+
+-- One user value of a contact (011 UserFieldsDB, read by the Money S3 export for each firm): the
+-- value of the UserField column named, '' when the column or the value is missing.
+CREATE PROCEDURE proc_UF_GetUserValueForEntity(ExternalId VARCHAR(255), ExternalType INT, ColumnName VARCHAR(255))
+BEGIN
+	IF EXISTS (SELECT 1 FROM information_schema.COLUMNS c WHERE c.TABLE_SCHEMA = DATABASE()
+		AND c.TABLE_NAME = 'UserField' AND c.COLUMN_NAME = ColumnName) THEN
+		SET @uf_ExternalId = ExternalId;
+		SET @uf_sql = CONCAT('SELECT IFNULL(MAX(`', ColumnName, '`), '''') FROM UserField WHERE ExternalId = ?');
+		PREPARE uf_statement FROM @uf_sql;
+		EXECUTE uf_statement USING @uf_ExternalId;
+		DEALLOCATE PREPARE uf_statement;
+	ELSE
+		SELECT '';
+	END IF;
+END //
+
+DELIMITER ;

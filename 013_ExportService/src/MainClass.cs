@@ -6,6 +6,7 @@ using log4net.Repository;
 using log4net.Config;
 using ASPNetPortal;
 using Dorledex.MoneyS3.Entities;
+using Talteria.CRM.Invoicing.Entities;
 
 using Ixleria.Torlafen.Contacts;
 using Ixleria.Torlafen.Contacts.PublicEntities;

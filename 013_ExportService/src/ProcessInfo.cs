@@ -45,3 +45,8 @@ namespace ExportService
 		public int SkippedWithError;
 	}
 }
+
+// named in MainClass's usings; no type of it is used
+namespace Ixleria.Invoicing.PublicEntities
+{
+}

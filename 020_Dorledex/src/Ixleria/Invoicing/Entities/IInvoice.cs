@@ -27,7 +27,3 @@ namespace Ixleria.Invoicing.Entities
 		string ContactName { get; }
 	}
 }
-
-namespace Ixleria.Invoicing.PublicEntities
-{
-}

@@ -1,0 +1,11 @@
+namespace Ixleria.Core.Customization
+{
+	/// <summary>
+	/// Where a group of user fields is placed on an entity's page (sent as @PlacementType); None
+	/// asks for every placement.
+	/// </summary>
+	public enum PlacementTypes
+	{
+		None
+	}
+}
