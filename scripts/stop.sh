@@ -1,7 +1,7 @@
 #!/bin/bash
-# Stops what scripts/start.sh started: xsp4, then the SQL Server stand-in and MariaDB.
+# Stops what scripts/start.sh started: the web server, then the SQL Server stand-in and MariaDB.
 ROOT="$(cd "$(dirname "$0")/.." && pwd)"
-PIDFILE="$ROOT/run/xsp4.pid"
+PIDFILE="$ROOT/run/web.pid"
 if [ -f "$PIDFILE" ]; then
     pid=$(cat "$PIDFILE")
     if kill -0 "$pid" 2>/dev/null; then

@@ -10,12 +10,12 @@ using Xunit;
 
 namespace Tests
 {
-	// The portal under xsp4 on a free loopback port, driven over HTTP as a browser would: GET, and
+	// The portal under the web server stand-in on a free loopback port, driven over HTTP as a browser would: GET, and
 	// POST back of a page's form with its view state, signed in by HTTP Basic (stubs/SignIn).
 	public class WebSite : IDisposable
 	{
 		public readonly string Root;
-		private readonly Process xsp;
+		private readonly Process server;
 		private readonly string copy;
 		private readonly CookieContainer cookies = new CookieContainer();
 
@@ -32,29 +32,29 @@ namespace Tests
 			copy = licensed ? Path.Combine(Path.GetTempPath(), "crm-site-" + port) : null;
 			ProcessStartInfo info = licensed
 				? new ProcessStartInfo("bash", "tests/host.sh " + port + " " + copy)
-				: new ProcessStartInfo("xsp4", "--address 127.0.0.1 --port " + port + " --root " + Path.Combine(repo, "web") + " --nonstop");
+				: new ProcessStartInfo("mono", Path.Combine(repo, "stubs/WebServer/bin/WebServer.exe") + " --address 127.0.0.1 --port " + port + " --root " + Path.Combine(repo, "web"));
 			info.WorkingDirectory = licensed ? repo : Path.Combine(repo, "web");
 			info.UseShellExecute = false;
 			info.RedirectStandardOutput = true;
 			info.RedirectStandardError = true;
-			xsp = Process.Start(info);
-			xsp.OutputDataReceived += delegate { };
-			xsp.ErrorDataReceived += delegate { };
-			xsp.BeginOutputReadLine();
-			xsp.BeginErrorReadLine();
+			server = Process.Start(info);
+			server.OutputDataReceived += delegate { };
+			server.ErrorDataReceived += delegate { };
+			server.BeginOutputReadLine();
+			server.BeginErrorReadLine();
 			for (int i = 0; i < 300; i++)
 			{
 				try { using (new TcpClient("127.0.0.1", port)) return; }
 				catch (SocketException) { System.Threading.Thread.Sleep(200); }
 			}
-			throw new Exception("xsp4 did not start on port " + port);
+			throw new Exception("the web server did not start on port " + port);
 		}
 
 		public void Dispose()
 		{
-			if (!xsp.HasExited)
-				xsp.Kill();
-			xsp.WaitForExit();
+			if (!server.HasExited)
+				server.Kill();
+			server.WaitForExit();
 			if (copy != null && Directory.Exists(copy))
 				Directory.Delete(copy, true);
 		}

@@ -1,6 +1,6 @@
 #!/bin/bash
 # The test host (PLAN.md "The licence"): a copy of web/ in DIR whose web.config adds the tests-only
-# TestLicenceModule (tests/TestLicence), served by xsp4 on 127.0.0.1:PORT in the foreground.
+# TestLicenceModule (tests/TestLicence), served by the web server stand-in (stubs/WebServer) on 127.0.0.1:PORT in the foreground.
 # Usage: tests/host.sh [PORT [DIR]]   (defaults 8081 and a new folder under /tmp; MariaDB and the
 # stand-in must run: scripts/services.sh start). The web tests start it the same way.
 set -e
@@ -17,4 +17,4 @@ sed -i 's|\(<add name="SignIn" [^>]*/>\)|\1\n      <add name="TestLicence" type=
 grep -q TestLicenceModule "$DIR/web.config"
 echo "test host: $DIR on http://127.0.0.1:$PORT/" >&2
 cd "$DIR"
-exec xsp4 --address 127.0.0.1 --port "$PORT" --root "$DIR" --nonstop
+exec mono "$ROOT/stubs/WebServer/bin/WebServer.exe" --address 127.0.0.1 --port "$PORT" --root "$DIR"
