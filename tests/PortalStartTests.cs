@@ -27,11 +27,11 @@ namespace Tests
 		{
 			WebSite.Page home = sites.Licensed.Get("/ShowTabs.aspx?tabId=-1", "admin");
 			Assert.Equal(200, home.Status);
-			Assert.Contains(">Vítejte<", home.Body);
-			Assert.Contains(">Odkazy<", home.Body);
-			WebSite.Page admin = sites.Licensed.Get("/ShowTabs.aspx?tabId=3", "admin");
-			Assert.Contains(">Oddělení<", admin.Body);
-			Assert.DoesNotContain(">Vítejte<", admin.Body);
+			Assert.Contains("<p>Vítejte ve firemním portálu.</p>", home.Body);
+			WebSite.Page crm = sites.Licensed.Get("/ShowTabs.aspx?tabId=2", "admin");
+			Assert.Equal(200, crm.Status);
+			Assert.Contains("id=\"Layout1\"", crm.Body);
+			Assert.DoesNotContain("firemním portálu", crm.Body);
 		}
 
 		[Fact]

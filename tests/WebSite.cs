@@ -42,7 +42,7 @@ namespace Tests
 			xsp.ErrorDataReceived += delegate { };
 			xsp.BeginOutputReadLine();
 			xsp.BeginErrorReadLine();
-			for (int i = 0; i < 300; i++)
+			for (int i = 0; i < 300 && !xsp.HasExited; i++)
 			{
 				try { using (new TcpClient("127.0.0.1", port)) return; }
 				catch (SocketException) { System.Threading.Thread.Sleep(200); }
