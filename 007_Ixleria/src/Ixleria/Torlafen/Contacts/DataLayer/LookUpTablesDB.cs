@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using ASPNetPortal;
-using Ixleria.Torlafen.Contacts.Business.Persons;
+using Ixleria.Torlafen.Contacts.Business;
 using Ixleria.Torlafen.Contacts.Support;
 using System.Collections;
 

@@ -28,7 +28,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
         /// </summary>
         protected internal Person()
         {
-            innerPerson = new BasicPerson();
+            innerPerson = new BasicPerson(null);
             officeAddress = new Address();
             homeAddress = new Address();
             headQuarters = new IBasicHeadQuarters[3];

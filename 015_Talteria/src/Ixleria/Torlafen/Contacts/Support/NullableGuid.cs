@@ -16,6 +16,11 @@ namespace Ixleria.Torlafen.Contacts.Support
 		public NullableGuid(Guid value) : base(value) { }
 
 		/// <summary>
+		/// Copy of the other nullable guid (null gives no guid)
+		/// </summary>
+		public NullableGuid(NullableGuid value) : base(value == null ? null : value.value) { }
+
+		/// <summary>
 		/// Parses the text as a guid; null or empty text gives no guid
 		/// </summary>
 		public NullableGuid(string value) : base(value == null || value.Length == 0 ? null : (object)new Guid(value)) { }
