@@ -47,9 +47,9 @@ namespace Ixleria.Torlafen.Contacts.Support
 		public override bool Equals(object obj)
 		{
 			NullableValue other = obj as NullableValue;
-			if (obj != null && other == null)
+			if (obj != null && (object)other == null)
 				return false;
-			return object.Equals(value, other == null ? null : other.value);
+			return object.Equals(value, (object)other == null ? null : other.value);
 		}
 
 		public override int GetHashCode()

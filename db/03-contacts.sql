@@ -1,0 +1,432 @@
+-- 03 Contacts: firms (ContactType 0), persons (1) and centres (2) in one table Contact, their
+-- addresses, person-firm links, countries and territories; the procedures of the contacts library
+-- (ContactsDB, AddressesDB, CountryDataServices, TerritoryDataServices) on the paths create,
+-- read, update, find by example, countries, territories and last contact.
+
+CREATE TABLE Country (
+	id_Country UUID PRIMARY KEY,
+	id INT AUTO_INCREMENT UNIQUE,
+	Name VARCHAR(100) NOT NULL,
+	ISOCODE3 CHAR(3),
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+
+CREATE TABLE Territory (
+	id_Territory INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE Contact (
+	id_Contact UUID PRIMARY KEY,
+	ContactType TINYINT NOT NULL,
+	id_PrimaryHQ UUID,
+	Name VARCHAR(80),
+	BusinessName VARCHAR(80),
+	ICO VARCHAR(20),
+	DIC VARCHAR(20),
+	Phone VARCHAR(50),
+	Fax VARCHAR(50),
+	Email VARCHAR(100),
+	WWW VARCHAR(120),
+	Category VARCHAR(80),
+	id_Territory INT,
+	Note LONGTEXT,
+	IsNoteVisible BOOLEAN NOT NULL DEFAULT 1,
+	Id_Manager VARCHAR(100),
+	IsActive BOOLEAN NOT NULL DEFAULT 1,
+	OwnerName VARCHAR(100),
+	ModuleId INT,
+	CreatedDate DATETIME(3),
+	ModifiedBy VARCHAR(100),
+	ModifiedDate DATETIME(3),
+	DeletedBy VARCHAR(100),
+	DeletedDate DATETIME(3),
+	ExternalId VARCHAR(1000),
+	OmegaId INT,
+	ImportedId INT,
+	Id_OfficeAddress UUID,
+	Id_ResidencyAddress UUID,
+	Id_HomeAddress UUID,
+	id_PrimaryAddress UUID,
+	Street VARCHAR(60),
+	ZIPCode VARCHAR(8),
+	City VARCHAR(50),
+	id_Country UUID,
+	FirstName VARCHAR(50),
+	LastName VARCHAR(50),
+	Born DATETIME(3),
+	NameDay DATETIME(3),
+	Position VARCHAR(40),
+	Sex INT,
+	id_TitleBefore UUID,
+	id_TitleAfter UUID,
+	id_LetterApostroph UUID,
+	Title VARCHAR(100),
+	TitleAfter VARCHAR(100),
+	OfficePhone VARCHAR(50),
+	MobilePhone VARCHAR(50),
+	HomePhone VARCHAR(50),
+	OfficeEmail VARCHAR(100),
+	HomeEmail VARCHAR(100),
+	OfficeWWW VARCHAR(120),
+	HomeWWW VARCHAR(120),
+	Phone_Pos INT,
+	Email_Pos INT,
+	WWW_Pos INT,
+	IsPreferred BOOLEAN,
+	IsTALTERIANewsWanted BOOLEAN NOT NULL DEFAULT 0,
+	IsAgent BOOLEAN NOT NULL DEFAULT 0,
+	KEY (id_PrimaryHQ),
+	KEY (Name)
+);
+
+-- A contact's addresses; the contact's Id_*Address columns say which is which.
+CREATE TABLE Address (
+	id_Address UUID PRIMARY KEY,
+	id_Contact UUID,
+	Street VARCHAR(60),
+	ZIPCode VARCHAR(8),
+	City VARCHAR(50),
+	id_Country UUID,
+	Note VARCHAR(150),
+	Type TINYINT,
+	KEY (id_Contact)
+);
+
+-- Persons in firms and centres, with the data of the link.
+CREATE TABLE ContactRelation (
+	id_Person UUID NOT NULL,
+	id_HQ UUID NOT NULL,
+	IsActive BOOLEAN NOT NULL DEFAULT 1,
+	Note VARCHAR(1000),
+	Position VARCHAR(200),
+	Phone VARCHAR(50),
+	Fax VARCHAR(50),
+	Email VARCHAR(100),
+	MobilePhone VARCHAR(50),
+	PRIMARY KEY (id_Person, id_HQ)
+);
+
+-- The contacts opened last (GetLastContact gives the latest).
+CREATE TABLE LastContact (
+	id_Contact UUID PRIMARY KEY,
+	MarkedDate DATETIME(3) NOT NULL
+);
+
+-- Contact rows as the entities read them.
+CREATE VIEW vw_Contact AS
+	SELECT c.*, c.DeletedDate IS NOT NULL AS IsDeleted, hq.Name AS PrimaryHQName, CAST(NULL AS CHAR(50)) AS Salutation,
+		co.Name AS Country, t.Name AS TerritoryName
+	FROM Contact c
+	LEFT JOIN Contact hq ON hq.id_Contact = c.id_PrimaryHQ
+	LEFT JOIN Country co ON co.id_Country = c.id_Country
+	LEFT JOIN Territory t ON t.id_Territory = c.id_Territory;
+
+INSERT INTO Country (id_Country, Name, ISOCODE3, IsActive) VALUES
+	('6f1c2a10-0000-4000-8000-000000000203', 'Česká republika', 'CZE', 1),
+	('6f1c2a10-0000-4000-8000-000000000703', 'Slovensko', 'SVK', 1),
+	('6f1c2a10-0000-4000-8000-000000000276', 'Deutschland', 'DEU', 1),
+	('6f1c2a10-0000-4000-8000-000000000040', 'Österreich', 'AUT', 1),
+	('6f1c2a10-0000-4000-8000-000000000826', 'United Kingdom', 'GBR', 1);
+
+DELIMITER //
+
+-- Creating
+
+CREATE PROCEDURE sp_CreateFirm(id_PrimaryHQ UUID, Fax VARCHAR(50), Category VARCHAR(80), BusinessName VARCHAR(80),
+	id_Territory INT, Note LONGTEXT, Id_Manager VARCHAR(100), IsActive BOOLEAN, ICO VARCHAR(20), DIC VARCHAR(20),
+	Phone VARCHAR(50), Email VARCHAR(100), WWW VARCHAR(120), IsNoteVisible BOOLEAN, Name VARCHAR(80),
+	OwnerName VARCHAR(100), ModuleId INT, INOUT id_Contact UUID)
+BEGIN
+	IF id_Contact IS NULL THEN SET id_Contact = UUID(); END IF;
+	INSERT INTO Contact (id_Contact, ContactType, id_PrimaryHQ, Fax, Category, BusinessName, id_Territory, Note, Id_Manager,
+		IsActive, ICO, DIC, Phone, Email, WWW, IsNoteVisible, Name, OwnerName, ModuleId, CreatedDate)
+	VALUES (id_Contact, 0, id_PrimaryHQ, Fax, Category, BusinessName, id_Territory, Note, Id_Manager,
+		IFNULL(IsActive, 1), ICO, DIC, Phone, Email, WWW, IFNULL(IsNoteVisible, 1), Name, OwnerName, ModuleId, NOW(3));
+END //
+
+CREATE PROCEDURE sp_CreateCenter(id_PrimaryHQ UUID, Fax VARCHAR(50), Category VARCHAR(80),
+	id_Territory INT, Note LONGTEXT, Id_Manager VARCHAR(100), IsActive BOOLEAN, ICO VARCHAR(20), DIC VARCHAR(20),
+	Phone VARCHAR(50), Email VARCHAR(100), WWW VARCHAR(120), IsNoteVisible BOOLEAN, Name VARCHAR(80),
+	OwnerName VARCHAR(100), ModuleId INT, INOUT id_Contact UUID)
+BEGIN
+	IF id_Contact IS NULL THEN SET id_Contact = UUID(); END IF;
+	INSERT INTO Contact (id_Contact, ContactType, id_PrimaryHQ, Fax, Category, id_Territory, Note, Id_Manager,
+		IsActive, ICO, DIC, Phone, Email, WWW, IsNoteVisible, Name, OwnerName, ModuleId, CreatedDate)
+	VALUES (id_Contact, 2, id_PrimaryHQ, Fax, Category, id_Territory, Note, Id_Manager,
+		IFNULL(IsActive, 1), ICO, DIC, Phone, Email, WWW, IFNULL(IsNoteVisible, 1), Name, OwnerName, ModuleId, NOW(3));
+END //
+
+CREATE PROCEDURE sp_CreatePerson(IsAgent INT, id_PrimaryHQ UUID, Fax VARCHAR(50), Category VARCHAR(80), id_Territory INT,
+	Note LONGTEXT, IsNoteVisible BOOLEAN, Id_Manager VARCHAR(100), IsActive BOOLEAN, Phone_Pos INT, Email_Pos INT, WWW_Pos INT,
+	Sex INT, id_TitleBefore UUID, id_TitleAfter UUID, id_LetterApostroph UUID, FirstName VARCHAR(50), LastName VARCHAR(50),
+	Name VARCHAR(80), Born DATETIME(3), NameDay DATETIME(3), Position VARCHAR(40), OfficePhone VARCHAR(50),
+	MobilePhone VARCHAR(50), HomePhone VARCHAR(50), OfficeEmail VARCHAR(100), HomeEmail VARCHAR(100), OfficeWWW VARCHAR(120),
+	HomeWWW VARCHAR(120), IsPreferred BOOLEAN, Phone VARCHAR(50), Email VARCHAR(100), WWW VARCHAR(120), OwnerName VARCHAR(100),
+	ModuleId INT, TitleBefore VARCHAR(100), TitleAfter VARCHAR(100), IsTALTERIANewsWanted BOOLEAN, INOUT id_Contact UUID)
+BEGIN
+	IF id_Contact IS NULL THEN SET id_Contact = UUID(); END IF;
+	INSERT INTO Contact (id_Contact, ContactType, IsAgent, id_PrimaryHQ, Fax, Category, id_Territory, Note, IsNoteVisible,
+		Id_Manager, IsActive, Phone_Pos, Email_Pos, WWW_Pos, Sex, id_TitleBefore, id_TitleAfter, id_LetterApostroph, FirstName,
+		LastName, Name, Born, NameDay, Position, OfficePhone, MobilePhone, HomePhone, OfficeEmail, HomeEmail, OfficeWWW, HomeWWW,
+		IsPreferred, Phone, Email, WWW, OwnerName, ModuleId, Title, TitleAfter, IsTALTERIANewsWanted, CreatedDate)
+	VALUES (id_Contact, 1, IFNULL(IsAgent, 0), id_PrimaryHQ, Fax, Category, id_Territory, Note, IFNULL(IsNoteVisible, 1),
+		Id_Manager, IFNULL(IsActive, 1), Phone_Pos, Email_Pos, WWW_Pos, Sex, id_TitleBefore, id_TitleAfter, id_LetterApostroph, FirstName,
+		LastName, Name, Born, NameDay, Position, OfficePhone, MobilePhone, HomePhone, OfficeEmail, HomeEmail, OfficeWWW, HomeWWW,
+		IsPreferred, Phone, Email, WWW, OwnerName, ModuleId, TitleBefore, TitleAfter, IFNULL(IsTALTERIANewsWanted, 0), NOW(3));
+	IF id_PrimaryHQ IS NOT NULL THEN
+		INSERT IGNORE INTO ContactRelation (id_Person, id_HQ) VALUES (id_Contact, id_PrimaryHQ);
+	END IF;
+END //
+
+-- Updating
+
+CREATE PROCEDURE sp_UpdateFirm(Id_Contact UUID, Id_PrimaryHQ UUID, Fax VARCHAR(50), Category VARCHAR(80), id_Territory INT,
+	Note LONGTEXT, Id_Manager VARCHAR(100), IsActive BOOLEAN, ICO VARCHAR(20), DIC VARCHAR(20), Phone VARCHAR(50),
+	Email VARCHAR(100), WWW VARCHAR(120), IsNoteVisible BOOLEAN, Name VARCHAR(80), BusinessName VARCHAR(80), Owner VARCHAR(100))
+BEGIN
+	UPDATE Contact c SET c.id_PrimaryHQ = Id_PrimaryHQ, c.Fax = Fax, c.Category = Category, c.id_Territory = id_Territory,
+		c.Note = Note, c.Id_Manager = Id_Manager, c.IsActive = IsActive, c.ICO = ICO, c.DIC = DIC, c.Phone = Phone, c.Email = Email,
+		c.WWW = WWW, c.IsNoteVisible = IsNoteVisible, c.Name = Name, c.BusinessName = BusinessName,
+		c.ModifiedBy = Owner, c.ModifiedDate = NOW(3)
+	WHERE c.id_Contact = Id_Contact;
+END //
+
+CREATE PROCEDURE sp_UpdatePerson(IsAgent INT, Id_Contact UUID, Id_PrimaryHQ UUID, Fax VARCHAR(100), Category VARCHAR(100),
+	id_Territory INT, Note LONGTEXT, IsNoteVisible BOOLEAN, Id_Manager VARCHAR(100), IsActive BOOLEAN, Phone VARCHAR(50),
+	Email VARCHAR(100), WWW VARCHAR(120), Name VARCHAR(80), Owner VARCHAR(100), Sex INT, id_TitleBefore UUID, id_TitleAfter UUID,
+	id_LetterApostroph UUID, Firstname VARCHAR(50), Lastname VARCHAR(50), Born DATETIME(3), NameDay DATETIME(3),
+	Position VARCHAR(40), OfficePhone VARCHAR(50), HomePhone VARCHAR(50), MobilePhone VARCHAR(50), OfficeEmail VARCHAR(100),
+	HomeEmail VARCHAR(100), OfficeWWW VARCHAR(120), HomeWWW VARCHAR(120), Email_Pos INT, WWW_Pos INT, Phone_Pos INT,
+	TitleBefore VARCHAR(100), TitleAfter VARCHAR(100), IsTALTERIANewsWanted BOOLEAN)
+BEGIN
+	UPDATE Contact c SET c.IsAgent = IFNULL(IsAgent, 0), c.id_PrimaryHQ = Id_PrimaryHQ, c.Fax = Fax, c.Category = Category,
+		c.id_Territory = id_Territory, c.Note = Note, c.IsNoteVisible = IsNoteVisible, c.Id_Manager = Id_Manager,
+		c.IsActive = IsActive, c.Phone = Phone, c.Email = Email, c.WWW = WWW, c.Name = Name, c.Sex = Sex,
+		c.id_TitleBefore = id_TitleBefore, c.id_TitleAfter = id_TitleAfter, c.id_LetterApostroph = id_LetterApostroph,
+		c.FirstName = Firstname, c.LastName = Lastname, c.Born = Born, c.NameDay = NameDay, c.Position = Position,
+		c.OfficePhone = OfficePhone, c.HomePhone = HomePhone, c.MobilePhone = MobilePhone, c.OfficeEmail = OfficeEmail,
+		c.HomeEmail = HomeEmail, c.OfficeWWW = OfficeWWW, c.HomeWWW = HomeWWW, c.Email_Pos = Email_Pos, c.WWW_Pos = WWW_Pos,
+		c.Phone_Pos = Phone_Pos, c.Title = TitleBefore, c.TitleAfter = TitleAfter,
+		c.IsTALTERIANewsWanted = IFNULL(IsTALTERIANewsWanted, 0), c.ModifiedBy = Owner, c.ModifiedDate = NOW(3)
+	WHERE c.id_Contact = Id_Contact;
+END //
+
+CREATE PROCEDURE sp_UpdateContactExternalId(IdContact UUID, ExternalId VARCHAR(1000))
+BEGIN
+	UPDATE Contact c SET c.ExternalId = ExternalId WHERE c.id_Contact = IdContact;
+END //
+
+CREATE PROCEDURE sp_SetPrimaryHQForContact(ID_Contact UUID, ID_PrimaryHQ UUID)
+BEGIN
+	UPDATE Contact c SET c.id_PrimaryHQ = ID_PrimaryHQ WHERE c.id_Contact = ID_Contact;
+END //
+
+CREATE PROCEDURE sp_DeleteContact(ID_Contact UUID, DeletedBy VARCHAR(100))
+BEGIN
+	UPDATE Contact c SET c.DeletedBy = DeletedBy, c.DeletedDate = NOW(3) WHERE c.id_Contact = ID_Contact;
+END //
+
+CREATE PROCEDURE sp_PurgeContact(id_Contact UUID)
+BEGIN
+	DELETE FROM ContactRelation WHERE id_Person = id_Contact OR id_HQ = id_Contact;
+	DELETE FROM Address WHERE Address.id_Contact = id_Contact;
+	DELETE FROM LastContact WHERE LastContact.id_Contact = id_Contact;
+	UPDATE Contact c SET c.id_PrimaryHQ = NULL WHERE c.id_PrimaryHQ = id_Contact;
+	DELETE FROM Contact WHERE Contact.id_Contact = id_Contact;
+END //
+
+CREATE PROCEDURE sp_CreateSubordPersonRelationship(IdPerson UUID, IdHq UUID)
+BEGIN
+	INSERT IGNORE INTO ContactRelation (id_Person, id_HQ) VALUES (IdPerson, IdHq);
+END //
+
+CREATE PROCEDURE sp_DeleteSubordPersonRelationship(IdPerson UUID, IdHq UUID)
+BEGIN
+	DELETE FROM ContactRelation WHERE id_Person = IdPerson AND id_HQ = IdHq;
+	UPDATE Contact c SET c.id_PrimaryHQ = NULL WHERE c.id_Contact = IdPerson AND c.id_PrimaryHQ = IdHq;
+END //
+
+-- Addresses (Type: 1 office, 2 residency, 3 home; the link procedures take 'office', 'residency', 'home')
+
+CREATE PROCEDURE sp_CreateAddress(Street VARCHAR(60), ZIPCode VARCHAR(8), City VARCHAR(50), CountryId UUID, Note VARCHAR(150),
+	Type TINYINT, OUT IDAddress UUID)
+BEGIN
+	SET IDAddress = UUID();
+	INSERT INTO Address (id_Address, Street, ZIPCode, City, id_Country, Note, Type)
+	VALUES (IDAddress, Street, ZIPCode, City, CountryId, Note, Type);
+END //
+
+CREATE PROCEDURE sp_CreateAddressForContact(ID_Contact UUID, ID_Address UUID, Type VARCHAR(10))
+BEGIN
+	UPDATE Address a SET a.id_Contact = ID_Contact WHERE a.id_Address = ID_Address;
+	UPDATE Contact c SET
+		c.Id_OfficeAddress = IF(Type = 'office', ID_Address, c.Id_OfficeAddress),
+		c.Id_ResidencyAddress = IF(Type = 'residency', ID_Address, c.Id_ResidencyAddress),
+		c.Id_HomeAddress = IF(Type = 'home', ID_Address, c.Id_HomeAddress)
+	WHERE c.id_Contact = ID_Contact;
+END //
+
+-- The primary address is copied into the contact row, where lists read it.
+CREATE PROCEDURE sp_SetPrimaryAddressForContact(ID_Contact UUID, ID_Address UUID, Street VARCHAR(60), ZIPCode VARCHAR(8),
+	City VARCHAR(50), CountryId UUID, Note VARCHAR(150))
+BEGIN
+	UPDATE Contact c SET c.id_PrimaryAddress = ID_Address, c.Street = Street, c.ZIPCode = ZIPCode, c.City = City,
+		c.id_Country = CountryId
+	WHERE c.id_Contact = ID_Contact;
+END //
+
+CREATE PROCEDURE sp_UpdateAddress(ID_Contact UUID, ID_Address UUID, Street VARCHAR(60), ZIPCode VARCHAR(8), City VARCHAR(50),
+	Note VARCHAR(150), CountryId UUID)
+BEGIN
+	UPDATE Address a SET a.Street = Street, a.ZIPCode = ZIPCode, a.City = City, a.Note = Note, a.id_Country = CountryId
+	WHERE a.id_Address = ID_Address;
+	UPDATE Contact c SET c.Street = Street, c.ZIPCode = ZIPCode, c.City = City, c.id_Country = CountryId
+	WHERE c.id_Contact = ID_Contact AND c.id_PrimaryAddress = ID_Address;
+END //
+
+CREATE PROCEDURE sp_DeleteAddressForContact(ID_Contact UUID, ID_Address UUID, Type VARCHAR(20))
+BEGIN
+	UPDATE Contact c SET
+		c.Id_OfficeAddress = IF(Type = 'office', NULL, c.Id_OfficeAddress),
+		c.Id_ResidencyAddress = IF(Type = 'residency', NULL, c.Id_ResidencyAddress),
+		c.Id_HomeAddress = IF(Type = 'home', NULL, c.Id_HomeAddress)
+	WHERE c.id_Contact = ID_Contact;
+	DELETE FROM Address WHERE id_Address = ID_Address;
+END //
+
+-- Reading
+
+CREATE PROCEDURE sp_GetContactDetail(IdContact UUID)
+BEGIN
+	SELECT * FROM vw_Contact WHERE id_Contact = IdContact;
+	SELECT hq.* FROM vw_Contact hq JOIN Contact c ON c.id_PrimaryHQ = hq.id_Contact WHERE c.id_Contact = IdContact;
+	SELECT a.id_Address, a.Street, a.ZIPCode, a.City, co.Name AS Country, a.id_Country, a.Note, a.Type
+	FROM Address a LEFT JOIN Country co ON co.id_Country = a.id_Country WHERE a.id_Contact = IdContact;
+	SELECT p.* FROM vw_Contact p JOIN ContactRelation r ON r.id_Person = p.id_Contact WHERE r.id_HQ = IdContact ORDER BY p.Name;
+	SELECT hq.* FROM vw_Contact hq JOIN ContactRelation r ON r.id_HQ = hq.id_Contact WHERE r.id_Person = IdContact ORDER BY hq.Name;
+	SELECT hq.* FROM vw_Contact hq WHERE hq.id_PrimaryHQ = IdContact AND hq.ContactType <> 1 ORDER BY hq.Name;
+END //
+
+CREATE PROCEDURE sp_GetContactById(IdContact UUID)
+BEGIN
+	CALL sp_GetContactDetail(IdContact);
+END //
+
+CREATE PROCEDURE sp_GetContactByExternalId(ExternalId VARCHAR(1000))
+BEGIN
+	DECLARE id UUID;
+	SELECT c.id_Contact INTO id FROM Contact c WHERE c.ExternalId = ExternalId LIMIT 1;
+	CALL sp_GetContactDetail(id);
+END //
+
+CREATE PROCEDURE sp_GetBasicContactByPrimaryKey(Id_Contact UUID, ContactType INT)
+BEGIN
+	SELECT * FROM vw_Contact v WHERE v.id_Contact = Id_Contact AND (ContactType IS NULL OR v.ContactType = ContactType);
+END //
+
+CREATE PROCEDURE proc_CON_GetSuperiorHQForPerson(IdPerson UUID, IdHQ UUID)
+BEGIN
+	SELECT r.id_HQ AS Id_HQ, r.id_Person AS Id_Person, r.IsActive, r.Note, r.Position, r.Phone, r.Fax, r.Email, r.MobilePhone,
+		p.id_PrimaryHQ <=> r.id_HQ AS IsPrimaryHQ, hq.Name AS HQName, p.Category, hq.Category AS HQCategory,
+		hq.ContactType AS HQType, p.Name AS PersonName, p.Category AS PersonCategory,
+		p.DeletedDate IS NOT NULL AS IsDeleted, hq.DeletedDate IS NOT NULL AS IsHQDeleted
+	FROM ContactRelation r JOIN Contact p ON p.id_Contact = r.id_Person JOIN Contact hq ON hq.id_Contact = r.id_HQ
+	WHERE r.id_Person = IdPerson AND r.id_HQ = IdHQ;
+END //
+
+-- Search by example: the condition (" WHERE ...") is made by the library from the example.
+-- Created without backslash escapes, so quotes doubled by the library are the only escape.
+SET @contacts_saved_mode = @@sql_mode //
+SET sql_mode = CONCAT(@@sql_mode, ',NO_BACKSLASH_ESCAPES') //
+CREATE PROCEDURE sp_GetDataForBasicEntitiesByExample(`Condition` VARCHAR(4000), firmId VARCHAR(40))
+BEGIN
+	SET @contacts_firm = IF(firmId IS NULL OR firmId = '' OR firmId = '00000000-0000-0000-0000-000000000000', NULL, firmId);
+	SET @contacts_sql = CONCAT('SELECT * FROM vw_Contact', `Condition`,
+		IF(@contacts_firm IS NULL, '', ' AND id_Contact IN (SELECT id_Person FROM ContactRelation WHERE id_HQ = ?)'),
+		' ORDER BY Name');
+	PREPARE contacts_stmt FROM @contacts_sql;
+	IF @contacts_firm IS NULL THEN EXECUTE contacts_stmt; ELSE EXECUTE contacts_stmt USING @contacts_firm; END IF;
+	DEALLOCATE PREPARE contacts_stmt;
+END //
+SET sql_mode = @contacts_saved_mode //
+
+-- Last contact
+
+CREATE PROCEDURE MarkLastContact(idContact UUID)
+BEGIN
+	REPLACE INTO LastContact (id_Contact, MarkedDate) VALUES (idContact, NOW(3));
+END //
+
+CREATE PROCEDURE GetLastContact()
+BEGIN
+	SELECT l.id_Contact FROM LastContact l JOIN Contact c ON c.id_Contact = l.id_Contact
+	WHERE c.DeletedDate IS NULL ORDER BY l.MarkedDate DESC LIMIT 1;
+END //
+
+-- Countries
+
+CREATE PROCEDURE proc_CON_GetCountries(IsActive BOOLEAN)
+BEGIN
+	SELECT c.id_Country, c.Name, c.IsActive, c.id, c.ISOCODE3 FROM Country c
+	WHERE IsActive IS NULL OR c.IsActive = IsActive ORDER BY c.Name;
+END //
+
+CREATE PROCEDURE sp_GetAllCountries()
+BEGIN
+	SELECT id_Country, Name, IsActive, id, ISOCODE3 FROM Country ORDER BY Name;
+END //
+
+CREATE PROCEDURE proc_CON_GetCountryById(idCountry UUID)
+BEGIN
+	SELECT id_Country, Name, IsActive, id, ISOCODE3 FROM Country WHERE id_Country = idCountry;
+END //
+
+CREATE PROCEDURE proc_CON_GetCountryByISOCode(ISOCODE3 CHAR(3))
+BEGIN
+	SELECT c.id_Country, c.Name, c.IsActive, c.id, c.ISOCODE3 FROM Country c WHERE c.ISOCODE3 = ISOCODE3;
+END //
+
+CREATE PROCEDURE proc_CON_CheckExistenceOfImportedCountryByName(Country VARCHAR(100), OUT id_Country UUID)
+BEGIN
+	SET id_Country = (SELECT c.id_Country FROM Country c WHERE c.Name = Country LIMIT 1);
+END //
+
+CREATE PROCEDURE proc_CON_CountryISOCodeExists(ISOCODE3 CHAR(3))
+BEGIN
+	SELECT COUNT(*) FROM Country c WHERE c.ISOCODE3 = ISOCODE3;
+END //
+
+CREATE PROCEDURE proc_CON_SaveCountry(id_Country UUID, CountryName VARCHAR(100), IsActive BOOLEAN, ISOCODE3 CHAR(3))
+BEGIN
+	IF EXISTS (SELECT 1 FROM Country c WHERE c.id_Country = id_Country) THEN
+		UPDATE Country c SET c.Name = CountryName, c.IsActive = IsActive, c.ISOCODE3 = ISOCODE3 WHERE c.id_Country = id_Country;
+	ELSE
+		INSERT INTO Country (id_Country, Name, IsActive, ISOCODE3) VALUES (IFNULL(id_Country, UUID()), CountryName, IsActive, ISOCODE3);
+	END IF;
+END //
+
+-- A country still used by an address or contact is not deleted.
+CREATE PROCEDURE proc_CON_DeleteCountry(IDCountry UUID, OUT deleteSucceeded BOOLEAN)
+BEGIN
+	IF EXISTS (SELECT 1 FROM Address WHERE id_Country = IDCountry) OR EXISTS (SELECT 1 FROM Contact WHERE id_Country = IDCountry) THEN
+		SET deleteSucceeded = 0;
+	ELSE
+		DELETE FROM Country WHERE id_Country = IDCountry;
+		SET deleteSucceeded = 1;
+	END IF;
+END //
+
+-- Territories
+
+CREATE PROCEDURE proc_CON_GetAllTerritories()
+BEGIN
+	SELECT id_Territory, Name FROM Territory ORDER BY Name;
+END //
+
+CREATE PROCEDURE proc_CON_CheckExistenceOfImportedTerritoryByName(Territory VARCHAR(512), OUT id_Territory INT)
+BEGIN
+	SET id_Territory = IFNULL((SELECT t.id_Territory FROM Territory t WHERE t.Name = Territory LIMIT 1), -1);
+END //
+
+DELIMITER ;
