@@ -917,6 +917,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
 				command.Parameters.Add(parameter);
 
 				Trace.Write("Processing the GetStateName() service.", className);
+				sqlConnection.Open();
 
 				SqlDataReader reader = command.ExecuteReader();
 				// Read the first row returned and take the state name

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Diagnostics;
 
 using Talteria.CRM.Core;
+using ExtendedConfigurationSettings = Core.ExtendedConfigurationSettings;
 using Talteria.CRM.Core.DataLayer;
 using Talteria.CRM.Campaigns.Entities;
 using ASPNetPortal.Components.Campaigns.Entities;
