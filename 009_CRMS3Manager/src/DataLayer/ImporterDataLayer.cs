@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.IO;
+using System.Text;
 using ASPNetPortal;
 using CRMS3Manager.Entities;
 using CRMS3Manager.Services;
@@ -29,6 +30,8 @@ namespace CRMS3Manager.DataLayer
 		#region Source
 		private static DataSet ReadImport(int maxRows, bool schemaOnly)
 		{
+			if (IsTextFile)
+				return ReadTextFile(maxRows, schemaOnly);
 			DataSet ds = new DataSet();
 			using (OleDbConnection conn = new OleDbConnection(ImporterServices.ImportConnectionString))
 			{
@@ -41,8 +44,88 @@ namespace CRMS3Manager.DataLayer
 			return ds;
 		}
 
+		/// <summary>
+		/// A .csv source (the Outlook export: its folder is the connection, the file the table) is read
+		/// here as the Jet text driver reads it: comma separated, the first line names the columns,
+		/// "quoted" fields may hold commas, quotes ("") and line breaks, empty fields are NULL. The
+		/// OLE DB providers for text and Excel files exist on Windows only.
+		/// </summary>
+		private static bool IsTextFile
+		{
+			get { return ImporterServices.TableName.ToLower().EndsWith(".csv"); }
+		}
+
+		private static DataSet ReadTextFile(int maxRows, bool schemaOnly)
+		{
+			DataSet ds = new DataSet();
+			DataTable table = ds.Tables.Add("Table");
+			using (StreamReader reader = new StreamReader(Path.Combine(ImporterServices.FilePath, ImporterServices.TableName), Encoding.Default, true))
+			{
+				ArrayList fields = ReadRecord(reader);
+				for (int i = 0; fields != null && i < fields.Count; i++)
+				{
+					string name = ((string)fields[i]).Trim();
+					if (name.Length == 0 || table.Columns.Contains(name))
+						name = "F" + (i + 1);
+					table.Columns.Add(name, typeof(string));
+				}
+				while (!schemaOnly && table.Rows.Count < maxRows && (fields = ReadRecord(reader)) != null)
+				{
+					DataRow row = table.NewRow();
+					for (int i = 0; i < fields.Count && i < table.Columns.Count; i++)
+						if (((string)fields[i]).Length > 0)
+							row[i] = fields[i];
+					table.Rows.Add(row);
+				}
+			}
+			return ds;
+		}
+
+		/// <summary>
+		/// The fields of the next line (null at the end of the file).
+		/// </summary>
+		private static ArrayList ReadRecord(TextReader reader)
+		{
+			if (reader.Peek() < 0)
+				return null;
+			ArrayList fields = new ArrayList();
+			StringBuilder field = new StringBuilder();
+			bool quoted = false;
+			int c;
+			while ((c = reader.Read()) >= 0)
+			{
+				if (quoted)
+				{
+					if (c != '"')
+						field.Append((char)c);
+					else if (reader.Peek() == '"')
+						field.Append((char)reader.Read());
+					else
+						quoted = false;
+				}
+				else if (c == '"')
+					quoted = true;
+				else if (c == ',')
+				{
+					fields.Add(field.ToString());
+					field.Length = 0;
+				}
+				else if (c == '\n')
+					break;
+				else if (c != '\r')
+					field.Append((char)c);
+			}
+			fields.Add(field.ToString());
+			return fields;
+		}
+
 		public static void TestImportConnection()
 		{
+			if (IsTextFile)
+			{
+				ReadTextFile(0, true);
+				return;
+			}
 			using (OleDbConnection conn = new OleDbConnection(ImporterServices.ImportConnectionString))
 				conn.Open();
 		}
@@ -100,6 +183,7 @@ namespace CRMS3Manager.DataLayer
 		public void ImportToCampaignTable(int idCampaign)
 		{
 			ImportRows("id_Campaign", idCampaign);
+			Execute("proc_CAMPAIGN_SetPositions", CommandType.StoredProcedure, "@IdCampaign", idCampaign);
 		}
 
 		public void ImportToCRM()
