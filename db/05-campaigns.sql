@@ -94,10 +94,6 @@ CREATE TABLE ImportedContact (
 	FirmName VARCHAR(100) COMMENT 'FirmName',
 	ICO VARCHAR(20) COMMENT 'ICO',
 	DIC VARCHAR(20) COMMENT 'DIC',
-	Street VARCHAR(100) COMMENT 'Street',
-	City VARCHAR(100) COMMENT 'City',
-	ZIPCode VARCHAR(20) COMMENT 'ZIPCode',
-	Country VARCHAR(100) COMMENT 'Country',
 	FirmPhone VARCHAR(50) COMMENT 'FirmPhone',
 	FirmEmail VARCHAR(100) COMMENT 'FirmEmail',
 	WWW VARCHAR(100) COMMENT 'WWW',
@@ -275,6 +271,48 @@ BEGIN
 	WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = LOWER(TableName) AND EXTRA NOT LIKE '%auto_increment%'
 		AND COLUMN_COMMENT <> ''
 	ORDER BY ORDINAL_POSITION;
+END //
+
+-- rows of ImportedContact become firms and their persons through the contacts procedures (03; called with
+-- their parameters in the order ContactsDB passes them); rows of one firm name share the firm
+CREATE PROCEDURE proc_IMPORT_ImportContacts()
+BEGIN
+	DECLARE done INT DEFAULT 0;
+	DECLARE vFirm, vPosition, vWWW, vFirmEmail, vEmail VARCHAR(100);
+	DECLARE vICO, vDIC VARCHAR(20);
+	DECLARE vFirmPhone, vPhone, vMobile, vTitleBefore, vFirst, vLast, vTitleAfter VARCHAR(50);
+	DECLARE vNote LONGTEXT;
+	DECLARE rows_ CURSOR FOR SELECT FirmName, ICO, DIC, FirmPhone, FirmEmail, WWW, TitleBefore, FirstName, LastName,
+		TitleAfter, Position, Phone, MobilePhone, Email, Note FROM ImportedContact;
+	DECLARE CONTINUE HANDLER FOR NOT FOUND SET done = 1;
+	CREATE TEMPORARY TABLE IF NOT EXISTS ImportedFirms (FirmName VARCHAR(100) PRIMARY KEY, id_Contact UUID);
+	DELETE FROM ImportedFirms;
+	OPEN rows_;
+	read_loop: LOOP
+		FETCH rows_ INTO vFirm, vICO, vDIC, vFirmPhone, vFirmEmail, vWWW, vTitleBefore, vFirst, vLast, vTitleAfter,
+			vPosition, vPhone, vMobile, vEmail, vNote;
+		IF done THEN LEAVE read_loop; END IF;
+		SET @firm = NULL, @person = NULL;
+		IF IFNULL(TRIM(vFirm), '') <> '' THEN
+			SELECT f.id_Contact INTO @firm FROM ImportedFirms f WHERE f.FirmName = vFirm;
+			SET done = 0;
+			IF @firm IS NULL THEN
+				CALL sp_CreateFirm(NULL, NULL, NULL, vFirm, NULL, NULL, NULL, 1, vICO, vDIC, vFirmPhone, vFirmEmail, vWWW,
+					0, vFirm, NULL, NULL, @firm);
+				INSERT INTO ImportedFirms (FirmName, id_Contact) VALUES (vFirm, @firm);
+			END IF;
+		END IF;
+		IF IFNULL(TRIM(vLast), '') <> '' THEN
+			CALL sp_CreatePerson(0, @firm, NULL, NULL, NULL, vNote, 0, NULL, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL,
+				vFirst, vLast, TRIM(CONCAT(vLast, ' ', IFNULL(vFirst, ''))), NULL, NULL, vPosition, vPhone, vMobile, NULL,
+				vEmail, NULL, NULL, NULL, 0, IFNULL(vPhone, vMobile), vEmail, NULL, NULL, NULL, vTitleBefore, vTitleAfter, 0, @person);
+			IF @firm IS NOT NULL THEN
+				CALL sp_CreateSubordPersonRelationship(@person, @firm);
+			END IF;
+		END IF;
+	END LOOP;
+	CLOSE rows_;
+	DELETE FROM ImportedContact;
 END //
 
 -- rows of CC_ImportedContacts become contacts of the call-centre campaign

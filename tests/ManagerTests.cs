@@ -23,6 +23,7 @@ namespace Tests
 			XmlDocument config = new XmlDocument();
 			config.Load(Path.Combine(bin, "CRMS3Manager.exe.config"));
 			((XmlElement)config.SelectSingleNode("//appSettings/add[@key='WebFolder']")).SetAttribute("value", web);
+			((XmlElement)config.SelectSingleNode("//appSettings/add[@key='ConnectionString']")).SetAttribute("value", System.Configuration.ConfigurationManager.AppSettings["ConnectionString"]);
 			config.Save(Path.Combine(dir, "CRMS3Manager.exe.config"));
 			AppDomainSetup setup = new AppDomainSetup();
 			setup.ApplicationBase = dir;
@@ -114,6 +115,68 @@ namespace Tests
 			Assert.Equal("mail.test", ((XmlElement)doc.SelectSingleNode("//add[@key='MailSmtpServer']")).GetAttribute("value"));
 			Assert.Equal("SVK", ((XmlElement)doc.SelectSingleNode("//add[@key='DefaultCountry']")).GetAttribute("value"));
 			Assert.Equal(web, ((XmlElement)doc.SelectSingleNode("//add[@key='WebFolder']")).GetAttribute("value"));
+		}
+	
+		static string CsvFile;
+
+		// The import wizard as FormMain runs it (steps 1 to 5), each step's own button pressed.
+		static void ImportCsv()
+		{
+			Assembly manager = Assembly.GetEntryAssembly();
+			PropertyInfo next = manager.GetType("CRMS3Manager.FormMain").GetProperty("NextForm");
+			manager.GetType("CRMS3Manager.Services.ImporterServices").GetMethod("InitializeProperties").Invoke(null, null);
+			Form step = Open("CRMS3Manager.FormImportStep1");
+			step.Show();
+			Find(step, "TextBoxImportFile").Text = CsvFile;
+			for (string log = null; step != null; step = (Form)next.GetValue(null, null))
+			{
+				step.Show();
+				if (step.GetType().Name == "FormImportStep5")
+				{
+					Button(step, "Import").PerformClick();
+					foreach (object line in ((ListBox)step.Controls[0]).Items)
+						log += line + "|";
+					Site = log;
+					step.Close();
+				}
+				else
+					Button(step, "Next").PerformClick();
+			}
+		}
+
+		static Button Button(Form form, string text)
+		{
+			foreach (Control c in form.Controls.Find("ButtonNext", true))
+				return (Button)c;
+			foreach (Control c in form.Controls)
+				if (c is Button && c.Text.StartsWith(text))
+					return (Button)c;
+			return null;
+		}
+
+		[Fact]
+		public void ImportWizardTakesACsvOfContacts()
+		{
+			string firm = "Firm " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			CsvFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
+			File.WriteAllText(CsvFile, "Company,First Name,Last Name\r\n\"" + firm + "\",Jan,Novák\r\n" + firm + ",Eva,Malá\r\n");
+			AppDomain domain = Start(Path.GetTempPath());
+			domain.SetData("csv", CsvFile);
+			domain.DoCallBack(new CrossAppDomainDelegate(SetCsv));
+			domain.DoCallBack(new CrossAppDomainDelegate(ImportCsv));
+			Assert.Equal("The import finished.|", Result(domain));
+			using (System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.AppSettings["ConnectionString"]))
+			{
+				System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("SELECT COUNT(*) FROM Contact WHERE Name = @firm OR Name LIKE 'Novák%' OR Name LIKE 'Malá%'", conn);
+				cmd.Parameters.AddWithValue("@firm", firm);
+				conn.Open();
+				Assert.True((int)cmd.ExecuteScalar() >= 3);
+			}
+		}
+
+		static void SetCsv()
+		{
+			CsvFile = (string)AppDomain.CurrentDomain.GetData("csv");
 		}
 	}
 }
