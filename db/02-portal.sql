@@ -285,3 +285,9 @@ INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 INSERT INTO HtmlText (ModuleID, Culture, DesktopHtml, CreatedDate, Name) VALUES
 	(1, 'cs-CZ', '<p>Vítejte ve firemním portálu.</p>', NOW(3), 'Administrator'),
 	(1, 'en-GB', '<p>Welcome to the corporate portal.</p>', NOW(3), 'Administrator');
+
+-- 02 Portal, licence/About pages: SQL Server's table of objects as Core.Versions reads it (the database
+-- version is SUM(schema_ver)); every object of this database stands at version 0.
+CREATE OR REPLACE VIEW sysobjects AS
+	SELECT TABLE_NAME AS name, 0 AS schema_ver FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()
+	UNION ALL SELECT ROUTINE_NAME, 0 FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE();

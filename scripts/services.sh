@@ -1,7 +1,8 @@
 #!/bin/bash
 # Starts and stops the services the program needs on this machine: MariaDB (127.0.0.1:3307, data
 # in run/mariadb, database crm loaded fresh from db/*.sql) and the SQL Server stand-in
-# (stubs/SqlServer/bin/SqlServer.exe, TDS on 127.0.0.1:14330). Usage: scripts/services.sh start|stop
+# (stubs/SqlServer/bin/SqlServer.exe, TDS on 127.0.0.1:14330) and the SMTP sink (aiosmtpd on 127.0.0.1:25, the
+# port the portal's System.Web.Mail uses; each mail a file in run/mail/new). Usage: scripts/services.sh start|stop
 set -e
 ROOT="$(cd "$(dirname "$0")/.." && pwd)"
 RUN="$ROOT/run"
@@ -9,10 +10,11 @@ DATA="$RUN/mariadb"
 SOCK="$RUN/mariadb.sock"
 DBPORT=3307
 TDSPORT=14330
+SMTPHOST=127.0.0.1
 
-wait_port() { # port seconds
+wait_port() { # port seconds [host]
     for i in $(seq 1 $(( $2 * 5 ))); do
-        (exec 3<>/dev/tcp/127.0.0.1/$1) 2>/dev/null && return 0
+        (exec 3<>/dev/tcp/${3:-127.0.0.1}/$1) 2>/dev/null && return 0
         sleep 0.2
     done
     return 1
@@ -58,10 +60,18 @@ start() {
     nohup mono "$EXE" > "$RUN/sqlserver.log" 2>&1 &
     echo $! > "$RUN/sqlserver.pid"
     wait_port $TDSPORT 30 || { echo "the SQL Server stand-in did not start, see $RUN/sqlserver.log" >&2; exit 1; }
-    echo "MariaDB on 127.0.0.1:$DBPORT, SQL Server stand-in on 127.0.0.1:$TDSPORT"
+    stop_pid "$RUN/smtp.pid"
+    mkdir -p "$RUN/mail/tmp" "$RUN/mail/new" "$RUN/mail/cur"
+    # aiosmtpd, taking the body lines that end in a bare LF (as System.Web.Mail sends them) as the servers of the time did
+    nohup /usr/bin/python3 -c 'import sys; from aiosmtpd import smtp, main; smtp.SMTP.line_length_limit = 1 << 20; main.main(sys.argv[1:])' \
+        -n -l $SMTPHOST:25 -c aiosmtpd.handlers.Mailbox "$RUN/mail" > "$RUN/smtp.log" 2>&1 &
+    echo $! > "$RUN/smtp.pid"
+    wait_port 25 30 $SMTPHOST || { echo "the SMTP sink did not start, see $RUN/smtp.log" >&2; exit 1; }
+    echo "MariaDB on 127.0.0.1:$DBPORT, SQL Server stand-in on 127.0.0.1:$TDSPORT, SMTP sink on $SMTPHOST:25"
 }
 
 stop() {
+    stop_pid "$RUN/smtp.pid"
     stop_pid "$RUN/sqlserver.pid"
     stop_pid "$RUN/mariadb.pid"
 }

@@ -437,13 +437,15 @@ namespace SqlServerStub
                         reader.GetValues(row);
                         rows.Add(row);
                     }
-                    // a BIGINT expression (COUNT(*) and the like) goes back as int, as SQL Server gives it, when its values fit
+                    // a BIGINT expression (COUNT(*) and the like) or a whole DECIMAL one (SUM of an int column) goes back as
+                    // int, as SQL Server gives it, when its values fit
                     for (int i = 0; i < types.Length; i++)
                     {
-                        if (reader.GetFieldType(i) != typeof(long) || Convert.ToString(schema.Rows[i]["BaseTableName"]).Length > 0) continue;
+                        bool whole = reader.GetFieldType(i) == typeof(long) || reader.GetFieldType(i) == typeof(decimal) && Number(schema.Rows[i]["NumericScale"]) == 0;
+                        if (!whole || Convert.ToString(schema.Rows[i]["BaseTableName"]).Length > 0) continue;
                         bool fits = true;
                         foreach (object[] row in rows)
-                            if (row[i] is long && ((long)row[i] > int.MaxValue || (long)row[i] < int.MinValue)) fits = false;
+                            if ((row[i] is long || row[i] is decimal) && (Convert.ToDecimal(row[i]) > int.MaxValue || Convert.ToDecimal(row[i]) < int.MinValue)) fits = false;
                         if (fits) types[i] = new TdsType(TdsType.IntN, 4);
                     }
                     w.ColMetadata(types, names);

@@ -22,6 +22,7 @@
 		</tr>
 	</table>
 	<p><asp:LinkButton id="btnReport" runat="server" /><br /><%= Dorledex.ErrorPages.ErrorTranslation.GetTranslation("Text2") %></p>
+	<p><a id="SendNotification" href="<%= GetCurrentFullURL %>/ErrorPages/SendNotification.aspx" target="_blank"><%= ASPNetPortal._.__["ERRORPAGES_SendNotification_Title"] %></a></p>
 	<h3><%= Dorledex.ErrorPages.ErrorTranslation.GetTranslation("Details") %></h3>
 	<crm:ExceptionDetail id="ExceptionDetail" runat="server" />
 </form>

@@ -456,7 +456,7 @@ namespace ASPNetPortal {
 				bSkipRedirect = true;
 				}
 			}
-			if(Talteria.CRM.Core.Licensing.License.CurrentLicence.IsCRMS3Start)
+			if(Talteria.CRM.Core.Licensing.License.CurrentLicence != null && Talteria.CRM.Core.Licensing.License.CurrentLicence.IsCRMS3Start)
 			{
 				Talteria.CRM.Core.Entities.User lastCreatedUser = Talteria.CRM.Core.Services.UserServices.GetLastCreatedUser();
 				if (!lastCreatedUser.CreatedDate.IsNull)
@@ -499,7 +499,7 @@ namespace ASPNetPortal {
 
 			Talteria.CRM.Core.Entities.User user;
     			
-			if(Talteria.CRM.Core.Licensing.License.CurrentLicence.IsCRMS3Start)
+			if(Talteria.CRM.Core.Licensing.License.CurrentLicence != null && Talteria.CRM.Core.Licensing.License.CurrentLicence.IsCRMS3Start)
 				user = Talteria.CRM.Core.Services.UserServices.GetLastCreatedUser();
 			
 
@@ -514,7 +514,8 @@ namespace ASPNetPortal {
             Hashtable CRMsubsystems = Talteria.CRM.Core.DataLayer.Security.GetNumberUsedSubsystems();
             // Subsystem ids are lower-cased to match the keys of the used-count table; subsystems
             // missing from it count as 0 users.
-            foreach (Subsystem s in portalBase.License.AllowedSubSystems)
+            // The key-entry page is shown without a valid licence (the seats need one); every other page builds portalBase here.
+            foreach (Subsystem s in (this is Dorledex.AddLicense ? new Subsystem[0] : portalBase.License.AllowedSubSystems))
             {
                 int nUsedNumber = 0;
                 if (s == null) {

@@ -39,7 +39,8 @@ namespace Dorledex
 		protected override void OnPreRender(EventArgs e) 
 		{
 			// Customization Start
-			this.imgLogo.ImageUrl = Functions.GetCurrentImagesFolder + "/" + Talteria.CRM.Core.Licensing.License.CurrentLicence.LogoPathBig;
+			if (Talteria.CRM.Core.Licensing.License.CurrentLicence != null) // no licence yet: this page is where the key is entered
+				this.imgLogo.ImageUrl = Functions.GetCurrentImagesFolder + "/" + Talteria.CRM.Core.Licensing.License.CurrentLicence.LogoPathBig;
 			// Customization End
 
 			base.OnPreRender(e);

@@ -146,13 +146,14 @@ namespace Dorledex.ErrorPages
 				HttpContext context = null;
 				context = System.Web.HttpContext.Current; ;
 
-				if (Application["LastCurrentHttpContext"] == null) 
+				// kept per visitor (in the session, where the request has one), so a report sends the visitor's own error
+				if (Context.Session == null || Session["LastCurrentHttpContext"] == null) 
 				{
 					context = System.Web.HttpContext.Current;
-					Application["LastCurrentHttpContext"] = System.Web.HttpContext.Current;
+					if (Context.Session != null) Session["LastCurrentHttpContext"] = System.Web.HttpContext.Current;
 				}
 				else
-					context  = (HttpContext)Application["LastCurrentHttpContext"];
+					context  = (HttpContext)Session["LastCurrentHttpContext"];
 					
 
 				return context;
@@ -203,14 +204,15 @@ namespace Dorledex.ErrorPages
 			// ASP.NET natvrdo "primejchá" do těla 500.aspx ukazujícího na ErrorPage
             Response.Clear();
  
-			if (!IsPostBack)
+			if (!IsPostBack && Context.Session != null)
 			{
 				HttpContext context = null;
 				context = System.Web.HttpContext.Current; ;
-				Application["LastCurrentHttpContext"] = System.Web.HttpContext.Current;
+				Session["LastCurrentHttpContext"] = System.Web.HttpContext.Current;
 			}
 			
 			ExceptionDetail.LastHttpCurrentContext  = LastHttpCurrentContext;			
+			if (!IsPostBack && Context.Session != null) Session["ErrorMailContent"] = ExceptionDetail.MailContent; // read by SendNotification.aspx
 		}
 
 		private void btnReport_Click(object sender, System.EventArgs e)
@@ -408,8 +410,6 @@ namespace Dorledex.ErrorPages
 	public class ErrorTranslation 
 	{
 		
-		private static ErrorTranslation m_ErrorTranslation = null;
-
 		string[][] translationsArray = new string[][]{
 
 			new string[] {"PageTitle","Application error","Problém systému"},
@@ -506,7 +506,7 @@ namespace Dorledex.ErrorPages
 		/// </summary>
 		public static string GetTranslation(string key)
 		{
-			if (m_ErrorTranslation == null) m_ErrorTranslation = new ErrorTranslation();
+			ErrorTranslation m_ErrorTranslation = new ErrorTranslation(); // in the current visitor's language, not cached for all
 			string result = string.Empty;
 			if (m_ErrorTranslation.Translations [key] != null) result = m_ErrorTranslation.Translations [key] as string;
 			return result;

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Web;
 using System.Web.SessionState;
 
-using Talteria.CRM.Customization.Entities;
-using Talteria.CRM.Customization.Services;
 
 namespace TALTERIA.CRM.Dorledex
 {

@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace Tests
+{
+	// The portal's own pages (area 02, jobs 20, 21, 22, 24, 27): licence, About, error and notice pages.
+	[Collection("web")]
+	public class PortalPagesTests
+	{
+		private readonly WebSites sites;
+
+		public PortalPagesTests(WebSites sites)
+		{
+			this.sites = sites;
+		}
+
+		[Fact]
+		public void TheLicencePagesShowTheLicence()
+		{
+			Assert.Contains("TEST<br />", sites.Licensed.Get("/ShowLicense.aspx", "admin").Body);
+			WebSite.Page about = sites.Licensed.Get("/About.aspx", "admin");
+			Assert.EndsWith("/About/cs/Product.aspx", about.Url.AbsolutePath);
+			Assert.Contains("id=\"lblAuthorizedUser\">TEST<", about.Body);
+			Assert.Contains("/AddLicense.aspx\"", about.Body);
+			Assert.Contains("This installation is not registered", sites.Licensed.Get("/About/en/NotRegistred.aspx", "admin").Body);
+			Assert.Contains("name=\"CName\" value=\"TEST\"", sites.Licensed.Get("/SendFeedback.aspx", "admin").Body);
+		}
+
+		[Fact]
+		public void WithoutALicenceTheKeyPageShowsAndRefusesAKeyThatIsNotValid()
+		{
+			WebSite.Page page = sites.Plain.Get("/AddLicense.aspx", "admin");
+			Assert.Contains("Zadání licence", page.Body);
+			page = sites.Plain.Post(page, "admin", "TextBoxLicense", "not a key", "ButtonAddLicense", "Uložit licenci");
+			Assert.Contains("Zadaná licence není validní.", page.Body);
+			// the stored key is kept (none): the portal still finds no key
+			Assert.Contains("Talteria.CRM.Core.Licensing.LicenseNotFoundException", sites.Plain.Get("/ShowLicense.aspx", "admin").Body);
+		}
+
+		[Fact]
+		public void AnErrorShowsItsClassAndTheReportMailsTheDevelopers()
+		{
+			WebSite.Page error = sites.Licensed.Get("/About.aspx?license=x", "admin");
+			Assert.Contains("System.FormatException", error.Body);
+			Assert.Contains("Odeslat informace o chybě výrobci", error.Body);
+			Assert.Contains("/About.aspx</td>", error.Body);
+			string mails = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../run/mail/new");
+			int before = Directory.Exists(mails) ? Directory.GetFiles(mails).Length : 0;
+			WebSite.Page form = sites.Licensed.Get("/ErrorPages/SendNotification.aspx", "admin");
+			WebSite.Page sent = sites.Licensed.Post(form, "admin", "TextBoxComent", "clicked About", "ButtonSend", "Odeslat");
+			Assert.Contains("Informace o chybě byly odeslány.", sent.Body);
+			string[] files = Directory.GetFiles(mails);
+			Assert.Equal(before + 1, files.Length);
+			Array.Sort(files, delegate(string a, string b) { return File.GetLastWriteTime(a).CompareTo(File.GetLastWriteTime(b)); });
+			string mail = File.ReadAllText(files[files.Length - 1]).Replace("=\r\n", "").Replace("=\n", "");
+			Assert.Contains("System.FormatException", mail);
+			Assert.Contains("clicked About", mail);
+		}
+
+		[Fact]
+		public void TheNoticeAndTestPagesShow()
+		{
+			Assert.Contains("Internet Explorer", sites.Plain.Get("/ErrorPages/NotSupportedBrowser.aspx", "admin").Body);
+			Assert.Contains("id=\"TestPage\"", sites.Plain.Get("/TestPage.aspx", "admin").Body);
+		}
+	}
+}
