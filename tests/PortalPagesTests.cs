@@ -64,5 +64,15 @@ namespace Tests
 			Assert.Contains("Internet Explorer", sites.Plain.Get("/ErrorPages/NotSupportedBrowser.aspx", "admin").Body);
 			Assert.Contains("id=\"TestPage\"", sites.Plain.Get("/TestPage.aspx", "admin").Body);
 		}
+
+		// No listing on a reachable page fills Session["DataTable_<id>"] yet: an id with nothing handed over prints no table.
+		[Fact]
+		public void PrintingAListingNotHandedOverPrintsNothing()
+		{
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/PrintSLC.aspx?id=none", "admin");
+			Assert.Equal(200, page.Status);
+			Assert.Contains("window.print()", page.Body);
+			Assert.DoesNotContain("<table", page.Body);
+		}
 	}
 }
