@@ -5,6 +5,7 @@ using log4net;
 using log4net.Repository;
 using log4net.Config;
 using ASPNetPortal;
+using Functions = ASPNetPortal.Functions;
 using Dorledex.MoneyS3.Entities;
 using Talteria.CRM.Invoicing.Entities;
 
