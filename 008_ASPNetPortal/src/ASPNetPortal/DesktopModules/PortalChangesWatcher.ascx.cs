@@ -10,12 +10,9 @@ using ASPNetPortal.Components.UserControls;
 using Microsoft.Web.UI.WebControls;
 
 using Coral;
-using Coral.Contacts.Components;
 using System.Net.Mail;
 using Ixleria.Torlafen.Contacts.Support;
 
-using Coral.Support;
-using Coral.Contacts.Domain;
 
 namespace ASPNetPortal.DesktopModules {
   public abstract class PortalChangesWatcher : PortalModuleControl {

@@ -5,7 +5,6 @@ namespace Dorledex.Admin
   using Torlafen = Ixleria.Torlafen;
   using Coral;
   using Talteria.CRM.Permission.Entities;
-  using Talteria.CRM.Core.Components.Avantage;
   using System.Web.UI.WebControls;
   using Talteria.CRM.Permission.Services;
   using Ixleria.Torlafen.Activities.Shared;

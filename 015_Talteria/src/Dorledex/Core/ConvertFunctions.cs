@@ -1,0 +1,18 @@
+using System;
+
+namespace Dorledex.Core
+{
+	/// <summary>
+	/// Checks whether values convert to other types.
+	/// </summary>
+	public class ConvertFunctions
+	{
+		/// <summary>
+		/// Whether the bytes make a Guid (exactly 16 of them).
+		/// </summary>
+		public static bool IsConvertibleToGuid(byte[] value)
+		{
+			return value != null && value.Length == 16;
+		}
+	}
+}
