@@ -285,3 +285,429 @@ INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 INSERT INTO HtmlText (ModuleID, Culture, DesktopHtml, CreatedDate, Name) VALUES
 	(1, 'cs-CZ', '<p>Vítejte ve firemním portálu.</p>', NOW(3), 'Administrator'),
 	(1, 'en-GB', '<p>Welcome to the corporate portal.</p>', NOW(3), 'Administrator');
+
+-- Menu, links, site map, language, logged user, full-text search, changes watcher, departments
+-- (area 02, jobs 11, 12, 17-19, 25): tables, procedures and the modules on tab 21 "Nástroje".
+CREATE TABLE Menus (
+	MenuID INT PRIMARY KEY,
+	Name VARCHAR(100),
+	Culture VARCHAR(10),
+	NodesTrimLength INT,
+	RootNodeStyle VARCHAR(1000),
+	ChildNodesStyle VARCHAR(1000),
+	Pane VARCHAR(50),
+	AuthorizedRoles VARCHAR(256)
+);
+
+-- Which menu a menu module shows in a culture.
+CREATE TABLE MenuSettings (
+	ModuleID INT NOT NULL,
+	MenuID INT NOT NULL,
+	Culture VARCHAR(10) NOT NULL,
+	RootNodeID INT,
+	PRIMARY KEY (ModuleID, Culture)
+);
+
+CREATE TABLE Menu (
+	ItemID INT AUTO_INCREMENT PRIMARY KEY,
+	MenuID INT,
+	ParentID INT,
+	ItemOrder INT NOT NULL DEFAULT 1,
+	DisplayName VARCHAR(50),
+	Url VARCHAR(100),
+	AsContainer BOOLEAN NOT NULL DEFAULT 0,
+	TabID INT,
+	ModuleID INT,
+	DesktopSource VARCHAR(256),
+	AuthorizedRoles VARCHAR(256),
+	ManageRoles VARCHAR(256),
+	Pane VARCHAR(10),
+	LinkToSubMenuId INT,
+	URLTargetID INT
+);
+
+CREATE TABLE Links (
+	ItemID INT AUTO_INCREMENT PRIMARY KEY,
+	ModuleID INT NOT NULL,
+	CreatedByUser VARCHAR(100),
+	CreatedDate DATETIME(3),
+	ModifiedByUser VARCHAR(100),
+	ModifiedDate DATETIME(3),
+	Title VARCHAR(100),
+	Description VARCHAR(2000),
+	Url VARCHAR(1000),
+	MobileUrl VARCHAR(100),
+	ViewOrder INT,
+	FavoriteModuleID VARCHAR(4),
+	Target VARCHAR(50),
+	UserName VARCHAR(50),
+	UserPassword VARCHAR(50),
+	Culture VARCHAR(10)
+);
+
+CREATE TABLE LinkTargets (
+	ItemID INT PRIMARY KEY,
+	Target VARCHAR(50),
+	Description VARCHAR(100)
+);
+
+-- The shape EventsDB reads; the events helper may define it too.
+CREATE TABLE IF NOT EXISTS Events (
+	ItemID INT AUTO_INCREMENT PRIMARY KEY,
+	ModuleID INT NOT NULL,
+	CreatedByUser VARCHAR(100),
+	CreatedDate DATETIME(3),
+	Title VARCHAR(150),
+	WhereWhen VARCHAR(150),
+	Description LONGTEXT,
+	ExpireDate DATETIME(3),
+	VisibleFrom DATETIME(3),
+	Category VARCHAR(50),
+	Culture VARCHAR(10),
+	OrderInList INT,
+	AuthStatus BOOLEAN NOT NULL DEFAULT 1,
+	icon VARCHAR(256),
+	linkType INT,
+	linkString VARCHAR(256)
+);
+
+CREATE TABLE Departments (
+	IdDepartment INT AUTO_INCREMENT PRIMARY KEY,
+	IdParent INT,
+	Name VARCHAR(100) NOT NULL
+);
+
+DELIMITER //
+
+-- MenuDB / MenuSupport (MenuRENDABEX). Parents come before their children (ids grow).
+CREATE PROCEDURE GetMenu(MenuID INT)
+BEGIN
+	SELECT m.ItemID, m.ParentID, m.TabID AS tabID, m.DisplayName, m.Url, m.AsContainer, m.ModuleID, m.MenuID,
+		m.ItemOrder, IFNULL(m.AuthorizedRoles, '') AS AuthorizedRoles, m.Pane, m.LinkToSubMenuId
+	FROM Menu m WHERE m.MenuID = MenuID ORDER BY m.ParentID IS NOT NULL, m.ParentID, m.ItemOrder;
+END //
+
+-- The modules on the tabs, each as a node of the site map (tab name, title in the default culture).
+CREATE PROCEDURE GetModulesForMenu()
+BEGIN
+	SELECT m.ModuleID, m.TabID AS tabID, m.ModuleDefID,
+		IFNULL((SELECT n.TabName FROM TabNames n WHERE n.TabID = t.TabID ORDER BY n.CultureName LIMIT 1), '') AS TabName,
+		IFNULL((SELECT mt.ModuleTitle FROM ModuleTitles mt WHERE mt.ModuleID = m.ModuleID ORDER BY mt.CultureName LIMIT 1), d.FriendlyName) AS DisplayName,
+		d.FriendlyName AS friendlyName, NULL AS url
+	FROM Modules m JOIN Tabs t ON t.TabID = m.TabID JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID
+	ORDER BY t.TabOrder, m.PaneName, m.ModuleOrder;
+END //
+
+CREATE PROCEDURE GetMenuAttributes(MenuID INT)
+BEGIN
+	SELECT NodesTrimLength, RootNodeStyle, ChildNodesStyle, Pane, AuthorizedRoles FROM Menus m WHERE m.MenuID = MenuID;
+END //
+
+CREATE PROCEDURE GetMenuIdForSingleMenuInstance(ModuleID INT, Culture VARCHAR(10), OUT MenuID INT)
+BEGIN
+	SET MenuID = (SELECT s.MenuID FROM MenuSettings s WHERE s.ModuleID = ModuleID AND s.Culture = Culture);
+END //
+
+CREATE PROCEDURE GetSelectedRootNodeForSingleMenuInstance(MenuID INT, ModuleID INT, OUT RootNodeID INT)
+BEGIN
+	SET RootNodeID = (SELECT s.RootNodeID FROM MenuSettings s WHERE s.ModuleID = ModuleID AND s.MenuID = MenuID LIMIT 1);
+END //
+
+-- Swaps the order of the node with its sibling above / below.
+CREATE PROCEDURE SwapMenuNodes(ClickedNodeID INT, Up BOOLEAN)
+BEGIN
+	DECLARE myOrder, myParent, myMenu, otherId, otherOrder INT;
+	SELECT ItemOrder, ParentID, MenuID INTO myOrder, myParent, myMenu FROM Menu WHERE ItemID = ClickedNodeID;
+	SELECT ItemID, ItemOrder INTO otherId, otherOrder FROM Menu
+	WHERE MenuID = myMenu AND ParentID <=> myParent AND IF(Up, ItemOrder < myOrder, ItemOrder > myOrder)
+	ORDER BY IF(Up, -ItemOrder, ItemOrder) LIMIT 1;
+	IF otherId IS NOT NULL THEN
+		UPDATE Menu SET ItemOrder = otherOrder WHERE ItemID = ClickedNodeID;
+		UPDATE Menu SET ItemOrder = myOrder WHERE ItemID = otherId;
+	END IF;
+END //
+
+CREATE PROCEDURE SwapMenuNodesUp(ClickedNodeID INT)
+BEGIN
+	CALL SwapMenuNodes(ClickedNodeID, 1);
+END //
+
+CREATE PROCEDURE SwapMenuNodesDown(ClickedNodeID INT)
+BEGIN
+	CALL SwapMenuNodes(ClickedNodeID, 0);
+END //
+
+-- Deletes the node with all nodes under it.
+CREATE PROCEDURE DeleteMenuNode(NodeID INT)
+BEGIN
+	DELETE FROM Menu WHERE ItemID IN (SELECT ItemID FROM (
+		WITH RECURSIVE sub AS (SELECT ItemID FROM Menu WHERE ItemID = NodeID
+			UNION ALL SELECT m.ItemID FROM Menu m JOIN sub ON m.ParentID = sub.ItemID)
+		SELECT ItemID FROM sub) AS s);
+END //
+
+CREATE PROCEDURE AddMenuNode(MenuID INT, Name VARCHAR(50), TabID INT, Container BOOLEAN, Url VARCHAR(100), ParentID INT,
+	DesktopSource VARCHAR(256), AuthRoles VARCHAR(256), MngRoles VARCHAR(256), Target VARCHAR(10), ModuleID INT,
+	SubMenuID INT, URLTargetID INT)
+BEGIN
+	INSERT INTO Menu (MenuID, ParentID, ItemOrder, DisplayName, Url, AsContainer, TabID, ModuleID, DesktopSource,
+		AuthorizedRoles, ManageRoles, Pane, LinkToSubMenuId, URLTargetID)
+	SELECT MenuID, ParentID, IFNULL(MAX(m.ItemOrder), 0) + 1, Name, Url, Container, TabID, ModuleID, DesktopSource,
+		AuthRoles, MngRoles, Target, SubMenuID, URLTargetID FROM Menu m WHERE m.MenuID = MenuID AND m.ParentID <=> ParentID;
+	SELECT LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE UpdateMenuNode(NodeID INT, Name VARCHAR(50), TabID INT, Container BOOLEAN, Url VARCHAR(100),
+	DesktopSource VARCHAR(256), AuthRoles VARCHAR(256), MngRoles VARCHAR(256), Target VARCHAR(10), ModuleID INT,
+	SubMenuID INT, URLTargetID INT)
+BEGIN
+	UPDATE Menu m SET m.DisplayName = Name, m.TabID = TabID, m.AsContainer = Container, m.Url = Url,
+		m.DesktopSource = DesktopSource, m.AuthorizedRoles = AuthRoles, m.ManageRoles = MngRoles, m.Pane = Target,
+		m.ModuleID = ModuleID, m.LinkToSubMenuId = SubMenuID, m.URLTargetID = URLTargetID
+	WHERE m.ItemID = NodeID;
+END //
+
+CREATE PROCEDURE GetMenuNode(NodeID INT)
+BEGIN
+	SELECT ItemID, MenuID, ParentID, DisplayName, Url, AsContainer, TabID, ModuleID, DesktopSource, AuthorizedRoles,
+		ManageRoles, Pane, LinkToSubMenuId, URLTargetID FROM Menu WHERE ItemID = NodeID;
+END //
+
+-- AdminDB: the modules of the tabs (menu tree, site map).
+CREATE PROCEDURE GetModules(Culture VARCHAR(10))
+BEGIN
+	SELECT m.ModuleID AS ModuleId, m.TabID AS TabId, IFNULL(mt.ModuleTitle, '') AS ModuleTitle, d.FriendlyName AS friendlyName
+	FROM Modules m JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID
+	LEFT JOIN ModuleTitles mt ON mt.ModuleID = m.ModuleID AND mt.CultureName = Culture ORDER BY m.TabID, m.ModuleOrder;
+END //
+
+CREATE PROCEDURE GetSiteMapModules()
+BEGIN
+	SELECT m.ModuleID, m.ModuleDefID, m.ModuleOrder, t.TabID, t.TabOrder, t.AuthorizedRoles, t.Visible AS visible,
+		IFNULL((SELECT n.TabName FROM TabNames n WHERE n.TabID = t.TabID ORDER BY n.CultureName LIMIT 1), '') AS TabName,
+		IFNULL((SELECT mt.ModuleTitle FROM ModuleTitles mt WHERE mt.ModuleID = m.ModuleID ORDER BY mt.CultureName LIMIT 1), '') AS ModuleTitle,
+		d.DesktopSrc AS desktopSRC
+	FROM Modules m JOIN Tabs t ON t.TabID = m.TabID JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID
+	ORDER BY t.TabOrder, m.ModuleOrder;
+END //
+
+-- LinkDB
+CREATE PROCEDURE GetLinks(ModuleId INT, Culture VARCHAR(10))
+BEGIN
+	SELECT l.ItemID, l.ModuleID, l.Title, l.Description, l.Url, l.MobileUrl, l.ViewOrder, l.Target AS target,
+		l.UserName, l.UserPassword, l.CreatedByUser, l.CreatedDate
+	FROM Links l WHERE l.ModuleID = ModuleId AND (Culture IS NULL OR l.Culture = Culture) ORDER BY l.ViewOrder, l.Title;
+END //
+
+CREATE PROCEDURE GetLinksPrivate(ModuleId INT, Culture VARCHAR(10))
+BEGIN
+	CALL GetLinks(ModuleId, Culture);
+END //
+
+CREATE PROCEDURE GetSiteMapLinks(ModuleId INT, Culture VARCHAR(10))
+BEGIN
+	CALL GetLinks(ModuleId, Culture);
+END //
+
+CREATE PROCEDURE GetSingleLink(ItemId INT)
+BEGIN
+	SELECT l.* FROM Links l WHERE l.ItemID = ItemId;
+END //
+
+CREATE PROCEDURE DeleteLink(ItemID INT)
+BEGIN
+	DELETE FROM Links WHERE Links.ItemID = ItemID;
+END //
+
+CREATE PROCEDURE AddLink(OUT ItemID INT, ModuleID INT, Title VARCHAR(100), Description VARCHAR(2000), Url VARCHAR(1000),
+	MobileUrl VARCHAR(100), ViewOrder INT, FavoriteModuleID VARCHAR(4), Target VARCHAR(50), UserName VARCHAR(50),
+	UserPassword VARCHAR(50), Culture VARCHAR(10))
+BEGIN
+	INSERT INTO Links (ModuleID, CreatedDate, Title, Description, Url, MobileUrl, ViewOrder, FavoriteModuleID, Target,
+		UserName, UserPassword, Culture)
+	VALUES (ModuleID, NOW(3), Title, Description, Url, MobileUrl, ViewOrder, FavoriteModuleID, Target, UserName,
+		UserPassword, Culture);
+	SET ItemID = LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE UpdateLink(ItemID INT, Title VARCHAR(100), Description VARCHAR(2000), Url VARCHAR(1000),
+	MobileUrl VARCHAR(100), ViewOrder INT, FavoriteModuleID VARCHAR(4), Target VARCHAR(50), UserName VARCHAR(50),
+	UserPassword VARCHAR(50), Culture VARCHAR(10))
+BEGIN
+	UPDATE Links l SET l.Title = Title, l.Description = Description, l.Url = Url, l.MobileUrl = MobileUrl,
+		l.ViewOrder = ViewOrder, l.FavoriteModuleID = FavoriteModuleID, l.Target = Target, l.UserName = UserName,
+		l.UserPassword = UserPassword, l.Culture = IFNULL(Culture, l.Culture), l.ModifiedDate = NOW(3)
+	WHERE l.ItemID = ItemID;
+END //
+
+CREATE PROCEDURE GetTopOrderLinks(ModuleID INT, Culture VARCHAR(10), OUT TopOrder INT)
+BEGIN
+	SET TopOrder = (SELECT IFNULL(MAX(l.ViewOrder), 0) FROM Links l WHERE l.ModuleID = ModuleID AND (Culture IS NULL OR l.Culture = Culture));
+END //
+
+CREATE PROCEDURE GetTargets()
+BEGIN
+	SELECT ItemID, Target, Description FROM LinkTargets ORDER BY ItemID;
+END //
+
+-- Links created or changed between the dates, with the roles LinkDB checks.
+CREATE PROCEDURE GetLinksChanges(`From` DATETIME, Since DATETIME, Culture VARCHAR(10))
+BEGIN
+	SELECT l.ItemID, l.Title, l.Description, l.Url, l.CreatedDate, l.ModifiedDate, l.CreatedByUser, l.ModifiedByUser,
+		t.AuthorizedRoles AS TabAccessRoles, m.AuthorizedAccessRoles AS ModuleAccessRoles,
+		m.AuthorizedRoles AS ModuleAuthorizedRoles, d.AccessRoles AS ModuleDefAccessRoles
+	FROM Links l JOIN Modules m ON m.ModuleID = l.ModuleID JOIN Tabs t ON t.TabID = m.TabID
+	JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID
+	WHERE (Culture IS NULL OR l.Culture = Culture)
+		AND (`From` IS NULL OR IFNULL(l.ModifiedDate, l.CreatedDate) >= `From`)
+		AND (Since IS NULL OR IFNULL(l.ModifiedDate, l.CreatedDate) < Since + INTERVAL 1 DAY)
+	ORDER BY IFNULL(l.ModifiedDate, l.CreatedDate) DESC;
+END //
+
+-- EventsDB: events created between the dates (AuthorizedRequest: approved).
+CREATE PROCEDURE GetEventsChanges(`From` DATETIME, Since DATETIME, Culture VARCHAR(10))
+BEGIN
+	SELECT e.ItemID, e.Title, e.Description, e.CreatedDate, NULL AS ModifiedDate, e.CreatedByUser, NULL AS ModifiedByUser,
+		t.AuthorizedRoles AS TabAccessRoles, m.AuthorizedAccessRoles AS ModuleAccessRoles,
+		m.AuthorizedRoles AS ModuleAuthorizedRoles, d.AccessRoles AS ModuleDefAccessRoles, e.AuthStatus AS AuthorizedRequest
+	FROM Events e JOIN Modules m ON m.ModuleID = e.ModuleID JOIN Tabs t ON t.TabID = m.TabID
+	JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID
+	WHERE (Culture IS NULL OR e.Culture = Culture)
+		AND (`From` IS NULL OR e.CreatedDate >= `From`) AND (Since IS NULL OR e.CreatedDate < Since + INTERVAL 1 DAY)
+	ORDER BY e.CreatedDate DESC;
+END //
+
+-- Full-text search (FulltextTabbed): the modules holding events, and the hits of one module.
+CREATE PROCEDURE GetEventModulesIdentifiers()
+BEGIN
+	SELECT DISTINCT e.ModuleID FROM Events e JOIN Modules m ON m.ModuleID = e.ModuleID;
+END //
+
+CREATE PROCEDURE GetEventsByFulltext(ModuleID INT, SearchText VARCHAR(1000), AuthRequest BOOLEAN, Culture VARCHAR(10))
+BEGIN
+	SELECT e.ItemID, e.Title, e.Description, e.ModuleID AS ModuleId FROM Events e
+	WHERE e.ModuleID = ModuleID AND (Culture IS NULL OR e.Culture = Culture) AND (AuthRequest IS NULL OR e.AuthStatus = AuthRequest)
+		AND (e.Title LIKE CONCAT('%', SearchText, '%') OR e.Description LIKE CONCAT('%', SearchText, '%'))
+	ORDER BY e.Title;
+END //
+
+CREATE PROCEDURE GetEventsByFulltext_MSDE(ModuleID INT, SearchText VARCHAR(1000), AuthRequest BOOLEAN, Culture VARCHAR(10))
+BEGIN
+	CALL GetEventsByFulltext(ModuleID, SearchText, AuthRequest, Culture);
+END //
+
+CREATE PROCEDURE GetHtmlTextByFulltext(SearchText VARCHAR(1000), Culture VARCHAR(10))
+BEGIN
+	SELECT h.ModuleID AS IdHtmlText, h.ModuleID AS ModuleId, h.DesktopHtml AS DesktopHTML, h.Name AS CreatedByUser,
+		h.CreatedDate, h.Culture, h.Category, m.TabID AS TabId, m.ModuleDefID AS ModuleDefId,
+		IFNULL(mt.ModuleTitle, '') AS Title, h.DesktopHtml AS Description
+	FROM HtmlText h JOIN Modules m ON m.ModuleID = h.ModuleID
+	LEFT JOIN ModuleTitles mt ON mt.ModuleID = h.ModuleID AND mt.CultureName = h.Culture
+	WHERE (Culture IS NULL OR h.Culture = Culture) AND h.DesktopHtml LIKE CONCAT('%', SearchText, '%');
+END //
+
+CREATE PROCEDURE GetHtmlTextByFulltext_MSDE(SearchText VARCHAR(1000), Culture VARCHAR(10))
+BEGIN
+	CALL GetHtmlTextByFulltext(SearchText, Culture);
+END //
+
+-- DiscussionDB.FindByFullText over the discussion messages (table of the discussion module).
+CREATE PROCEDURE DiscussionFindByFulltext(SearchText VARCHAR(1000))
+BEGIN
+	SELECT d.ItemID, d.Title, d.Body AS Description, d.ModuleID FROM Discussion d
+	WHERE d.Title LIKE CONCAT('%', SearchText, '%') OR d.Body LIKE CONCAT('%', SearchText, '%') ORDER BY d.CreatedDate DESC;
+END //
+
+CREATE PROCEDURE DiscussionFindByFulltext_MSDE(SearchText VARCHAR(1000))
+BEGIN
+	CALL DiscussionFindByFulltext(SearchText);
+END //
+
+-- DocumentDB.GetChangedDocuments over the documents (table of the documents area).
+CREATE PROCEDURE proc_DOCS_GetChangedDocuments(`From` DATETIME, Since DATETIME)
+BEGIN
+	SELECT d.ItemID, d.FileFriendlyName AS Title, d.Description, d.CreatedDate, d.ModifiedDate, d.CreatedByUser, d.ModifiedByUser
+	FROM Documents d
+	WHERE (`From` IS NULL OR IFNULL(d.ModifiedDate, d.CreatedDate) >= `From`)
+		AND (Since IS NULL OR IFNULL(d.ModifiedDate, d.CreatedDate) < Since + INTERVAL 1 DAY)
+	ORDER BY IFNULL(d.ModifiedDate, d.CreatedDate) DESC;
+END //
+
+-- DepartmentServices (Departments module)
+CREATE PROCEDURE proc_PERM_GetAllDepartments()
+BEGIN
+	WITH RECURSIVE tree AS (SELECT IdDepartment, IdParent, Name, 0 AS Depth FROM Departments WHERE IdParent IS NULL
+		UNION ALL SELECT d.IdDepartment, d.IdParent, d.Name, tree.Depth + 1 FROM Departments d JOIN tree ON d.IdParent = tree.IdDepartment)
+	SELECT IdDepartment, IdParent, Name FROM tree ORDER BY Depth, Name;
+END //
+
+CREATE PROCEDURE proc_PERM_GetDepartmentById(IdDepartment INT)
+BEGIN
+	SELECT d.IdDepartment, d.IdParent, d.Name FROM Departments d WHERE d.IdDepartment = IdDepartment;
+END //
+
+CREATE PROCEDURE proc_PERM_CreateDepartment(IdParent INT, Name VARCHAR(100))
+BEGIN
+	INSERT INTO Departments (IdParent, Name) VALUES (IdParent, Name);
+	SELECT LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE proc_PERM_UpdateDepartment(IdDepartment INT, IdParent INT, Name VARCHAR(100))
+BEGIN
+	UPDATE Departments d SET d.IdParent = IdParent, d.Name = Name WHERE d.IdDepartment = IdDepartment;
+END //
+
+CREATE PROCEDURE proc_PERM_DeleteDepartment(IdDepartment INT)
+BEGIN
+	DELETE FROM Departments WHERE Departments.IdDepartment = IdDepartment;
+END //
+
+CREATE PROCEDURE proc_PERM_IsDepartmentDeletable(IdDepartment INT)
+BEGIN
+	SELECT NOT EXISTS (SELECT 1 FROM Departments d WHERE d.IdParent = IdDepartment);
+END //
+
+DELIMITER ;
+
+-- Tab 21 "Nástroje" with a menu (MainMenuModuleID 21), links of each kind, the site map, the language
+-- switch, the logged user, the full-text search and the changes watcher; Departments on the admin tab.
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(21, 0, 21, 3, 'All Users;', 'Admins;', 'Admins;', 1, 0);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(21, 'cs-CZ', 'Nástroje', 'Nástroje', ''), (21, 'en-GB', 'Tools', 'Tools', '');
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(21, 21, 11, 1, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
+	(22, 1, 4, 2, 'ContentPane', 'All Users;', 'Admins;', 'All Users;'),
+	(23, 21, 5, 3, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
+	(24, 21, 6, 4, 'LeftPane', 'Admins;', 'Admins;', 'Admins;'),
+	(25, 21, 7, 5, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
+	(26, 21, 10, 6, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
+	(27, 21, 9, 1, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
+	(28, 21, 14, 2, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
+	(29, 21, 12, 3, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
+	(30, 21, 13, 4, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
+	(31, 3, 15, 2, 'ContentPane', 'Admins;', 'Admins;', 'Admins;');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(21, 'cs-CZ', 'Menu'), (21, 'en-GB', 'Menu'),
+	(22, 'cs-CZ', 'Odkazy'), (22, 'en-GB', 'Links'),
+	(23, 'cs-CZ', 'Odkazy vodorovně'), (23, 'en-GB', 'Links across'),
+	(24, 'cs-CZ', 'Soukromé odkazy'), (24, 'en-GB', 'Private links'),
+	(25, 'cs-CZ', 'Rychlé odkazy'), (25, 'en-GB', 'Quick links'),
+	(26, 'cs-CZ', 'Mapa portálu'), (26, 'en-GB', 'Site map'),
+	(27, 'cs-CZ', 'Jazyk'), (27, 'en-GB', 'Language'),
+	(28, 'cs-CZ', 'Přihlášený uživatel'), (28, 'en-GB', 'Logged user'),
+	(29, 'cs-CZ', 'Hledání'), (29, 'en-GB', 'Search'),
+	(30, 'cs-CZ', 'Změny'), (30, 'en-GB', 'Changes'),
+	(31, 'cs-CZ', 'Oddělení'), (31, 'en-GB', 'Departments');
+INSERT INTO Menus (MenuID, Name, Culture, NodesTrimLength) VALUES (1, 'Hlavní menu', 'cs-CZ', 0), (2, 'Main menu', 'en-GB', 0);
+INSERT INTO MenuSettings (ModuleID, MenuID, Culture) VALUES (21, 1, 'cs-CZ'), (21, 2, 'en-GB');
+INSERT INTO Menu (ItemID, MenuID, ParentID, ItemOrder, DisplayName, Url, TabID) VALUES
+	(1, 1, NULL, 1, 'Úvod', NULL, 1), (2, 1, NULL, 2, 'Nástroje', NULL, 21), (3, 1, 2, 1, 'Dorledex', 'http://www.dorledex.example/', NULL),
+	(4, 2, NULL, 1, 'Home', NULL, 1);
+INSERT INTO LinkTargets (ItemID, Target, Description) VALUES (1, '_self', 'Same window'), (2, '_blank', 'New window');
+INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url, ViewOrder, Target, UserName, UserPassword, Culture) VALUES
+	(22, 'admin', NOW(3), 'Dorledex', 'Domovská stránka', 'http://www.dorledex.example/', 1, '_blank', '', '', 'cs-CZ'),
+	(23, 'admin', NOW(3), 'Podpora', '', 'http://support.dorledex.example/', 1, '_blank', '', '', 'cs-CZ'),
+	(24, 'admin', NOW(3), 'Intranet', '', 'http://intranet.example/', 1, '_blank', 'jana', 'heslo', 'cs-CZ'),
+	(25, 'admin', NOW(3), 'Pošta', '', 'http://mail.example/', 1, '_blank', '', '', 'cs-CZ');
+INSERT INTO Departments (IdDepartment, IdParent, Name) VALUES (1, NULL, 'Vedení'), (2, 1, 'Obchod');

@@ -201,9 +201,10 @@ namespace ASPNetPortal.DesktopModules
         }
 
         /// <summary>
-        /// Labels tabs 1, 3, 5 and 7 as "NodeName (count)", then selects the first source with hits
-        /// in this order: events, HTML, discussions, AD. The index stays 0 when all counts are
-        /// zero. Needs FulltextnodeAD to be present.
+        /// Labels tabs 1, 3, 5 and 7 (items after the separators) as "NodeName (count)", then selects
+        /// the first source with hits in this order: events, HTML, discussions, AD (the selected
+        /// index counts tabs only). The index stays 0 when all counts are zero. Needs FulltextnodeAD
+        /// to be present.
         /// </summary>
         protected virtual void ActualizeTabTexts()
         {
@@ -223,8 +224,8 @@ namespace ASPNetPortal.DesktopModules
 
             if (eventsNumber > 0) selectedNodeIndex = 0; else
                 if (htmlNumber > 0) selectedNodeIndex = 1; else
-                    if (discussionNumber > 0) selectedNodeIndex = 3; else
-                        if (adNumber > 0) selectedNodeIndex = 5;
+                    if (discussionNumber > 0) selectedNodeIndex = 2; else
+                        if (adNumber > 0) selectedNodeIndex = 3;
 
             TabStripFullText.SelectedIndex = selectedNodeIndex;
         }

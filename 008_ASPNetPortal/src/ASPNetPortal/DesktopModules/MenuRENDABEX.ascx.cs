@@ -194,7 +194,8 @@ namespace ASPNetPortal.DesktopModules
 					if(!row.IsNull("url"))
             retNode.NavigateUrl = (string) row["url"].ToString();
 
-        if (PortalSecurity.IsInRoles(ModuleConfiguration.AuthorizedEditRoles))		
+        // Only menu nodes (rows of the menu, with ItemOrder) get the edit controls, not the tab and module rows.
+        if (row.Table.Columns.Contains("ItemOrder") && PortalSecurity.IsInRoles(ModuleConfiguration.AuthorizedEditRoles))		
           CreateNodeControls(retNode, row, menuId);
       }
 
