@@ -701,9 +701,11 @@ INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 	(31, 'cs-CZ', 'Oddělení'), (31, 'en-GB', 'Departments');
 INSERT INTO Menus (MenuID, Name, Culture, NodesTrimLength) VALUES (1, 'Hlavní menu', 'cs-CZ', 0), (2, 'Main menu', 'en-GB', 0);
 INSERT INTO MenuSettings (ModuleID, MenuID, Culture) VALUES (21, 1, 'cs-CZ'), (21, 2, 'en-GB');
+-- Menu item ids start at 1001: the tree finds a chosen item (chosenMenuItem) by the number in its
+-- NodeData, which the tab and module nodes hold too (their row number).
 INSERT INTO Menu (ItemID, MenuID, ParentID, ItemOrder, DisplayName, Url, TabID) VALUES
-	(1, 1, NULL, 1, 'Úvod', NULL, 1), (2, 1, NULL, 2, 'Nástroje', NULL, 21), (3, 1, 2, 1, 'Dorledex', 'http://www.dorledex.example/', NULL),
-	(4, 2, NULL, 1, 'Home', NULL, 1);
+	(1001, 1, NULL, 1, 'Úvod', NULL, 1), (1002, 1, NULL, 2, 'Nástroje', NULL, 21),
+	(1003, 1, 1002, 1, 'Dorledex', 'http://www.dorledex.example/', NULL), (1004, 2, NULL, 1, 'Home', NULL, 1);
 INSERT INTO LinkTargets (ItemID, Target, Description) VALUES (1, '_self', 'Same window'), (2, '_blank', 'New window');
 INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url, ViewOrder, Target, UserName, UserPassword, Culture) VALUES
 	(22, 'admin', NOW(3), 'Dorledex', 'Domovská stránka', 'http://www.dorledex.example/', 1, '_blank', '', '', 'cs-CZ'),

@@ -77,7 +77,8 @@ namespace Tests
 		{
 			StringBuilder form = new StringBuilder();
 			foreach (Match input in Regex.Matches(page.Body, "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
-				Add(form, Attribute(input.Value, "name"), HttpUtility.HtmlDecode(Attribute(input.Value, "value")));
+				if (Array.IndexOf(nameValues, Attribute(input.Value, "name")) % 2 != 0) // a given value replaces the hidden one
+					Add(form, Attribute(input.Value, "name"), HttpUtility.HtmlDecode(Attribute(input.Value, "value")));
 			for (int i = 0; i + 1 < nameValues.Length; i += 2)
 				Add(form, nameValues[i], nameValues[i + 1]);
 			string action = HttpUtility.HtmlDecode(Attribute(Regex.Match(page.Body, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action"));

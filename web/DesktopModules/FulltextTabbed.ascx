@@ -12,9 +12,9 @@
 		<ie:TabSeparator /><ie:Tab Text="Události" /><ie:TabSeparator /><ie:Tab Text="Texty" /><ie:TabSeparator /><ie:Tab Text="Diskuse" /><ie:TabSeparator /><ie:Tab Text="Adresář" /><ie:TabSeparator />
 	</ie:TabStrip>
 	<ie:MultiPage id="MultiPageFullText" runat="server" Visible="false">
-		<ie:PageView><portal:Node id="FullTextNodeEvents" runat="server" NodeName="Události" /></ie:PageView>
-		<ie:PageView><portal:Node id="FulltextNodeHTMLTexts" runat="server" NodeName="Texty" /></ie:PageView>
-		<ie:PageView><portal:Node id="FulltextNodeDiscussions" runat="server" NodeName="Diskuse" /></ie:PageView>
-		<ie:PageView><portal:Node id="FulltextnodeAD" runat="server" NodeName="Adresář" /><portal:Node id="FulltextNodeDocuments" runat="server" NodeName="Dokumenty" Visible="false" /></ie:PageView>
+		<ie:PageView runat="server"><portal:Node id="FullTextNodeEvents" runat="server" NodeName="Události" /></ie:PageView>
+		<ie:PageView runat="server"><portal:Node id="FulltextNodeHTMLTexts" runat="server" NodeName="Texty" /></ie:PageView>
+		<ie:PageView runat="server"><portal:Node id="FulltextNodeDiscussions" runat="server" NodeName="Diskuse" /></ie:PageView>
+		<ie:PageView runat="server"><portal:Node id="FulltextnodeAD" runat="server" NodeName="Adresář" /><portal:Node id="FulltextNodeDocuments" runat="server" NodeName="Dokumenty" Visible="false" /></ie:PageView>
 	</ie:MultiPage>
 </asp:Panel>

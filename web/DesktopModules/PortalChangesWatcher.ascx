@@ -13,7 +13,7 @@
 	<ie:Tab id="TabEvents" Text="Události" /><ie:TabSeparator /><ie:Tab id="TabDocuments" Text="Dokumenty" /><ie:TabSeparator /><ie:Tab id="TabLinks" Text="Odkazy" />
 </ie:TabStrip>
 <ie:MultiPage id="MultiPageFullText" runat="server">
-	<ie:PageView><portal:Node id="FullTextNodeEvents" runat="server" NodeName="Události" /></ie:PageView>
-	<ie:PageView><portal:Node id="FulltextNodeDocuments" runat="server" NodeName="Dokumenty" /></ie:PageView>
-	<ie:PageView><portal:Node id="FulltextNodeLinks" runat="server" NodeName="Odkazy" /></ie:PageView>
+	<ie:PageView runat="server"><portal:Node id="FullTextNodeEvents" runat="server" NodeName="Události" /></ie:PageView>
+	<ie:PageView runat="server"><portal:Node id="FulltextNodeDocuments" runat="server" NodeName="Dokumenty" /></ie:PageView>
+	<ie:PageView runat="server"><portal:Node id="FulltextNodeLinks" runat="server" NodeName="Odkazy" /></ie:PageView>
 </ie:MultiPage>
