@@ -713,3 +713,8 @@ INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url
 	(24, 'admin', NOW(3), 'Intranet', '', 'http://intranet.example/', 1, '_blank', 'jana', 'heslo', 'cs-CZ'),
 	(25, 'admin', NOW(3), 'Pošta', '', 'http://mail.example/', 1, '_blank', '', '', 'cs-CZ');
 INSERT INTO Departments (IdDepartment, IdParent, Name) VALUES (1, NULL, 'Vedení'), (2, 1, 'Obchod');
+-- 02 Portal, licence/About pages: SQL Server's table of objects as Core.Versions reads it (the database
+-- version is SUM(schema_ver)); every object of this database stands at version 0.
+CREATE OR REPLACE VIEW sysobjects AS
+	SELECT TABLE_NAME AS name, 0 AS schema_ver FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()
+	UNION ALL SELECT ROUTINE_NAME, 0 FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE();
