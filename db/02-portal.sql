@@ -285,3 +285,269 @@ INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 INSERT INTO HtmlText (ModuleID, Culture, DesktopHtml, CreatedDate, Name) VALUES
 	(1, 'cs-CZ', '<p>Vítejte ve firemním portálu.</p>', NOW(3), 'Administrator'),
 	(1, 'en-GB', '<p>Welcome to the corporate portal.</p>', NOW(3), 'Administrator');
+
+-- Announcements, events, HTML text editing, discussion and IFrame modules (area 02, jobs 13-17):
+-- tables, procedures and the modules on tab 11 "Aktuality".
+CREATE TABLE Announcements (
+	ItemID INT AUTO_INCREMENT PRIMARY KEY,
+	ModuleID INT NOT NULL,
+	CreatedByUser VARCHAR(100),
+	CreatedDate DATETIME(3),
+	Title VARCHAR(150),
+	MoreLink VARCHAR(150),
+	MobileMoreLink VARCHAR(150),
+	ExpireDate DATETIME(3),
+	VisibleFrom DATETIME(3),
+	Description LONGTEXT,
+	Category VARCHAR(50),
+	Culture VARCHAR(10),
+	AuthStatus BOOLEAN NOT NULL DEFAULT 0
+);
+
+-- The shape EventsDB reads (the changes watcher and full-text search read it too).
+CREATE TABLE IF NOT EXISTS Events (
+	ItemID INT AUTO_INCREMENT PRIMARY KEY,
+	ModuleID INT NOT NULL,
+	CreatedByUser VARCHAR(100),
+	CreatedDate DATETIME(3),
+	Title VARCHAR(150),
+	WhereWhen VARCHAR(150),
+	Description LONGTEXT,
+	ExpireDate DATETIME(3),
+	VisibleFrom DATETIME(3),
+	Category VARCHAR(50),
+	Culture VARCHAR(10),
+	OrderInList INT,
+	AuthStatus BOOLEAN NOT NULL DEFAULT 1,
+	icon VARCHAR(256),
+	linkType INT,
+	linkString VARCHAR(256)
+);
+
+-- Discussion messages; DisplayOrder is the thread path: the zero-padded ids of the message and
+-- of every message above it (10 characters a level), so its first 10 characters key the thread.
+CREATE TABLE Discussion (
+	ItemID INT AUTO_INCREMENT PRIMARY KEY,
+	ModuleID INT NOT NULL,
+	ParentID INT,
+	Title VARCHAR(100),
+	Body LONGTEXT,
+	CreatedByUser VARCHAR(100),
+	CreatedDate DATETIME(3),
+	DisplayOrder VARCHAR(750),
+	SendResponseInfo BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IFRAMESettings (
+	ModuleID INT PRIMARY KEY,
+	Height VARCHAR(50),
+	HeightUnit INT NOT NULL DEFAULT 0,
+	Width VARCHAR(50),
+	WidthUnit INT NOT NULL DEFAULT 1,
+	ScrollOption INT NOT NULL DEFAULT 0
+);
+
+DELIMITER //
+
+-- ModuleSettingsDB: the setting's value, NULL when the module lacks it.
+CREATE PROCEDURE proc_PORTAL_CheckModuleSettingsExists(ModuleID INT, SettingName VARCHAR(50), OUT SettingValue VARCHAR(256))
+BEGIN
+	SET SettingValue = (SELECT s.SettingValue FROM ModuleSettings s WHERE s.ModuleID = ModuleID AND s.SettingName = SettingName);
+END //
+
+-- AnnouncementsDB: the current ones (visible from .. expire), at most the module's "recordNumber"
+-- when asked to check it; AuthStatus given: only approved (1) or unapproved (0) ones.
+CREATE PROCEDURE proc_PORTAL_GetAllAnnouncementsByDate(ModuleID INT, Culture VARCHAR(10), CheckNumberOfDisplayedAnnouncements BOOLEAN, AuthStatus BOOLEAN)
+BEGIN
+	DECLARE n INT DEFAULT 1000000;
+	IF CheckNumberOfDisplayedAnnouncements THEN
+		SET n = IFNULL((SELECT CAST(s.SettingValue AS INT) FROM ModuleSettings s WHERE s.ModuleID = ModuleID AND s.SettingName = 'recordNumber'), n);
+	END IF;
+	SELECT a.ItemID, a.ModuleID, a.Title, a.MoreLink, a.Description, a.ExpireDate, a.VisibleFrom, a.Category, a.AuthStatus, a.CreatedDate
+	FROM Announcements a
+	WHERE (ModuleID IS NULL OR a.ModuleID = ModuleID) AND (Culture IS NULL OR a.Culture = Culture)
+		AND (AuthStatus IS NULL OR a.AuthStatus = AuthStatus)
+		AND (a.VisibleFrom IS NULL OR a.VisibleFrom <= NOW(3)) AND (a.ExpireDate IS NULL OR a.ExpireDate >= CURDATE())
+	ORDER BY a.VisibleFrom DESC, a.ItemID DESC LIMIT n;
+END //
+
+CREATE PROCEDURE proc_PORTAL_GetAllAnnouncements(ModuleID INT, Culture VARCHAR(10))
+BEGIN
+	SELECT a.ItemID, a.ModuleID, a.Title, a.MoreLink, a.Description, a.ExpireDate, a.VisibleFrom, a.Category, a.AuthStatus, a.CreatedDate
+	FROM Announcements a WHERE (ModuleID IS NULL OR a.ModuleID = ModuleID) AND (Culture IS NULL OR a.Culture = Culture)
+	ORDER BY a.VisibleFrom DESC, a.ItemID DESC;
+END //
+
+CREATE PROCEDURE GetSingleAnnouncement(ItemId INT, Culture VARCHAR(10))
+BEGIN
+	SELECT a.Title, a.MoreLink, a.Description, a.ExpireDate, a.VisibleFrom, IFNULL(u.Name, IFNULL(a.CreatedByUser, '')) AS Name,
+		a.CreatedDate, a.Category, a.ModuleID
+	FROM Announcements a LEFT JOIN Users u ON LOWER(u.Email) = LOWER(a.CreatedByUser) WHERE a.ItemID = ItemId;
+END //
+
+CREATE PROCEDURE DeleteAnnouncement(ItemID INT)
+BEGIN
+	DELETE FROM Announcements WHERE Announcements.ItemID = ItemID;
+END //
+
+CREATE PROCEDURE AddAnnouncement(OUT ItemID INT, ModuleID INT, Title VARCHAR(150), MoreLink VARCHAR(150), MobileMoreLink VARCHAR(150),
+	ExpireDate DATETIME, Description LONGTEXT, Culture VARCHAR(10), AuthStatus BOOLEAN, Category VARCHAR(50), VisibleFrom DATETIME)
+BEGIN
+	INSERT INTO Announcements (ModuleID, CreatedDate, Title, MoreLink, MobileMoreLink, ExpireDate, VisibleFrom, Description, Category, Culture, AuthStatus)
+	VALUES (ModuleID, NOW(3), Title, MoreLink, MobileMoreLink, ExpireDate, VisibleFrom, Description, Category, Culture, IFNULL(AuthStatus, 0));
+	SET ItemID = LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE UpdateAnnouncement(ItemID INT, ModuleID INT, Title VARCHAR(150), MoreLink VARCHAR(150), MobileMoreLink VARCHAR(150),
+	ExpireDate DATETIME, Description LONGTEXT, Culture VARCHAR(10), AuthStatus BOOLEAN, Category VARCHAR(50), VisibleFrom DATETIME)
+BEGIN
+	UPDATE Announcements a SET a.Title = Title, a.MoreLink = MoreLink, a.MobileMoreLink = MobileMoreLink, a.ExpireDate = ExpireDate,
+		a.Description = Description, a.Culture = Culture, a.AuthStatus = IFNULL(AuthStatus, a.AuthStatus), a.Category = Category,
+		a.VisibleFrom = VisibleFrom
+	WHERE a.ItemID = ItemID;
+END //
+
+CREATE PROCEDURE QuickUpdateAnnouncement(ItemID INT, AuthStatus BOOLEAN)
+BEGIN
+	UPDATE Announcements a SET a.AuthStatus = AuthStatus WHERE a.ItemID = ItemID;
+END //
+
+-- EventsDB (EditEvents): the highest order in the list, one event, add or update (ItemID 0 adds), delete.
+CREATE PROCEDURE GetTopOrderEvents(ModuleID INT, Culture VARCHAR(10), OUT TopOrder INT)
+BEGIN
+	SET TopOrder = (SELECT IFNULL(MAX(e.OrderInList), 0) FROM Events e
+		WHERE (ModuleID IS NULL OR e.ModuleID = ModuleID) AND (Culture IS NULL OR e.Culture = Culture));
+END //
+
+CREATE PROCEDURE GetSingleEvent(ItemId INT, Culture VARCHAR(10))
+BEGIN
+	SELECT e.Title, e.Description, IFNULL(u.Name, IFNULL(e.CreatedByUser, '')) AS Name, e.WhereWhen, e.CreatedDate, e.Category,
+		e.ModuleID, e.OrderInList, e.linkType, e.linkString, e.icon, e.ExpireDate, e.VisibleFrom
+	FROM Events e LEFT JOIN Users u ON LOWER(u.Email) = LOWER(e.CreatedByUser) WHERE e.ItemID = ItemId;
+END //
+
+CREATE PROCEDURE DeleteEvent(ItemID INT)
+BEGIN
+	DELETE FROM Events WHERE Events.ItemID = ItemID;
+END //
+
+CREATE PROCEDURE UpdateEvent(INOUT ItemID INT, ModuleID INT, OrderInList INT, Title VARCHAR(150), WhereWhen VARCHAR(150), ExpireDate DATETIME,
+	Description LONGTEXT, AuthStatus BOOLEAN, Category VARCHAR(50), Culture VARCHAR(10), icon VARCHAR(256), linkType INT,
+	linkString VARCHAR(256), VisibleFrom DATETIME)
+BEGIN
+	IF IFNULL(ItemID, 0) = 0 THEN
+		INSERT INTO Events (ModuleID, CreatedDate, Title, WhereWhen, Description, ExpireDate, VisibleFrom, Category, Culture, OrderInList,
+			AuthStatus, icon, linkType, linkString)
+		VALUES (ModuleID, NOW(3), Title, WhereWhen, Description, ExpireDate, VisibleFrom, Category, Culture, OrderInList,
+			IFNULL(AuthStatus, 0), icon, linkType, linkString);
+		SET ItemID = LAST_INSERT_ID();
+	ELSE
+		UPDATE Events e SET e.Title = Title, e.WhereWhen = WhereWhen, e.Description = Description, e.ExpireDate = ExpireDate,
+			e.VisibleFrom = VisibleFrom, e.Category = Category, e.Culture = Culture, e.OrderInList = OrderInList,
+			e.AuthStatus = IFNULL(AuthStatus, e.AuthStatus), e.icon = icon, e.linkType = linkType, e.linkString = linkString
+		WHERE e.ItemID = ItemID;
+	END IF;
+END //
+
+-- HtmlTextDB: the text of a module in a culture, added on its first save.
+CREATE PROCEDURE UpdateHtmlText(ModuleID INT, DesktopHtml LONGTEXT, MobileSummary LONGTEXT, MobileDetails LONGTEXT, Culture VARCHAR(10), Category VARCHAR(50))
+BEGIN
+	INSERT INTO HtmlText (ModuleID, Culture, DesktopHtml, MobileSummary, MobileDetails, CreatedDate, Category, Name)
+	VALUES (ModuleID, Culture, DesktopHtml, IFNULL(MobileSummary, ''), IFNULL(MobileDetails, ''), NOW(3), IFNULL(Category, ''), '')
+	ON DUPLICATE KEY UPDATE DesktopHtml = VALUES(DesktopHtml), MobileSummary = VALUES(MobileSummary),
+		MobileDetails = VALUES(MobileDetails), Category = VALUES(Category);
+END //
+
+-- DiscussionDB
+CREATE PROCEDURE GetTopLevelMessages(ModuleID INT)
+BEGIN
+	SELECT d.ItemID, d.DisplayOrder, LEFT(d.DisplayOrder, 10) AS Parent,
+		(SELECT COUNT(*) - 1 FROM Discussion c WHERE LEFT(c.DisplayOrder, 10) = LEFT(d.DisplayOrder, 10)) AS ChildCount,
+		d.Title, d.Body, d.CreatedByUser, IFNULL(u.Name, d.CreatedByUser) AS UserName, d.CreatedDate
+	FROM Discussion d LEFT JOIN Users u ON LOWER(u.Email) = LOWER(d.CreatedByUser)
+	WHERE d.ModuleID = ModuleID AND LENGTH(d.DisplayOrder) = 10 ORDER BY d.DisplayOrder DESC;
+END //
+
+CREATE PROCEDURE GetThreadMessages(Parent VARCHAR(750))
+BEGIN
+	SELECT d.ItemID, d.DisplayOrder, LENGTH(d.DisplayOrder) / 10 - 1 AS Level, d.Title, d.Body, d.CreatedByUser,
+		IFNULL(u.Name, d.CreatedByUser) AS UserName, d.CreatedDate
+	FROM Discussion d LEFT JOIN Users u ON LOWER(u.Email) = LOWER(d.CreatedByUser)
+	WHERE LEFT(d.DisplayOrder, 10) = Parent AND LENGTH(d.DisplayOrder) > 10 ORDER BY d.DisplayOrder;
+END //
+
+CREATE PROCEDURE GetSingleMessage(ItemID INT)
+BEGIN
+	DECLARE myOrder VARCHAR(750);
+	DECLARE myModule INT;
+	SELECT d.DisplayOrder, d.ModuleID INTO myOrder, myModule FROM Discussion d WHERE d.ItemID = ItemID;
+	SELECT d.ItemID, d.ModuleID, d.Title, d.Body, d.CreatedByUser, IFNULL(u.Name, d.CreatedByUser) AS UserName, d.CreatedDate,
+		d.DisplayOrder, d.SendResponseInfo,
+		(SELECT p.ItemID FROM Discussion p WHERE p.ModuleID = myModule AND LEFT(p.DisplayOrder, 10) = LEFT(myOrder, 10)
+			AND p.DisplayOrder < myOrder ORDER BY p.DisplayOrder DESC LIMIT 1) AS PrevMessageID,
+		(SELECT n.ItemID FROM Discussion n WHERE n.ModuleID = myModule AND LEFT(n.DisplayOrder, 10) = LEFT(myOrder, 10)
+			AND n.DisplayOrder > myOrder ORDER BY n.DisplayOrder LIMIT 1) AS NextMessageID
+	FROM Discussion d LEFT JOIN Users u ON LOWER(u.Email) = LOWER(d.CreatedByUser) WHERE d.ItemID = ItemID;
+END //
+
+-- ParentID -1 (or none) starts a thread; else the message goes below the parent in its thread.
+CREATE PROCEDURE AddMessage(OUT ItemID INT, Title VARCHAR(100), Body LONGTEXT, ParentID INT, UserName VARCHAR(100), ModuleID INT, SendResponseInfo BOOLEAN)
+BEGIN
+	DECLARE parentOrder VARCHAR(750) DEFAULT '';
+	IF ParentID > 0 THEN
+		SET parentOrder = IFNULL((SELECT p.DisplayOrder FROM Discussion p WHERE p.ItemID = ParentID), '');
+	END IF;
+	INSERT INTO Discussion (ModuleID, ParentID, Title, Body, CreatedByUser, CreatedDate, SendResponseInfo)
+	VALUES (ModuleID, IF(ParentID > 0, ParentID, NULL), Title, Body, UserName, NOW(3), IFNULL(SendResponseInfo, 0));
+	SET ItemID = LAST_INSERT_ID();
+	UPDATE Discussion d SET d.DisplayOrder = CONCAT(parentOrder, LPAD(ItemID, 10, '0')) WHERE d.ItemID = ItemID;
+END //
+
+-- Deletes the message with the replies below it.
+CREATE PROCEDURE DeleteMessage(ItemID INT)
+BEGIN
+	DECLARE myOrder VARCHAR(750);
+	SET myOrder = (SELECT d.DisplayOrder FROM Discussion d WHERE d.ItemID = ItemID);
+	DELETE FROM Discussion WHERE LEFT(DisplayOrder, LENGTH(myOrder)) = myOrder;
+END //
+
+-- IFRAMESupport
+CREATE PROCEDURE GetIFRAMESetting(ModuleID INT)
+BEGIN
+	SELECT s.Height, s.HeightUnit, s.Width, s.WidthUnit, s.ScrollOption FROM IFRAMESettings s WHERE s.ModuleID = ModuleID;
+END //
+
+CREATE PROCEDURE UpdateIFRAMESetting(ModuleID INT, Height VARCHAR(50), Width VARCHAR(50), HeightUnit INT, WidthUnit INT, ScrollOption INT)
+BEGIN
+	REPLACE INTO IFRAMESettings (ModuleID, Height, HeightUnit, Width, WidthUnit, ScrollOption)
+	VALUES (ModuleID, Height, HeightUnit, Width, WidthUnit, ScrollOption);
+END //
+
+DELIMITER ;
+
+-- The home text as EditHtml reads it (no NULL texts).
+UPDATE HtmlText SET MobileSummary = IFNULL(MobileSummary, ''), MobileDetails = IFNULL(MobileDetails, ''), Category = IFNULL(Category, '');
+
+-- Tab 11 "Aktuality": announcements, discussion, an IFrame showing a page of the site, and an Html
+-- Document whose text links to the events form (no events list module exists).
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(11, 0, 11, 3, 'All Users;', 'Admins;', 'Admins;', 1, 0);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(11, 'cs-CZ', 'Aktuality', 'Aktuality', ''), (11, 'en-GB', 'News', 'News', '');
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(11, 11, 1, 1, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
+	(12, 11, 2, 1, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
+	(13, 11, 8, 2, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
+	(14, 11, 3, 2, 'LeftPane', 'All Users;', 'Admins;', 'All Users;');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(11, 'cs-CZ', 'Oznámení'), (11, 'en-GB', 'Announcements'),
+	(12, 'cs-CZ', 'Diskuse'), (12, 'en-GB', 'Discussion'),
+	(13, 'cs-CZ', 'Stránka'), (13, 'en-GB', 'Page'),
+	(14, 'cs-CZ', 'Události'), (14, 'en-GB', 'Events');
+INSERT INTO ModuleSettings (ModuleID, SettingName, SettingValue) VALUES (13, 'source', 'Style/PortalCss.css');
+INSERT INTO IFRAMESettings (ModuleID, Height, HeightUnit, Width, WidthUnit, ScrollOption) VALUES (13, '300', 0, '100', 1, 0);
+INSERT INTO HtmlText (ModuleID, Culture, DesktopHtml, MobileSummary, MobileDetails, CreatedDate, Category, Name) VALUES
+	(14, 'cs-CZ', '<a href="DesktopModules/EditEvents.aspx?mid=14&amp;tabid=11">Přidat událost</a>', '', '', NOW(3), '', 'Administrator'),
+	(14, 'en-GB', '<a href="DesktopModules/EditEvents.aspx?mid=14&amp;tabid=11">Add an event</a>', '', '', NOW(3), '', 'Administrator');
+INSERT INTO Announcements (ModuleID, CreatedByUser, CreatedDate, Title, MoreLink, MobileMoreLink, ExpireDate, VisibleFrom, Description, Category, Culture, AuthStatus) VALUES
+	(11, 'admin', NOW(3), 'Nový portál', '', '', '2099-12-31', '2000-01-01', 'Portál je v provozu.', '', 'cs-CZ', 1);

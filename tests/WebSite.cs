@@ -69,35 +69,45 @@ namespace Tests
 		// GET, following redirects, signed in as user (null: no credentials).
 		public Page Get(string path, string user)
 		{
-			return Send(new Uri(new Uri(Root), path), user, null);
+			return Send(new Uri(new Uri(Root), path), user, null, null);
 		}
 
-		// POSTs the page's form back with its hidden fields (view state) and the given name/value pairs.
+		// POSTs the page's form back with its hidden fields (view state) and the given name/value pairs (these win
+		// over hidden fields of the same name). A name "@field" uploads a file: its value is "filename:content",
+		// and the form goes as multipart/form-data.
 		public Page Post(Page page, string user, params string[] nameValues)
 		{
 			StringBuilder form = new StringBuilder();
+			string boundary = Array.Exists(nameValues, delegate(string n) { return n.StartsWith("@"); }) ? "----crm" + Guid.NewGuid().ToString("N") : null;
 			foreach (Match input in Regex.Matches(page.Body, "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
-				Add(form, Attribute(input.Value, "name"), HttpUtility.HtmlDecode(Attribute(input.Value, "value")));
+				if (Array.IndexOf(nameValues, Attribute(input.Value, "name")) % 2 != 0)
+					Add(form, boundary, Attribute(input.Value, "name"), HttpUtility.HtmlDecode(Attribute(input.Value, "value")));
 			for (int i = 0; i + 1 < nameValues.Length; i += 2)
-				Add(form, nameValues[i], nameValues[i + 1]);
+				Add(form, boundary, nameValues[i], nameValues[i + 1]);
+			if (boundary != null)
+				form.Append("--").Append(boundary).Append("--\r\n");
 			string action = HttpUtility.HtmlDecode(Attribute(Regex.Match(page.Body, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action"));
-			return Send(new Uri(page.Url, action), user, form.ToString());
+			return Send(new Uri(page.Url, action), user, form.ToString(), boundary == null ? "application/x-www-form-urlencoded" : "multipart/form-data; boundary=" + boundary);
 		}
 
-		private Page Send(Uri url, string user, string form)
+		// The User-Agent header sent (null: none); the portal shows IE-only parts (HTML editor, IFrame) to IE 6+.
+		public string UserAgent;
+
+		private Page Send(Uri url, string user, string form, string contentType)
 		{
 			for (int hop = 0; ; hop++)
 			{
 				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
 				request.AllowAutoRedirect = false;
 				request.CookieContainer = cookies;
+				request.UserAgent = UserAgent;
 				if (user != null)
 					request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":x"));
 				if (form != null)
 				{
 					byte[] data = Encoding.UTF8.GetBytes(form);
 					request.Method = "POST";
-					request.ContentType = "application/x-www-form-urlencoded";
+					request.ContentType = contentType;
 					using (Stream stream = request.GetRequestStream())
 						stream.Write(data, 0, data.Length);
 				}
@@ -126,8 +136,20 @@ namespace Tests
 			return m.Success ? m.Groups[1].Value : "";
 		}
 
-		private static void Add(StringBuilder form, string name, string value)
+		private static void Add(StringBuilder form, string boundary, string name, string value)
 		{
+			if (boundary != null)
+			{
+				form.Append("--").Append(boundary).Append("\r\nContent-Disposition: form-data; name=\"").Append(name.TrimStart('@')).Append('"');
+				if (name.StartsWith("@"))
+				{
+					int colon = value.IndexOf(':');
+					form.Append("; filename=\"").Append(value.Substring(0, colon)).Append("\"\r\nContent-Type: application/octet-stream");
+					value = value.Substring(colon + 1);
+				}
+				form.Append("\r\n\r\n").Append(value).Append("\r\n");
+				return;
+			}
 			if (form.Length > 0)
 				form.Append('&');
 			form.Append(HttpUtility.UrlEncode(name)).Append('=').Append(HttpUtility.UrlEncode(value));

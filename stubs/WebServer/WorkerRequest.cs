@@ -112,7 +112,7 @@ namespace WebServer
 
 		public override string MapPath(string virtualPath)
 		{
-			string relative = virtualPath.StartsWith("/") ? virtualPath.Substring(1) : virtualPath;
+			string relative = virtualPath.TrimStart('/');
 			return Path.Combine(HttpRuntime.AppDomainAppPath, relative.Replace('/', Path.DirectorySeparatorChar));
 		}
 

@@ -365,7 +365,7 @@ namespace ASPNetPortal{
             // take care about files (upload and such)
             this.saveFiles(out linkType, out linkUrl, out iconUrl);
 			
-			events.UpdateEvent(moduleId, itemId, base.PortalSecurity.UserEmail, TitleField.Text, _visibleTo, description, WhereWhenField.Text,CategoryField.Text,this.Cultures.CurrentCultureInfo.Name,_visibleFrom, iconUrl,linkType, linkUrl, int.Parse(this.OrderDropDown.SelectedItem.Value));
+			events.UpdateEvent(moduleId, itemId, PortalSecurity.UserEmail, TitleField.Text, _visibleTo, description, WhereWhenField.Text,CategoryField.Text,this.Cultures.CurrentCultureInfo.Name,_visibleFrom, iconUrl,linkType, linkUrl, int.Parse(this.OrderDropDown.SelectedItem.Value));
 			GoBack();	
 		}
               
@@ -391,7 +391,7 @@ namespace ASPNetPortal{
             else 
                   aaa = this.DescriptionField.Text;
 			
-            events.UpdateEvent(moduleId, itemId, base.PortalSecurity.UserEmail, TitleField.Text, _visibleTo, aaa, WhereWhenField.Text,
+            events.UpdateEvent(moduleId, itemId, PortalSecurity.UserEmail, TitleField.Text, _visibleTo, aaa, WhereWhenField.Text,
                          			 true,CategoryField.Text, this.Cultures.CurrentCultureInfo.Name,_visibleFrom,
                                iconUrl,linkType, linkUrl, int.Parse(this.OrderDropDown.SelectedItem.Value));
             GoBack();

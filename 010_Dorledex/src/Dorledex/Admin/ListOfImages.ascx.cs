@@ -4,7 +4,6 @@ namespace Dorledex.Admin
   using System.Data;
   using System.Web.UI.WebControls;
   using Coral;
-  using Talteria.CRM.Core.Components.Avantage;
 
 
   /// <summary>
