@@ -551,3 +551,8 @@ INSERT INTO HtmlText (ModuleID, Culture, DesktopHtml, MobileSummary, MobileDetai
 	(14, 'en-GB', '<a href="DesktopModules/EditEvents.aspx?mid=14&amp;tabid=11">Add an event</a>', '', '', NOW(3), '', 'Administrator');
 INSERT INTO Announcements (ModuleID, CreatedByUser, CreatedDate, Title, MoreLink, MobileMoreLink, ExpireDate, VisibleFrom, Description, Category, Culture, AuthStatus) VALUES
 	(11, 'admin', NOW(3), 'Nový portál', '', '', '2099-12-31', '2000-01-01', 'Portál je v provozu.', '', 'cs-CZ', 1);
+-- 02 Portal, licence/About pages: SQL Server's table of objects as Core.Versions reads it (the database
+-- version is SUM(schema_ver)); every object of this database stands at version 0.
+CREATE OR REPLACE VIEW sysobjects AS
+	SELECT TABLE_NAME AS name, 0 AS schema_ver FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()
+	UNION ALL SELECT ROUTINE_NAME, 0 FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE();
