@@ -97,12 +97,13 @@ BEGIN
 	FROM Tabs t WHERE t.PortalID = PortalID ORDER BY t.TabOrder, t.TabID;
 	SELECT n.TabID, n.CultureName, n.TabName, n.Title1, n.Title2
 	FROM TabNames n JOIN Tabs t ON t.TabID = n.TabID WHERE t.PortalID = PortalID;
-	SELECT m.ModuleID, m.TabID, m.ModuleDefID, m.ModuleOrder, m.PaneName, m.CacheTime, m.AuthorizedAccessRoles,
+	SELECT m.ModuleID, p.TabID, m.ModuleDefID, p.ModuleOrder, p.PaneName, m.CacheTime, m.AuthorizedAccessRoles,
 		m.AuthorizedEditRoles, m.AuthorizedRoles, m.ShowMobile, m.ShowModuleTitle, d.FriendlyName, d.DesktopSrc,
 		d.MobileSrc, d.HelpUrl, d.AccessRoles AS ModuleDefinitionAccessRoles, d.EditRoles AS ModuleDefinitionEditRoles,
 		d.ManagingRoles AS ModuleDefinitionManagingRoles
-	FROM Modules m JOIN Tabs t ON t.TabID = m.TabID JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID
-	WHERE t.PortalID = PortalID ORDER BY m.TabID, m.PaneName, m.ModuleOrder;
+	FROM ModulePlacements p JOIN Modules m ON m.ModuleID = p.ModuleID JOIN Tabs t ON t.TabID = p.TabID
+	JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID
+	WHERE t.PortalID = PortalID ORDER BY p.TabID, p.PaneName, p.ModuleOrder;
 	SELECT mt.ModuleID, mt.CultureName, mt.ModuleTitle FROM ModuleTitles mt
 	JOIN Modules m ON m.ModuleID = mt.ModuleID JOIN Tabs t ON t.TabID = m.TabID WHERE t.PortalID = PortalID;
 	SELECT s.ModuleID, s.SettingName, s.SettingValue FROM ModuleSettings s
@@ -194,12 +195,13 @@ END //
 -- AdminDB
 CREATE PROCEDURE proc_PORTAL_GetModulesCountOnPane(TabID INT, PaneName VARCHAR(50))
 BEGIN
-	SELECT COUNT(*) FROM Modules m WHERE m.TabID = TabID AND m.PaneName = PaneName;
+	SELECT COUNT(*) FROM ModulePlacements m WHERE m.TabID = TabID AND m.PaneName = PaneName;
 END //
 
 CREATE PROCEDURE UpdateModuleOrder(ModuleID INT, TabID INT, ModuleOrder INT, PaneName VARCHAR(50))
 BEGIN
-	UPDATE Modules m SET m.TabID = TabID, m.ModuleOrder = ModuleOrder, m.PaneName = PaneName WHERE m.ModuleID = ModuleID;
+	UPDATE Modules m SET m.ModuleOrder = ModuleOrder, m.PaneName = PaneName WHERE m.ModuleID = ModuleID AND m.TabID = TabID;
+	UPDATE TabModules m SET m.ModuleOrder = ModuleOrder, m.PaneName = PaneName WHERE m.ModuleID = ModuleID AND m.TabID = TabID;
 END //
 
 -- Swaps the order of the module with its neighbour above (Up) or below on the same pane.
@@ -208,17 +210,17 @@ BEGIN
 	DECLARE myOrder INT;
 	DECLARE otherId INT;
 	DECLARE otherOrder INT;
-	SET myOrder = (SELECT m.ModuleOrder FROM Modules m WHERE m.ModuleID = ModuleID);
+	SET myOrder = (SELECT m.ModuleOrder FROM ModulePlacements m WHERE m.ModuleID = ModuleID AND m.TabID = TabID);
 	IF Up THEN
-		SELECT m.ModuleID, m.ModuleOrder INTO otherId, otherOrder FROM Modules m
+		SELECT m.ModuleID, m.ModuleOrder INTO otherId, otherOrder FROM ModulePlacements m
 		WHERE m.TabID = TabID AND m.PaneName = PaneName AND m.ModuleOrder < myOrder ORDER BY m.ModuleOrder DESC LIMIT 1;
 	ELSE
-		SELECT m.ModuleID, m.ModuleOrder INTO otherId, otherOrder FROM Modules m
+		SELECT m.ModuleID, m.ModuleOrder INTO otherId, otherOrder FROM ModulePlacements m
 		WHERE m.TabID = TabID AND m.PaneName = PaneName AND m.ModuleOrder > myOrder ORDER BY m.ModuleOrder LIMIT 1;
 	END IF;
 	IF otherId IS NOT NULL THEN
-		UPDATE Modules m SET m.ModuleOrder = otherOrder WHERE m.ModuleID = ModuleID;
-		UPDATE Modules m SET m.ModuleOrder = myOrder WHERE m.ModuleID = otherId;
+		CALL UpdateModuleOrder(ModuleID, TabID, otherOrder, PaneName);
+		CALL UpdateModuleOrder(otherId, TabID, myOrder, PaneName);
 	END IF;
 END //
 
@@ -227,11 +229,24 @@ BEGIN
 	REPLACE INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES (ModuleID, Culture, ModuleTitle);
 END //
 
+-- Takes the module off the tab; a module shown on other tabs too (TabModules) stays there,
+-- else it is deleted with its titles and settings.
 CREATE PROCEDURE DeleteModule(TabID INT, ModuleID INT)
 BEGIN
-	DELETE FROM ModuleTitles WHERE ModuleTitles.ModuleID = ModuleID;
-	DELETE FROM ModuleSettings WHERE ModuleSettings.ModuleID = ModuleID;
-	DELETE FROM Modules WHERE Modules.ModuleID = ModuleID;
+	DECLARE otherTab INT;
+	DELETE FROM TabModules WHERE TabModules.ModuleID = ModuleID AND TabModules.TabID = TabID;
+	IF EXISTS (SELECT 1 FROM Modules m WHERE m.ModuleID = ModuleID AND m.TabID = TabID) THEN
+		SET otherTab = (SELECT MIN(o.TabID) FROM TabModules o WHERE o.ModuleID = ModuleID);
+		IF otherTab IS NULL THEN
+			DELETE FROM ModuleTitles WHERE ModuleTitles.ModuleID = ModuleID;
+			DELETE FROM ModuleSettings WHERE ModuleSettings.ModuleID = ModuleID;
+			DELETE FROM Modules WHERE Modules.ModuleID = ModuleID;
+		ELSE
+			UPDATE Modules m JOIN TabModules o ON o.ModuleID = m.ModuleID AND o.TabID = otherTab
+			SET m.TabID = o.TabID, m.ModuleOrder = o.ModuleOrder, m.PaneName = o.PaneName WHERE m.ModuleID = ModuleID;
+			DELETE FROM TabModules WHERE TabModules.ModuleID = ModuleID AND TabModules.TabID = otherTab;
+		END IF;
+	END IF;
 END //
 
 -- HtmlTextDB
@@ -285,3 +300,117 @@ INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 INSERT INTO HtmlText (ModuleID, Culture, DesktopHtml, CreatedDate, Name) VALUES
 	(1, 'cs-CZ', '<p>Vítejte ve firemním portálu.</p>', NOW(3), 'Administrator'),
 	(1, 'en-GB', '<p>Welcome to the corporate portal.</p>', NOW(3), 'Administrator');
+
+-- Tab and module administration (AdminDB, TabLayout, ModuleSettings, module title bar): a module
+-- shown on further tabs (AddModuleOnTab) has a TabModules row per tab; ModulePlacements lists
+-- every module on every tab with its pane and order there.
+CREATE TABLE TabModules (
+	TabID INT NOT NULL,
+	ModuleID INT NOT NULL,
+	ModuleOrder INT NOT NULL DEFAULT 1,
+	PaneName VARCHAR(50) NOT NULL,
+	PRIMARY KEY (TabID, ModuleID)
+);
+
+CREATE VIEW ModulePlacements AS
+	SELECT ModuleID, TabID, ModuleOrder, PaneName FROM Modules
+	UNION ALL SELECT ModuleID, TabID, ModuleOrder, PaneName FROM TabModules;
+
+DELIMITER //
+
+CREATE PROCEDURE GetModule(ModuleID INT, Culture VARCHAR(10))
+BEGIN
+	SELECT m.ModuleID, m.ModuleDefID, d.FriendlyName AS friendlyName, d.DesktopSrc
+	FROM Modules m JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID WHERE m.ModuleID = ModuleID;
+	SELECT IFNULL((SELECT t.ModuleTitle FROM ModuleTitles t WHERE t.ModuleID = ModuleID AND t.CultureName = Culture), '') AS ModuleTitle;
+END //
+
+CREATE PROCEDURE GetModuleDefinitions(PortalID INT)
+BEGIN
+	SELECT d.ModuleDefID, d.FriendlyName, d.DesktopSrc FROM ModuleDefinitions d WHERE d.PortalID = PortalID ORDER BY d.FriendlyName;
+END //
+
+CREATE PROCEDURE GetUsers(OnlyActive BOOLEAN)
+BEGIN
+	SELECT u.UserID, u.Name, u.Email, u.InternalEmail FROM Users u
+	WHERE u.IsActive = 1 OR NOT IFNULL(OnlyActive, 0) ORDER BY u.Name;
+END //
+
+CREATE PROCEDURE AddModule(TabID INT, ModuleOrder INT, PaneName VARCHAR(50), ModuleTitle VARCHAR(256), ModuleDefID INT,
+	CacheTime INT, EditRoles VARCHAR(256), ShowMobile BOOLEAN, AccessRoles VARCHAR(256), OUT ModuleID INT)
+BEGIN
+	INSERT INTO Modules (TabID, ModuleDefID, ModuleOrder, PaneName, CacheTime, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles, ShowMobile)
+	VALUES (TabID, ModuleDefID, ModuleOrder, PaneName, CacheTime, AccessRoles, EditRoles, EditRoles, ShowMobile);
+	SET ModuleID = LAST_INSERT_ID();
+	INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) SELECT ModuleID, c.Name, ModuleTitle FROM Cultures c;
+END //
+
+CREATE PROCEDURE AddModuleOnTab(TabID INT, ModuleID INT, ModuleOrder INT)
+BEGIN
+	IF NOT EXISTS (SELECT 1 FROM ModulePlacements p WHERE p.ModuleID = ModuleID AND p.TabID = TabID) THEN
+		INSERT INTO TabModules (TabID, ModuleID, ModuleOrder, PaneName)
+		SELECT TabID, ModuleID, ModuleOrder, m.PaneName FROM Modules m WHERE m.ModuleID = ModuleID;
+	END IF;
+END //
+
+CREATE PROCEDURE UpdateModule(ModuleID INT, TabID INT, ModuleOrder INT, PaneName VARCHAR(50), CacheTime INT, EditRoles VARCHAR(256),
+	ShowMobile BOOLEAN, AuthorizedRoles VARCHAR(256), AccessRoles VARCHAR(256), ShowModuleTitle BOOLEAN)
+BEGIN
+	UPDATE Modules m SET m.CacheTime = CacheTime, m.AuthorizedEditRoles = EditRoles, m.ShowMobile = ShowMobile,
+		m.AuthorizedRoles = AuthorizedRoles, m.AuthorizedAccessRoles = AccessRoles, m.ShowModuleTitle = ShowModuleTitle
+	WHERE m.ModuleID = ModuleID;
+	CALL UpdateModuleOrder(ModuleID, TabID, ModuleOrder, PaneName);
+END //
+
+CREATE PROCEDURE UpdateModuleSetting(ModuleID INT, SettingName VARCHAR(50), SettingValue VARCHAR(1500))
+BEGIN
+	REPLACE INTO ModuleSettings (ModuleID, SettingName, SettingValue) VALUES (ModuleID, SettingName, SettingValue);
+END //
+
+CREATE PROCEDURE DeleteModuleSettings(ModuleID INT)
+BEGIN
+	DELETE FROM ModuleSettings WHERE ModuleSettings.ModuleID = ModuleID;
+END //
+
+CREATE PROCEDURE UpdateTab(PortalID INT, TabID INT, TabName VARCHAR(100), TabOrder INT, AuthorizedRoles VARCHAR(256),
+	MobileTabName VARCHAR(50), ShowMobile BOOLEAN, AuthorizedEditors VARCHAR(256), AuthorizedManagers VARCHAR(256),
+	TopBanner VARCHAR(256), BannerLink VARCHAR(256), Layout INT, Visible BOOLEAN, CssClass VARCHAR(100))
+BEGIN
+	UPDATE Tabs t SET t.TabOrder = TabOrder, t.AuthorizedRoles = AuthorizedRoles, t.MobileTabName = MobileTabName,
+		t.ShowMobile = ShowMobile, t.AuthorizedEditors = AuthorizedEditors, t.AuthorizedManagers = AuthorizedManagers,
+		t.TopBanner = TopBanner, t.BannerLink = BannerLink, t.Layout = Layout, t.Visible = Visible, t.CssClass = CssClass
+	WHERE t.TabID = TabID AND t.PortalID = PortalID;
+END //
+
+CREATE PROCEDURE UpdateTabName(TabID INT, Culture VARCHAR(10), TabName VARCHAR(100), Title1 VARCHAR(256), Title2 VARCHAR(256))
+BEGIN
+	REPLACE INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES (TabID, Culture, TabName, Title1, Title2);
+END //
+
+-- Adds each ";"-joined role list to the rights that it lacks: tab viewers and editors, module type
+-- viewers and editors, module instance viewers and editors.
+CREATE PROCEDURE proc_PORTAL_RepairPermissionsSettings(TabViewers VARCHAR(256), TabEditors VARCHAR(256),
+	ModuleTypeViewers VARCHAR(256), ModuleTypeEditors VARCHAR(256), ModuleInstanceViewers VARCHAR(256),
+	ModuleInstanceEditors VARCHAR(256), TabID INT, ModuleDefinitionID INT, ModuleInstanceID INT)
+BEGIN
+	UPDATE Tabs t SET t.AuthorizedRoles = fn_PORTAL_AddRoles(t.AuthorizedRoles, TabViewers),
+		t.AuthorizedEditors = fn_PORTAL_AddRoles(t.AuthorizedEditors, TabEditors) WHERE t.TabID = TabID;
+	UPDATE ModuleDefinitions d SET d.AccessRoles = fn_PORTAL_AddRoles(d.AccessRoles, ModuleTypeViewers),
+		d.EditRoles = fn_PORTAL_AddRoles(d.EditRoles, ModuleTypeEditors) WHERE d.ModuleDefID = ModuleDefinitionID;
+	UPDATE Modules m SET m.AuthorizedAccessRoles = fn_PORTAL_AddRoles(m.AuthorizedAccessRoles, ModuleInstanceViewers),
+		m.AuthorizedEditRoles = fn_PORTAL_AddRoles(m.AuthorizedEditRoles, ModuleInstanceEditors) WHERE m.ModuleID = ModuleInstanceID;
+END //
+
+-- The ";"-joined role list with the roles added (NULL adds none).
+CREATE FUNCTION fn_PORTAL_AddRoles(List VARCHAR(256), Roles VARCHAR(256)) RETURNS VARCHAR(256) DETERMINISTIC
+	RETURN CONCAT(IFNULL(List, ''), IF(IFNULL(List, '') = '' OR RIGHT(List, 1) = ';' OR Roles IS NULL, '', ';'), IFNULL(Roles, '')) //
+
+DELIMITER ;
+
+-- A role of every user (its name is part of "All Users").
+INSERT INTO Roles (PortalID, RoleName) VALUES (0, 'Users');
+-- A hidden draft page of the administrators, to be laid out before it is shown.
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(4, 0, 4, 9, 'Admins;', 'Admins;', 'Admins;', 0, 0);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(4, 'cs-CZ', 'Koncept', '', ''), (4, 'en-GB', 'Draft', '', '');

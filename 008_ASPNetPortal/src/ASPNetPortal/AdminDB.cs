@@ -7,7 +7,7 @@ namespace ASPNetPortal
 	/// <summary>
 	/// Data access of the portal administration: tabs and the modules on them.
 	/// </summary>
-	public class AdminDB
+	public partial class AdminDB
 	{
 		/// <summary>
 		/// The tab that hosts the CRM screens (a fixed row of the portal's seed).

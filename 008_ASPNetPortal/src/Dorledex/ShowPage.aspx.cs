@@ -168,9 +168,6 @@ namespace Dorledex
 
 					if(cControl != null)
 					{
-						// Only modules with CacheTime 0 are loaded here. Others are not added to
-						// the page.
-						if(module.CacheTime == 0) //when is caching turn off
 						{
 							PortalModuleControl moduleControl = (PortalModuleControl)Page.LoadControl(module.DesktopSrc);		
 

@@ -109,7 +109,6 @@ namespace Dorledex
 
           if (ctlToInjectModule != null)
             {
-                if (((ModuleSettings)MySettings).CacheTime == 0)
                 {
                     PortalModuleControl portalModule = (PortalModuleControl)TemplateControl.LoadControl(((ModuleSettings)MySettings).DesktopSrc);
                     portalModule.PortalId = portalSettings.PortalId;

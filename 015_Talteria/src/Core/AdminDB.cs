@@ -80,5 +80,10 @@ namespace Core
 			// -1 leaves out @UserID, and the cached table may hold any earlier call's result.
 			return GetAllPortalRoles( portalId, -1 );
 		}
+
+		public static DataTable GetAllPortalRolesWithoutCache(int portalId)
+		{
+			return GetAllPortalRolesWithoutCache( portalId, -1 );
+		}
 	}
 }

@@ -138,9 +138,8 @@ namespace ASPNetPortal.Components
 			// Create a first static list item for "All Users"
 			ListItem allUsers = new ListItem();
 			allUsers.Text = "All Users";
-			// LastIndexOf tests whether the role string contains the text anywhere, not whether it
-			// is a whole ';' entry.
-			if (setRoles && settings.AuthorizedEditRoles.LastIndexOf("All Users") > -1)
+			// Only a whole ';' entry of the role string ticks a role ("Admin" is not in "Admins;").
+			if (setRoles && (";" + settings.AuthorizedEditRoles + ";").IndexOf(";All Users;") > -1)
 				allUsers.Selected = true;
 			list.Items.Add(allUsers);
 			
@@ -151,7 +150,7 @@ namespace ASPNetPortal.Components
 				// This cast throws if RoleName is DBNull.
 				item.Text = (string) role["RoleName"];
 				item.Value = role["RoleID"].ToString();
-				if (setRoles && settings.AuthorizedEditRoles.LastIndexOf(item.Text) > -1)
+				if (setRoles && (";" + settings.AuthorizedEditRoles + ";").IndexOf(";" + item.Text + ";") > -1)
 					item.Selected = true;
 				list.Items.Add(item);
 			}
@@ -234,7 +233,7 @@ namespace ASPNetPortal.Components
 		}
 
 		/// <summary>
-		/// Selection uses a substring search in the instance's access-role string. That string is
+		/// Selection looks for whole entries of the instance's access-role string. That string is
 		/// fetched before the list is rebuilt.
 		/// </summary>
 		public static void SetAuthorizedAccessRolesCheckboxes(CheckBoxList list, bool setRoles, ModuleSettings settings, int modId)
@@ -256,7 +255,7 @@ namespace ASPNetPortal.Components
 			ListItem allUsers = new ListItem();
 			allUsers.Text = "All Users";
 			// rolesString must not be null when setRoles is true.
-			if (setRoles && rolesString.LastIndexOf("All Users") > -1)
+			if (setRoles && (";" + rolesString + ";").IndexOf(";All Users;") > -1)
 				allUsers.Selected = true;
 			list.Items.Add(allUsers);
 			
@@ -266,7 +265,7 @@ namespace ASPNetPortal.Components
 				ListItem item = new ListItem();
 				item.Text = (string) role["RoleName"];
 				item.Value = role["RoleID"].ToString();
-				if (setRoles && rolesString.LastIndexOf(item.Text) > -1)
+				if (setRoles && (";" + rolesString + ";").IndexOf(";" + item.Text + ";") > -1)
 					item.Selected = true;
 				list.Items.Add(item);
 			}

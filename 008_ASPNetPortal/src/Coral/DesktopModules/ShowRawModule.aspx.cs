@@ -64,7 +64,7 @@ namespace Coral.DesktopModules {
 
             // Create a default Title module control if the control doesn't already exist
             if (portalModule.Title1 == null)
-              portalModule.Title1 = (DesktopModuleTitle)
+              portalModule.Title1 = (ASPNetPortal.DesktopModuleTitle)
                 Page.LoadControl("~/DesktopModuleTitle.ascx");
             portalModule.ShowTitleIfRight();
             if (portalModule.Title1 != null) portalModule.Title1.TitleStyle = "SubHeadContent";

@@ -1,6 +1,4 @@
 using ASPNetPortal;
-using ASPNetPortal.Security;
-using Coral.Services;
 
 namespace Dorledex.Admin
 {

@@ -6,6 +6,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using ASPNetPortal;
 using ASPNetPortal.Components.WebControls;
+using CheckBox = System.Web.UI.WebControls.CheckBox;
+using ImageButton = System.Web.UI.WebControls.ImageButton;
 
 namespace Dorledex.Admin
 {
@@ -191,7 +193,11 @@ namespace Dorledex.Admin
                     currentCulName = (string)de.Key;
                     foreach(RepeaterItem ri in repNames.Items)
                         if (((Label)ri.FindControl("lblCultureName")).Text == currentCulName)
+                        {
                             ((ASPNetPortal.Components.UserControls.LabelEdit)ri.FindControl("TabName")).TextBox1.Text = currentTab.TabNames[currentCulName].ToString();
+                            ((System.Web.UI.WebControls.TextBox)ri.FindControl("txtTabTitle1")).Text = (string)currentTab.Titles1[currentCulName];
+                            ((System.Web.UI.WebControls.TextBox)ri.FindControl("txtTabTitle2")).Text = (string)currentTab.Titles2[currentCulName];
+                        }
                 }
             }
 
@@ -556,7 +562,7 @@ namespace Dorledex.Admin
 				newText = ((ASPNetPortal.Components.UserControls.LabelEdit)ri.FindControl("tabName")).TextBox1.Text;
 				culCode = ((Label)ri.FindControl("lblCultureName")).Text;
 
-				_admindb.UpdateTabName(tabId, culCode, newText, String.Empty, String.Empty);
+				_admindb.UpdateTabName(tabId, culCode, newText, ((System.Web.UI.WebControls.TextBox)ri.FindControl("txtTabTitle1")).Text, ((System.Web.UI.WebControls.TextBox)ri.FindControl("txtTabTitle2")).Text);
 			}
 			// change id because of caching of moduleSettings
 			PortalSettings.DestroyPortalSettingsCache();
