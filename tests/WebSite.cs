@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Web;
 using Xunit;
 
 namespace Tests
@@ -77,10 +76,10 @@ namespace Tests
 		{
 			StringBuilder form = new StringBuilder();
 			foreach (Match input in Regex.Matches(page.Body, "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
-				Add(form, Attribute(input.Value, "name"), HttpUtility.HtmlDecode(Attribute(input.Value, "value")));
+				Add(form, Attribute(input.Value, "name"), WebUtility.HtmlDecode(Attribute(input.Value, "value")));
 			for (int i = 0; i + 1 < nameValues.Length; i += 2)
 				Add(form, nameValues[i], nameValues[i + 1]);
-			string action = HttpUtility.HtmlDecode(Attribute(Regex.Match(page.Body, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action"));
+			string action = WebUtility.HtmlDecode(Attribute(Regex.Match(page.Body, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action"));
 			return Send(new Uri(page.Url, action), user, form.ToString());
 		}
 
@@ -130,7 +129,7 @@ namespace Tests
 		{
 			if (form.Length > 0)
 				form.Append('&');
-			form.Append(HttpUtility.UrlEncode(name)).Append('=').Append(HttpUtility.UrlEncode(value));
+			form.Append(WebUtility.UrlEncode(name)).Append('=').Append(WebUtility.UrlEncode(value));
 		}
 	}
 

@@ -31,6 +31,8 @@ namespace ASPNetPortal
 				if (scalar)
 					return command.ExecuteScalar();
 				command.ExecuteNonQuery();
+				// the next request reads the changed tabs and modules again
+				PortalSettings.DestroyPortalSettingsCache();
 				return null;
 			}
 			finally
