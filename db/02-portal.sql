@@ -414,3 +414,8 @@ INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, Authorized
 	(4, 0, 4, 9, 'Admins;', 'Admins;', 'Admins;', 0, 0);
 INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
 	(4, 'cs-CZ', 'Koncept', '', ''), (4, 'en-GB', 'Draft', '', '');
+-- 02 Portal, licence/About pages: SQL Server's table of objects as Core.Versions reads it (the database
+-- version is SUM(schema_ver)); every object of this database stands at version 0.
+CREATE OR REPLACE VIEW sysobjects AS
+	SELECT TABLE_NAME AS name, 0 AS schema_ver FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()
+	UNION ALL SELECT ROUTINE_NAME, 0 FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE();
