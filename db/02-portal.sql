@@ -97,12 +97,13 @@ BEGIN
 	FROM Tabs t WHERE t.PortalID = PortalID ORDER BY t.TabOrder, t.TabID;
 	SELECT n.TabID, n.CultureName, n.TabName, n.Title1, n.Title2
 	FROM TabNames n JOIN Tabs t ON t.TabID = n.TabID WHERE t.PortalID = PortalID;
-	SELECT m.ModuleID, m.TabID, m.ModuleDefID, m.ModuleOrder, m.PaneName, m.CacheTime, m.AuthorizedAccessRoles,
+	SELECT m.ModuleID, p.TabID, m.ModuleDefID, p.ModuleOrder, p.PaneName, m.CacheTime, m.AuthorizedAccessRoles,
 		m.AuthorizedEditRoles, m.AuthorizedRoles, m.ShowMobile, m.ShowModuleTitle, d.FriendlyName, d.DesktopSrc,
 		d.MobileSrc, d.HelpUrl, d.AccessRoles AS ModuleDefinitionAccessRoles, d.EditRoles AS ModuleDefinitionEditRoles,
 		d.ManagingRoles AS ModuleDefinitionManagingRoles
-	FROM Modules m JOIN Tabs t ON t.TabID = m.TabID JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID
-	WHERE t.PortalID = PortalID ORDER BY m.TabID, m.PaneName, m.ModuleOrder;
+	FROM ModulePlacements p JOIN Modules m ON m.ModuleID = p.ModuleID JOIN Tabs t ON t.TabID = p.TabID
+	JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID
+	WHERE t.PortalID = PortalID ORDER BY p.TabID, p.PaneName, p.ModuleOrder;
 	SELECT mt.ModuleID, mt.CultureName, mt.ModuleTitle FROM ModuleTitles mt
 	JOIN Modules m ON m.ModuleID = mt.ModuleID JOIN Tabs t ON t.TabID = m.TabID WHERE t.PortalID = PortalID;
 	SELECT s.ModuleID, s.SettingName, s.SettingValue FROM ModuleSettings s
@@ -194,12 +195,13 @@ END //
 -- AdminDB
 CREATE PROCEDURE proc_PORTAL_GetModulesCountOnPane(TabID INT, PaneName VARCHAR(50))
 BEGIN
-	SELECT COUNT(*) FROM Modules m WHERE m.TabID = TabID AND m.PaneName = PaneName;
+	SELECT COUNT(*) FROM ModulePlacements m WHERE m.TabID = TabID AND m.PaneName = PaneName;
 END //
 
 CREATE PROCEDURE UpdateModuleOrder(ModuleID INT, TabID INT, ModuleOrder INT, PaneName VARCHAR(50))
 BEGIN
-	UPDATE Modules m SET m.TabID = TabID, m.ModuleOrder = ModuleOrder, m.PaneName = PaneName WHERE m.ModuleID = ModuleID;
+	UPDATE Modules m SET m.ModuleOrder = ModuleOrder, m.PaneName = PaneName WHERE m.ModuleID = ModuleID AND m.TabID = TabID;
+	UPDATE TabModules m SET m.ModuleOrder = ModuleOrder, m.PaneName = PaneName WHERE m.ModuleID = ModuleID AND m.TabID = TabID;
 END //
 
 -- Swaps the order of the module with its neighbour above (Up) or below on the same pane.
@@ -208,17 +210,17 @@ BEGIN
 	DECLARE myOrder INT;
 	DECLARE otherId INT;
 	DECLARE otherOrder INT;
-	SET myOrder = (SELECT m.ModuleOrder FROM Modules m WHERE m.ModuleID = ModuleID);
+	SET myOrder = (SELECT m.ModuleOrder FROM ModulePlacements m WHERE m.ModuleID = ModuleID AND m.TabID = TabID);
 	IF Up THEN
-		SELECT m.ModuleID, m.ModuleOrder INTO otherId, otherOrder FROM Modules m
+		SELECT m.ModuleID, m.ModuleOrder INTO otherId, otherOrder FROM ModulePlacements m
 		WHERE m.TabID = TabID AND m.PaneName = PaneName AND m.ModuleOrder < myOrder ORDER BY m.ModuleOrder DESC LIMIT 1;
 	ELSE
-		SELECT m.ModuleID, m.ModuleOrder INTO otherId, otherOrder FROM Modules m
+		SELECT m.ModuleID, m.ModuleOrder INTO otherId, otherOrder FROM ModulePlacements m
 		WHERE m.TabID = TabID AND m.PaneName = PaneName AND m.ModuleOrder > myOrder ORDER BY m.ModuleOrder LIMIT 1;
 	END IF;
 	IF otherId IS NOT NULL THEN
-		UPDATE Modules m SET m.ModuleOrder = otherOrder WHERE m.ModuleID = ModuleID;
-		UPDATE Modules m SET m.ModuleOrder = myOrder WHERE m.ModuleID = otherId;
+		CALL UpdateModuleOrder(ModuleID, TabID, otherOrder, PaneName);
+		CALL UpdateModuleOrder(otherId, TabID, myOrder, PaneName);
 	END IF;
 END //
 
@@ -227,11 +229,24 @@ BEGIN
 	REPLACE INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES (ModuleID, Culture, ModuleTitle);
 END //
 
+-- Takes the module off the tab; a module shown on other tabs too (TabModules) stays there,
+-- else it is deleted with its titles and settings.
 CREATE PROCEDURE DeleteModule(TabID INT, ModuleID INT)
 BEGIN
-	DELETE FROM ModuleTitles WHERE ModuleTitles.ModuleID = ModuleID;
-	DELETE FROM ModuleSettings WHERE ModuleSettings.ModuleID = ModuleID;
-	DELETE FROM Modules WHERE Modules.ModuleID = ModuleID;
+	DECLARE otherTab INT;
+	DELETE FROM TabModules WHERE TabModules.ModuleID = ModuleID AND TabModules.TabID = TabID;
+	IF EXISTS (SELECT 1 FROM Modules m WHERE m.ModuleID = ModuleID AND m.TabID = TabID) THEN
+		SET otherTab = (SELECT MIN(o.TabID) FROM TabModules o WHERE o.ModuleID = ModuleID);
+		IF otherTab IS NULL THEN
+			DELETE FROM ModuleTitles WHERE ModuleTitles.ModuleID = ModuleID;
+			DELETE FROM ModuleSettings WHERE ModuleSettings.ModuleID = ModuleID;
+			DELETE FROM Modules WHERE Modules.ModuleID = ModuleID;
+		ELSE
+			UPDATE Modules m JOIN TabModules o ON o.ModuleID = m.ModuleID AND o.TabID = otherTab
+			SET m.TabID = o.TabID, m.ModuleOrder = o.ModuleOrder, m.PaneName = o.PaneName WHERE m.ModuleID = ModuleID;
+			DELETE FROM TabModules WHERE TabModules.ModuleID = ModuleID AND TabModules.TabID = otherTab;
+		END IF;
+	END IF;
 END //
 
 -- HtmlTextDB
@@ -277,11 +292,9 @@ INSERT INTO ModuleDefinitions (ModuleDefID, PortalID, FriendlyName, DesktopSrc, 
 	(16, 0, 'Folder roles', '~/admin/FolderRoles.ascx', 'Admins;', 'Admins;', 'Admins;');
 
 INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
-	(1, 1, 3, 1, 'ContentPane', 'All Users;', 'Admins;', 'Admins;'),
-	(2, 3, 16, 1, 'ContentPane', 'Admins;', 'Admins;', 'Admins;');
+	(1, 1, 3, 1, 'ContentPane', 'All Users;', 'Admins;', 'Admins;');
 INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
-	(1, 'cs-CZ', 'Vítejte'), (1, 'en-GB', 'Welcome'),
-	(2, 'cs-CZ', 'Práva složek'), (2, 'en-GB', 'Folder roles');
+	(1, 'cs-CZ', 'Vítejte'), (1, 'en-GB', 'Welcome');
 INSERT INTO HtmlText (ModuleID, Culture, DesktopHtml, CreatedDate, Name) VALUES
 	(1, 'cs-CZ', '<p>Vítejte ve firemním portálu.</p>', NOW(3), 'Administrator'),
 	(1, 'en-GB', '<p>Welcome to the corporate portal.</p>', NOW(3), 'Administrator');
@@ -327,9 +340,6 @@ CREATE TABLE Menu (
 );
 
 CREATE TABLE Links (
--- Announcements, events, HTML text editing, discussion and IFrame modules (area 02, jobs 13-17):
--- tables, procedures and the modules on tab 11 "Aktuality".
-CREATE TABLE Announcements (
 	ItemID INT AUTO_INCREMENT PRIMARY KEY,
 	ModuleID INT NOT NULL,
 	CreatedByUser VARCHAR(100),
@@ -355,18 +365,6 @@ CREATE TABLE LinkTargets (
 );
 
 -- The shape EventsDB reads; the events helper may define it too.
-	Title VARCHAR(150),
-	MoreLink VARCHAR(150),
-	MobileMoreLink VARCHAR(150),
-	ExpireDate DATETIME(3),
-	VisibleFrom DATETIME(3),
-	Description LONGTEXT,
-	Category VARCHAR(50),
-	Culture VARCHAR(10),
-	AuthStatus BOOLEAN NOT NULL DEFAULT 0
-);
-
--- The shape EventsDB reads (the changes watcher and full-text search read it too).
 CREATE TABLE IF NOT EXISTS Events (
 	ItemID INT AUTO_INCREMENT PRIMARY KEY,
 	ModuleID INT NOT NULL,
@@ -390,27 +388,6 @@ CREATE TABLE Departments (
 	IdDepartment INT AUTO_INCREMENT PRIMARY KEY,
 	IdParent INT,
 	Name VARCHAR(100) NOT NULL
--- Discussion messages; DisplayOrder is the thread path: the zero-padded ids of the message and
--- of every message above it (10 characters a level), so its first 10 characters key the thread.
-CREATE TABLE Discussion (
-	ItemID INT AUTO_INCREMENT PRIMARY KEY,
-	ModuleID INT NOT NULL,
-	ParentID INT,
-	Title VARCHAR(100),
-	Body LONGTEXT,
-	CreatedByUser VARCHAR(100),
-	CreatedDate DATETIME(3),
-	DisplayOrder VARCHAR(750),
-	SendResponseInfo BOOLEAN NOT NULL DEFAULT 0
-);
-
-CREATE TABLE IFRAMESettings (
-	ModuleID INT PRIMARY KEY,
-	Height VARCHAR(50),
-	HeightUnit INT NOT NULL DEFAULT 0,
-	Width VARCHAR(50),
-	WidthUnit INT NOT NULL DEFAULT 1,
-	ScrollOption INT NOT NULL DEFAULT 0
 );
 
 DELIMITER //
@@ -701,6 +678,117 @@ END //
 CREATE PROCEDURE proc_PERM_IsDepartmentDeletable(IdDepartment INT)
 BEGIN
 	SELECT NOT EXISTS (SELECT 1 FROM Departments d WHERE d.IdParent = IdDepartment);
+END //
+
+DELIMITER ;
+
+-- Tab 21 "Nástroje" with a menu (MainMenuModuleID 21), links of each kind, the site map, the language
+-- switch, the logged user, the full-text search and the changes watcher; Departments on the admin tab.
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(21, 0, 21, 3, 'All Users;', 'Admins;', 'Admins;', 1, 0);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(21, 'cs-CZ', 'Nástroje', 'Nástroje', ''), (21, 'en-GB', 'Tools', 'Tools', '');
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(21, 21, 11, 1, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
+	(22, 1, 4, 2, 'ContentPane', 'All Users;', 'Admins;', 'All Users;'),
+	(23, 21, 5, 3, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
+	(24, 21, 6, 4, 'LeftPane', 'Admins;', 'Admins;', 'Admins;'),
+	(25, 21, 7, 5, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
+	(26, 21, 10, 6, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
+	(27, 21, 9, 1, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
+	(28, 21, 14, 2, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
+	(29, 21, 12, 3, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
+	(30, 21, 13, 4, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
+	(31, 3, 15, 2, 'ContentPane', 'Admins;', 'Admins;', 'Admins;');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(21, 'cs-CZ', 'Menu'), (21, 'en-GB', 'Menu'),
+	(22, 'cs-CZ', 'Odkazy'), (22, 'en-GB', 'Links'),
+	(23, 'cs-CZ', 'Odkazy vodorovně'), (23, 'en-GB', 'Links across'),
+	(24, 'cs-CZ', 'Soukromé odkazy'), (24, 'en-GB', 'Private links'),
+	(25, 'cs-CZ', 'Rychlé odkazy'), (25, 'en-GB', 'Quick links'),
+	(26, 'cs-CZ', 'Mapa portálu'), (26, 'en-GB', 'Site map'),
+	(27, 'cs-CZ', 'Jazyk'), (27, 'en-GB', 'Language'),
+	(28, 'cs-CZ', 'Přihlášený uživatel'), (28, 'en-GB', 'Logged user'),
+	(29, 'cs-CZ', 'Hledání'), (29, 'en-GB', 'Search'),
+	(30, 'cs-CZ', 'Změny'), (30, 'en-GB', 'Changes'),
+	(31, 'cs-CZ', 'Oddělení'), (31, 'en-GB', 'Departments');
+INSERT INTO Menus (MenuID, Name, Culture, NodesTrimLength) VALUES (1, 'Hlavní menu', 'cs-CZ', 0), (2, 'Main menu', 'en-GB', 0);
+INSERT INTO MenuSettings (ModuleID, MenuID, Culture) VALUES (21, 1, 'cs-CZ'), (21, 2, 'en-GB');
+-- Menu item ids start at 1001: the tree finds a chosen item (chosenMenuItem) by the number in its
+-- NodeData, which the tab and module nodes hold too (their row number).
+INSERT INTO Menu (ItemID, MenuID, ParentID, ItemOrder, DisplayName, Url, TabID) VALUES
+	(1001, 1, NULL, 1, 'Úvod', NULL, 1), (1002, 1, NULL, 2, 'Nástroje', NULL, 21),
+	(1003, 1, 1002, 1, 'Dorledex', 'http://www.dorledex.example/', NULL), (1004, 2, NULL, 1, 'Home', NULL, 1);
+INSERT INTO LinkTargets (ItemID, Target, Description) VALUES (1, '_self', 'Same window'), (2, '_blank', 'New window');
+INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url, ViewOrder, Target, UserName, UserPassword, Culture) VALUES
+	(22, 'admin', NOW(3), 'Dorledex', 'Domovská stránka', 'http://www.dorledex.example/', 1, '_blank', '', '', 'cs-CZ'),
+	(23, 'admin', NOW(3), 'Podpora', '', 'http://support.dorledex.example/', 1, '_blank', '', '', 'cs-CZ'),
+	(24, 'admin', NOW(3), 'Intranet', '', 'http://intranet.example/', 1, '_blank', 'jana', 'heslo', 'cs-CZ'),
+	(25, 'admin', NOW(3), 'Pošta', '', 'http://mail.example/', 1, '_blank', '', '', 'cs-CZ');
+INSERT INTO Departments (IdDepartment, IdParent, Name) VALUES (1, NULL, 'Vedení'), (2, 1, 'Obchod');
+-- Announcements, events, HTML text editing, discussion and IFrame modules (area 02, jobs 13-17):
+-- tables, procedures and the modules on tab 11 "Aktuality".
+CREATE TABLE Announcements (
+	ItemID INT AUTO_INCREMENT PRIMARY KEY,
+	ModuleID INT NOT NULL,
+	CreatedByUser VARCHAR(100),
+	CreatedDate DATETIME(3),
+	Title VARCHAR(150),
+	MoreLink VARCHAR(150),
+	MobileMoreLink VARCHAR(150),
+	ExpireDate DATETIME(3),
+	VisibleFrom DATETIME(3),
+	Description LONGTEXT,
+	Category VARCHAR(50),
+	Culture VARCHAR(10),
+	AuthStatus BOOLEAN NOT NULL DEFAULT 0
+);
+
+-- The shape EventsDB reads (the changes watcher and full-text search read it too).
+CREATE TABLE IF NOT EXISTS Events (
+	ItemID INT AUTO_INCREMENT PRIMARY KEY,
+	ModuleID INT NOT NULL,
+	CreatedByUser VARCHAR(100),
+	CreatedDate DATETIME(3),
+	Title VARCHAR(150),
+	WhereWhen VARCHAR(150),
+	Description LONGTEXT,
+	ExpireDate DATETIME(3),
+	VisibleFrom DATETIME(3),
+	Category VARCHAR(50),
+	Culture VARCHAR(10),
+	OrderInList INT,
+	AuthStatus BOOLEAN NOT NULL DEFAULT 1,
+	icon VARCHAR(256),
+	linkType INT,
+	linkString VARCHAR(256)
+);
+
+-- Discussion messages; DisplayOrder is the thread path: the zero-padded ids of the message and
+-- of every message above it (10 characters a level), so its first 10 characters key the thread.
+CREATE TABLE Discussion (
+	ItemID INT AUTO_INCREMENT PRIMARY KEY,
+	ModuleID INT NOT NULL,
+	ParentID INT,
+	Title VARCHAR(100),
+	Body LONGTEXT,
+	CreatedByUser VARCHAR(100),
+	CreatedDate DATETIME(3),
+	DisplayOrder VARCHAR(750),
+	SendResponseInfo BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IFRAMESettings (
+	ModuleID INT PRIMARY KEY,
+	Height VARCHAR(50),
+	HeightUnit INT NOT NULL DEFAULT 0,
+	Width VARCHAR(50),
+	WidthUnit INT NOT NULL DEFAULT 1,
+	ScrollOption INT NOT NULL DEFAULT 0
+);
+
+DELIMITER //
+
 -- ModuleSettingsDB: the setting's value, NULL when the module lacks it.
 CREATE PROCEDURE proc_PORTAL_CheckModuleSettingsExists(ModuleID INT, SettingName VARCHAR(50), OUT SettingValue VARCHAR(256))
 BEGIN
@@ -877,50 +965,6 @@ END //
 
 DELIMITER ;
 
--- Tab 21 "Nástroje" with a menu (MainMenuModuleID 21), links of each kind, the site map, the language
--- switch, the logged user, the full-text search and the changes watcher; Departments on the admin tab.
-INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
-	(21, 0, 21, 3, 'All Users;', 'Admins;', 'Admins;', 1, 0);
-INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
-	(21, 'cs-CZ', 'Nástroje', 'Nástroje', ''), (21, 'en-GB', 'Tools', 'Tools', '');
-INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
-	(21, 21, 11, 1, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
-	(22, 1, 4, 2, 'ContentPane', 'All Users;', 'Admins;', 'All Users;'),
-	(23, 21, 5, 3, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
-	(24, 21, 6, 4, 'LeftPane', 'Admins;', 'Admins;', 'Admins;'),
-	(25, 21, 7, 5, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
-	(26, 21, 10, 6, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
-	(27, 21, 9, 1, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
-	(28, 21, 14, 2, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
-	(29, 21, 12, 3, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
-	(30, 21, 13, 4, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
-	(31, 3, 15, 2, 'ContentPane', 'Admins;', 'Admins;', 'Admins;');
-INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
-	(21, 'cs-CZ', 'Menu'), (21, 'en-GB', 'Menu'),
-	(22, 'cs-CZ', 'Odkazy'), (22, 'en-GB', 'Links'),
-	(23, 'cs-CZ', 'Odkazy vodorovně'), (23, 'en-GB', 'Links across'),
-	(24, 'cs-CZ', 'Soukromé odkazy'), (24, 'en-GB', 'Private links'),
-	(25, 'cs-CZ', 'Rychlé odkazy'), (25, 'en-GB', 'Quick links'),
-	(26, 'cs-CZ', 'Mapa portálu'), (26, 'en-GB', 'Site map'),
-	(27, 'cs-CZ', 'Jazyk'), (27, 'en-GB', 'Language'),
-	(28, 'cs-CZ', 'Přihlášený uživatel'), (28, 'en-GB', 'Logged user'),
-	(29, 'cs-CZ', 'Hledání'), (29, 'en-GB', 'Search'),
-	(30, 'cs-CZ', 'Změny'), (30, 'en-GB', 'Changes'),
-	(31, 'cs-CZ', 'Oddělení'), (31, 'en-GB', 'Departments');
-INSERT INTO Menus (MenuID, Name, Culture, NodesTrimLength) VALUES (1, 'Hlavní menu', 'cs-CZ', 0), (2, 'Main menu', 'en-GB', 0);
-INSERT INTO MenuSettings (ModuleID, MenuID, Culture) VALUES (21, 1, 'cs-CZ'), (21, 2, 'en-GB');
--- Menu item ids start at 1001: the tree finds a chosen item (chosenMenuItem) by the number in its
--- NodeData, which the tab and module nodes hold too (their row number).
-INSERT INTO Menu (ItemID, MenuID, ParentID, ItemOrder, DisplayName, Url, TabID) VALUES
-	(1001, 1, NULL, 1, 'Úvod', NULL, 1), (1002, 1, NULL, 2, 'Nástroje', NULL, 21),
-	(1003, 1, 1002, 1, 'Dorledex', 'http://www.dorledex.example/', NULL), (1004, 2, NULL, 1, 'Home', NULL, 1);
-INSERT INTO LinkTargets (ItemID, Target, Description) VALUES (1, '_self', 'Same window'), (2, '_blank', 'New window');
-INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url, ViewOrder, Target, UserName, UserPassword, Culture) VALUES
-	(22, 'admin', NOW(3), 'Dorledex', 'Domovská stránka', 'http://www.dorledex.example/', 1, '_blank', '', '', 'cs-CZ'),
-	(23, 'admin', NOW(3), 'Podpora', '', 'http://support.dorledex.example/', 1, '_blank', '', '', 'cs-CZ'),
-	(24, 'admin', NOW(3), 'Intranet', '', 'http://intranet.example/', 1, '_blank', 'jana', 'heslo', 'cs-CZ'),
-	(25, 'admin', NOW(3), 'Pošta', '', 'http://mail.example/', 1, '_blank', '', '', 'cs-CZ');
-INSERT INTO Departments (IdDepartment, IdParent, Name) VALUES (1, NULL, 'Vedení'), (2, 1, 'Obchod');
 -- The home text as EditHtml reads it (no NULL texts).
 UPDATE HtmlText SET MobileSummary = IFNULL(MobileSummary, ''), MobileDetails = IFNULL(MobileDetails, ''), Category = IFNULL(Category, '');
 
@@ -947,6 +991,119 @@ INSERT INTO HtmlText (ModuleID, Culture, DesktopHtml, MobileSummary, MobileDetai
 	(14, 'en-GB', '<a href="DesktopModules/EditEvents.aspx?mid=14&amp;tabid=11">Add an event</a>', '', '', NOW(3), '', 'Administrator');
 INSERT INTO Announcements (ModuleID, CreatedByUser, CreatedDate, Title, MoreLink, MobileMoreLink, ExpireDate, VisibleFrom, Description, Category, Culture, AuthStatus) VALUES
 	(11, 'admin', NOW(3), 'Nový portál', '', '', '2099-12-31', '2000-01-01', 'Portál je v provozu.', '', 'cs-CZ', 1);
+-- Tab and module administration (AdminDB, TabLayout, ModuleSettings, module title bar): a module
+-- shown on further tabs (AddModuleOnTab) has a TabModules row per tab; ModulePlacements lists
+-- every module on every tab with its pane and order there.
+CREATE TABLE TabModules (
+	TabID INT NOT NULL,
+	ModuleID INT NOT NULL,
+	ModuleOrder INT NOT NULL DEFAULT 1,
+	PaneName VARCHAR(50) NOT NULL,
+	PRIMARY KEY (TabID, ModuleID)
+);
+
+CREATE VIEW ModulePlacements AS
+	SELECT ModuleID, TabID, ModuleOrder, PaneName FROM Modules
+	UNION ALL SELECT ModuleID, TabID, ModuleOrder, PaneName FROM TabModules;
+
+DELIMITER //
+
+CREATE PROCEDURE GetModule(ModuleID INT, Culture VARCHAR(10))
+BEGIN
+	SELECT m.ModuleID, m.ModuleDefID, d.FriendlyName AS friendlyName, d.DesktopSrc
+	FROM Modules m JOIN ModuleDefinitions d ON d.ModuleDefID = m.ModuleDefID WHERE m.ModuleID = ModuleID;
+	SELECT IFNULL((SELECT t.ModuleTitle FROM ModuleTitles t WHERE t.ModuleID = ModuleID AND t.CultureName = Culture), '') AS ModuleTitle;
+END //
+
+CREATE PROCEDURE GetModuleDefinitions(PortalID INT)
+BEGIN
+	SELECT d.ModuleDefID, d.FriendlyName, d.DesktopSrc FROM ModuleDefinitions d WHERE d.PortalID = PortalID ORDER BY d.FriendlyName;
+END //
+
+CREATE PROCEDURE GetUsers(OnlyActive BOOLEAN)
+BEGIN
+	SELECT u.UserID, u.Name, u.Email, u.InternalEmail FROM Users u
+	WHERE u.IsActive = 1 OR NOT IFNULL(OnlyActive, 0) ORDER BY u.Name;
+END //
+
+CREATE PROCEDURE AddModule(TabID INT, ModuleOrder INT, PaneName VARCHAR(50), ModuleTitle VARCHAR(256), ModuleDefID INT,
+	CacheTime INT, EditRoles VARCHAR(256), ShowMobile BOOLEAN, AccessRoles VARCHAR(256), OUT ModuleID INT)
+BEGIN
+	INSERT INTO Modules (TabID, ModuleDefID, ModuleOrder, PaneName, CacheTime, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles, ShowMobile)
+	VALUES (TabID, ModuleDefID, ModuleOrder, PaneName, CacheTime, AccessRoles, EditRoles, EditRoles, ShowMobile);
+	SET ModuleID = LAST_INSERT_ID();
+	INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) SELECT ModuleID, c.Name, ModuleTitle FROM Cultures c;
+END //
+
+CREATE PROCEDURE AddModuleOnTab(TabID INT, ModuleID INT, ModuleOrder INT)
+BEGIN
+	IF NOT EXISTS (SELECT 1 FROM ModulePlacements p WHERE p.ModuleID = ModuleID AND p.TabID = TabID) THEN
+		INSERT INTO TabModules (TabID, ModuleID, ModuleOrder, PaneName)
+		SELECT TabID, ModuleID, ModuleOrder, m.PaneName FROM Modules m WHERE m.ModuleID = ModuleID;
+	END IF;
+END //
+
+CREATE PROCEDURE UpdateModule(ModuleID INT, TabID INT, ModuleOrder INT, PaneName VARCHAR(50), CacheTime INT, EditRoles VARCHAR(256),
+	ShowMobile BOOLEAN, AuthorizedRoles VARCHAR(256), AccessRoles VARCHAR(256), ShowModuleTitle BOOLEAN)
+BEGIN
+	UPDATE Modules m SET m.CacheTime = CacheTime, m.AuthorizedEditRoles = EditRoles, m.ShowMobile = ShowMobile,
+		m.AuthorizedRoles = AuthorizedRoles, m.AuthorizedAccessRoles = AccessRoles, m.ShowModuleTitle = ShowModuleTitle
+	WHERE m.ModuleID = ModuleID;
+	CALL UpdateModuleOrder(ModuleID, TabID, ModuleOrder, PaneName);
+END //
+
+CREATE PROCEDURE UpdateModuleSetting(ModuleID INT, SettingName VARCHAR(50), SettingValue VARCHAR(1500))
+BEGIN
+	REPLACE INTO ModuleSettings (ModuleID, SettingName, SettingValue) VALUES (ModuleID, SettingName, SettingValue);
+END //
+
+CREATE PROCEDURE DeleteModuleSettings(ModuleID INT)
+BEGIN
+	DELETE FROM ModuleSettings WHERE ModuleSettings.ModuleID = ModuleID;
+END //
+
+CREATE PROCEDURE UpdateTab(PortalID INT, TabID INT, TabName VARCHAR(100), TabOrder INT, AuthorizedRoles VARCHAR(256),
+	MobileTabName VARCHAR(50), ShowMobile BOOLEAN, AuthorizedEditors VARCHAR(256), AuthorizedManagers VARCHAR(256),
+	TopBanner VARCHAR(256), BannerLink VARCHAR(256), Layout INT, Visible BOOLEAN, CssClass VARCHAR(100))
+BEGIN
+	UPDATE Tabs t SET t.TabOrder = TabOrder, t.AuthorizedRoles = AuthorizedRoles, t.MobileTabName = MobileTabName,
+		t.ShowMobile = ShowMobile, t.AuthorizedEditors = AuthorizedEditors, t.AuthorizedManagers = AuthorizedManagers,
+		t.TopBanner = TopBanner, t.BannerLink = BannerLink, t.Layout = Layout, t.Visible = Visible, t.CssClass = CssClass
+	WHERE t.TabID = TabID AND t.PortalID = PortalID;
+END //
+
+CREATE PROCEDURE UpdateTabName(TabID INT, Culture VARCHAR(10), TabName VARCHAR(100), Title1 VARCHAR(256), Title2 VARCHAR(256))
+BEGIN
+	REPLACE INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES (TabID, Culture, TabName, Title1, Title2);
+END //
+
+-- Adds each ";"-joined role list to the rights that it lacks: tab viewers and editors, module type
+-- viewers and editors, module instance viewers and editors.
+CREATE PROCEDURE proc_PORTAL_RepairPermissionsSettings(TabViewers VARCHAR(256), TabEditors VARCHAR(256),
+	ModuleTypeViewers VARCHAR(256), ModuleTypeEditors VARCHAR(256), ModuleInstanceViewers VARCHAR(256),
+	ModuleInstanceEditors VARCHAR(256), TabID INT, ModuleDefinitionID INT, ModuleInstanceID INT)
+BEGIN
+	UPDATE Tabs t SET t.AuthorizedRoles = fn_PORTAL_AddRoles(t.AuthorizedRoles, TabViewers),
+		t.AuthorizedEditors = fn_PORTAL_AddRoles(t.AuthorizedEditors, TabEditors) WHERE t.TabID = TabID;
+	UPDATE ModuleDefinitions d SET d.AccessRoles = fn_PORTAL_AddRoles(d.AccessRoles, ModuleTypeViewers),
+		d.EditRoles = fn_PORTAL_AddRoles(d.EditRoles, ModuleTypeEditors) WHERE d.ModuleDefID = ModuleDefinitionID;
+	UPDATE Modules m SET m.AuthorizedAccessRoles = fn_PORTAL_AddRoles(m.AuthorizedAccessRoles, ModuleInstanceViewers),
+		m.AuthorizedEditRoles = fn_PORTAL_AddRoles(m.AuthorizedEditRoles, ModuleInstanceEditors) WHERE m.ModuleID = ModuleInstanceID;
+END //
+
+-- The ";"-joined role list with the roles added (NULL adds none).
+CREATE FUNCTION fn_PORTAL_AddRoles(List VARCHAR(256), Roles VARCHAR(256)) RETURNS VARCHAR(256) DETERMINISTIC
+	RETURN CONCAT(IFNULL(List, ''), IF(IFNULL(List, '') = '' OR RIGHT(List, 1) = ';' OR Roles IS NULL, '', ';'), IFNULL(Roles, '')) //
+
+DELIMITER ;
+
+-- A role of every user (its name is part of "All Users").
+INSERT INTO Roles (PortalID, RoleName) VALUES (0, 'Users');
+-- A hidden draft page of the administrators, to be laid out before it is shown.
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(4, 0, 4, 9, 'Admins;', 'Admins;', 'Admins;', 0, 0);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(4, 'cs-CZ', 'Koncept', '', ''), (4, 'en-GB', 'Draft', '', '');
 -- 02 Portal, licence/About pages: SQL Server's table of objects as Core.Versions reads it (the database
 -- version is SUM(schema_ver)); every object of this database stands at version 0.
 CREATE OR REPLACE VIEW sysobjects AS

@@ -35,7 +35,7 @@ namespace Tests
 		// The page as the user reads it (the portal writes accented letters as character references).
 		static string Text(WebSite.Page page)
 		{
-			return System.Web.HttpUtility.HtmlDecode(page.Body);
+			return System.Net.WebUtility.HtmlDecode(page.Body);
 		}
 
 		static string[] Dates(string prefix)
@@ -134,6 +134,8 @@ namespace Tests
 			finally
 			{
 				site.UserAgent = null;
+				// the home text back, for the other tests of the seed
+				site.Post(site.Get("/DesktopModules/EditHtml.aspx?mid=1&tabid=1", "admin"), "admin", "DesktopText", "<p>Vítejte ve firemním portálu.</p>", "updateButton", "Uložit");
 			}
 		}
 
