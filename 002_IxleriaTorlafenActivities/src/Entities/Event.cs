@@ -73,7 +73,8 @@ namespace Ixleria.Torlafen.Activities.Entities
 			/// <summary>
 			/// Indicates that the activity owner in on its holiday(or it's at home).
 			/// </summary>
-			OutOfOffice = 3
+			OutOfOffice = 3,
+			NonWorking = 4, Movable = 5, VIPEvent = 6, TextEvent = 7
 		}
 
         /// <summary>
@@ -361,7 +362,7 @@ namespace Ixleria.Torlafen.Activities.Entities
 
 			// This range check catches display type values that came in through the byte cast in
 			// the DataRow constructor or the setter. For example, 7 is rejected, and 0 to 3 pass.
-			if ((int)this.displayType < (int)EventDisplayTypes.Free || (int)this.displayType > (int)EventDisplayTypes.OutOfOffice)
+			if ((int)this.displayType < (int)EventDisplayTypes.Free || (int)this.displayType > (int)EventDisplayTypes.TextEvent)
 			{
 				isOK = false;
 				integrityErrors.Add("The unknown value of 'DisplayType' property.");

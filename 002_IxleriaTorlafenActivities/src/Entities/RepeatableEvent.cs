@@ -10,7 +10,7 @@ namespace Ixleria.Torlafen.Activities.Entities{
 	///		
 	///		Also it provides a way to work with the data in the database and in the object.
 	/// </summary>
-	public partial class RepeatableEvent: Event, Shared.IRepeatable
+	public partial class RepeatableEvent: Event, IRepeatable
 	{				
 		/// <summary>
 		/// Holds the repeat type and the first and last occurrence. The IRepeatable properties

@@ -11,7 +11,7 @@ namespace Ixleria.Torlafen.Activities.Entities
 	///		Also it provides a way to work with the data in the database 
 	///		and in the object.
 	/// </summary>
-	public class RepeatableTask: Task, Shared.IRepeatable
+	public class RepeatableTask: Task, IRepeatable
 	{
 		/// <summary>
 		/// Holds the repeat type and the first and last occurrence. The IRepeatable properties

@@ -143,7 +143,7 @@ namespace Ixleria.Torlafen.Activities.Entities
 			// The default byte 2 is Priorities.Medium. Values outside 0..3 still convert to the
 			// enum and are only reported by CheckIntegrity.
 			this.priority = (Priorities) ((byte) DbToBusinessTypesConverter.NormalizeDataColumnValue(data,"TaskPriority",(object)(byte)2));
-            this.m_id_Slot = DbToBusinessTypesConverter.GetNullableInt(data, "id_Slot");
+            this.m_id_Slot = (int)DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "id_Slot", 0);
 		}
 
         /// <summary>
@@ -394,7 +394,8 @@ namespace Ixleria.Torlafen.Activities.Entities
             /// <summary>
             /// Low Priority
             /// </summary>
-            Low = 3
+            Low = 3,
+            Normal = Medium, normal = Medium
         }
 
 	}

@@ -37,6 +37,27 @@ namespace Ixleria.Torlafen.Activities.Shared
 			return IsNull ? Ixleria.Torlafen.Contacts.Support.NullableDateTime.Null : new Ixleria.Torlafen.Contacts.Support.NullableDateTime(GetDateTime);
 		}
 
+		/// <summary>
+		/// The date; throws when there is none
+		/// </summary>
+		public static explicit operator DateTime(NullableDateTime x)
+		{
+			return x.GetDateTime;
+		}
+
+		/// <summary>
+		/// Compares the date with a DateTime; no date is neither earlier nor later
+		/// </summary>
+		public static bool operator <(NullableDateTime x, DateTime y)
+		{
+			return (object)x != null && !x.IsNull && x.GetDateTime < y;
+		}
+
+		public static bool operator >(NullableDateTime x, DateTime y)
+		{
+			return (object)x != null && !x.IsNull && x.GetDateTime > y;
+		}
+
 		public static explicit operator NullableDateTime(string value)
 		{
 			return new NullableDateTime(value);

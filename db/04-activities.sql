@@ -1,0 +1,229 @@
+-- 04 Activities: activity types, activities (events and tasks in one table), the rights given to
+-- their creators, and the procedures of 002 that the task and to-do paths call (MariaDB).
+-- Tinyint columns are TINYINT UNSIGNED, which the stand-in hands back as TDS tinyint (byte).
+
+CREATE TABLE ACT_ActivityType (
+	id_ActivityType INT AUTO_INCREMENT PRIMARY KEY,
+	IconPath VARCHAR(1024),
+	Name VARCHAR(256) NOT NULL,
+	Description VARCHAR(2048),
+	ActivityKind TINYINT UNSIGNED NOT NULL,
+	CanModifyHistory BOOLEAN NOT NULL DEFAULT 0,
+	ShowStartDate TINYINT UNSIGNED NOT NULL DEFAULT 1,
+	CustomerRelation TINYINT UNSIGNED NOT NULL DEFAULT 1,
+	BusinessOpportunityRelation TINYINT UNSIGNED NOT NULL DEFAULT 1,
+	ContactsRelation TINYINT UNSIGNED NOT NULL DEFAULT 1,
+	IsActive BOOLEAN NOT NULL DEFAULT 1,
+	IsStandard BOOLEAN NOT NULL DEFAULT 0,
+	FollowUpType TINYINT UNSIGNED NOT NULL DEFAULT 2,
+	IdFollowUpActivityType INT NULL,
+	FollowUpText VARCHAR(2000),
+	IsFollowUpActionRequired BOOLEAN NOT NULL DEFAULT 0,
+	FollowUpActionReminderTimeInMinutes INT NOT NULL DEFAULT 0,
+	ExpectedDuration INT NULL,
+	id_Template INT NULL,
+	Price INT NULL,
+	IsSpecializationRequired BOOLEAN NULL,
+	IsActivityResultRequired BOOLEAN NULL
+);
+
+-- ActivityKind 0 = event, 1 = task; 1000-1003 are the Outlook types (OLTypes).
+INSERT INTO ACT_ActivityType (id_ActivityType, IconPath, Name, ActivityKind, IsStandard) VALUES
+	(1, '/ico_meeting.gif', 'Schůzka', 0, 1),
+	(2, '/ico_phone.gif', 'Telefonát', 0, 0),
+	(3, '/ico_task.gif', 'Úkol', 1, 1),
+	(1000, '/ico_task.gif', 'Úkol z Outlooku', 1, 0),
+	(1001, '/ico_meeting.gif', 'Událost z Outlooku', 0, 0),
+	(1002, '/ico_mail.gif', 'Přijatý e-mail', 0, 0),
+	(1003, '/ico_mail.gif', 'Odeslaný e-mail', 0, 0);
+
+CREATE TABLE ACT_Activity (
+	id_Activity INT AUTO_INCREMENT PRIMARY KEY,
+	ActivityKind TINYINT UNSIGNED NOT NULL,
+	Text VARCHAR(256) NOT NULL,
+	PublicNote LONGTEXT NULL,
+	PrivateNote LONGTEXT NULL,
+	StartDate DATETIME(3) NULL,
+	FinishDate DATETIME(3) NULL,
+	ActivityTypeId INT NOT NULL,
+	BusinessOpportunityId INT NULL,
+	OwnerId INT NOT NULL,
+	IsPrivate BOOLEAN NOT NULL DEFAULT 0,
+	IsActive BOOLEAN NOT NULL DEFAULT 1,
+	IsRepeatingActivity BOOLEAN NOT NULL DEFAULT 0,
+	RepeatingActivityLastOccurrence DATETIME(3) NULL,
+	RepetitionType TINYINT UNSIGNED NULL,
+	CustomerId UUID NULL,
+	ContactPersonId UUID NULL,
+	ExternalId VARCHAR(1000) NULL,
+	ReminderTime VARCHAR(50) NULL,
+	CreatedBy INT NULL,
+	CreatedDate DATETIME(3) NOT NULL,
+	IdModifiedBy INT NULL,
+	LastModificationDate DATETIME(3) NULL,
+	Regarding INT NULL,
+	id_Resource INT NULL,
+	IdDocumentEmail INT NULL,
+	IsWholeDayEvent BOOLEAN NOT NULL DEFAULT 0,
+	EventDisplayType TINYINT UNSIGNED NULL,
+	EventLocation VARCHAR(512) NULL,
+	id_Specialization INT NULL,
+	id_ActivityResult INT NULL,
+	id_Campaign INT NULL,
+	id_DeliveryBill INT NULL,
+	TaskPercentCompleted TINYINT UNSIGNED NULL,
+	TaskPlanedFinishDate DATETIME(3) NULL,
+	TaskStartDate DATETIME(3) NULL,
+	TaskCompletionDate DATETIME(3) NULL,
+	TaskPriority TINYINT UNSIGNED NULL,
+	GenerateNextTaskOnComplete BOOLEAN NOT NULL DEFAULT 0,
+	id_Slot INT NULL,
+	REC_RecurrenceType INT NULL,
+	REC_DayOfWeekMask INT NULL,
+	REC_DayOfMonth INT NULL,
+	REC_MonthOfYear INT NULL,
+	REC_Instance INT NULL,
+	REC_Interval INT NULL,
+	REC_NoEndDate BOOLEAN NULL,
+	REC_Regenerate BOOLEAN NULL,
+	REC_PatternStart DATETIME(3) NULL,
+	REC_PatternEnd DATETIME(3) NULL,
+	INDEX (OwnerId, ActivityKind)
+);
+
+-- Rights to entities given to users (Talteria.CRM.Permission.Services.PermissionServices).
+CREATE TABLE PERM_EntityPermission (
+	IdUser INT NOT NULL,
+	EntityType INT NOT NULL,
+	IdEntity INT NOT NULL,
+	PRIMARY KEY (IdUser, EntityType, IdEntity)
+);
+
+-- The activity columns that Activity, Event and Task read, with the display names.
+CREATE VIEW ACT_vActivity AS
+SELECT a.*, o.Name AS OwnerName, c.Name AS CreatedByName, t.Name AS ActivityTypeName,
+	CAST(NULL AS CHAR(256)) AS BusinessOpportunityName, CAST(NULL AS CHAR(256)) AS CustomerName,
+	CAST(NULL AS CHAR(256)) AS ContactPersonName
+FROM ACT_Activity a
+	LEFT JOIN Users o ON o.UserID = a.OwnerId
+	LEFT JOIN Users c ON c.UserID = a.CreatedBy
+	LEFT JOIN ACT_ActivityType t ON t.id_ActivityType = a.ActivityTypeId;
+
+DELIMITER //
+
+CREATE PROCEDURE proc_ACT_GetAllActivityTypes()
+BEGIN
+	SELECT * FROM ACT_ActivityType ORDER BY Name;
+END //
+
+CREATE PROCEDURE proc_ACT_GetActivityTypeNameById(Id INT)
+BEGIN
+	SELECT Name FROM ACT_ActivityType WHERE id_ActivityType = Id;
+END //
+
+CREATE PROCEDURE proc_ACT_GetActivityByPrimaryKey(IdActivity INT)
+BEGIN
+	SELECT * FROM ACT_vActivity WHERE id_Activity = IdActivity;
+END //
+
+CREATE PROCEDURE proc_ACT_GetTaskByPrimaryKey(IdTask INT)
+BEGIN
+	SELECT * FROM ACT_vActivity WHERE id_Activity = IdTask AND ActivityKind = 1;
+END //
+
+-- The active tasks of the owner that are not completed, by deadline (no deadline last).
+CREATE PROCEDURE proc_ACT_GetAllOpenTasksForUser(IdUser INT)
+BEGIN
+	SELECT * FROM ACT_vActivity
+	WHERE OwnerId = IdUser AND ActivityKind = 1 AND IsActive = 1 AND IFNULL(TaskPercentCompleted, 0) < 100
+	ORDER BY FinishDate IS NULL, FinishDate, id_Activity;
+END //
+
+-- Inserts a task (for each firm of AssignedFirmsId, <Root><Item Id=".."/></Root>, when given)
+-- and returns the inserted row (the first one).
+CREATE PROCEDURE proc_ACT_InsertTask(IsPrivate BOOLEAN, PublicNote LONGTEXT, Text VARCHAR(256),
+	PrivateNote LONGTEXT, StartDate DATETIME(3), FinishDate DATETIME(3), ActivityTypeId INT,
+	BusinessOpportunityId INT, OwnerId INT, IsRepeatingActivity BOOLEAN,
+	RepeatingActivityLastOccurrence DATETIME(3), RepetitionType TINYINT UNSIGNED, CustomerId UUID,
+	ContactPersonId UUID, ExternalId VARCHAR(1000), ReminderTime VARCHAR(50), CreatedBy INT,
+	Regarding INT, id_Resource INT, TaskPercentCompleted TINYINT UNSIGNED,
+	TaskPlanedFinishDate DATETIME(3), TaskStartDate DATETIME(3), TaskCompletionDate DATETIME(3),
+	TaskPriority TINYINT UNSIGNED, GenerateNextTaskOnComplete BOOLEAN, id_Slot INT,
+	AssignedFirmsId LONGTEXT)
+BEGIN
+	DECLARE firstId INT;
+	DECLARE n INT DEFAULT 1;
+	DECLARE firmCount INT DEFAULT 0;
+	DECLARE firm UUID DEFAULT CustomerId;
+	IF AssignedFirmsId IS NOT NULL THEN
+		SET firmCount = ExtractValue(AssignedFirmsId, 'count(/Root/Item)');
+	END IF;
+	REPEAT
+		IF firmCount > 0 THEN
+			SET firm = ExtractValue(AssignedFirmsId, CONCAT('/Root/Item[', n, ']/@Id'));
+		END IF;
+		INSERT INTO ACT_Activity (ActivityKind, Text, PublicNote, PrivateNote, StartDate, FinishDate,
+			ActivityTypeId, BusinessOpportunityId, OwnerId, IsPrivate, IsRepeatingActivity,
+			RepeatingActivityLastOccurrence, RepetitionType, CustomerId, ContactPersonId, ExternalId,
+			ReminderTime, CreatedBy, CreatedDate, Regarding, id_Resource, TaskPercentCompleted,
+			TaskPlanedFinishDate, TaskStartDate, TaskCompletionDate, TaskPriority,
+			GenerateNextTaskOnComplete, id_Slot)
+		VALUES (1, Text, PublicNote, PrivateNote, StartDate, FinishDate, ActivityTypeId,
+			BusinessOpportunityId, OwnerId, IFNULL(IsPrivate, 0), IFNULL(IsRepeatingActivity, 0),
+			RepeatingActivityLastOccurrence, RepetitionType, firm, ContactPersonId, ExternalId,
+			ReminderTime, CreatedBy, NOW(3), Regarding, id_Resource, IFNULL(TaskPercentCompleted, 0),
+			TaskPlanedFinishDate, TaskStartDate, TaskCompletionDate, IFNULL(TaskPriority, 2),
+			IFNULL(GenerateNextTaskOnComplete, 0), id_Slot);
+		IF n = 1 THEN
+			SET firstId = LAST_INSERT_ID();
+		END IF;
+		SET n = n + 1;
+	UNTIL n > firmCount END REPEAT;
+	SELECT * FROM ACT_vActivity WHERE id_Activity = firstId;
+END //
+
+CREATE PROCEDURE proc_ACT_UpDateTask(IsPrivate BOOLEAN, PublicNote LONGTEXT, Text VARCHAR(256),
+	PrivateNote LONGTEXT, StartDate DATETIME(3), FinishDate DATETIME(3), ActivityTypeId INT,
+	BusinessOpportunityId INT, OwnerId INT, IsRepeatingActivity BOOLEAN,
+	RepeatingActivityLastOccurrence DATETIME(3), RepetitionType TINYINT UNSIGNED, CustomerId UUID,
+	ContactPersonId UUID, ExternalId VARCHAR(1000), ReminderTime VARCHAR(50), CreatedBy INT,
+	Regarding INT, id_Resource INT, TaskPercentCompleted TINYINT UNSIGNED,
+	TaskPlanedFinishDate DATETIME(3), TaskStartDate DATETIME(3), TaskCompletionDate DATETIME(3),
+	TaskPriority TINYINT UNSIGNED, GenerateNextTaskOnComplete BOOLEAN, id_Slot INT,
+	ActivityId INT, IdModifiedBy INT)
+BEGIN
+	UPDATE ACT_Activity a SET a.Text = Text, a.PublicNote = PublicNote, a.PrivateNote = PrivateNote,
+		a.StartDate = StartDate, a.FinishDate = FinishDate, a.ActivityTypeId = ActivityTypeId,
+		a.BusinessOpportunityId = BusinessOpportunityId, a.OwnerId = OwnerId,
+		a.IsPrivate = IFNULL(IsPrivate, 0), a.IsRepeatingActivity = IFNULL(IsRepeatingActivity, 0),
+		a.RepeatingActivityLastOccurrence = RepeatingActivityLastOccurrence,
+		a.RepetitionType = RepetitionType, a.CustomerId = CustomerId,
+		a.ContactPersonId = ContactPersonId, a.ExternalId = ExternalId,
+		a.ReminderTime = ReminderTime, a.Regarding = Regarding, a.id_Resource = id_Resource,
+		a.TaskPercentCompleted = IFNULL(TaskPercentCompleted, 0),
+		a.TaskPlanedFinishDate = TaskPlanedFinishDate, a.TaskStartDate = TaskStartDate,
+		a.TaskCompletionDate = TaskCompletionDate, a.TaskPriority = IFNULL(TaskPriority, 2),
+		a.GenerateNextTaskOnComplete = IFNULL(GenerateNextTaskOnComplete, 0), a.id_Slot = id_Slot,
+		a.IdModifiedBy = IdModifiedBy, a.LastModificationDate = NOW(3)
+	WHERE a.id_Activity = ActivityId AND a.ActivityKind = 1;
+	SELECT * FROM ACT_vActivity WHERE id_Activity = ActivityId;
+END //
+
+CREATE PROCEDURE proc_ACT_CompleteTask(IdTask INT, CompletedDate DATETIME(3), IdCurrentUser INT)
+BEGIN
+	UPDATE ACT_Activity SET TaskPercentCompleted = 100, TaskCompletionDate = IFNULL(CompletedDate, NOW(3)),
+		IdModifiedBy = IdCurrentUser, LastModificationDate = NOW(3)
+	WHERE id_Activity = IdTask AND ActivityKind = 1;
+END //
+
+CREATE PROCEDURE proc_ACT_DeleteActivity(IdActivity INT)
+BEGIN
+	DELETE FROM ACT_Activity WHERE id_Activity = IdActivity;
+END //
+
+CREATE PROCEDURE proc_PERM_SetPermission(IdUser INT, EntityType INT, IdEntity INT)
+BEGIN
+	INSERT IGNORE INTO PERM_EntityPermission (IdUser, EntityType, IdEntity) VALUES (IdUser, EntityType, IdEntity);
+END //
+
+DELIMITER ;
