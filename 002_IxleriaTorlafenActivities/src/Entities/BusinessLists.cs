@@ -88,6 +88,12 @@ namespace Ixleria.Torlafen.Activities.Entities
 		public BusinessSource(DataRow data) : base(data, "id_BusinessSource") { }
 	}
 
+	[Serializable]
+	public class Product : BusinessListItem, IProduct
+	{
+		public Product(DataRow data) : base(data, "id_Product") { }
+	}
+
 	/// <summary>
 	/// A code list held in memory, sorted by name.
 	/// </summary>
@@ -173,6 +179,25 @@ namespace Ixleria.Torlafen.Activities.Entities
 		public static IBusinessSource[] ListAllItems() { return (IBusinessSource[])cache.List(typeof(IBusinessSource), false); }
 		public static IBusinessSource[] ListAllActiveItems() { return (IBusinessSource[])cache.List(typeof(IBusinessSource), true); }
 		public static IBusinessSource GetItemByPrimaryKey(int primaryKey) { return (IBusinessSource)cache.GetItemByPrimaryKey(primaryKey); }
+		public static void ReLoad() { cache.ReLoad(); }
+	}
+}
+
+namespace Ixleria.Torlafen.Activities.Entities
+{
+	public class Products
+	{
+		private class Cache : BusinessListCache
+		{
+			protected override DataTable LoadTable() { return ProductDataServices.GetAllProducts(); }
+			protected override BusinessListItem NewItem(DataRow row) { return new Product(row); }
+		}
+
+		private static Cache cache = new Cache();
+
+		public static IProduct[] ListAllItems() { return (IProduct[])cache.List(typeof(IProduct), false); }
+		public static IProduct[] ListAllActiveItems() { return (IProduct[])cache.List(typeof(IProduct), true); }
+		public static IProduct GetItemByPrimaryKey(int primaryKey) { return (IProduct)cache.GetItemByPrimaryKey(primaryKey); }
 		public static void ReLoad() { cache.ReLoad(); }
 	}
 }
