@@ -16,5 +16,23 @@ namespace Ixleria.Torlafen.Activities.Shared
 				return DBNull.Value;
 			return value;
 		}
+
+		/// <summary>
+		/// -1 is the code's "no id" value and is stored as NULL.
+		/// </summary>
+		public static object GetIntegerValue(int value)
+		{
+			return value == -1 ? (object)DBNull.Value : value;
+		}
+
+		public static object GetNullableDateTimeValue(NullableDateTime value)
+		{
+			return ((object)value == null || value.IsNull) ? (object)DBNull.Value : value.GetDateTime;
+		}
+
+		public static object GetNullableGuidValue(NullableGuid value)
+		{
+			return ((object)value == null || value.IsNull) ? (object)DBNull.Value : value.ToGuid();
+		}
 	}
 }

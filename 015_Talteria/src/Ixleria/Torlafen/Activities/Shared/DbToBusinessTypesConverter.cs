@@ -17,5 +17,33 @@ namespace Ixleria.Torlafen.Activities.Shared
 				return null;
 			return data[columnName].ToString();
 		}
+
+		/// <summary>
+		/// The column's value, or defaultValue when the column is DBNull or missing from the row.
+		/// </summary>
+		public static object NormalizeDataColumnValue(DataRow data, string columnName, object defaultValue)
+		{
+			if (!data.Table.Columns.Contains(columnName) || data[columnName] == DBNull.Value)
+				return defaultValue;
+			return data[columnName];
+		}
+
+		public static NullableInt GetNullableInt(DataRow data, string columnName)
+		{
+			object value = NormalizeDataColumnValue(data, columnName, null);
+			return value == null ? NullableInt.Null : new NullableInt(Convert.ToInt32(value));
+		}
+
+		public static NullableDateTime GetNullableDateTime(DataRow data, string columnName)
+		{
+			object value = NormalizeDataColumnValue(data, columnName, null);
+			return value == null ? NullableDateTime.Null : new NullableDateTime((DateTime)value);
+		}
+
+		public static NullableGuid GetNullableGuid(DataRow data, string columnName)
+		{
+			object value = NormalizeDataColumnValue(data, columnName, null);
+			return value == null ? NullableGuid.Null : new NullableGuid((Guid)value);
+		}
 	}
 }
