@@ -155,7 +155,7 @@ namespace ASPNetPortal
 			this.HelpButton.Visible = false;
 			if (portalModule != null && portalModule.ModuleConfiguration != null && this.Visible)
 			{
-				ModuleTitle.Text = HttpUtility.HtmlEncode(((PortalModuleControl) this.Parent).ModuleConfiguration.ModuleTitle);
+				ModuleTitle.Text = ((PortalModuleControl) this.Parent).ModuleConfiguration.ModuleTitle;
 				int moduleDefId = portalModule.ModuleConfiguration.ModuleDefId;
 				string authEditors = portalModule.ModuleConfiguration.ModuleDefinitionAuthorizedEditorsRoles;
 				// set module property settings
@@ -225,9 +225,10 @@ namespace ASPNetPortal
 
 			
 			PortalModuleControl module = (PortalModuleControl) this.Parent;
-			// The title is encoded again here so that changes made after Load are rendered.
+			// The title is set again here so that changes made after Load are rendered; the page
+			// (Portal.Render) encodes it.
 			if (module != null && module.ModuleConfiguration != null && this.Visible)
-					ModuleTitle.Text = HttpUtility.HtmlEncode(module.ModuleConfiguration.ModuleTitle);
+					ModuleTitle.Text = module.ModuleConfiguration.ModuleTitle;
 
 			ModuleSettings ms;
 			string helpUrl;
