@@ -1109,3 +1109,32 @@ INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
 CREATE OR REPLACE VIEW sysobjects AS
 	SELECT TABLE_NAME AS name, 0 AS schema_ver FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()
 	UNION ALL SELECT ROUTINE_NAME, 0 FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE();
+-- 02 Portal, banner bookmarks (Components.BookmarkDB): "my" bookmarks and last visited page. The
+-- procedures take no user, so they are kept per database login (the original ran under each
+-- user's Windows login; under the SQL Server stand-in all portal users share its one login).
+CREATE TABLE Bookmarks (
+	Id INT AUTO_INCREMENT PRIMARY KEY,
+	Login VARCHAR(256) NOT NULL,
+	Url VARCHAR(4000) NOT NULL,
+	Name VARCHAR(50)
+);
+CREATE TABLE LastPages (
+	Login VARCHAR(256) PRIMARY KEY,
+	Url VARCHAR(4000) NOT NULL
+);
+DELIMITER //
+CREATE FUNCTION fn_PORTAL_Login() RETURNS VARCHAR(256) NOT DETERMINISTIC
+	RETURN SUBSTRING_INDEX(USER(), '@', 1) //
+CREATE PROCEDURE AddBookmark(Url VARCHAR(4000), Name VARCHAR(50))
+	INSERT INTO Bookmarks (Login, Url, Name) VALUES (fn_PORTAL_Login(), Url, Name) //
+CREATE PROCEDURE GetMyBookmarks()
+	SELECT b.Id, b.Url, b.Name FROM Bookmarks b WHERE b.Login = fn_PORTAL_Login() ORDER BY b.Id //
+CREATE PROCEDURE GetMyBookmarkById(Id INT)
+	SELECT b.Id, b.Url, b.Name FROM Bookmarks b WHERE b.Id = Id AND b.Login = fn_PORTAL_Login() //
+CREATE PROCEDURE UpdateBookmark(Id INT, Name VARCHAR(50))
+	UPDATE Bookmarks b SET b.Name = Name WHERE b.Id = Id AND b.Login = fn_PORTAL_Login() //
+CREATE PROCEDURE DeleteBookmark(id INT)
+	DELETE FROM Bookmarks WHERE Bookmarks.Id = id AND Bookmarks.Login = fn_PORTAL_Login() //
+CREATE PROCEDURE SetLastPage(Url VARCHAR(4000))
+	REPLACE INTO LastPages (Login, Url) VALUES (fn_PORTAL_Login(), Url) //
+DELIMITER ;

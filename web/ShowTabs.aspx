@@ -1,4 +1,5 @@
 <%@ Page Language="C#" AutoEventWireup="false" Inherits="Dorledex.ShowTabs" %>
+<%@ Register TagPrefix="portal" TagName="Layout" Src="~/DesktopLayout.ascx" %>
 <html>
 <head>
 	<title>CRM</title>
@@ -6,6 +7,7 @@
 </head>
 <body>
 <form id="Form1" method="post" runat="server">
+	<portal:Layout id="DesktopLayout" runat="server" />
 	<asp:Table id="mainTable" runat="server" Width="100%" CellPadding="0" CellSpacing="0">
 	<asp:TableRow><asp:TableCell>
 	<table width="100%" cellspacing="0" cellpadding="0" runat="server">

@@ -34,6 +34,10 @@ namespace ASPNetPortal
 			ReportsColorStyle,
 			WinXPDefaultDesktop,
 			CampaignColorStyle,
+			Calendar,
+			Business,
+			Campaigns,
+			Reports,
 		}
 
 		// TabSeparatorPosition

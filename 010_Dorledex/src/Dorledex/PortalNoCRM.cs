@@ -3,7 +3,7 @@ namespace Dorledex
 	/// <summary>
 	/// Summary description for PortalNoCRM.
 	/// </summary>
-	public class PortalNoCRM : Portal, ASPNetPortal.ICRMWebPage 
+	public class PortalNoCRM : ASPNetPortal.Portal, ASPNetPortal.ICRMWebPage 
 	{
     /// <summary>
     /// Returns a BO that is associated with with the page
