@@ -1109,3 +1109,63 @@ INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
 CREATE OR REPLACE VIEW sysobjects AS
 	SELECT TABLE_NAME AS name, 0 AS schema_ver FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()
 	UNION ALL SELECT ROUTINE_NAME, 0 FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE();
+
+-- Department rights of an entity (PermissionEditor, area 02 job 24) and document folder rights
+-- (FolderRoles on the admin tab, job 26). A rights bit mask has bit (IdDepartment - 1) per
+-- department; IdEntity is the entity's Guid or int as text.
+CREATE TABLE EntityPermissions (
+	EntityType INT NOT NULL,
+	IdEntity VARCHAR(36) NOT NULL,
+	ReadPermission BIGINT NOT NULL DEFAULT 0,
+	WritePermission BIGINT NOT NULL DEFAULT 0,
+	PRIMARY KEY (EntityType, IdEntity)
+);
+
+-- The document folders (a top-level one has no parent); NULL roles mean the default folder roles.
+CREATE TABLE Folders (
+	ItemId INT AUTO_INCREMENT PRIMARY KEY,
+	FolderName VARCHAR(50) NOT NULL,
+	ParentFolderId INT,
+	Visible BOOLEAN NOT NULL DEFAULT 1,
+	ReadRoles VARCHAR(256),
+	WriteRoles VARCHAR(256),
+	AdminRoles VARCHAR(256),
+	Description LONGTEXT
+);
+
+DELIMITER //
+CREATE PROCEDURE proc_PERM_GetBitMasks(EntityType INT, IdEntity VARCHAR(36))
+BEGIN
+	SELECT p.ReadPermission, p.WritePermission FROM EntityPermissions p WHERE p.EntityType = EntityType AND p.IdEntity = IdEntity;
+END //
+
+CREATE PROCEDURE proc_PERM_SaveBitMasks(EntityType INT, IdEntity VARCHAR(36), ReadPermission BIGINT, WritePermission BIGINT)
+BEGIN
+	REPLACE INTO EntityPermissions (EntityType, IdEntity, ReadPermission, WritePermission) VALUES (EntityType, IdEntity, ReadPermission, WritePermission);
+END //
+
+-- FolderDB.GetRootFolders (no ParentID) and GetSubfolders.
+CREATE PROCEDURE GetFolder(ParentID INT)
+BEGIN
+	SELECT f.ItemId, f.FolderName, f.ParentFolderId FROM Folders f
+	WHERE (ParentID IS NULL AND f.ParentFolderId IS NULL) OR f.ParentFolderId = ParentID ORDER BY f.FolderName;
+END //
+
+-- Found is 0 when there is no such folder.
+CREATE PROCEDURE GetFolderRoles(FolderID INT, OUT ReadRoles VARCHAR(256), OUT WriteRoles VARCHAR(256), OUT AdminRoles VARCHAR(256), OUT Found BOOLEAN)
+BEGIN
+	SET Found = EXISTS (SELECT 1 FROM Folders f WHERE f.ItemId = FolderID);
+	SELECT f.ReadRoles, f.WriteRoles, f.AdminRoles INTO ReadRoles, WriteRoles, AdminRoles FROM Folders f WHERE f.ItemId = FolderID;
+END //
+
+CREATE PROCEDURE UpdateFolderRoles(FolderID INT, ReadRoles VARCHAR(256), WriteRoles VARCHAR(256), AdminRoles VARCHAR(256))
+BEGIN
+	UPDATE Folders f SET f.ReadRoles = ReadRoles, f.WriteRoles = WriteRoles, f.AdminRoles = AdminRoles WHERE f.ItemId = FolderID;
+END //
+DELIMITER ;
+
+INSERT INTO Folders (ItemId, FolderName, ParentFolderId) VALUES (1, 'Dokumenty', NULL), (2, 'Smlouvy', 1), (3, 'Šablony', NULL);
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(2, 3, 16, 1, 'ContentPane', 'Admins;', 'Admins;', 'Admins;');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(2, 'cs-CZ', 'Práva složek'), (2, 'en-GB', 'Folder roles');

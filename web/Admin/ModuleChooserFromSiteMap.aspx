@@ -9,7 +9,7 @@
 <form id="Form1" method="post" runat="server">
 <table class="Normal" width="100%">
 	<tr id="SelectorRow" runat="server"><td><asp:CheckBox id="ShowModulesList" runat="server" AutoPostBack="true" Text="Zobrazit moduly" /></td></tr>
-	<tr><td><crm:Menu id="SiteMapChooser" runat="server" /></td></tr>
+	<tr><td><crm:Menu id="SiteMapChooser" runat="server" MenuType="PortalChooser" /></td></tr>
 </table>
 </form>
 </body>

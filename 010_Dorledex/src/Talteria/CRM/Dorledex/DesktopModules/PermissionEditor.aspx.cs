@@ -122,7 +122,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules
             if (EntityType == CRMPermission.Entities.EnumEntityType.Contact ||
                 EntityType == CRMPermission.Entities.EnumEntityType.CompanyMember ||
                 EntityType == CRMPermission.Entities.EnumEntityType.Person)
-                Contacts.ClearCache();
+                Ixleria.Torlafen.Contacts.Services.Contacts.ClearCache();
             else if (EntityType == CRMPermission.Entities.EnumEntityType.CallCenterGroup ||
                 EntityType == CRMPermission.Entities.EnumEntityType.CampaignGroup)            
                 return;

@@ -4,8 +4,6 @@ using System.Web.UI.HtmlControls;
 
 using ASPNetPortal;
 using TALTERIA.CRM.Core;
-using TALTERIA.CRM.Core.Services;
-using ASPNetPortal.Security;
 
 namespace TALTERIA.CRM.Dorledex.Components.UserControls
 {
