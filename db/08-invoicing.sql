@@ -304,3 +304,189 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- The Omega link (027 src/Omega): invoicing requests to the Omega accounting program with their
+-- items and Omega's lists, the record of periodical requests sent, and Omega's invoices as the CRM
+-- keeps them. OMEGA_Partner and OMEGA_Faktura stand in for the Omega program's own data (its
+-- partners and issued invoices), which the manager's /omegaimport batch reads.
+CREATE TABLE OMEGA_ItemType (Id INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(100) NOT NULL);
+CREATE TABLE OMEGA_ProductGroup (Id INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(100) NOT NULL);
+CREATE TABLE OMEGA_Unit (Id INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(20) NOT NULL);
+CREATE TABLE OMEGA_TaxRate (Id INT AUTO_INCREMENT PRIMARY KEY, Name DECIMAL(5,2) NOT NULL);
+CREATE TABLE OMEGA_InvoicingType (Id INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(100) NOT NULL);
+CREATE TABLE OMEGA_Currency (Id INT AUTO_INCREMENT PRIMARY KEY, Name VARCHAR(10) NOT NULL);
+
+INSERT INTO OMEGA_ItemType (Name) VALUES ('Služba'), ('Zboží');
+INSERT INTO OMEGA_ProductGroup (Name) VALUES ('Licence'), ('Servis'), ('Školení');
+INSERT INTO OMEGA_Unit (Name) VALUES ('ks'), ('hod'), ('měs');
+INSERT INTO OMEGA_TaxRate (Name) VALUES (20), (10), (0);
+INSERT INTO OMEGA_InvoicingType (Name) VALUES ('Faktura'), ('Zálohová faktura');
+INSERT INTO OMEGA_Currency (Name) VALUES ('EUR'), ('CZK');
+
+CREATE TABLE OMEGA_Invoicing (
+	Id INT AUTO_INCREMENT PRIMARY KEY,
+	IdFirm UUID NOT NULL,
+	Description VARCHAR(1000) NULL,
+	DateOfExposition DATETIME(3) NOT NULL,
+	DateOfTaxFilling DATETIME(3) NOT NULL,
+	IdInvoicingType INT NOT NULL,
+	IdContactPerson UUID NULL,
+	OrderNumber VARCHAR(50) NULL,
+	IdCurrency INT NOT NULL,
+	IdApplicant INT NOT NULL,
+	Periodical BOOLEAN NOT NULL,
+	PeriodicalIsActive BOOLEAN NOT NULL,
+	DateOfPeriodicalBegin DATETIME(3) NULL
+);
+
+CREATE TABLE OMEGA_InvoicingItem (
+	Id INT AUTO_INCREMENT PRIMARY KEY,
+	IdInvoicing INT NOT NULL,
+	Description VARCHAR(1000) NULL,
+	IdItemType INT NOT NULL,
+	IdProductGroup INT NOT NULL,
+	Amount DECIMAL(19,4) NOT NULL,
+	IdUnit INT NOT NULL,
+	UnitPrice DECIMAL(19,4) NOT NULL,
+	IdTaxRate INT NOT NULL
+);
+
+CREATE TABLE OMEGA_PeriodicalInvoicingSended (
+	Id INT AUTO_INCREMENT PRIMARY KEY,
+	IdInvoicing INT NOT NULL,
+	DateSended DATETIME(3) NOT NULL
+);
+
+CREATE TABLE OMEGA_Invoice (
+	Id INT PRIMARY KEY,
+	IdPartner INT NOT NULL,
+	Number VARCHAR(50) NULL,
+	DateOfExposition DATETIME(3) NOT NULL,
+	DueDate DATETIME(3) NOT NULL,
+	Amount DECIMAL(19,4) NOT NULL,
+	ToBePaid DECIMAL(19,4) NOT NULL
+);
+
+CREATE TABLE OMEGA_Partner (
+	ID INT PRIMARY KEY,
+	Phone VARCHAR(50), Fax VARCHAR(50), EMail VARCHAR(100), Http VARCHAR(120),
+	PartnerFirmaMeno VARCHAR(80), PartnerFirmaStredisko VARCHAR(100), PartnerICO VARCHAR(20),
+	PartnerDIC VARCHAR(20), PartnerDICX VARCHAR(20), PartnerUlica VARCHAR(100),
+	PartnerMesto VARCHAR(100), PartnerPSC VARCHAR(20), PartnerStat VARCHAR(100),
+	Poznamka LONGTEXT, KontaktneOsoby LONGTEXT
+);
+
+CREATE TABLE OMEGA_Faktura (
+	ID INT PRIMARY KEY,
+	PartnerID INT NOT NULL,
+	CisloDokladu VARCHAR(50),
+	DatumVystavenia DATETIME(3) NOT NULL,
+	DatumSplatnosti DATETIME(3) NOT NULL,
+	Suma DECIMAL(19,4) NOT NULL,
+	Uhradene DECIMAL(19,4) NOT NULL DEFAULT 0
+);
+
+DELIMITER //
+
+CREATE PROCEDURE proc_OMEGA_GetAllItemType() BEGIN SELECT Id, Name FROM OMEGA_ItemType ORDER BY Name; END //
+CREATE PROCEDURE proc_OMEGA_GetAllProductGroup() BEGIN SELECT Id, Name FROM OMEGA_ProductGroup ORDER BY Name; END //
+CREATE PROCEDURE proc_OMEGA_GetAllUnit() BEGIN SELECT Id, Name FROM OMEGA_Unit ORDER BY Name; END //
+CREATE PROCEDURE proc_OMEGA_GetAllTaxRate() BEGIN SELECT Id, Name FROM OMEGA_TaxRate ORDER BY Name DESC; END //
+CREATE PROCEDURE proc_OMEGA_GetAllInvoicingType() BEGIN SELECT Id, Name FROM OMEGA_InvoicingType ORDER BY Id; END //
+CREATE PROCEDURE proc_OMEGA_GetAllCurrency() BEGIN SELECT Id, Name FROM OMEGA_Currency ORDER BY Id; END //
+
+-- Invoicings with the applicant's user name.
+CREATE PROCEDURE proc_OMEGA_GetInvoicingById(Id INT)
+BEGIN
+	SELECT i.*, u.Name AS Applicant FROM OMEGA_Invoicing i LEFT JOIN Users u ON u.UserID = i.IdApplicant
+	WHERE i.Id = Id;
+END //
+
+CREATE PROCEDURE proc_OMEGA_GetInvoicingForFirm(IdFirm UUID, Periodical BOOLEAN)
+BEGIN
+	SELECT i.*, u.Name AS Applicant FROM OMEGA_Invoicing i LEFT JOIN Users u ON u.UserID = i.IdApplicant
+	WHERE i.IdFirm = IdFirm AND i.Periodical = Periodical ORDER BY i.DateOfExposition DESC, i.Id DESC;
+END //
+
+-- Periodical requests are sent once a month: those active, begun, and not sent this month.
+CREATE PROCEDURE proc_OMEGA_GetPeriodicalInvoicingForSending()
+BEGIN
+	SELECT i.*, u.Name AS Applicant FROM OMEGA_Invoicing i LEFT JOIN Users u ON u.UserID = i.IdApplicant
+	WHERE i.Periodical = 1 AND i.PeriodicalIsActive = 1
+		AND (i.DateOfPeriodicalBegin IS NULL OR i.DateOfPeriodicalBegin <= NOW())
+		AND NOT EXISTS (SELECT 1 FROM OMEGA_PeriodicalInvoicingSended s WHERE s.IdInvoicing = i.Id
+			AND YEAR(s.DateSended) = YEAR(NOW()) AND MONTH(s.DateSended) = MONTH(NOW()))
+	ORDER BY i.Id;
+END //
+
+CREATE PROCEDURE proc_OMEGA_CreateInvoicing(IdFirm UUID, Description VARCHAR(1000), DateOfExposition DATETIME(3),
+	DateOfTaxFilling DATETIME(3), IdInvoicingType INT, IdContactPerson UUID, OrderNumber VARCHAR(50), IdCurrency INT,
+	IdApplicant INT, Periodical BOOLEAN, PeriodicalIsActive BOOLEAN, DateOfPeriodicalBegin DATETIME(3))
+BEGIN
+	INSERT INTO OMEGA_Invoicing (IdFirm, Description, DateOfExposition, DateOfTaxFilling, IdInvoicingType,
+		IdContactPerson, OrderNumber, IdCurrency, IdApplicant, Periodical, PeriodicalIsActive, DateOfPeriodicalBegin)
+	VALUES (IdFirm, Description, DateOfExposition, DateOfTaxFilling, IdInvoicingType, IdContactPerson, OrderNumber,
+		IdCurrency, IdApplicant, Periodical, PeriodicalIsActive, DateOfPeriodicalBegin);
+	SELECT LAST_INSERT_ID() AS Id;
+END //
+
+CREATE PROCEDURE proc_OMEGA_UpdateInvoicing(Id INT, IdFirm UUID, Description VARCHAR(1000), DateOfExposition DATETIME(3),
+	DateOfTaxFilling DATETIME(3), IdInvoicingType INT, IdContactPerson UUID, OrderNumber VARCHAR(50), IdCurrency INT,
+	IdApplicant INT, Periodical BOOLEAN, PeriodicalIsActive BOOLEAN, DateOfPeriodicalBegin DATETIME(3))
+BEGIN
+	UPDATE OMEGA_Invoicing i SET i.IdFirm = IdFirm, i.Description = Description, i.DateOfExposition = DateOfExposition,
+		i.DateOfTaxFilling = DateOfTaxFilling, i.IdInvoicingType = IdInvoicingType, i.IdContactPerson = IdContactPerson,
+		i.OrderNumber = OrderNumber, i.IdCurrency = IdCurrency, i.IdApplicant = IdApplicant, i.Periodical = Periodical,
+		i.PeriodicalIsActive = PeriodicalIsActive, i.DateOfPeriodicalBegin = DateOfPeriodicalBegin
+	WHERE i.Id = Id;
+END //
+
+CREATE PROCEDURE proc_OMEGA_GetInvoicingItems(IdInvoicing INT)
+BEGIN
+	SELECT * FROM OMEGA_InvoicingItem i WHERE i.IdInvoicing = IdInvoicing ORDER BY i.Id;
+END //
+
+CREATE PROCEDURE proc_OMEGA_CreateInvoicingItem(IdInvoicing INT, Description VARCHAR(1000), IdItemType INT,
+	IdProductGroup INT, Amount DECIMAL(19,4), IdUnit INT, UnitPrice DECIMAL(19,4), IdTaxRate INT)
+BEGIN
+	INSERT INTO OMEGA_InvoicingItem (IdInvoicing, Description, IdItemType, IdProductGroup, Amount, IdUnit, UnitPrice, IdTaxRate)
+	VALUES (IdInvoicing, Description, IdItemType, IdProductGroup, Amount, IdUnit, UnitPrice, IdTaxRate);
+	SELECT LAST_INSERT_ID() AS Id;
+END //
+
+CREATE PROCEDURE proc_OMEGA_DeleteInvoicingItems(IdInvoicing INT)
+BEGIN
+	DELETE FROM OMEGA_InvoicingItem WHERE OMEGA_InvoicingItem.IdInvoicing = IdInvoicing;
+END //
+
+CREATE PROCEDURE proc_OMEGA_AddPeriodicalInvoicingSended(IdInvoicing INT)
+BEGIN
+	INSERT INTO OMEGA_PeriodicalInvoicingSended (IdInvoicing, DateSended) VALUES (IdInvoicing, NOW(3));
+	SELECT LAST_INSERT_ID() AS Id;
+END //
+
+-- A firm's invoices: those of the Omega partner whose id the firm carries (Contact.OmegaId).
+CREATE PROCEDURE proc_OMEGA_GetInvoiceForFirm(IdFirm UUID, DateFrom DATETIME(3), DateTo DATETIME(3))
+BEGIN
+	SELECT i.* FROM OMEGA_Invoice i JOIN Contact c ON c.OmegaId = i.IdPartner
+	WHERE c.id_Contact = IdFirm AND (DateFrom IS NULL OR i.DateOfExposition >= DateFrom)
+		AND (DateTo IS NULL OR i.DateOfExposition <= DateTo)
+	ORDER BY i.DateOfExposition DESC;
+END //
+
+CREATE PROCEDURE proc_OMEGA_CreateInvoice(Id INT, IdPartner INT, Number VARCHAR(50), DateOfExposition DATETIME(3),
+	DueDate DATETIME(3), Amount DECIMAL(19,4), ToBePaid DECIMAL(19,4))
+BEGIN
+	REPLACE INTO OMEGA_Invoice (Id, IdPartner, Number, DateOfExposition, DueDate, Amount, ToBePaid)
+	VALUES (Id, IdPartner, Number, DateOfExposition, DueDate, Amount, ToBePaid);
+END //
+
+CREATE PROCEDURE proc_OMEGA_GetAllPartners() BEGIN SELECT * FROM OMEGA_Partner ORDER BY ID; END //
+CREATE PROCEDURE proc_OMEGA_GetAllInvoices() BEGIN SELECT * FROM OMEGA_Faktura ORDER BY ID; END //
+
+CREATE PROCEDURE proc_OMEGA_UpdateOmegaId(OmegaId INT, IdFirm UUID)
+BEGIN
+	UPDATE Contact c SET c.OmegaId = OmegaId WHERE c.id_Contact = IdFirm;
+END //
+
+DELIMITER ;

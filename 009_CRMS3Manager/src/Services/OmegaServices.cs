@@ -53,7 +53,7 @@ namespace CRMS3Manager.Services
                 {
                     return _WebUrl;
                 }
-                ASPNetPortal.ExtendedConfigurationSettings ecs = new ASPNetPortal.ExtendedConfigurationSettings();
+                ExtendedConfigurationSettings ecs = new ExtendedConfigurationSettings();
 
                 _WebUrl = ecs["WebURL"];
 
@@ -73,7 +73,7 @@ namespace CRMS3Manager.Services
                 {
                     return _WebFolder;
                 }
-               ASPNetPortal.ExtendedConfigurationSettings ecs = new ASPNetPortal.ExtendedConfigurationSettings();
+               ExtendedConfigurationSettings ecs = new ExtendedConfigurationSettings();
 
                 _WebFolder = ecs["WebFolder"];
 
