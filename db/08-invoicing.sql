@@ -287,6 +287,13 @@ DELIMITER ;
 
 DELIMITER //
 
+-- The firms the Money S3 export hands to Money S3 (013 MainClass.RunExport through
+-- Contacts.GetFirmsToExport): every active firm.
+CREATE PROCEDURE proc_CON_GetAllFirmsToExport()
+BEGIN
+	SELECT c.id_Contact FROM Contact c WHERE c.ContactType = 0 AND c.IsActive = 1 ORDER BY c.Name;
+END //
+
 -- One user value of a contact (011 UserFieldsDB, read by the Money S3 export for each firm): the
 -- value of the UserField column named, '' when the column or the value is missing.
 CREATE PROCEDURE proc_UF_GetUserValueForEntity(ExternalId VARCHAR(255), ExternalType INT, ColumnName VARCHAR(255))
@@ -322,6 +329,9 @@ INSERT INTO OMEGA_Unit (Name) VALUES ('ks'), ('hod'), ('měs');
 INSERT INTO OMEGA_TaxRate (Name) VALUES (20), (10), (0);
 INSERT INTO OMEGA_InvoicingType (Name) VALUES ('Faktura'), ('Zálohová faktura');
 INSERT INTO OMEGA_Currency (Name) VALUES ('EUR'), ('CZK');
+-- the lists are configuration: kept by "delete all data", exported and imported by the manager
+INSERT INTO KeptTables (TableName, IsConfig) VALUES ('OMEGA_ItemType', 1), ('OMEGA_ProductGroup', 1),
+	('OMEGA_Unit', 1), ('OMEGA_TaxRate', 1), ('OMEGA_InvoicingType', 1), ('OMEGA_Currency', 1);
 
 CREATE TABLE OMEGA_Invoicing (
 	Id INT AUTO_INCREMENT PRIMARY KEY,

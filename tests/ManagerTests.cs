@@ -1,37 +1,59 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
+using CRMS3Manager;
+using Talteria.CRM.Core.Entities;
 using Xunit;
 
 namespace Tests
 {
+	// Tests that change the whole database run alone, after the tests of the other classes.
+	[CollectionDefinition("Whole database", DisableParallelization = true)]
+	public class WholeDatabase { }
+
 	// 009 CRMS3Manager: run in an AppDomain of its own (a copy of the program with a config of the
 	// test's making), as the program's Main runs it.
+	[Collection("Whole database")]
 	public class ManagerTests
 	{
 		static string Site;
 
-		static AppDomain Start(string web)
+		// A copy of the program (and of the Money S3 stand-in, in Money/) whose config has the given
+		// settings (key, value, ...; "{dir}" is the copy's folder).
+		static AppDomain Start(string web, params string[] settings)
 		{
 			string bin = AppDomain.CurrentDomain.BaseDirectory;
 			string dir = Path.Combine(Path.GetTempPath(), "manager-" + Path.GetRandomFileName());
-			Directory.CreateDirectory(dir);
+			Directory.CreateDirectory(Path.Combine(dir, "Money"));
+			// the program's own MoneyS3 folder (files exchanged with Money S3, logs)
+			Directory.CreateDirectory(Path.Combine(dir, "MoneyS3"));
 			foreach (string f in Directory.GetFiles(bin))
 				File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+			foreach (string f in Directory.GetFiles(Path.Combine(bin, "../../../../stubs/MoneyS3/bin"), "MoneyS3.exe*"))
+				File.Copy(f, Path.Combine(Path.Combine(dir, "Money"), Path.GetFileName(f)));
 			XmlDocument config = new XmlDocument();
 			config.Load(Path.Combine(bin, "CRMS3Manager.exe.config"));
-			((XmlElement)config.SelectSingleNode("//appSettings/add[@key='WebFolder']")).SetAttribute("value", web);
-			((XmlElement)config.SelectSingleNode("//appSettings/add[@key='ConnectionString']")).SetAttribute("value", System.Configuration.ConfigurationManager.AppSettings["ConnectionString"]);
+			string[] values = new string[] { "WebFolder", web, "ConnectionString", System.Configuration.ConfigurationManager.AppSettings["ConnectionString"] };
+			foreach (string[] pairs in new string[][] { values, settings })
+				for (int i = 0; i < pairs.Length; i += 2)
+					((XmlElement)config.SelectSingleNode("//appSettings/add[@key='" + pairs[i] + "']")).SetAttribute("value", pairs[i + 1].Replace("{dir}", dir));
 			config.Save(Path.Combine(dir, "CRMS3Manager.exe.config"));
 			AppDomainSetup setup = new AppDomainSetup();
 			setup.ApplicationBase = dir;
 			setup.ConfigurationFile = Path.Combine(dir, "CRMS3Manager.exe.config");
 			AppDomain domain = AppDomain.CreateDomain("manager", null, setup);
 			// a batch mode whose form closes on load: Main sets the culture and the entry assembly
-			domain.ExecuteAssembly(Path.Combine(dir, "CRMS3Manager.exe"), new string[] { "/variodocrm" });
+			Run(domain, "/variodocrm");
 			return domain;
+		}
+
+		// The program's Main with the command line argument.
+		static void Run(AppDomain domain, string arg)
+		{
+			domain.ExecuteAssembly(Path.Combine(domain.BaseDirectory, "CRMS3Manager.exe"), new string[] { arg });
 		}
 
 		// Answers every message box with Yes (OK boxes close the same way).
@@ -177,6 +199,170 @@ namespace Tests
 		static void SetCsv()
 		{
 			CsvFile = (string)AppDomain.CurrentDomain.GetData("csv");
+		}
+
+		static object Sql(string sql, params object[] values)
+		{
+			using (System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.AppSettings["ConnectionString"]))
+			{
+				System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sql, conn);
+				for (int i = 0; i < values.Length; i++)
+					cmd.Parameters.AddWithValue("@p" + i, values[i]);
+				conn.Open();
+				return cmd.ExecuteScalar();
+			}
+		}
+
+		static Form Main;
+		static ArrayList Answered;
+		static bool Restoring;
+
+		// Presses the main window's button as a user does and waits for the given number of
+		// message boxes, each answered Yes/OK; a file dialog gets the file typed in, the restore
+		// dialog restores the newest backup. Gives the boxes' texts.
+		static string Press(AppDomain domain, string button, int answers)
+		{
+			domain.SetData("button", button);
+			domain.SetData("answers", answers);
+			domain.DoCallBack(new CrossAppDomainDelegate(PressButton));
+			return Result(domain);
+		}
+
+		static void PressButton()
+		{
+			if (Main == null)
+			{
+				Main = Open("CRMS3Manager.FormMain");
+				Main.Show();
+			}
+			Site = "";
+			Answered = new ArrayList();
+			Restoring = false;
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += new EventHandler(Answer);
+			timer.Start();
+			((Button)Find(Main, (string)AppDomain.CurrentDomain.GetData("button"))).PerformClick();
+			for (int i = 0; i < 1200 && Answered.Count < (int)AppDomain.CurrentDomain.GetData("answers"); i++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+			timer.Stop();
+		}
+
+		static void Answer(object sender, EventArgs e)
+		{
+			BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+			foreach (Form f in new ArrayList(Application.OpenForms))
+				if (f.GetType().Name.IndexOf("MessageBox") >= 0 && !Answered.Contains(f))
+				{
+					Answered.Add(f);
+					Site += f.GetType().GetField("msgbox_text", flags).GetValue(f) + "|";
+					Form box = f;
+					f.BeginInvoke(new MethodInvoker(delegate { box.DialogResult = DialogResult.Yes; }));
+				}
+				else if (f is FormRestoreDatabase && Answered.Count == 1 && !Restoring)
+				{
+					ListBox list = (ListBox)Find(f, "ListBoxBackups");
+					for (int i = 0; i < list.Items.Count; i++)
+						if (((Backup)list.Items[i]).CreatedDate > ((Backup)list.SelectedItem).CreatedDate)
+							list.SelectedIndex = i;
+					Restoring = true;
+					f.BeginInvoke(new MethodInvoker(((Button)Find(f, "ButtonRestore")).PerformClick));
+				}
+			foreach (FieldInfo field in Main.GetType().GetFields(flags))
+				if (field.GetValue(Main) is FileDialog)
+				{
+					FileDialog dialog = (FileDialog)field.GetValue(Main);
+					Form form = (Form)typeof(CommonDialog).GetField("form", flags).GetValue(dialog);
+					if (form != null && form.Visible && typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog) is ComboBox)
+					{
+						((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = (string)AppDomain.CurrentDomain.GetData("file");
+						form.BeginInvoke(new MethodInvoker(((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick));
+					}
+				}
+		}
+
+		[Fact]
+		public void BacksUpTheDatabaseAndRestoresTheBackup()
+		{
+			Sql("DELETE FROM CONFIG WHERE ConfigKey = 'ManagerBackup'");
+			Sql("INSERT INTO CONFIG (ConfigKey, ConfigValue) VALUES ('ManagerBackup', 'before')");
+			AppDomain domain = Start(Path.GetTempPath());
+			Press(domain, "ButtonBackupDB", 2);
+			Sql("UPDATE CONFIG SET ConfigValue = 'after' WHERE ConfigKey = 'ManagerBackup'");
+			Press(domain, "ButtonRestoreDB", 2);
+			Assert.Equal("before", Sql("SELECT ConfigValue FROM CONFIG WHERE ConfigKey = 'ManagerBackup'"));
+		}
+
+		[Fact]
+		public void DeletesAllDataButTheConfigurationAndTheUsers()
+		{
+			AppDomain domain = Start(Path.GetTempPath());
+			Press(domain, "ButtonBackupDB", 2);
+			Sql("INSERT INTO FileImages (Id, FileName) VALUES (@p0, 'export.xls')", Guid.NewGuid());
+			Press(domain, "ButtonDeleteDatabase", 1);
+			string counts = Sql("SELECT COUNT(*) FROM FileImages") + "|" + Sql("SELECT COUNT(*) FROM Contact") + "|" + ((int)Sql("SELECT COUNT(*) FROM Users") > 0);
+			// the backup brings the other tests' data back
+			Press(domain, "ButtonRestoreDB", 2);
+			Assert.Equal("0|0|True", counts);
+		}
+
+		[Fact]
+		public void ExportsTheConfigurationAndImportsItAgain()
+		{
+			Sql("DELETE FROM CONFIG WHERE ConfigKey LIKE 'ManagerExport%'");
+			Sql("INSERT INTO CONFIG (ConfigKey, ConfigValue) VALUES ('ManagerExport', 'O''Neil <&> \"quoted\"')");
+			AppDomain domain = Start(Path.GetTempPath());
+			domain.SetData("file", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml"));
+			Press(domain, "ButtonExportConfiguration", 1);
+			Sql("UPDATE CONFIG SET ConfigValue = 'after' WHERE ConfigKey = 'ManagerExport'");
+			Sql("INSERT INTO CONFIG (ConfigKey, ConfigValue) VALUES ('ManagerExportNew', 'new')");
+			Press(domain, "ButtonImportConfiguration", 2);
+			Assert.Equal("O'Neil <&> \"quoted\"", Sql("SELECT ConfigValue FROM CONFIG WHERE ConfigKey = 'ManagerExport'"));
+			Assert.Null(Sql("SELECT ConfigValue FROM CONFIG WHERE ConfigKey = 'ManagerExportNew'"));
+		}
+
+		// A firm with a person in the CRM, both with Money S3 partner codes (the firm's is the code
+		// given); gives the person's last name.
+		static string FirmWithPerson(Guid firm, string code)
+		{
+			Guid person = Guid.NewGuid();
+			Sql("INSERT INTO Contact (id_Contact, ContactType, Name) VALUES (@p0, 0, @p1)", firm, "Firma " + code);
+			Sql("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, id_PrimaryHQ) VALUES (@p0, 1, @p1, 'Jana', @p1, @p2)", person, "Nová " + code, firm);
+			Sql("INSERT INTO ContactRelation (id_Person, id_HQ) VALUES (@p0, @p1)", person, firm);
+			Sql("INSERT INTO UserField (ExternalId, ExternalType, KodPartn) VALUES (@p0, 0, @p1)", firm.ToString(), code);
+			Sql("INSERT INTO UserField (ExternalId, ExternalType, KodPartnOsoba) VALUES (@p0, 1, @p1)", person.ToString(), code + "-1");
+			return "Nová " + code;
+		}
+
+		[Fact]
+		public void MoneyS3ExportHandsFirmsAndPersonsToTheAccountingProgram()
+		{
+			string code = Guid.NewGuid().ToString("N").Substring(0, 8);
+			string person = FirmWithPerson(Guid.NewGuid(), code);
+			AppDomain domain = Start(Path.GetTempPath(), "ExportYears", DateTime.Now.Year.ToString(), "MoneyS3Application", "{dir}/Money/MoneyS3.exe",
+				"ImportMoneyCallLine", "/import {0} \"{dir}/MoneyS3/ImportedFirms.xml\"");
+			Run(domain, "/crmdomoneys3");
+			XmlDocument agenda = new XmlDocument();
+			agenda.Load(Path.Combine(domain.BaseDirectory, "Money/Agenda/Agenda.xml"));
+			Assert.NotNull(agenda.SelectSingleNode("/MoneyData/SeznamFirem/Firma[Nazev='Firma " + code + "']/Osoba[Prijmeni='" + person + "']"));
+		}
+
+		[Fact]
+		public void MoneyS3ImportStoresTheAgendasInvoiceForItsFirm()
+		{
+			Guid firm = Guid.NewGuid();
+			string code = Guid.NewGuid().ToString("N").Substring(0, 8), year = DateTime.Now.Year.ToString();
+			FirmWithPerson(firm, code);
+			AppDomain domain = Start(Path.GetTempPath(), "ImportYears", year, "MoneyS3Application", "{dir}/Money/MoneyS3.exe");
+			Directory.CreateDirectory(Path.Combine(domain.BaseDirectory, "Money/Agenda"));
+			File.WriteAllText(Path.Combine(domain.BaseDirectory, "Money/Agenda/Agenda.xml"), "<MoneyData><SeznamFaktVyd><FaktVyd><Doklad>" + code + "</Doklad>"
+				+ "<Popis>Service</Popis><Vystaveno>" + year + "-03-01</Vystaveno><Splatno>" + year + "-03-15</Splatno><Proplatit>121</Proplatit>"
+				+ "<SouhrnDPH><Zaklad22>100</Zaklad22><DPH22>21</DPH22></SouhrnDPH><DodOdb><KodPartn>" + code + "</KodPartn></DodOdb></FaktVyd></SeznamFaktVyd></MoneyData>");
+			Run(domain, "/moneys3docrm");
+			Assert.Equal(121m, Sql("SELECT ToBePaid FROM INV_Invoice WHERE id_Contact = @p0 AND Number = @p1", firm, code));
 		}
 	}
 }
