@@ -46,14 +46,29 @@ namespace Tests
 			setup.ConfigurationFile = Path.Combine(dir, "CRMS3Manager.exe.config");
 			AppDomain domain = AppDomain.CreateDomain("manager", null, setup);
 			// a batch mode whose form closes on load: Main sets the culture and the entry assembly
-			Run(domain, "/variodocrm");
+			domain.ExecuteAssembly(Path.Combine(dir, "CRMS3Manager.exe"), new string[] { "/variodocrm" });
 			return domain;
 		}
 
-		// The program's Main with the command line argument.
-		static void Run(AppDomain domain, string arg)
+		// The program's Main with the command line argument; gives the texts of the message boxes
+		// it showed (an error stops a batch mode with one).
+		static string Run(AppDomain domain, string arg)
 		{
-			domain.ExecuteAssembly(Path.Combine(domain.BaseDirectory, "CRMS3Manager.exe"), new string[] { arg });
+			domain.SetData("arg", arg);
+			domain.DoCallBack(new CrossAppDomainDelegate(RunMain));
+			return Result(domain);
+		}
+
+		static void RunMain()
+		{
+			Site = "";
+			Answered = new ArrayList();
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += new EventHandler(Answer);
+			timer.Start();
+			Assembly.GetEntryAssembly().EntryPoint.Invoke(null, new object[] { new string[] { (string)AppDomain.CurrentDomain.GetData("arg") } });
+			timer.Stop();
 		}
 
 		// Answers every message box with Yes (OK boxes close the same way).
@@ -271,17 +286,18 @@ namespace Tests
 					Restoring = true;
 					f.BeginInvoke(new MethodInvoker(((Button)Find(f, "ButtonRestore")).PerformClick));
 				}
-			foreach (FieldInfo field in Main.GetType().GetFields(flags))
-				if (field.GetValue(Main) is FileDialog)
-				{
-					FileDialog dialog = (FileDialog)field.GetValue(Main);
-					Form form = (Form)typeof(CommonDialog).GetField("form", flags).GetValue(dialog);
-					if (form != null && form.Visible && typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog) is ComboBox)
+			if (Main != null)
+				foreach (FieldInfo field in Main.GetType().GetFields(flags))
+					if (field.GetValue(Main) is FileDialog)
 					{
-						((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = (string)AppDomain.CurrentDomain.GetData("file");
-						form.BeginInvoke(new MethodInvoker(((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick));
+						FileDialog dialog = (FileDialog)field.GetValue(Main);
+						Form form = (Form)typeof(CommonDialog).GetField("form", flags).GetValue(dialog);
+						if (form != null && form.Visible && typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog) is ComboBox)
+						{
+							((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = (string)AppDomain.CurrentDomain.GetData("file");
+							form.BeginInvoke(new MethodInvoker(((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick));
+						}
 					}
-				}
 		}
 
 		[Fact]
@@ -344,7 +360,7 @@ namespace Tests
 			string person = FirmWithPerson(Guid.NewGuid(), code);
 			AppDomain domain = Start(Path.GetTempPath(), "ExportYears", DateTime.Now.Year.ToString(), "MoneyS3Application", "{dir}/Money/MoneyS3.exe",
 				"ImportMoneyCallLine", "/import {0} \"{dir}/MoneyS3/ImportedFirms.xml\"");
-			Run(domain, "/crmdomoneys3");
+			Assert.Equal("", Run(domain, "/crmdomoneys3"));
 			XmlDocument agenda = new XmlDocument();
 			agenda.Load(Path.Combine(domain.BaseDirectory, "Money/Agenda/Agenda.xml"));
 			Assert.NotNull(agenda.SelectSingleNode("/MoneyData/SeznamFirem/Firma[Nazev='Firma " + code + "']/Osoba[Prijmeni='" + person + "']"));
@@ -361,8 +377,35 @@ namespace Tests
 			File.WriteAllText(Path.Combine(domain.BaseDirectory, "Money/Agenda/Agenda.xml"), "<MoneyData><SeznamFaktVyd><FaktVyd><Doklad>" + code + "</Doklad>"
 				+ "<Popis>Service</Popis><Vystaveno>" + year + "-03-01</Vystaveno><Splatno>" + year + "-03-15</Splatno><Proplatit>121</Proplatit>"
 				+ "<SouhrnDPH><Zaklad22>100</Zaklad22><DPH22>21</DPH22></SouhrnDPH><DodOdb><KodPartn>" + code + "</KodPartn></DodOdb></FaktVyd></SeznamFaktVyd></MoneyData>");
-			Run(domain, "/moneys3docrm");
+			Assert.Equal("", Run(domain, "/moneys3docrm"));
 			Assert.Equal(121m, Sql("SELECT ToBePaid FROM INV_Invoice WHERE id_Contact = @p0 AND Number = @p1", firm, code));
+		}
+
+		[Fact]
+		public void OmegaImportTakesPartnersAsFirmsWithTheirInvoices()
+		{
+			int partner = new Random().Next(100000, 999999);
+			Sql("INSERT INTO OMEGA_Partner (ID, PartnerFirmaMeno, PartnerDIC, PartnerDICX, PartnerMesto, Poznamka, KontaktneOsoby) VALUES (@p0, @p1, '2020', 'SK2020', 'Bratislava', '', 'p. Novák')", partner, "Omega " + partner);
+			Sql("INSERT INTO OMEGA_Faktura (ID, PartnerID, CisloDokladu, DatumVystavenia, DatumSplatnosti, Suma, Uhradene) VALUES (@p0, @p0, 'FV', '2024-02-01', '2024-02-15', 500, 200)", partner);
+			AppDomain domain = Start(Path.GetTempPath());
+			Assert.Equal("", Run(domain, "/omegaimport"));
+			Assert.Equal("2020 / SK2020|300.0000", Sql("SELECT CONCAT(c.DIC, '|', i.ToBePaid) FROM Contact c JOIN OMEGA_Invoice i ON i.IdPartner = c.OmegaId WHERE c.OmegaId = @p0 AND c.Name = @p1", partner, "Omega " + partner));
+		}
+
+		[Fact]
+		public void OmegaInvoicingMailsADuePeriodicalRequestAndCopiesIt()
+		{
+			string code = Guid.NewGuid().ToString("N").Substring(0, 8);
+			Guid firm = Guid.NewGuid();
+			FirmWithPerson(firm, code);
+			Sql("INSERT INTO OMEGA_Invoicing (IdFirm, Description, DateOfExposition, DateOfTaxFilling, IdInvoicingType, IdCurrency, IdApplicant, Periodical, PeriodicalIsActive) VALUES (@p0, @p1, '2024-01-01', '2024-01-01', 1, 1, 1, 1, 1)", firm, code);
+			Sql("INSERT INTO OMEGA_InvoicingItem (IdInvoicing, Description, IdItemType, IdProductGroup, Amount, IdUnit, UnitPrice, IdTaxRate) SELECT Id, 'Support', 1, 1, 10, 1, 50, 1 FROM OMEGA_Invoicing WHERE Description = @p0", code);
+			AppDomain domain = Start(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../web")));
+			Assert.Equal("", Run(domain, "/omegafakturace"));
+			// the one-off copy with its item; the periodical request is not due again this month
+			Assert.Equal("Support", Sql("SELECT ii.Description FROM OMEGA_Invoicing i JOIN OMEGA_InvoicingItem ii ON ii.IdInvoicing = i.Id WHERE i.Description = @p0 AND i.Periodical = 0", code));
+			Assert.Equal("", Run(domain, "/omegafakturace"));
+			Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM OMEGA_Invoicing WHERE Description = @p0", code)));
 		}
 	}
 }
