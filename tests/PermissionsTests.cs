@@ -46,7 +46,7 @@ namespace Tests
 			string url = "/DesktopModules/PermissionEditor.aspx?Entity=0&IdEntity=" + id;
 
 			WebSite.Page page = sites.Licensed.Get(url, "admin");
-			Assert.Contains("Obchod", page.Body);
+			Assert.Contains("name=\"DepartmentChooser$W2\"", page.Body);
 			Assert.False(Ticked(page, "DepartmentChooser$R1"));
 			page = sites.Licensed.Post(page, "admin", "DepartmentChooser$R1", "on", "DepartmentChooser$R2", "on", "DepartmentChooser$W2", "on", "__EVENTTARGET", "ButtonOk");
 			Assert.Contains("window.close()", page.Body);
