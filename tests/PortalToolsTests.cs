@@ -79,12 +79,14 @@ namespace Tests
 			Assert.Contains("Uživatel:</td><td>admin<", page.Body);
 			Assert.Contains("Admins(True)", page.Body);
 			Assert.Contains(">Jazyk<", page.Body);
+			Assert.Contains("tabid=1')\">Úvod</a>", page.Body);
 			string index = Name(page, "name=\"(\\w+_SelectedCultureIndex)\"");
 			sites.Licensed.Post(page, "admin", index, "1");
 			page = sites.Licensed.Get("/ShowTabs.aspx?tabId=21", "admin");
 			sites.Licensed.Post(page, "admin", index, "0");
 			Assert.Contains(">Language<", page.Body);
 			Assert.Contains(">Links across<", page.Body);
+			Assert.Contains("tabid=1')\">Home</a>", page.Body);
 		}
 
 		[Fact]
