@@ -636,7 +636,17 @@ BEGIN
 	CALL DiscussionFindByFulltext(SearchText);
 END //
 
--- DocumentDB.GetChangedDocuments over the documents (table of the documents area).
+-- DocumentDB.GetChangedDocuments over the documents (the columns it reads; the documents area adds
+-- the rest of the table).
+CREATE TABLE Documents (
+	ItemID INT AUTO_INCREMENT PRIMARY KEY,
+	FileFriendlyName VARCHAR(150),
+	Description LONGTEXT,
+	CreatedByUser VARCHAR(100),
+	CreatedDate DATETIME(3),
+	ModifiedByUser VARCHAR(100),
+	ModifiedDate DATETIME(3)
+) //
 CREATE PROCEDURE proc_DOCS_GetChangedDocuments(`From` DATETIME, Since DATETIME)
 BEGIN
 	SELECT d.ItemID, d.FileFriendlyName AS Title, d.Description, d.CreatedDate, d.ModifiedDate, d.CreatedByUser, d.ModifiedByUser

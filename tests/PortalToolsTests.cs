@@ -93,6 +93,7 @@ namespace Tests
 		public void TheSearchListsEventsAndTextsAndTheWatcherTheChanges()
 		{
 			Scalar("INSERT INTO Events (ModuleID, Title, Description, Culture, CreatedDate) VALUES (1, 'Školení', 'Školení portálu pro obchod', 'cs-CZ', NOW(3))");
+			Scalar("INSERT INTO Documents (FileFriendlyName, CreatedByUser, CreatedDate) VALUES ('Ceník', 'admin', NOW(3))");
 			try
 			{
 				WebSite.Page page = sites.Licensed.Get("/DesktopModules/FulltextResults.aspx?SearchedText=portálu", "admin");
@@ -103,11 +104,13 @@ namespace Tests
 
 				page = sites.Licensed.Get("/ShowTabs.aspx?tabId=21", "admin");
 				Assert.Contains("Události (1)", page.Body);
+				Assert.Contains("Dokumenty (1)", page.Body);
 				Assert.Matches("Odkazy \\([1-9]", page.Body);
 			}
 			finally
 			{
 				Scalar("DELETE FROM Events WHERE Title = 'Školení'");
+				Scalar("DELETE FROM Documents WHERE FileFriendlyName = 'Ceník'");
 			}
 		}
 
