@@ -1,5 +1,8 @@
 using System;
+using System.Configuration;
+using System.Data.SqlClient;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests
@@ -67,12 +70,35 @@ namespace Tests
 
 		// No listing on a reachable page fills Session["DataTable_<id>"] yet: an id with nothing handed over prints no table.
 		[Fact]
-		public void PrintingAListingNotHandedOverPrintsNothing()
+		public void PrintingTheToDoListPrintsItsTasks()
 		{
-			WebSite.Page page = sites.Licensed.Get("/DesktopModules/PrintSLC.aspx?id=none", "admin");
-			Assert.Equal(200, page.Status);
-			Assert.Contains("window.print()", page.Body);
-			Assert.DoesNotContain("<table", page.Body);
+			// more tasks than a page of the list, so that its functions (print among them) show
+			string text = "Tisk " + Guid.NewGuid().ToString("N");
+			using (SqlConnection connection = new SqlConnection(ConfigurationManager.AppSettings["ConnectionString"]))
+			{
+				connection.Open();
+				SqlCommand insert = new SqlCommand("INSERT INTO ACT_Activity (ActivityKind, Text, ActivityTypeId, OwnerId, CreatedDate) "
+					+ "SELECT 1, @text, 3, UserID, GETDATE() FROM Users WHERE Email = 'admin'", connection);
+				insert.Parameters.AddWithValue("@text", text);
+				for (int i = 0; i < 12; i++)
+					insert.ExecuteNonQuery();
+				try
+				{
+					WebSite.Page page = sites.Licensed.Get("/EmptyCRMPage.aspx?tabid=2", "admin");
+					string print = Regex.Match(page.Body, "name=\"([^\"]*Lister.ImageButtonExtendedPrint)\"").Groups[1].Value;
+					page = sites.Licensed.Post(page, "admin", print + ".x", "1", print + ".y", "1");
+					string url = Regex.Match(page.Body, "window.open\\('([^']*PrintSLC.aspx\\?id=[^']*)'").Groups[1].Value;
+					page = sites.Licensed.Get(url, "admin");
+					Assert.Contains("window.print()", page.Body);
+					Assert.Contains(text, page.Body);
+				}
+				finally
+				{
+					SqlCommand delete = new SqlCommand("DELETE FROM ACT_Activity WHERE Text = @text", connection);
+					delete.Parameters.AddWithValue("@text", text);
+					delete.ExecuteNonQuery();
+				}
+			}
 		}
 	}
 }
