@@ -364,8 +364,8 @@ CREATE TABLE LinkTargets (
 	Description VARCHAR(100)
 );
 
--- The shape EventsDB reads; the events helper may define it too.
-CREATE TABLE IF NOT EXISTS Events (
+-- The shape EventsDB reads (the changes watcher and full-text search read it too).
+CREATE TABLE Events (
 	ItemID INT AUTO_INCREMENT PRIMARY KEY,
 	ModuleID INT NOT NULL,
 	CreatedByUser VARCHAR(100),
@@ -752,26 +752,6 @@ CREATE TABLE Announcements (
 	Category VARCHAR(50),
 	Culture VARCHAR(10),
 	AuthStatus BOOLEAN NOT NULL DEFAULT 0
-);
-
--- The shape EventsDB reads (the changes watcher and full-text search read it too).
-CREATE TABLE IF NOT EXISTS Events (
-	ItemID INT AUTO_INCREMENT PRIMARY KEY,
-	ModuleID INT NOT NULL,
-	CreatedByUser VARCHAR(100),
-	CreatedDate DATETIME(3),
-	Title VARCHAR(150),
-	WhereWhen VARCHAR(150),
-	Description LONGTEXT,
-	ExpireDate DATETIME(3),
-	VisibleFrom DATETIME(3),
-	Category VARCHAR(50),
-	Culture VARCHAR(10),
-	OrderInList INT,
-	AuthStatus BOOLEAN NOT NULL DEFAULT 1,
-	icon VARCHAR(256),
-	linkType INT,
-	linkString VARCHAR(256)
 );
 
 -- Discussion messages; DisplayOrder is the thread path: the zero-padded ids of the message and
