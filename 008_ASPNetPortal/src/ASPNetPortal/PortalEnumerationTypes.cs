@@ -43,7 +43,8 @@ namespace ASPNetPortal
 		// TabSeparatorPosition
 		public enum TabSeparatorPosition {
 			BeforeTab,
-			AfterTab
+			AfterTab,
+			Before = BeforeTab
 		}
 
 		public PortalEnumerationTypes()

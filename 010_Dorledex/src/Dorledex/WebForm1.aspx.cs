@@ -55,7 +55,7 @@ namespace Dorledex
 			if(sessionKeepWindow != null && sessionKeepWindow.Trim().Length > 0)
 				keepWindow = sessionKeepWindow;
 
-			if((keepWindow != null && keepWindow.Length > 0 && keepWindow.Trim() == "1") || PortalSecurity.UserApplicationScheme.Equals(UserApplicationSchemeEnum.ToSaveCRMWindow))
+			if((keepWindow != null && keepWindow.Length > 0 && keepWindow.Trim() == "1") || PortalSecurity.UserApplicationScheme.Equals((int)UserApplicationSchemeEnum.ToSaveCRMWindow))
 			{
 				Session["KeepWindow"] = "1";
 				Response.Redirect(url);

@@ -10,6 +10,7 @@ using ASPNetPortal;
 using Ixleria.Torlafen.Contacts.PublicEntities;
 
 using Ixleria.Torlafen.Contacts.Services;
+using Search = Ixleria.Torlafen.Contacts.PublicEntities.Search;
 
 namespace WebService
 {

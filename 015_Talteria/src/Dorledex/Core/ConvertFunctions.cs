@@ -14,5 +14,16 @@ namespace Dorledex.Core
 		{
 			return value != null && value.Length == 16;
 		}
+
+		public static bool IsConvertibleToGuid(string value)
+		{
+			return ASPNetPortal.Functions.IsConvertibleToGuid(value);
+		}
+
+		public static bool IsConvertibleToInt16(string value)
+		{
+			short result;
+			return short.TryParse(value, out result);
+		}
 	}
 }

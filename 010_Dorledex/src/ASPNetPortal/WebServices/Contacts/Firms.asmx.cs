@@ -6,6 +6,7 @@ using System.Text;
 
 using Ixleria.Torlafen.Contacts.PublicEntities;
 using Ixleria.Torlafen.Contacts.Services;
+using Search = Ixleria.Torlafen.Contacts.PublicEntities.Search;
 
 using Dorledex.Core;
 
@@ -239,7 +240,7 @@ namespace ASPNetPortal.WebServices.Contacts
 					}
 					else
 					{
-						firmAddress = new UpdatedAddress( firm.Id_OfficeAddress, firmAddressZIP, firmAddressCity, firmAddressCountry, firmZIPCountryId, firmAddressNote, firmAddressStreet );
+						firmAddress = new UpdatedAddress( (Guid)firm.Id_OfficeAddress, firmAddressZIP, firmAddressCity, firmAddressCountry, firmZIPCountryId, firmAddressNote, firmAddressStreet );
 						if ( Ixleria.Torlafen.Contacts.Functions.IsAddressEmpty( firmAddress ) )
 							firmAddress = null;
 					}
@@ -253,7 +254,7 @@ namespace ASPNetPortal.WebServices.Contacts
 						}
 						else
 						{
-							homeAddress = new UpdatedAddress( firm.Id_ResidencyAddress, firmAddressZIP, firmAddressCity, firmAddressCountry, firmZIPCountryId, firmAddressNote, firmAddressStreet );
+							homeAddress = new UpdatedAddress( (Guid)firm.Id_ResidencyAddress, firmAddressZIP, firmAddressCity, firmAddressCountry, firmZIPCountryId, firmAddressNote, firmAddressStreet );
 							if ( Ixleria.Torlafen.Contacts.Functions.IsAddressEmpty( homeAddress ) )
 								homeAddress = null;
 						}
@@ -266,7 +267,7 @@ namespace ASPNetPortal.WebServices.Contacts
 					}
 					else
 					{
-						homeAddress = new UpdatedAddress( firm.Id_ResidencyAddress, homeAddressZIP, homeAddressCity, homeAddressCountry, homeZIPCountryId, homeAddressNote, homeAddressStreet );
+						homeAddress = new UpdatedAddress( (Guid)firm.Id_ResidencyAddress, homeAddressZIP, homeAddressCity, homeAddressCountry, homeZIPCountryId, homeAddressNote, homeAddressStreet );
 					if ( Ixleria.Torlafen.Contacts.Functions.IsAddressEmpty( homeAddress ) )
 						homeAddress = null;
 					}

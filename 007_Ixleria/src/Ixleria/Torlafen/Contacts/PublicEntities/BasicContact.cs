@@ -27,7 +27,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 		protected IWWW primaryURL;
 		protected int territoryId;
 		protected string ownerName;
-		protected NullableDateTime createdDate;
+		protected DateTime createdDate;
 		protected string modifiedBy;
 		protected NullableDateTime modifiedDate;
 
@@ -38,7 +38,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 			this.isNoteVisible = true;
 			this.isActive = true;
 			this.territoryId = -1;
-			this.createdDate = NullableDateTime.Null;
+			this.createdDate = DateTime.MinValue;
 			this.modifiedDate = NullableDateTime.Null;
 		}
 
@@ -61,7 +61,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 			this.primaryURL = ToText(Field(row, "WWW")) == null ? null : new WWW(ToText(Field(row, "WWW")));
 			if (Field(row, "id_Territory") != null) this.territoryId = Convert.ToInt32(Field(row, "id_Territory"));
 			this.ownerName = ToText(Field(row, "OwnerName"));
-			if (Field(row, "CreatedDate") != null) this.createdDate = new NullableDateTime(Convert.ToDateTime(Field(row, "CreatedDate")));
+			if (Field(row, "CreatedDate") != null) this.createdDate = Convert.ToDateTime(Field(row, "CreatedDate"));
 			this.modifiedBy = ToText(Field(row, "ModifiedBy"));
 			if (Field(row, "ModifiedDate") != null) this.modifiedDate = new NullableDateTime(Convert.ToDateTime(Field(row, "ModifiedDate")));
 		}
@@ -186,7 +186,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 			get { return ownerName; }
 		}
 
-		public NullableDateTime CreatedDate
+		public DateTime CreatedDate
 		{
 			get { return createdDate; }
 		}

@@ -33,6 +33,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 		protected IBankAccount bankAccount;
 		protected IUserDefinedField[] udfs = new IUserDefinedField[0];
 		protected int importedId;
+		protected Territory territory;
 
 		protected Contact()
 			: base()
@@ -46,6 +47,13 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 			if (Field(row, "ImportedId") != null) this.importedId = Convert.ToInt32(Field(row, "ImportedId"));
 			DataRow hqRow = SingleRow(contactDataSet.Tables[PrimaryHQDataTableName]);
 			if (hqRow != null) this.primaryHQ = CreateBasicHQ(hqRow);
+			if (Field(row, "TerritoryName") != null) this.territory = new Territory(this.territoryId, ToText(Field(row, "TerritoryName")));
+		}
+
+		/// <summary>The sales territory of the contact; null when it has none.</summary>
+		public Territory Territory
+		{
+			get { return territory; }
 		}
 
 		protected static DataRow SingleRow(DataTable table)

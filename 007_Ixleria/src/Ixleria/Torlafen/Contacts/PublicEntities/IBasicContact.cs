@@ -23,7 +23,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 		IWWW WWW { get; }
 		int TerritoryId { get; set; }
 		string OwnerName { get; }
-		NullableDateTime CreatedDate { get; }
+		DateTime CreatedDate { get; }
 		string ModifiedBy { get; }
 		NullableDateTime ModifiedDate { get; }
 	}

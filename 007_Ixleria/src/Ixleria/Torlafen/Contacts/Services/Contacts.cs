@@ -46,6 +46,15 @@ namespace Ixleria.Torlafen.Contacts.Services
 			return GetContactById(idContact) as IFirm;
 		}
 
+		/// <summary>
+		/// The firm or centre with its details; with onlyUndeleted a deleted one gives null.
+		/// </summary>
+		public static IHeadQuarters GetFirmById(Guid idContact, bool onlyUndeleted)
+		{
+			IHeadQuarters hq = GetHeadquartersById(idContact);
+			return hq != null && onlyUndeleted && hq.IsDeleted ? null : hq;
+		}
+
 		public static IHeadQuarters GetHeadquartersById(Guid idContact)
 		{
 			return GetContactById(idContact) as IHeadQuarters;
@@ -504,6 +513,39 @@ namespace Ixleria.Torlafen.Contacts.Services
 			ContactsDB db = new ContactsDB();
 			foreach (IBasicHeadQuarters hq in hqs)
 				db.CreateSubordPersonRelationship(person.Id_Contact, hq.Id_Contact);
+		}
+
+		/// <summary>
+		/// Unlinks the persons from the firm (centre). A person whose primary firm it is stays
+		/// linked unless removePrimaryHQ, which also clears that primary firm; false when any stayed.
+		/// </summary>
+		public static bool RemovePersonsFromHQ(IBasicPerson[] persons, IBasicHeadQuarters hq, bool removePrimaryHQ)
+		{
+			ContactsDB db = new ContactsDB();
+			bool allRemoved = true;
+			foreach (IBasicPerson person in persons)
+			{
+				bool isPrimary = person.Id_PrimaryHQ != null && !person.Id_PrimaryHQ.IsNull && person.Id_PrimaryHQ.ToGuid() == hq.Id_Contact;
+				if (isPrimary && !removePrimaryHQ)
+				{
+					allRemoved = false;
+					continue;
+				}
+				if (isPrimary)
+					db.SetPrimaryHQForContact(person.Id_Contact, NullableGuid.Null);
+				db.DeleteSubordPersonRelationship(person.Id_Contact, hq.Id_Contact);
+			}
+			return allRemoved;
+		}
+
+		/// <summary>
+		/// Unlinks the firms (centres) from the firm above them: they lose their primary firm.
+		/// </summary>
+		public static void RemoveHQsFromFirm(IBasicHeadQuarters[] hqs)
+		{
+			ContactsDB db = new ContactsDB();
+			foreach (IBasicHeadQuarters hq in hqs)
+				db.SetPrimaryHQForContact(hq.Id_Contact, NullableGuid.Null);
 		}
 
 		/// <summary>

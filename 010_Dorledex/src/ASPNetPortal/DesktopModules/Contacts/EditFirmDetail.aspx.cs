@@ -1,0 +1,24 @@
+using System;
+using System.Collections;
+using Talteria.CRM.Contacts.Business;
+
+namespace ASPNetPortal.DesktopModules.Contacts
+{
+	/// <summary>
+	/// Page to create or edit a firm or centre (the wizard's first step). Only the ways to reach it
+	/// are here so far: its form, EditFirmDetailControl, is still missing.
+	/// </summary>
+	public class EditFirmDetail : ASPNetPortal.Portal
+	{
+		public static void Redirect(PortalModuleControl control, Hashtable parameters)
+		{
+			control.Redirect(typeof(EditFirmDetail), parameters);
+		}
+
+		/// <summary>A new contact of the kind given, under the primary headquarters idPrimaryHQ.</summary>
+		public static void Redirect(ContactType contactType, Guid idPrimaryHQ, string goBackUrl)
+		{
+			Portal.Redirect(typeof(EditFirmDetail), "ContactType", contactType.Value.ToString(), "IdPrimaryHQ", idPrimaryHQ.ToString(), "Wizzard", "true", "GoBackUrl", goBackUrl);
+		}
+	}
+}

@@ -1,0 +1,13 @@
+// The SEP user of an outside (bug-tracking) system, and namespaces that files of 024 name in
+// their usings but take no type from.
+namespace Dorledex.SepNg2
+{
+	using Ojb.Net.Framework.Po;
+
+	public interface ISepUzivatelbt : IPersistable, IEditable, ICreatable, IDeletable
+	{
+	}
+}
+namespace Dorledex.Core.Entities { }
+namespace Ixleria.Torlafen.Contacts.Register.Entities { }
+namespace ObjectsGalaxy.Utils.Exchange.Xml { }
