@@ -284,3 +284,24 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Features of this installation (Id_Feature = the FeatureType number) and their parameters.
+CREATE TABLE Features (
+	Id_Feature INT PRIMARY KEY,
+	IsEnabled BOOLEAN NOT NULL DEFAULT 0
+);
+CREATE TABLE FeatureParameters (
+	Id_Feature INT NOT NULL,
+	Name VARCHAR(100) NOT NULL,
+	Value VARCHAR(255) NULL,
+	TinyInt1 TINYINT NULL,
+	PRIMARY KEY (Id_Feature, Name)
+);
+
+DELIMITER //
+CREATE PROCEDURE proc_CORE_GetFeature(Id_Feature INT)
+BEGIN
+	SELECT f.IsEnabled FROM Features f WHERE f.Id_Feature = Id_Feature;
+	SELECT p.Name, p.Value, p.TinyInt1 FROM FeatureParameters p WHERE p.Id_Feature = Id_Feature;
+END //
+DELIMITER ;
