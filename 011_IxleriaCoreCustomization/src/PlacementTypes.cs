@@ -1,4 +1,4 @@
-namespace Ixleria.Core.Customization
+namespace Ixleria.Core.Customization.UserFields
 {
 	/// <summary>
 	/// Where a group of user fields is placed on an entity's page (sent as @PlacementType); None

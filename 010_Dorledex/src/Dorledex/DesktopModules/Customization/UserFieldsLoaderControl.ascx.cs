@@ -584,12 +584,12 @@ namespace Dorledex.DesktopModules.Customization
       {
         int id = int.Parse(ufSplit[0]);
         
-        retVal = retVal + Pharma.Services.ResourceServices.DBGetResourceNameById(id);
+        retVal = retVal + global::Pharma.Services.ResourceServices.DBGetResourceNameById(id);
       }
       if (ufSplit.Length > 1 && ufSplit[1] != string.Empty)
       {
         int id = int.Parse(ufSplit[1]);
-        string resource = Pharma.Services.ResourceServices.DBGetSubResourceNameById(id);
+        string resource = global::Pharma.Services.ResourceServices.DBGetSubResourceNameById(id);
 
         if (resource != string.Empty)
           retVal = retVal + ", " + resource;
