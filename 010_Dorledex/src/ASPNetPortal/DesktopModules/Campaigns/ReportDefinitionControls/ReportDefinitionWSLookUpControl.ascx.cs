@@ -85,7 +85,7 @@ namespace ASPNetPortal.DesktopModules.Campaigns.ReportDefinitionControls
                         {
                             Guid pid = new Guid(s);
                             IBasicPerson person = null;
-                            person = Contacts.GetBasicPersonById(pid);
+                            person = Ixleria.Torlafen.Contacts.Services.Contacts.GetBasicPersonById(pid);
                             // If no person is found, the lookup text keeps its previous value.
                             if (person != null)
                                 WebServiceLookupPersons.Text = person.Name;

@@ -83,7 +83,7 @@ namespace ASPNetPortal.DesktopModules.Campaigns.ReportDefinitionControls
                         {
                             Guid pid = new Guid(s);
                             IBasicFirm person = null;
-                            person = Contacts.GetBasicFirmByPrimaryKey(pid);
+                            person = Ixleria.Torlafen.Contacts.Services.Contacts.GetBasicFirmByPrimaryKey(pid);
                             if (person != null)
                                 WebServiceLookupFirms.Text = person.Name;
                         }

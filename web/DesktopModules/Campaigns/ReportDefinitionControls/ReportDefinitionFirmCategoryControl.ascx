@@ -1,0 +1,3 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="ASPNetPortal.DesktopModules.Campaigns.ReportDefinitionControls.ReportDefinitionFirmCategoryControl" %>
+<asp:Label id="LabelCaption" runat="server" CssClass="UDFlabel" />
+<asp:ListBox id="ListBoxValue" runat="server" SelectionMode="Multiple" Rows="4" CssClass="NormalTextBox" />

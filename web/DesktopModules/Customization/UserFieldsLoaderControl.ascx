@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="Dorledex.DesktopModules.Customization.UserFieldsLoaderControl" %>
+<div id="MainUDFDIV" runat="server"></div>
