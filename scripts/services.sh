@@ -55,6 +55,11 @@ start() {
         [ -e "$f" ] || continue
         mariadb --no-defaults --default-character-set=utf8mb4 -S "$SOCK" -uroot crm < "$f" || { echo "loading $f failed" >&2; exit 1; }
     done
+    # the register plugin stand-in (stubs/Registers), stored where the portal loads it from (db/15-registers.sql)
+    REG="$ROOT/stubs/Registers/bin/Debug/net48"
+    if [ -f "$REG/Registers.dll" ] && [ -f "$REG/Registers.pdb" ]; then
+        mariadb --no-defaults -S "$SOCK" -uroot crm -e "INSERT INTO REG_Assembly (AssemblyId, Content) VALUES ('Registers.dll', 0x$(od -An -v -tx1 "$REG/Registers.dll" | tr -d ' \n')), ('Registers.pdb', 0x$(od -An -v -tx1 "$REG/Registers.pdb" | tr -d ' \n'))"
+    fi
     EXE="$ROOT/stubs/SqlServer/bin/SqlServer.exe"
     [ -f "$EXE" ] || { echo "$EXE is missing: build stubs/SqlServer/SqlServer.csproj first" >&2; exit 1; }
     nohup mono "$EXE" > "$RUN/sqlserver.log" 2>&1 &

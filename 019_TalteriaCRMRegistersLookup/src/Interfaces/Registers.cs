@@ -8,6 +8,10 @@ namespace Talteria.CRM.Registers.Interfaces
 	/// </summary>
 	public interface IMapRegister
 	{
+		/// <summary>
+		/// Address of the map page that shows the address.
+		/// </summary>
+		string GetMapUrl(string street, string city, string countryName, string countryISO3);
 	}
 
 	/// <summary>
