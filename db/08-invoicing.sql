@@ -500,3 +500,112 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Firm detail tabs of invoicing (ABRA invoices and invoicing requests, Money S3 courses, price
+-- offers).
+-- ABRA's firms and invoices as the ABRA link keeps them; a CRM firm is the ABRA firm of its
+-- ImportedId. The ABRA procedures take their filter as SQL text (@Condition: "WHERE
+-- Contact.ImportedID = n AND Contact.Type = t [AND Datuct >= {d '...'}]").
+CREATE TABLE ABRA_Contact (
+	ImportedID INT NOT NULL,
+	Type INT NOT NULL,
+	Name VARCHAR(100) NOT NULL,
+	PRIMARY KEY (ImportedID, Type)
+);
+
+CREATE TABLE ABRA_Invoice (
+	Id INT AUTO_INCREMENT PRIMARY KEY,
+	ImportedID INT NOT NULL,
+	Type INT NOT NULL,
+	Incoming BOOLEAN NOT NULL,
+	Number VARCHAR(50) NOT NULL,
+	Text VARCHAR(1000) NULL,
+	Datuct DATETIME(3) NOT NULL,
+	DZO_Date DATETIME(3) NOT NULL,
+	Amount DECIMAL(19,4) NOT NULL,
+	Center VARCHAR(50) NULL,
+	IsPaid BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE TABLE ABRA_InvoicingStatus (StatusID INT PRIMARY KEY, StatusName VARCHAR(50) NOT NULL);
+INSERT INTO ABRA_InvoicingStatus VALUES (1, 'Nová'), (2, 'Vystavená'), (3, 'Zrušená');
+
+CREATE TABLE ABRA_Invoicing (
+	Id INT AUTO_INCREMENT PRIMARY KEY,
+	CXIdHq UUID NOT NULL,
+	CXUserId INT NULL,
+	CXContactPersonId UUID NULL,
+	ProjectID INT NULL,
+	DateFrom DATETIME(3) NULL,
+	DateTo DATETIME(3) NULL,
+	Cycle INT NULL,
+	Active BOOLEAN NOT NULL DEFAULT 1,
+	Text VARCHAR(1000) NULL,
+	NumberOfOrder VARCHAR(50) NULL,
+	TotalPrice DOUBLE NULL,
+	Currency VARCHAR(10) NULL,
+	DateOfSending DATETIME(3) NULL,
+	IDFromAbra VARCHAR(50) NULL,
+	IsPeriodicalInvoicingActive BOOLEAN NOT NULL DEFAULT 0,
+	InvoicingTypeID INT NULL,
+	AuthorizedPersonID INT NULL,
+	StatusID INT NULL,
+	KEY (CXIdHq)
+);
+
+-- Price offers made to customers
+CREATE TABLE PRICELIST_Offer (
+	Id INT AUTO_INCREMENT PRIMARY KEY,
+	IdCustomer UUID NOT NULL,
+	Number VARCHAR(50) NOT NULL,
+	Name VARCHAR(200) NULL,
+	DateOfOffer DATETIME(3) NOT NULL,
+	Price DECIMAL(19,4) NOT NULL,
+	KEY (IdCustomer)
+);
+
+DELIMITER //
+
+CREATE PROCEDURE proc_ABRA_GetInvoicesByCondition(Incoming BOOLEAN, `Condition` VARCHAR(4000))
+BEGIN
+	SET @sql = CONCAT('SELECT i.Number, Contact.Name, i.Text, i.Datuct AS InvoiceDate, i.DZO_Date, i.Amount, i.Center, i.IsPaid ',
+		'FROM ABRA_Invoice i JOIN ABRA_Contact Contact ON Contact.ImportedID = i.ImportedID AND Contact.Type = i.Type ',
+		`Condition`, ' AND i.Incoming = ', Incoming, ' ORDER BY i.Datuct');
+	PREPARE stmt FROM @sql;
+	EXECUTE stmt;
+	DEALLOCATE PREPARE stmt;
+END //
+
+CREATE PROCEDURE proc_ABRA_GetSentInvoices(`Condition` VARCHAR(4000))
+BEGIN
+	CALL proc_ABRA_GetInvoicesByCondition(0, `Condition`);
+END //
+
+CREATE PROCEDURE proc_ABRA_GetIncommingInvoices(`Condition` VARCHAR(4000))
+BEGIN
+	CALL proc_ABRA_GetInvoicesByCondition(1, `Condition`);
+END //
+
+CREATE PROCEDURE proc_ABRA_GetInvoicingByFirm(IdFirm UUID, Active BOOLEAN)
+BEGIN
+	SELECT i.*, c.ImportedId AS Contact, s.StatusName
+	FROM ABRA_Invoicing i JOIN Contact c ON c.id_Contact = i.CXIdHq
+		LEFT JOIN ABRA_InvoicingStatus s ON s.StatusID = i.StatusID
+	WHERE i.CXIdHq = IdFirm AND i.Active = Active ORDER BY i.Id DESC;
+END //
+
+-- The courses a firm ordered: items of its orders (the SIS import stores course orders so)
+CREATE PROCEDURE proc_INV_GetCoursesForFirm(id_Contact UUID)
+BEGIN
+	SELECT oi.id_OrderItem, oi.Description, o.Number, o.CreatedDateInMoney, oi.Amount
+	FROM INV_Order o JOIN INV_OrderItem oi ON oi.id_Order = o.id_Order
+	WHERE o.id_Contact = id_Contact AND o.IsIncoming = 0 ORDER BY o.CreatedDateInMoney DESC;
+END //
+
+CREATE PROCEDURE proc_PRICELIST_GetOffersForCustomer(IdCustomer UUID)
+BEGIN
+	SELECT o.Id, o.Number, o.Name, o.DateOfOffer, o.Price FROM PRICELIST_Offer o
+	WHERE o.IdCustomer = IdCustomer ORDER BY o.DateOfOffer DESC;
+END //
+
+DELIMITER ;
