@@ -26,7 +26,7 @@ namespace Dorledex.DesktopModules.Accounting
 			IContact contact = Contact;
 			if (contact != null)
 			{
-				BasicContacts.Type type = contact is ICenter ? BasicContacts.Type.Center : BasicContacts.Type.Firm;
+				BasicContacts.Type type = contact is IFirm ? BasicContacts.Type.Firm : BasicContacts.Type.Center;
 				if (Incoming)
 					invoices = InvoiceServices.GetIncommingInvoicesForFirm(contact.ImportedId, SearchFrom, SearchTo, type);
 				else
