@@ -1,13 +1,10 @@
 namespace Ixleria.Torlafen.Contacts.Business
 {
 	/// <summary>
-	/// Rules common to all contacts.
+	/// Kinds of contact as numbers (the values of Contact.ContactTypes).
 	/// </summary>
 	public class BasicContacts
 	{
-		/// <summary>
-		/// Kind of a contact, as stored in the ContactType (and accounting Contact.Type) column.
-		/// </summary>
 		public enum Type
 		{
 			Firm = 0,
