@@ -430,3 +430,68 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Firm detail (ShowFirmDetail.aspx): the customer's own tabs, the ABRA invoice totals of the
+-- firm, its software products; a firm to open.
+CREATE TABLE CustomTab (
+	Name VARCHAR(50) PRIMARY KEY,
+	Text VARCHAR(100) NOT NULL,
+	ToolTip VARCHAR(200),
+	Width INT NOT NULL DEFAULT 100,
+	URL VARCHAR(500) NOT NULL,
+	BindImmediately BOOLEAN NOT NULL DEFAULT 0,
+	TabOrder INT NOT NULL DEFAULT 0
+);
+CREATE TABLE SW_Lookup (
+	Kind VARCHAR(20) NOT NULL,
+	Id INT NOT NULL,
+	Name VARCHAR(100) NOT NULL,
+	PRIMARY KEY (Kind, Id)
+);
+CREATE TABLE SW_Product (
+	Id_Product INT AUTO_INCREMENT PRIMARY KEY,
+	Id_ProductLine INT NOT NULL, Id_ProductName INT NOT NULL, Id_LicenseType INT NOT NULL,
+	Id_ProductMaintainance INT NOT NULL, Id_ProductSupport INT NOT NULL,
+	NumberOfLicence INT NOT NULL DEFAULT 1, Version VARCHAR(50),
+	MaintainanceExpiration DATETIME(3), AuthorizationNumber VARCHAR(100), AuthorizationNumberExpiration DATETIME(3),
+	SupportExpiration DATETIME(3), LoginName VARCHAR(100), Password VARCHAR(100), ContactInternalID VARCHAR(100),
+	OperationSystemId INT, NumberOfCPU INT, ProductLineSubCategories VARCHAR(500)
+);
+CREATE TABLE SW_ContactForProduct (
+	Id_Product INT NOT NULL,
+	Id_Contact UUID NOT NULL,
+	PRIMARY KEY (Id_Product, Id_Contact)
+);
+INSERT INTO Contact (id_Contact, ContactType, Name, BusinessName, ICO, Phone, Email, Category, Street, ZIPCode, City, IsNoteVisible, Note, OwnerName, CreatedDate)
+	VALUES ('3b0c5e7a-0000-4000-8000-000000000001', 0, 'Pekárna Novák s.r.o.', 'Pekárna Novák s.r.o.', '12345678', '+420 222 333 444',
+		'info@pekarna-novak.example', 'A', 'Dlouhá 12', '110 00', 'Praha', 1, 'Dodává pečivo do kantýny.', 'Administrator', NOW(3));
+DELIMITER //
+CREATE PROCEDURE GetCustomTabs()
+BEGIN
+	SELECT Name, Text, ToolTip, Width, URL, BindImmediately FROM CustomTab ORDER BY TabOrder, Name;
+END //
+
+-- The firm's invoices sent from ABRA (its ABRA firm is its ImportedId): this year's and all.
+CREATE PROCEDURE proc_ABRA_GetInvoiceSumTotal(id_contact UUID)
+BEGIN
+	SELECT IFNULL(SUM(CASE WHEN YEAR(i.Datuct) = YEAR(NOW()) THEN i.Amount END), 0) AS SumYearTotal, IFNULL(SUM(i.Amount), 0) AS SumTotal
+	FROM Contact c JOIN ABRA_Invoice i ON i.ImportedID = c.ImportedId AND i.Type = c.ContactType
+	WHERE c.id_Contact = id_contact AND i.Incoming = 0;
+END //
+
+-- Products of a contact (its own or linked to it), of a person, or one product.
+CREATE PROCEDURE proc_SW_GetProducts(Id_Contact UUID, Id_Person UUID, Id_Product INT)
+BEGIN
+	SELECT p.*, pl.Name AS ProductLine, pm.Name AS ProductMaintainance, pn.Name AS ProductName, ps.Name AS ProductSupport, lt.Name AS ProductLicenseType
+	FROM SW_Product p
+		LEFT JOIN SW_Lookup pl ON pl.Kind = 'ProductLine' AND pl.Id = p.Id_ProductLine
+		LEFT JOIN SW_Lookup pm ON pm.Kind = 'Maintainance' AND pm.Id = p.Id_ProductMaintainance
+		LEFT JOIN SW_Lookup pn ON pn.Kind = 'ProductName' AND pn.Id = p.Id_ProductName
+		LEFT JOIN SW_Lookup ps ON ps.Kind = 'Support' AND ps.Id = p.Id_ProductSupport
+		LEFT JOIN SW_Lookup lt ON lt.Kind = 'LicenseType' AND lt.Id = p.Id_LicenseType
+	WHERE (Id_Product IS NULL OR p.Id_Product = Id_Product)
+		AND (Id_Contact IS NULL OR p.Id_Product IN (SELECT cp.Id_Product FROM SW_ContactForProduct cp WHERE cp.Id_Contact = Id_Contact))
+		AND (Id_Person IS NULL OR p.Id_Product IN (SELECT cp.Id_Product FROM SW_ContactForProduct cp WHERE cp.Id_Contact = Id_Person))
+	ORDER BY pl.Name, pn.Name;
+END //
+DELIMITER ;

@@ -13,7 +13,7 @@ namespace Tests
 			this.sites = sites;
 		}
 
-		[Fact(Skip = "Default.aspx waits for Dorledex.WebForm1, whose fields FirmDetail and FirmsWithDetail belong to the contacts area")]
+		[Fact]
 		public void StartedAsAUserStartsItThePortalShowsTheLicenceMessage()
 		{
 			Assert.Equal(401, sites.Plain.Get("/", null).Status);
@@ -42,11 +42,27 @@ namespace Tests
 			Assert.Contains("Přístup odmítnut", page.Body);
 		}
 
-		[Fact(Skip = "Default.aspx waits for Dorledex.WebForm1, whose fields FirmDetail and FirmsWithDetail belong to the contacts area")]
+		// The seeded firm of db/03-contacts.sql.
+		private const string Firm = "3b0c5e7a-0000-4000-8000-000000000001";
+
+		// Area 02 job 1: without a home page of their own the user gets the CRM at the last contact.
+		[Fact]
 		public void TheDefaultPageOpensTheStartPage()
 		{
+			sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + Firm + "&tabid=2", "admin");
 			WebSite.Page page = sites.Licensed.Get("/Default.aspx", "admin");
-			Assert.Contains("window.open( '" + sites.Licensed.Root + "/ShowTabs.aspx?tabId=-1'", page.Body);
+			Assert.Contains("window.open( '" + sites.Licensed.Root + "/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + Firm + "&tabId=2", page.Body);
+		}
+
+		// Area 03 job 1: the firm detail page shows the firm.
+		[Fact]
+		public void TheFirmDetailShowsTheFirm()
+		{
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + Firm + "&tabid=2", "admin");
+			Assert.Equal(200, page.Status);
+			string body = System.Net.WebUtility.HtmlDecode(page.Body);
+			Assert.Contains("Pekárna Novák s.r.o.", body);
+			Assert.Contains("Dodává pečivo do kantýny.", body);
 		}
 	}
 }

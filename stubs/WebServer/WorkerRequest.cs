@@ -91,6 +91,9 @@ namespace WebServer
 		{
 			this.exchange = exchange;
 			data = exchange.Read();
+			// a folder is served by its default page, as xsp4 does
+			if (data.Path.EndsWith("/") && File.Exists(MapPath(GetUriPath() + "Default.aspx")))
+				data.Path += "Default.aspx";
 		}
 
 		public override string GetUriPath() { return HttpUtility.UrlDecode(data.Path); }

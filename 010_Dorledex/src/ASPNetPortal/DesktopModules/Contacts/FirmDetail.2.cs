@@ -15,6 +15,10 @@ namespace ASPNetPortal.DesktopModules.Contacts
 			if (Request["Id_Contact"] != null && ASPNetPortal.Functions.IsConvertibleToGuid(Request["Id_Contact"]))
 				Id_Contact = new Guid(Request["Id_Contact"]);
 
+			foreach (Microsoft.Web.UI.WebControls.TabItem item in TabStrip_Detail.Items)
+				if (item.ID == "TabSubs")
+					TabSubs = (Microsoft.Web.UI.WebControls.Tab)item;
+
 			this.Load += new EventHandler(this.Page_Load);
 			foreach (Button button in new Button[] { ButtonShowTabs_4, ButtonShowTabs_7, ButtonShowTabs_8, ButtonShowTabs_9, ButtonShowTabs_10, ButtonShowTabs_11, ButtonShowTabs_12, ButtonShowTabs_13, ButtonShowTabs_14, ButtonShowTabs_15, ButtonShowTabs_23 })
 				button.Click += new EventHandler(this.ButtonShowTabs_Click);

@@ -355,9 +355,8 @@ namespace ASPNetPortal.DesktopModules.Contacts
             if (isBillListAllowed)
             {
                 BillList.IdFirm = id_Contact;
-                // contact is dereferenced here before the null and reload checks below. With the
-                // Stock subsystem licensed, contact must already be set at this point.
-                if (contact.Persons.Length > 0)
+                // The contact is loaded only below, so the firm's persons are read here.
+                if (ContactServices.GetHeadquartersById(id_Contact).Persons.Length > 0)
                     BillList.FirmHasPerson = true;
                 else
                     BillList.FirmHasPerson = false;
@@ -981,13 +980,12 @@ namespace ASPNetPortal.DesktopModules.Contacts
             if (!CrmLicense.CustomizationLevel2.Contains(CrmLicense.EnumCustomizationLevel2.SIS))
             {
                 CoursesList.Visible = false;
-                tabsToRemove.Add("MpCourses");
+                pageViewsToRemove.Add("MpCourses");
             }
             if (!CrmLicense.CustomizationLevel2.Contains(CrmLicense.EnumCustomizationLevel2.SIS))
             {
                 CoursesList.Visible = false;
                 tabsToRemove.Add("TabSISCourses");
-                pageViewsToRemove.Add("MpCampaings");
             }
             if (!isContractsAllowed)
             {

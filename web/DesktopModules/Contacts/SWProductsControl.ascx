@@ -1,0 +1,6 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="Dorledex.DesktopModules.Contacts.SWProductsControl" %>
+<asp:Repeater id="RepeaterProducts" runat="server">
+	<HeaderTemplate><table class="Normal" width="100%"><tr><th><%# _["CONTACTS_SWProducts_ProductLine"] %></th><th><%# _["CONTACTS_SWProducts_ProductName"] %></th><th><%# _["CONTACTS_SWProducts_Version"] %></th><th><%# _["CONTACTS_SWProducts_NumberOfLicence"] %></th><th><%# _["CONTACTS_SWProducts_MaintainanceExpiration"] %></th><th><%# _["CONTACTS_SWProducts_SupportExpiration"] %></th></tr></HeaderTemplate>
+	<ItemTemplate><tr><td><%# ((Ixleria.Torlafen.Contacts.PublicEntities.SwProduct)Container.DataItem).ProductLine %></td><td><%# ((Ixleria.Torlafen.Contacts.PublicEntities.SwProduct)Container.DataItem).ProductName %></td><td><%# ((Ixleria.Torlafen.Contacts.PublicEntities.SwProduct)Container.DataItem).Version %></td><td><%# ((Ixleria.Torlafen.Contacts.PublicEntities.SwProduct)Container.DataItem).NumberOfLicence %></td><td><%# ((Ixleria.Torlafen.Contacts.PublicEntities.SwProduct)Container.DataItem).MaintainanceExpiration.ToDateString() %></td><td><%# ((Ixleria.Torlafen.Contacts.PublicEntities.SwProduct)Container.DataItem).SupportExpiration.ToDateString() %></td></tr></ItemTemplate>
+	<FooterTemplate></table></FooterTemplate>
+</asp:Repeater>
