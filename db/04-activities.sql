@@ -227,3 +227,97 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Firm/person detail tabs: the activities of a customer and of a person, the business
+-- opportunities of a customer and its contracts (ActivitiesForCustomer/ForPerson,
+-- BusinessOpportunityCustomerList, BusinessOpportunityContractControl).
+CREATE TABLE ACT_BusinessOpportunityPhase (
+	id_BusinessOpportunityPhase INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(256) NOT NULL,
+	PhaseOrder SMALLINT NOT NULL DEFAULT 0,
+	AverageDuration SMALLINT NULL,
+	MaximumDuration SMALLINT NULL,
+	State INT NOT NULL DEFAULT 1,
+	QuotaFactor DOUBLE NOT NULL DEFAULT 0,
+	SuccessProbability TINYINT UNSIGNED NOT NULL DEFAULT 0,
+	IsActive BOOLEAN NOT NULL DEFAULT 1,
+	HighlightColor VARCHAR(50) NULL
+);
+
+CREATE TABLE ACT_BusinessOpportunity (
+	id_BusinessOpportunity INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(256) NOT NULL,
+	Description LONGTEXT NULL,
+	ExternalId UUID NULL,
+	CustomerId UUID NOT NULL,
+	ContactPersonId UUID NULL,
+	BusinessGoalId INT NULL,
+	BusinessOpportunityPhaseId INT NULL,
+	ExpectedReceipts DECIMAL(19,4) NOT NULL DEFAULT 0,
+	ExpectedCosts DECIMAL(19,4) NULL,
+	ExpectedContractDate DATETIME(3) NULL,
+	ExpectedLaunchDate DATETIME(3) NULL,
+	SuccessProbability TINYINT UNSIGNED NOT NULL DEFAULT 0,
+	BackPayInPercent INT NOT NULL DEFAULT 0,
+	Quality INT NULL,
+	CreatorId INT NULL,
+	CreatedDate DATETIME(3) NOT NULL,
+	IdModifiedBy INT NULL,
+	LastModificationDate DATETIME(3) NULL,
+	AccountManagerId INT NULL,
+	ProductId INT NULL,
+	BusinessAreaId INT NULL,
+	OpportunitySourceId INT NULL,
+	CancelationReasonId INT NULL,
+	CancelationReasonText LONGTEXT NULL,
+	IsContract BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE VIEW ACT_vBusinessOpportunity AS
+SELECT b.*, k.Name AS CustomerName, k.ContactType AS CustomerType, p.Name AS ContactPersonName,
+	a.Name AS AccountManagerName, c.Name AS CreatorName, m.Name AS ModifiedByName,
+	(SELECT MAX(x.StartDate) FROM ACT_Activity x WHERE x.BusinessOpportunityId = b.id_BusinessOpportunity) AS LastBOActivityDate
+FROM ACT_BusinessOpportunity b
+	LEFT JOIN Contact k ON k.id_Contact = b.CustomerId
+	LEFT JOIN Contact p ON p.id_Contact = b.ContactPersonId
+	LEFT JOIN Users a ON a.UserID = b.AccountManagerId
+	LEFT JOIN Users c ON c.UserID = b.CreatorId
+	LEFT JOIN Users m ON m.UserID = b.IdModifiedBy;
+
+DELIMITER //
+
+CREATE PROCEDURE proc_ACT_GetAllActivitiesForCustomer(IdCustomer UUID)
+BEGIN
+	SELECT * FROM ACT_vActivity WHERE CustomerId = IdCustomer ORDER BY IFNULL(StartDate, FinishDate) DESC, id_Activity DESC;
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllActivitiesForContactPerson(IdContactPerson UUID)
+BEGIN
+	SELECT * FROM ACT_vActivity WHERE ContactPersonId = IdContactPerson OR CustomerId = IdContactPerson
+	ORDER BY IFNULL(StartDate, FinishDate) DESC, id_Activity DESC;
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllBusinessOpportunityPhases()
+BEGIN
+	SELECT * FROM ACT_BusinessOpportunityPhase ORDER BY PhaseOrder;
+END //
+
+CREATE PROCEDURE proc_ACT_GetBusinessOpportunityByPrimaryKey(IdBusinessOpportunity INT)
+BEGIN
+	SELECT * FROM ACT_vBusinessOpportunity WHERE id_BusinessOpportunity = IdBusinessOpportunity;
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllBusinessOpportunitiesForCustomer(IdCustomer UUID)
+BEGIN
+	SELECT * FROM ACT_vBusinessOpportunity WHERE CustomerId = IdCustomer ORDER BY CreatedDate DESC;
+END //
+
+CREATE PROCEDURE proc_ACT_GetBusinessOpportunityContracts(IdCustomer UUID)
+BEGIN
+	SELECT * FROM ACT_vBusinessOpportunity WHERE CustomerId = IdCustomer AND IsContract = 1 ORDER BY Name;
+END //
+
+DELIMITER ;
+
+INSERT INTO ACT_BusinessOpportunityPhase (id_BusinessOpportunityPhase, Name, PhaseOrder, State, QuotaFactor, SuccessProbability, HighlightColor) VALUES
+	(1, 'Otevřená', 1, 1, 0.5, 20, NULL), (2, 'Vyhraná', 2, 2, 1, 100, 'LightGreen'), (3, 'Prohraná', 3, 3, 0, 0, 'LightGray');

@@ -349,3 +349,23 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Sales statistics of a contact (SalesStatistics tab of the firm detail): what was sold to the
+-- contact, per product.
+CREATE TABLE PHARMA_Sale (
+	id_Sale INT AUTO_INCREMENT PRIMARY KEY,
+	ContactId UUID NOT NULL,
+	ProductName VARCHAR(50) NOT NULL,
+	DistributorId VARCHAR(5) NULL,
+	SaleDate DATETIME(3) NOT NULL,
+	Count INT NOT NULL DEFAULT 0,
+	Total DECIMAL(19,4) NOT NULL DEFAULT 0
+);
+
+DELIMITER //
+CREATE PROCEDURE proc_PHARMA_GetSalesForContact(ContactId UUID)
+BEGIN
+	SELECT s.ProductName, SUM(s.Count) AS Count, SUM(s.Total) AS Total
+	FROM PHARMA_Sale s WHERE s.ContactId = ContactId GROUP BY s.ProductName ORDER BY s.ProductName;
+END //
+DELIMITER ;

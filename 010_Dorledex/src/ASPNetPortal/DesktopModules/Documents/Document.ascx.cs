@@ -16,7 +16,7 @@ namespace ASPNetPortal.DesktopModules.Documents
 	
 	public abstract class Document : PortalModuleControl
 	{
-    protected SuperListingControl myDataGrid;
+    protected Dorledex.Components.UserControls.SuperListingControl myDataGrid;
     protected ASPNetPortal.Components.WebControls.Panel FunctionPanel;
     public ImageButtonExtended Properties;
     public ImageButtonExtended Checkin;
@@ -82,6 +82,7 @@ namespace ASPNetPortal.DesktopModules.Documents
         object item = ViewState["ContactId"];
         return item == null ? (Guid)this.contactId : (Guid)item; 
       }
+      set { ViewState["ContactId"] = value; contactId = new NullableGuid(value); }
     }
 
     public virtual int documentTypeId
@@ -642,13 +643,13 @@ namespace ASPNetPortal.DesktopModules.Documents
       this.Mail.Click += new ImageClickEventHandler(this.Mail_Click);
       if(this.Notify != null) this.Notify.Click += new ImageClickEventHandler(this.Notify_Click);
       if(this.Copy != null) this.Copy.Click += new ImageClickEventHandler(this.Copy_Click);
-      myDataGrid.CustomSearch += new SuperListingControlCustomSearchEventHandler(this.DocumentSearch);
-      myDataGrid.ItemSelected += new SuperListingControlItemSelectionEventHandler(this.myDataGrid_Selected);
+      myDataGrid.CustomSearch += new ASPNetPortal.UserControls.SuperListingControlCustomSearchEventHandler(this.DocumentSearch);
+      myDataGrid.ItemSelected += new ASPNetPortal.UserControls.SuperListingControlItemSelectionEventHandler(this.myDataGrid_Selected);
       this.Edit.Click += new ImageClickEventHandler(this.Edit_Click);
       this.NewDoc.Click += new ImageClickEventHandler(this.NewDoc_Click);
       this.NewDocFromTemplate.Click += new ImageClickEventHandler(this.NewDocFromTemplate_Click);
-      this.myDataGrid.PropertyNotFound += new SuperListingControlPropertyNotFoundEventHandler(Control_PropertyNotFound);
-      this.myDataGrid.ItemDoubleClicked += new SuperListingControlItemEventHandler(this.myDataGrid_OnItemDoubleClicked);
+      this.myDataGrid.PropertyNotFound += new ASPNetPortal.UserControls.SuperListingControlPropertyNotFoundEventHandler(Control_PropertyNotFound);
+      this.myDataGrid.ItemDoubleClicked += new ASPNetPortal.UserControls.SuperListingControlItemEventHandler(this.myDataGrid_OnItemDoubleClicked);
     }
 	}
 }

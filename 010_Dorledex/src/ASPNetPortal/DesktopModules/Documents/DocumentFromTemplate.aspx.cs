@@ -1,0 +1,15 @@
+namespace ASPNetPortal.DesktopModules.Documents
+{
+	/// <summary>
+	/// Page creating a document from a document template, reached like the document editor.
+	/// </summary>
+	public class DocumentFromTemplate : ASPNetPortal.Portal
+	{
+		public static string moduleIdReq = "ModuleIdReq";
+
+		public static void CompleteRedirectWithItemId(PortalModuleControl control, int folderId, int projectId, int documentTypeId, int itemId)
+		{
+			EditDocs.CompleteRedirectWithItemId(control, folderId, projectId, documentTypeId, itemId, typeof(DocumentFromTemplate));
+		}
+	}
+}

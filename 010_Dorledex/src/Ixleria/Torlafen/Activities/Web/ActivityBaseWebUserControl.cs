@@ -1,0 +1,10 @@
+namespace Ixleria.Torlafen.Activities.Web
+{
+	/// <summary>
+	/// Base of the activity modules and controls (business opportunity lists, detail, open tasks):
+	/// a portal module, so that they redirect through the portal with their context.
+	/// </summary>
+	public abstract class ActivityBaseWebUserControl : ASPNetPortal.PortalModuleControl
+	{
+	}
+}
