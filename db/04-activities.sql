@@ -321,3 +321,79 @@ DELIMITER ;
 
 INSERT INTO ACT_BusinessOpportunityPhase (id_BusinessOpportunityPhase, Name, PhaseOrder, State, QuotaFactor, SuccessProbability, HighlightColor) VALUES
 	(1, 'Otevřená', 1, 1, 0.5, 20, NULL), (2, 'Vyhraná', 2, 2, 1, 100, 'LightGreen'), (3, 'Prohraná', 3, 3, 0, 0, 'LightGray');
+
+-- Business opportunity edit page, detail (delete, contact persons, activities).
+CREATE TABLE ACT_BusinessOpportunityContactPerson (
+	IdBusinessOpportunity INT NOT NULL,
+	IdContactPerson UUID NOT NULL,
+	PRIMARY KEY (IdBusinessOpportunity, IdContactPerson)
+);
+
+DELIMITER //
+
+CREATE PROCEDURE proc_ACT_InsertBusinessOpportunity(BackPayInPercent INT, ExternalId UUID, Name VARCHAR(256),
+	Description LONGTEXT, CustomerId UUID, BusinessGoalId INT, BusinessOpportunityPhaseId INT,
+	ExpectedReceipts DECIMAL(19,4), ExpectedCosts DECIMAL(19,4), ExpectedContractDate DATETIME(3),
+	ExpectedLaunchDate DATETIME(3), SuccessProbability TINYINT UNSIGNED, Quality INT, CreatorId INT,
+	AccountManagerId INT, OpportunitySourceId INT, ProductId INT, BusinessAreaId INT,
+	CancelationReasonId INT, CancelationReasonText LONGTEXT)
+BEGIN
+	INSERT INTO ACT_BusinessOpportunity (BackPayInPercent, ExternalId, Name, Description, CustomerId, BusinessGoalId,
+		BusinessOpportunityPhaseId, ExpectedReceipts, ExpectedCosts, ExpectedContractDate, ExpectedLaunchDate,
+		SuccessProbability, Quality, CreatorId, CreatedDate, AccountManagerId, OpportunitySourceId, ProductId,
+		BusinessAreaId, CancelationReasonId, CancelationReasonText)
+	VALUES (IFNULL(BackPayInPercent, 0), ExternalId, Name, Description, CustomerId, BusinessGoalId,
+		BusinessOpportunityPhaseId, IFNULL(ExpectedReceipts, 0), ExpectedCosts, ExpectedContractDate, ExpectedLaunchDate,
+		IFNULL(SuccessProbability, 0), Quality, CreatorId, NOW(3), AccountManagerId, OpportunitySourceId, ProductId,
+		BusinessAreaId, CancelationReasonId, CancelationReasonText);
+	SELECT * FROM ACT_vBusinessOpportunity WHERE id_BusinessOpportunity = LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE proc_ACT_UpDateBusinessOpportunity(BackPayInPercent INT, ExternalId UUID, Name VARCHAR(256),
+	Description LONGTEXT, CustomerId UUID, BusinessGoalId INT, BusinessOpportunityPhaseId INT,
+	ExpectedReceipts DECIMAL(19,4), ExpectedCosts DECIMAL(19,4), ExpectedContractDate DATETIME(3),
+	ExpectedLaunchDate DATETIME(3), SuccessProbability TINYINT UNSIGNED, Quality INT, CreatorId INT,
+	AccountManagerId INT, OpportunitySourceId INT, ProductId INT, BusinessAreaId INT,
+	CancelationReasonId INT, CancelationReasonText LONGTEXT, BusinessOpportunityId INT, IdModifiedBy INT)
+BEGIN
+	UPDATE ACT_BusinessOpportunity b SET b.BackPayInPercent = IFNULL(BackPayInPercent, 0), b.ExternalId = ExternalId,
+		b.Name = Name, b.Description = Description, b.CustomerId = CustomerId, b.BusinessGoalId = BusinessGoalId,
+		b.BusinessOpportunityPhaseId = BusinessOpportunityPhaseId, b.ExpectedReceipts = IFNULL(ExpectedReceipts, 0),
+		b.ExpectedCosts = ExpectedCosts, b.ExpectedContractDate = ExpectedContractDate,
+		b.ExpectedLaunchDate = ExpectedLaunchDate, b.SuccessProbability = IFNULL(SuccessProbability, 0),
+		b.Quality = Quality, b.AccountManagerId = AccountManagerId, b.OpportunitySourceId = OpportunitySourceId,
+		b.ProductId = ProductId, b.BusinessAreaId = BusinessAreaId, b.CancelationReasonId = CancelationReasonId,
+		b.CancelationReasonText = CancelationReasonText, b.IdModifiedBy = IdModifiedBy, b.LastModificationDate = NOW(3)
+	WHERE b.id_BusinessOpportunity = BusinessOpportunityId;
+	SELECT * FROM ACT_vBusinessOpportunity WHERE id_BusinessOpportunity = BusinessOpportunityId;
+END //
+
+CREATE PROCEDURE proc_ACT_DeleteBusinessOpportunity(IdBusinessOpportunity INT)
+BEGIN
+	DELETE FROM ACT_BusinessOpportunityContactPerson WHERE ACT_BusinessOpportunityContactPerson.IdBusinessOpportunity = IdBusinessOpportunity;
+	DELETE FROM ACT_BusinessOpportunity WHERE id_BusinessOpportunity = IdBusinessOpportunity;
+END //
+
+CREATE PROCEDURE proc_ACT_AddContactPersonToBusinessOpportunity(IdBusinessOpportunity INT, IdContactPerson UUID)
+BEGIN
+	INSERT IGNORE INTO ACT_BusinessOpportunityContactPerson (IdBusinessOpportunity, IdContactPerson) VALUES (IdBusinessOpportunity, IdContactPerson);
+END //
+
+CREATE PROCEDURE proc_ACT_RemoveContactPersonFromBusinessOpportunity(IdBusinessOpportunity INT, IdContactPerson UUID)
+BEGIN
+	DELETE FROM ACT_BusinessOpportunityContactPerson
+	WHERE ACT_BusinessOpportunityContactPerson.IdBusinessOpportunity = IdBusinessOpportunity AND ACT_BusinessOpportunityContactPerson.IdContactPerson = IdContactPerson;
+END //
+
+CREATE PROCEDURE proc_ACT_GetContactPersonsForBusinessOpportunity(IdBusinessOpportunity INT)
+BEGIN
+	SELECT c.* FROM vw_Contact c JOIN ACT_BusinessOpportunityContactPerson p ON p.IdContactPerson = c.id_Contact
+	WHERE p.IdBusinessOpportunity = IdBusinessOpportunity ORDER BY c.Name;
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllActivitiesForBusinessOpportunity(IdBusinessOpportunity INT)
+BEGIN
+	SELECT * FROM ACT_vActivity WHERE BusinessOpportunityId = IdBusinessOpportunity ORDER BY IFNULL(StartDate, FinishDate) DESC, id_Activity DESC;
+END //
+
+DELIMITER ;

@@ -73,6 +73,8 @@ namespace Ixleria.Torlafen.Activities.Entities
 
 		public int PrimaryKey { get { return primaryKey; } set { primaryKey = value; } }
 		public string Name { get { return name; } set { name = value; } }
+		/// <summary>The name (what a listing of opportunities shows in its phase column).</summary>
+		public override string ToString() { return name; }
 		public short AverageDuration { get { return averageDuration; } set { averageDuration = value; } }
 		public States State { get { return state; } set { state = value; } }
 		public double QuotaFactor { get { return quotaFactor; } set { quotaFactor = value; } }

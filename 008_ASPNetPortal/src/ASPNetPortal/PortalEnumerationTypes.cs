@@ -13,7 +13,8 @@ namespace ASPNetPortal
 			NoRights,
 			TabEditRights,
 			TabAndModuleClassEditRights,
-			AllEditRights
+			AllEditRights,
+			AllRights = AllEditRights
 			}
 
 		// RemovedTabAction
@@ -38,12 +39,14 @@ namespace ASPNetPortal
 			Business,
 			Campaigns,
 			Reports,
+			ListView = BusinessOpportunitiesColorStyle,
 		}
 
 		// TabSeparatorPosition
 		public enum TabSeparatorPosition {
 			BeforeTab,
-			AfterTab
+			AfterTab,
+			Middle = AfterTab
 		}
 
 		public PortalEnumerationTypes()

@@ -87,9 +87,24 @@ namespace ASPNetPortal
 				Title1.Visible = _showTitle && (_moduleConfiguration == null || _moduleConfiguration.ShowModuleTitle);
 		}
 
+		public string GetRedirectURL(Type toPage, Hashtable parameters)
+		{
+			return Portal.GetRedirectURL(Portal.GetPageUrl(toPage), parameters);
+		}
+
 		public void Redirect(Type toPage, Hashtable parameters)
 		{
 			Portal.Redirect(Portal.GetPageUrl(toPage), parameters);
+		}
+
+		public void Redirect(Type toPage, params string[] nameValue)
+		{
+			Portal.Redirect(toPage, nameValue);
+		}
+
+		public void Redirect(Type toPage, Hashtable parameters, bool endResponse)
+		{
+			Response.Redirect(Portal.GetRedirectURL(Portal.GetPageUrl(toPage), parameters), endResponse);
 		}
 
 		#region control state in session

@@ -15,8 +15,8 @@
 <crm:SLC id="myDataGrid" runat="server" DataKeyField="ItemId" MaximumOfSelectedItems="1">
 	<Columns>
 		<asp:BoundColumn DataField="Icon" DataFormatString="&lt;img src='{0}' /&gt;" />
-		<asp:HyperLinkColumn DataTextField="FileFriendlyName" DataNavigateUrlField="UrlNavigator" HeaderText="DOCUMENTS_DocumentList_Name" />
-		<asp:BoundColumn DataField="ContentSize" HeaderText="DOCUMENTS_DocumentList_Size" />
-		<asp:BoundColumn DataField="CreatedDate" HeaderText="DOCUMENTS_DocumentList_Created" DataFormatString="{0:d}" />
+		<cc:TrimmedHyperLinkColumn DataTextField="FileFriendlyName" DataNavigateUrlField="UrlNavigator" HeaderText="DOCUMENTS_DocumentList_Name" />
+		<cc:BoundColumn DataField="ContentSize" HeaderText="DOCUMENTS_DocumentList_Size" />
+		<cc:BoundColumn DataField="CreatedDate" HeaderText="DOCUMENTS_DocumentList_Created" DataFormatString="{0:d}" />
 	</Columns>
 </crm:SLC>

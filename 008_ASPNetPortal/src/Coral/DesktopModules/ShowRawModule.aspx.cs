@@ -10,7 +10,7 @@ using ASPNetPortal;
 using Dorledex;
 
 namespace Coral.DesktopModules {
-  public class ShowRawModule : Portal {
+  public class ShowRawModule : ASPNetPortal.Portal {
 
     protected System.Web.UI.HtmlControls.HtmlTableCell Content;
     protected System.Web.UI.WebControls.TableRow TableRowModuleNotFound;

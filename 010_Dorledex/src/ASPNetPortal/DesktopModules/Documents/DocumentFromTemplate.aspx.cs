@@ -11,5 +11,10 @@ namespace ASPNetPortal.DesktopModules.Documents
 		{
 			EditDocs.CompleteRedirectWithItemId(control, folderId, projectId, documentTypeId, itemId, typeof(DocumentFromTemplate));
 		}
+
+		public static void RedirectWithBO(PortalModuleControl control, string boId)
+		{
+			control.Redirect(typeof(DocumentFromTemplate), EditDocs.BOIdReq, boId);
+		}
 	}
 }

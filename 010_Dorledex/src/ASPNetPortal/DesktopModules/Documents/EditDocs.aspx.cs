@@ -13,6 +13,16 @@ namespace ASPNetPortal.DesktopModules.Documents
 		public static string documentTypeIdReq = "DocumentTypeID";
 		public static string projectIdReq = "ProjectID";
 		public static string ItemIdReq = "ItemID";
+		public static string ActivityIdReq = "ActivityID";
+		public static string BOIdReq = "BOID";
+
+		/// <summary>
+		/// Opens the editor for a new document of the business opportunity.
+		/// </summary>
+		public static void RedirectWithBO(PortalModuleControl control, string boId)
+		{
+			control.Redirect(typeof(EditDocs), BOIdReq, boId);
+		}
 
 		public static void CompleteRedirectWithItemId(PortalModuleControl control, int folderId, int projectId, int documentTypeId, int itemId)
 		{

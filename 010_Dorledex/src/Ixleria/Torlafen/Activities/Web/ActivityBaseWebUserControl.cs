@@ -6,5 +6,12 @@ namespace Ixleria.Torlafen.Activities.Web
 	/// </summary>
 	public abstract class ActivityBaseWebUserControl : ASPNetPortal.PortalModuleControl
 	{
+		/// <summary>
+		/// Back to the page the user came from (the hosting portal page's way back).
+		/// </summary>
+		protected void GoBack()
+		{
+			((ASPNetPortal.Portal)Page).GoBack();
+		}
 	}
 }

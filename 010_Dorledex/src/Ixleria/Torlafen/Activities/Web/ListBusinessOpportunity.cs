@@ -6,7 +6,6 @@ namespace Ixleria.Torlafen.Activities.Web
 	using System.Web; 
 	using System.Runtime.CompilerServices;
 	using ASPNetPortal;
-	using ASPNetPortal.PortalEnumerationTypes;
 	using ASPNetPortal.Components.WebControls;
 	using Coral.BaseBusinessLogic.DataAccess;
 	using Ixleria.Torlafen.Activities.Entities;
@@ -379,7 +378,7 @@ namespace Ixleria.Torlafen.Activities.Web
             if (usePredefinedPerson && PersonDetailContainer != null)
                 moduleParams.Add("idCustomer", PersonDetailContainer.Id_Contact);
 
-            Portal.Redirect("~/DesktopModules/Activities/BusinessOpportunityEdit.aspx", moduleParams);
+            ASPNetPortal.Portal.Redirect("~/DesktopModules/Activities/BusinessOpportunityEdit.aspx", moduleParams);
         }
         private void EditItem_OnClick(Object sender, System.Web.UI.ImageClickEventArgs e)
         {

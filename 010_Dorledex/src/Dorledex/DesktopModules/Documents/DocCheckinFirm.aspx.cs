@@ -1,0 +1,9 @@
+namespace Dorledex.DesktopModules.Documents
+{
+	/// <summary>
+	/// Page that files a document against a firm (hosts DocCheckinFirmControl).
+	/// </summary>
+	public class DocCheckinFirm : Dorledex.Portal
+	{
+	}
+}
