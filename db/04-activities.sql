@@ -275,6 +275,7 @@ CREATE TABLE ACT_BusinessOpportunity (
 
 CREATE VIEW ACT_vBusinessOpportunity AS
 SELECT b.*, k.Name AS CustomerName, k.ContactType AS CustomerType, p.Name AS ContactPersonName,
+	CAST(NULL AS CHAR(256)) AS QualityName, CAST(NULL AS CHAR(256)) AS CancelationMainReasonText,
 	a.Name AS AccountManagerName, c.Name AS CreatorName, m.Name AS ModifiedByName,
 	(SELECT MAX(x.StartDate) FROM ACT_Activity x WHERE x.BusinessOpportunityId = b.id_BusinessOpportunity) AS LastBOActivityDate
 FROM ACT_BusinessOpportunity b
@@ -320,7 +321,7 @@ END //
 DELIMITER ;
 
 INSERT INTO ACT_BusinessOpportunityPhase (id_BusinessOpportunityPhase, Name, PhaseOrder, State, QuotaFactor, SuccessProbability, HighlightColor) VALUES
-	(1, 'Otevřená', 1, 1, 0.5, 20, NULL), (2, 'Vyhraná', 2, 2, 1, 100, 'LightGreen'), (3, 'Prohraná', 3, 3, 0, 0, 'LightGray');
+	(1, 'Otevřená', 1, 1, 0.5, 20, 'LightYellow'), (2, 'Vyhraná', 2, 2, 1, 100, 'LightGreen'), (3, 'Prohraná', 3, 3, 0, 0, 'LightGray');
 
 -- Business opportunity edit page, detail (delete, contact persons, activities).
 CREATE TABLE ACT_BusinessOpportunityContactPerson (

@@ -40,6 +40,7 @@ namespace ASPNetPortal
 			Campaigns,
 			Reports,
 			ListView = BusinessOpportunitiesColorStyle,
+			BusinessOpportunity = BusinessOpportunitiesColorStyle,
 		}
 
 		// TabSeparatorPosition

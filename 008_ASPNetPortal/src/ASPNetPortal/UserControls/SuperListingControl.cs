@@ -495,8 +495,8 @@ namespace ASPNetPortal.UserControls
 						value = i;
 					else if (item is DataRow && ((DataRow)item).Table.Columns.Contains(column.ColumnName))
 						value = ((DataRow)item)[column.ColumnName];
-					else if (!(item is DataRow) && properties != null && properties.Find(column.ColumnName, false) != null)
-						value = properties.Find(column.ColumnName, false).GetValue(item);
+					else if (!(item is DataRow) && properties != null && TypeDescriptor.GetProperties(item).Find(column.ColumnName, false) != null)
+						value = TypeDescriptor.GetProperties(item).Find(column.ColumnName, false).GetValue(item);
 					else
 						found = false;
 					if (!found && PropertyNotFound != null)
