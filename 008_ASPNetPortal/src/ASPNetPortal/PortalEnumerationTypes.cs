@@ -13,7 +13,8 @@ namespace ASPNetPortal
 			NoRights,
 			TabEditRights,
 			TabAndModuleClassEditRights,
-			AllEditRights
+			AllEditRights,
+			AllRights = AllEditRights
 			}
 
 		// RemovedTabAction
@@ -38,13 +39,16 @@ namespace ASPNetPortal
 			Business,
 			Campaigns,
 			Reports,
+			ListView = BusinessOpportunitiesColorStyle,
+			BusinessOpportunity = BusinessOpportunitiesColorStyle,
 		}
 
 		// TabSeparatorPosition
 		public enum TabSeparatorPosition {
 			BeforeTab,
 			AfterTab,
-			Before = BeforeTab
+			Before = BeforeTab,
+			Middle = AfterTab
 		}
 
 		public PortalEnumerationTypes()
