@@ -92,6 +92,16 @@ namespace ASPNetPortal
 			Portal.Redirect(Portal.GetPageUrl(toPage), parameters);
 		}
 
+		public void Redirect(Type toPage, params string[] nameValue)
+		{
+			Portal.Redirect(toPage, nameValue);
+		}
+
+		public void Redirect(Type toPage, Hashtable parameters, bool endResponse)
+		{
+			Response.Redirect(Portal.GetRedirectURL(Portal.GetPageUrl(toPage), parameters), endResponse);
+		}
+
 		#region control state in session
 
 		private string ControlStateKey

@@ -6,9 +6,10 @@ namespace Dorledex.Components
 	using ASPNetPortal;
 
 	/// <summary>
-	/// Rights to the document folders.
+	/// Rights to the document folders; derives the portal security so that files importing this
+	/// namespace still reach the user's roles and id through the same name.
 	/// </summary>
-	public class PortalSecurity
+	public class PortalSecurity : ASPNetPortal.PortalSecurity
 	{
 		/// <summary>
 		/// The read, write and manage roles of the folder (";"-joined; a folder without its own

@@ -108,6 +108,14 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
             }
         }
 
+        /// <summary>
+        /// The person's business address (the office one), shown as the firm address.
+        /// </summary>
+        public IAddress Address
+        {
+            get { return this.officeAddress; }
+        }
+
         public IBasicHeadQuarters[] HeadQuarters
         {
             get

@@ -1,0 +1,3 @@
+// Namespaces that PersonDetail.cs names in its usings but takes no type from.
+namespace Coral.Functions { }
+namespace Coral.WebControls { }

@@ -1,0 +1,2 @@
+// Namespaces that files of this part name in their usings but take no type from.
+namespace Talteria.CRM.Core.EventArgsClasses { }
