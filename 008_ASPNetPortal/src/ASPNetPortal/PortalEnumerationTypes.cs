@@ -38,6 +38,7 @@ namespace ASPNetPortal
 			Business,
 			Campaigns,
 			Reports,
+			DarkBlueStyle,
 		}
 
 		// TabSeparatorPosition

@@ -217,7 +217,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 			// suggested primary HQ.
 			IBasicHeadQuarters[] allHQs = (IBasicHeadQuarters[])new ArrayList(AllHQs.AllFirms.SelectedDataSourceObjectItems).ToArray(typeof(IBasicHeadQuarters));
 
-			Services.Contacts.AssignHQsToPerson(allHQs, person);
+			Ixleria.Torlafen.Contacts.Services.Contacts.AssignHQsToPerson(allHQs, person);
 
 			return allHQs;
 		}
@@ -274,7 +274,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 		{
 			// Cancelling the wizard purges the person being created, then returns to the start
 			// tab.
-			Services.Contacts.PurgeSelected(PersonId);
+			Ixleria.Torlafen.Contacts.Services.Contacts.PurgeSelected(PersonId);
 			ASPNetPortal.PortalFunctions.GoToInitialTab();
 		}
 

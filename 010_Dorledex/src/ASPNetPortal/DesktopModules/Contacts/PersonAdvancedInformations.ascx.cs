@@ -12,10 +12,10 @@ using System.Xml.Serialization;
 using System.Security.Cryptography;
 
 using Ixleria.Torlafen.Contacts;
-using Ixleria.Torlafen.Contacts.PublicEntities.Email;
-using Ixleria.Torlafen.Contacts.PublicEntities.WWW;
-using Ixleria.Torlafen.Contacts.PublicEntities.Phone;
-using Ixleria.Torlafen.Contacts.PublicEntities.Address;
+using static Ixleria.Torlafen.Contacts.PublicEntities.Email;
+using static Ixleria.Torlafen.Contacts.PublicEntities.WWW;
+using static Ixleria.Torlafen.Contacts.PublicEntities.Phone;
+using static Ixleria.Torlafen.Contacts.PublicEntities.Address;
 using Ixleria.Torlafen.Contacts.Support;
 using Ixleria.Torlafen.Contacts.Services;
 using Ixleria.Torlafen.Contacts.Services.Tasks;

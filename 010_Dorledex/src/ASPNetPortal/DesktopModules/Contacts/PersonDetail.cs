@@ -1032,7 +1032,10 @@ namespace ASPNetPortal.DesktopModules.Contacts
       }
 
       if (!isSPSSAllowed)
+      {
         tabs.Add("TabSWProducts");
+        pageviews.Add("MpSWProducts");
+      }
 
       //B2B Opportunity moduly su pristupne len pre full verziu
       bool isCRMS3 = Talteria.CRM.Core.Licensing.License.CurrentLicence.IsCRMS3Start || Talteria.CRM.Core.Licensing.License.CurrentLicence.IsCRMS3StartRegistered;

@@ -55,6 +55,7 @@ namespace Dorledex.DesktopModules.Pharma
 		protected override void OnPreRender(EventArgs e)
 		{
 			base.OnPreRender(e);
+			Visible = IdDoctor != Guid.Empty;
 			ButtonSave.Text = ASPNetPortal._.__["PHARMA_SpecializationChooser_Save"];
 		}
 

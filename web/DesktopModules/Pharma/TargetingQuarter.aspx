@@ -1,0 +1,13 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Dorledex.DesktopModules.Pharma.TargetingQuarter" %>
+<%@ Register TagPrefix="portal" TagName="Layout" Src="~/DesktopLayout.ascx" %>
+<html>
+<head>
+	<title>CRM</title>
+	<link rel="stylesheet" type="text/css" href="../../Style/PortalCss.css" />
+</head>
+<body>
+<form id="Form1" method="post" runat="server">
+	<portal:Layout id="DesktopLayout" runat="server" />
+</form>
+</body>
+</html>
