@@ -31,7 +31,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 	///									b) v grafu nejsou: graf je chybný = žádný
 	///					
 	/// </summary>
-	public class AssignHQsToPerson : Dorledex.Portal
+	public partial class AssignHQsToPerson : Dorledex.Portal
 	{
 		#region Components
 		protected System.Web.UI.WebControls.Label LabelStep;
