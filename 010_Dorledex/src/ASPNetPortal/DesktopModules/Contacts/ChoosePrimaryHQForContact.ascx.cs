@@ -16,7 +16,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
     /// Page for choosing the primary headquarters of a person or firm, either on its own or as a
     /// step of the person, firm or center creation wizards.
     /// </summary>
-    public class ChoosePrimaryHQForContact : Dorledex.Portal
+    public partial class ChoosePrimaryHQForContact : Dorledex.Portal
     {
         protected Firms FirmsPrimaryHQs;
         protected System.Web.UI.WebControls.Button ButtonAssignPrimaryHQ;

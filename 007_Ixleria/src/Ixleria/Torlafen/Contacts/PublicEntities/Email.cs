@@ -22,7 +22,10 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 		{
 			Unspecified = 0,
 			Office = 1,
-			Home = 2
+			Home = 2,
+			// spellings of the person pages
+			None = Unspecified,
+			Personal = Home
 			}
 		
 		protected string address;

@@ -14,7 +14,10 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
           Unspecified = 0,
           Office,
           Mobile,
-          Home
+          Home,
+          // spellings of the person pages
+          None = Unspecified,
+          Personal = Home
       }
         
       public enum PhonePropertiesMaxLength

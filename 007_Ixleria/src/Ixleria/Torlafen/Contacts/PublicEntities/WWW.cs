@@ -55,7 +55,9 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
         {
             Unspecified = 0,
             Office,
-            Personal
+            Personal,
+            // spelling of the person pages
+            None = Unspecified
         }
         
         public enum WWWPropertiesMaxLength
