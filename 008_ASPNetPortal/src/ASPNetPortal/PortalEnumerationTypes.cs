@@ -13,7 +13,8 @@ namespace ASPNetPortal
 			NoRights,
 			TabEditRights,
 			TabAndModuleClassEditRights,
-			AllEditRights
+			AllEditRights,
+			AllRights = AllEditRights
 			}
 
 		// RemovedTabAction
@@ -39,12 +40,16 @@ namespace ASPNetPortal
 			Campaigns,
 			Reports,
 			DarkBlueStyle,
+			ListView = BusinessOpportunitiesColorStyle,
+			BusinessOpportunity = BusinessOpportunitiesColorStyle,
 		}
 
 		// TabSeparatorPosition
 		public enum TabSeparatorPosition {
 			BeforeTab,
-			AfterTab
+			AfterTab,
+			Middle = AfterTab,
+			rightSide = AfterTab
 		}
 
 		public PortalEnumerationTypes()

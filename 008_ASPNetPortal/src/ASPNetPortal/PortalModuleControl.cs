@@ -87,6 +87,11 @@ namespace ASPNetPortal
 				Title1.Visible = _showTitle && (_moduleConfiguration == null || _moduleConfiguration.ShowModuleTitle);
 		}
 
+		public string GetRedirectURL(Type toPage, Hashtable parameters)
+		{
+			return Portal.GetRedirectURL(Portal.GetPageUrl(toPage), parameters);
+		}
+
 		public void Redirect(Type toPage, Hashtable parameters)
 		{
 			Portal.Redirect(Portal.GetPageUrl(toPage), parameters);
