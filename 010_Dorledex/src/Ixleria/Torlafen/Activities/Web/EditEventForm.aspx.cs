@@ -13,6 +13,7 @@ using Ixleria.Torlafen.Contacts.Services;
 using Ixleria.Torlafen.Activities.Services;
 using Ixleria.Torlafen.Contacts.PublicEntities;
 using Ixleria.Torlafen.Activities.Entities;
+using Functions = ASPNetPortal.Functions;
 
 namespace Ixleria.Torlafen.Activities.Web {
 	/// <summary>

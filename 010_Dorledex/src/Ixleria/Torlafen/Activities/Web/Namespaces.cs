@@ -7,3 +7,9 @@ namespace Ixleria.Torlafen.Contacts.Support.Display { }
 namespace Ixleria.Torlafen.Shared.Resources { }
 namespace Talteria.CRM.Permission.ACL { }
 namespace Ixleria.Torlafen.Activities.PublicEntities { }
+namespace Ixleria.Torlafen.Activities.Web.Sessions { }
+namespace Ixleria.Torlafen.Activities.Security { }
+namespace Ixleria.Torlafen.Contacts.Shared { }
+namespace Ixleria.Torlafen.Contacts.PublicServices { }
+namespace Ixleria.Torlafen.Contacts.PublicFindArgs { }
+namespace Ixleria.Torlafen.Web.Sessions { }
