@@ -398,3 +398,79 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Event editor (EditEventControl through EventServices/EventDataServices): get, insert, update an event.
+DELIMITER //
+CREATE PROCEDURE proc_ACT_GetEventByPrimaryKey(IdEvent INT)
+BEGIN
+	SELECT * FROM ACT_vActivity WHERE id_Activity = IdEvent AND ActivityKind = 0;
+END //
+
+-- Inserts an event (for each firm of AssignedFirmsId, <Root><Item Id=".."/></Root>, when given)
+-- and returns the inserted row (the first one).
+CREATE PROCEDURE proc_ACT_InsertEvent(IsPrivate BOOLEAN, PublicNote LONGTEXT, Text VARCHAR(256),
+	PrivateNote LONGTEXT, StartDate DATETIME(3), FinishDate DATETIME(3), ActivityTypeId INT,
+	BusinessOpportunityId INT, OwnerId INT, IsRepeatingActivity BOOLEAN,
+	RepeatingActivityLastOccurrence DATETIME(3), RepetitionType TINYINT UNSIGNED, CustomerId UUID,
+	ContactPersonId UUID, ExternalId VARCHAR(1000), ReminderTime VARCHAR(50), CreatedBy INT,
+	Regarding INT, id_Resource INT, IsWholeDayEvent BOOLEAN, EventDisplayType TINYINT UNSIGNED,
+	EventLocation VARCHAR(512), id_Specialization INT, id_ActivityResult INT, id_DeliveryBill INT,
+	id_Campaign INT, AssignedFirmsId LONGTEXT)
+BEGIN
+	DECLARE firstId INT;
+	DECLARE n INT DEFAULT 1;
+	DECLARE firmCount INT DEFAULT 0;
+	DECLARE firm UUID DEFAULT CustomerId;
+	IF AssignedFirmsId IS NOT NULL THEN
+		SET firmCount = ExtractValue(AssignedFirmsId, 'count(/Root/Item)');
+	END IF;
+	REPEAT
+		IF firmCount > 0 THEN
+			SET firm = ExtractValue(AssignedFirmsId, CONCAT('/Root/Item[', n, ']/@Id'));
+		END IF;
+		INSERT INTO ACT_Activity (ActivityKind, Text, PublicNote, PrivateNote, StartDate, FinishDate,
+			ActivityTypeId, BusinessOpportunityId, OwnerId, IsPrivate, IsRepeatingActivity,
+			RepeatingActivityLastOccurrence, RepetitionType, CustomerId, ContactPersonId, ExternalId,
+			ReminderTime, CreatedBy, CreatedDate, Regarding, id_Resource, IsWholeDayEvent,
+			EventDisplayType, EventLocation, id_Specialization, id_ActivityResult, id_DeliveryBill, id_Campaign)
+		VALUES (0, Text, PublicNote, PrivateNote, StartDate, FinishDate, ActivityTypeId,
+			BusinessOpportunityId, OwnerId, IFNULL(IsPrivate, 0), IFNULL(IsRepeatingActivity, 0),
+			RepeatingActivityLastOccurrence, RepetitionType, firm, ContactPersonId, ExternalId,
+			ReminderTime, CreatedBy, NOW(3), Regarding, id_Resource, IFNULL(IsWholeDayEvent, 0),
+			IFNULL(EventDisplayType, 0), EventLocation, id_Specialization, id_ActivityResult,
+			id_DeliveryBill, id_Campaign);
+		IF n = 1 THEN
+			SET firstId = LAST_INSERT_ID();
+		END IF;
+		SET n = n + 1;
+	UNTIL n > firmCount END REPEAT;
+	SELECT * FROM ACT_vActivity WHERE id_Activity = firstId;
+END //
+
+CREATE PROCEDURE proc_ACT_UpDateEvent(IsPrivate BOOLEAN, PublicNote LONGTEXT, Text VARCHAR(256),
+	PrivateNote LONGTEXT, StartDate DATETIME(3), FinishDate DATETIME(3), ActivityTypeId INT,
+	BusinessOpportunityId INT, OwnerId INT, IsRepeatingActivity BOOLEAN,
+	RepeatingActivityLastOccurrence DATETIME(3), RepetitionType TINYINT UNSIGNED, CustomerId UUID,
+	ContactPersonId UUID, ExternalId VARCHAR(1000), ReminderTime VARCHAR(50), CreatedBy INT,
+	Regarding INT, id_Resource INT, IsWholeDayEvent BOOLEAN, EventDisplayType TINYINT UNSIGNED,
+	EventLocation VARCHAR(512), id_Specialization INT, id_ActivityResult INT, id_DeliveryBill INT,
+	id_Campaign INT, ActivityId INT, IdModifiedBy INT)
+BEGIN
+	UPDATE ACT_Activity a SET a.Text = Text, a.PublicNote = PublicNote, a.PrivateNote = PrivateNote,
+		a.StartDate = StartDate, a.FinishDate = FinishDate, a.ActivityTypeId = ActivityTypeId,
+		a.BusinessOpportunityId = BusinessOpportunityId, a.OwnerId = OwnerId,
+		a.IsPrivate = IFNULL(IsPrivate, 0), a.IsRepeatingActivity = IFNULL(IsRepeatingActivity, 0),
+		a.RepeatingActivityLastOccurrence = RepeatingActivityLastOccurrence,
+		a.RepetitionType = RepetitionType, a.CustomerId = CustomerId,
+		a.ContactPersonId = ContactPersonId, a.ExternalId = ExternalId,
+		a.ReminderTime = ReminderTime, a.Regarding = Regarding, a.id_Resource = id_Resource,
+		a.IsWholeDayEvent = IFNULL(IsWholeDayEvent, 0), a.EventDisplayType = IFNULL(EventDisplayType, 0),
+		a.EventLocation = EventLocation, a.id_Specialization = id_Specialization,
+		a.id_ActivityResult = id_ActivityResult, a.id_DeliveryBill = id_DeliveryBill,
+		a.id_Campaign = IFNULL(id_Campaign, a.id_Campaign),
+		a.IdModifiedBy = IdModifiedBy, a.LastModificationDate = NOW(3)
+	WHERE a.id_Activity = ActivityId AND a.ActivityKind = 0;
+	SELECT * FROM ACT_vActivity WHERE id_Activity = ActivityId;
+END //
+
+DELIMITER ;
