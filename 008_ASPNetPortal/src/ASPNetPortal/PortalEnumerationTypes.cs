@@ -39,6 +39,7 @@ namespace ASPNetPortal
 			Business,
 			Campaigns,
 			Reports,
+			DarkBlueStyle,
 			ListView = BusinessOpportunitiesColorStyle,
 			BusinessOpportunity = BusinessOpportunitiesColorStyle,
 		}
@@ -48,7 +49,8 @@ namespace ASPNetPortal
 			BeforeTab,
 			AfterTab,
 			Before = BeforeTab,
-			Middle = AfterTab
+			Middle = AfterTab,
+			rightSide = AfterTab
 		}
 
 		public PortalEnumerationTypes()
