@@ -6,6 +6,7 @@ using ASPNetPortal.Components.WebControls;
 using ASPNetPortal.UserControls;
 using Ixleria.Torlafen.Contacts;
 using Ixleria.Torlafen.Contacts.PublicEntities;
+using Services = Ixleria.Torlafen.Contacts.Services;
 
 namespace ASPNetPortal.DesktopModules.Contacts
 {

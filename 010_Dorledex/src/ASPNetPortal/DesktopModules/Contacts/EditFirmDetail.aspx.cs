@@ -20,5 +20,16 @@ namespace ASPNetPortal.DesktopModules.Contacts
 		{
 			Portal.Redirect(typeof(EditFirmDetail), "ContactType", contactType.Value.ToString(), "IdPrimaryHQ", idPrimaryHQ.ToString(), "Wizzard", "true", "GoBackUrl", goBackUrl);
 		}
+
+		public static void Redirect(ContactType contactType, Guid idPrimaryHQ)
+		{
+			Redirect(contactType, idPrimaryHQ, string.Empty);
+		}
+
+		/// <summary>The contact Id_Contact, in the wizard or not.</summary>
+		public static void Redirect(Guid Id_Contact, bool isWizzard)
+		{
+			Portal.Redirect(typeof(EditFirmDetail), "IdContact", Id_Contact.ToString(), "Wizzard", isWizzard.ToString());
+		}
 	}
 }

@@ -2,10 +2,11 @@ namespace ASPNetPortal.DesktopModules.Contacts
 {
 	using System;
 	using Ixleria.Torlafen.Contacts.PublicEntities;
+	using Ixleria.Torlafen.Contacts.Support;
 
 	/// <summary>
 	/// A listing of persons that its host fills (CustomLoadPersons), e.g. the contact persons of a
-	/// business opportunity.
+	/// business opportunity; without one, all undeleted persons less ExcludedIds.
 	/// </summary>
 	public abstract class Persons : ASPNetPortal.PortalModuleControl
 	{
@@ -16,12 +17,33 @@ namespace ASPNetPortal.DesktopModules.Contacts
 		/// <summary>Gives the persons to list.</summary>
 		public event GetPersonsEventHandler CustomLoadPersons;
 
+		public Guid[] ExcludedIds;
+
+		public bool SpecialFunctionsVisible
+		{
+			get { return AllPersons.SpecialFunctionsVisible; }
+			set { AllPersons.SpecialFunctionsVisible = value; }
+		}
+
+		public int PageSize
+		{
+			get { return AllPersons.PageSize; }
+			set { AllPersons.PageSize = value; }
+		}
+
 		/// <summary>
-		/// Lists the persons the host gives (none without a host).
+		/// Lists the persons the host gives, or the undeleted persons less ExcludedIds.
 		/// </summary>
 		public void BindListingControl()
 		{
-			AllPersons.DataSource = CustomLoadPersons == null ? new IBasicPerson[0] : CustomLoadPersons();
+			if (CustomLoadPersons != null)
+				AllPersons.DataSource = CustomLoadPersons();
+			else
+			{
+				BasicPersonSearchExample example = new BasicPersonSearchExample();
+				example.IsDeleted = new NullableBool(false);
+				AllPersons.DataSource = Ixleria.Torlafen.Contacts.Services.Contacts.FindPersonsByExample(example, Ixleria.Torlafen.Contacts.PublicEntities.Search.Type.Common, null, ExcludedIds, null);
+			}
 			AllPersons.DataBind();
 		}
 
