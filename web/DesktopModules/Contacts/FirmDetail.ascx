@@ -130,12 +130,12 @@
 		<uc:ActivitiesForCustomer id="Activities1" runat="server" />
 	</ie:PageView>
 	<ie:PageView id="MpDocuments" runat="server"><uc:FirmDocument id="documents" runat="server" /></ie:PageView>
-	<ie:PageView id="MpMoneyS3IncomingInvoices" runat="server"><asp:Button id="ButtonShowTabs_7" runat="server" style="display:none" /><uc:InvoicesForFirm id="IncomingInvoicesForFirmMoneyS3" runat="server" Visible="false" /></ie:PageView>
+	<ie:PageView id="MpMoneyS3IncomingInvoices" runat="server"><asp:Button id="ButtonShowTabs_7" runat="server" style="display:none" /><uc:InvoicesForFirm id="IncomingInvoicesForFirmMoneyS3" runat="server" Incoming="true" Visible="false" /></ie:PageView>
 	<ie:PageView id="MpMoneys3SendingInvoices" runat="server"><asp:Button id="ButtonShowTabs_8" runat="server" style="display:none" /><uc:InvoicesForFirm id="SendingInvoicesForFirmMoneyS3" runat="server" Visible="false" /></ie:PageView>
-	<ie:PageView id="MpMoneyS3OrdersInc" runat="server"><asp:Button id="ButtonShowTabs_9" runat="server" style="display:none" /><uc:FirmOrders id="IncomingOrdersForFirm" runat="server" Visible="false" /></ie:PageView>
+	<ie:PageView id="MpMoneyS3OrdersInc" runat="server"><asp:Button id="ButtonShowTabs_9" runat="server" style="display:none" /><uc:FirmOrders id="IncomingOrdersForFirm" runat="server" Incoming="true" Visible="false" /></ie:PageView>
 	<ie:PageView id="MpMoneyS3OrdersOutc" runat="server"><asp:Button id="ButtonShowTabs_10" runat="server" style="display:none" /><uc:FirmOrders id="SendingOrdersForFirm" runat="server" Visible="false" /></ie:PageView>
 	<ie:PageView id="MpIssuedInvoices" runat="server"><asp:Button id="ButtonShowTabs_11" runat="server" style="display:none" /><uc:InvoicesControl id="IssuedInvoices" runat="server" Visible="false" /></ie:PageView>
-	<ie:PageView id="MpReceivedInvoices" runat="server"><asp:Button id="ButtonShowTabs_12" runat="server" style="display:none" /><uc:InvoicesControl id="ReceivedInvoices" runat="server" Visible="false" /></ie:PageView>
+	<ie:PageView id="MpReceivedInvoices" runat="server"><asp:Button id="ButtonShowTabs_12" runat="server" style="display:none" /><uc:InvoicesControl id="ReceivedInvoices" runat="server" Incoming="true" Visible="false" /></ie:PageView>
 	<ie:PageView id="MpInvoicingABRA" runat="server"><asp:Button id="ButtonShowTabs_13" runat="server" style="display:none" /><uc:InvoicingListControl id="AbraInvoicingList" runat="server" Visible="false" /></ie:PageView>
 	<ie:PageView id="MpInvoicesOmega" runat="server"><asp:Button id="ButtonShowTabs_14" runat="server" style="display:none" /><uc:OmegaSentInvoicesForFirmControl id="OmegaSentInvoices" runat="server" Visible="false" /></ie:PageView>
 	<ie:PageView id="MpInvoicingOmega" runat="server"><asp:Button id="ButtonShowTabs_15" runat="server" style="display:none" /><uc:OmegaInvoicingListControl id="OmegaInvoicingList" runat="server" Visible="false" /></ie:PageView>

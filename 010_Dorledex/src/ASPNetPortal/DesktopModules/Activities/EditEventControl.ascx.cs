@@ -125,6 +125,10 @@ namespace ASPNetPortal.DesktopModules.Activities
 			if (ev == null)
 			{
 				ev = new Event(Ixleria.Torlafen.Activities.Shared.Context.LoggedUserId);
+				// the data layer reads these as set: none for a new event
+				ev.IdSpecialization = Ixleria.Torlafen.Activities.Shared.NullableInt.Null;
+				ev.IdEventResult = Ixleria.Torlafen.Activities.Shared.NullableInt.Null;
+				ev.Id_DeliveryBill = Ixleria.Torlafen.Activities.Shared.NullableInt.Null;
 				ev.CustomerId = new NullableGuid(Request["idCustomer"]);
 				ev.ContactPersonId = new NullableGuid(Request["idContactPerson"]);
 				if (Functions.IsConvertibleToInt32(Request["IdBusinessOpportunity"]))
