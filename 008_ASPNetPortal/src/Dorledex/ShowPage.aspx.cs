@@ -112,7 +112,7 @@ namespace Dorledex
 
 			// The tab's roles are checked before any modules are built.
 			if(PortalSecurity.IsInRoles(portalSettings.ActiveTab.AuthorizedRoles) == false)
-			ASPNetPortal.Admin.AccessDeniedPage.Redirect();
+			ASPNetPortal.AccessDeniedPage.Redirect();
 
 			//setovani jednotlivyvh layoutu	
 			Layout1.Visible = false;
