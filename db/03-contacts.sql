@@ -465,6 +465,10 @@ CREATE TABLE SW_ContactForProduct (
 INSERT INTO Contact (id_Contact, ContactType, Name, BusinessName, ICO, Phone, Email, Category, Street, ZIPCode, City, IsNoteVisible, Note, OwnerName, CreatedDate)
 	VALUES ('3b0c5e7a-0000-4000-8000-000000000001', 0, 'Pekárna Novák s.r.o.', 'Pekárna Novák s.r.o.', '12345678', '+420 222 333 444',
 		'info@pekarna-novak.example', 'A', 'Dlouhá 12', '110 00', 'Praha', 1, 'Dodává pečivo do kantýny.', 'Administrator', NOW(3));
+INSERT INTO Contact (id_Contact, ContactType, id_PrimaryHQ, Name, FirstName, LastName, Sex, IsNoteVisible, Note, OwnerName, CreatedDate)
+	VALUES ('3b0c5e7a-0000-4000-8000-000000000002', 1, '3b0c5e7a-0000-4000-8000-000000000001', 'Novák Jan', 'Jan', 'Novák', 0, 1,
+		'Objednává každé pondělí.', 'Administrator', NOW(3));
+INSERT INTO ContactRelation (id_Person, id_HQ, Position) VALUES ('3b0c5e7a-0000-4000-8000-000000000002', '3b0c5e7a-0000-4000-8000-000000000001', 'jednatel');
 DELIMITER //
 CREATE PROCEDURE GetCustomTabs()
 BEGIN

@@ -64,5 +64,15 @@ namespace Tests
 			Assert.Contains("Pekárna Novák s.r.o.", body);
 			Assert.Contains("Dodává pečivo do kantýny.", body);
 		}
+
+		[Fact]
+		public void ThePersonDetailShowsThePersonAndTheFirm()
+		{
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=3b0c5e7a-0000-4000-8000-000000000002&tabid=2", "admin");
+			Assert.Equal(200, page.Status);
+			string body = System.Net.WebUtility.HtmlDecode(page.Body);
+			Assert.Contains("Objednává každé pondělí.", body);
+			Assert.Contains("Pekárna Novák s.r.o.", body);
+		}
 	}
 }
