@@ -52,11 +52,12 @@ namespace Talteria.CRM.Core.Entities
 	}
 
 	/// <summary>
-	/// The features, read from the database (a feature without a row is off).
+	/// The features, each read from the database once (a feature without a row is off).
 	/// </summary>
 	public class FeatureCollection
 	{
 		private static FeatureCollection instance = new FeatureCollection();
+		private Hashtable features = new Hashtable();
 
 		public static FeatureCollection Instance
 		{
@@ -67,12 +68,19 @@ namespace Talteria.CRM.Core.Entities
 		{
 			get
 			{
-				SqlDataAdapter adapter = new SqlDataAdapter("proc_CORE_GetFeature", ASPNetPortal.Connections.Portal);
-				adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
-				adapter.SelectCommand.Parameters.Add(new SqlParameter("@Id_Feature", SqlDbType.Int)).Value = (int)type;
-				DataSet ds = new DataSet();
-				adapter.Fill(ds);
-				return new Feature(ds);
+				lock (features.SyncRoot)
+				{
+					if (!features.ContainsKey(type))
+					{
+						SqlDataAdapter adapter = new SqlDataAdapter("proc_CORE_GetFeature", ASPNetPortal.Connections.Portal);
+						adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
+						adapter.SelectCommand.Parameters.Add(new SqlParameter("@Id_Feature", SqlDbType.Int)).Value = (int)type;
+						DataSet ds = new DataSet();
+						adapter.Fill(ds);
+						features[type] = new Feature(ds);
+					}
+					return (Feature)features[type];
+				}
 			}
 		}
 	}
