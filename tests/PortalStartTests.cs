@@ -34,6 +34,13 @@ namespace Tests
 			Assert.DoesNotContain("firemním portálu", crm.Body);
 		}
 
+		// The page's encoding (web.config's responseEncoding) reaches the browser.
+		[Fact]
+		public void ATabPageNamesItsCharset()
+		{
+			Assert.Contains("charset=utf-8", sites.Licensed.Get("/ShowTabs.aspx?tabId=1", "admin").ContentType);
+		}
+
 		[Fact]
 		public void ATabOfOtherRolesSendsToAccessDenied()
 		{

@@ -63,6 +63,7 @@ namespace Tests
 			public int Status;
 			public string Body;
 			public Uri Url;
+			public string ContentType;
 		}
 
 		// GET, following redirects, signed in as user (null: no credentials).
@@ -118,6 +119,7 @@ namespace Tests
 					Page page = new Page();
 					page.Status = (int)response.StatusCode;
 					page.Url = url;
+					page.ContentType = response.ContentType;
 					using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
 						page.Body = reader.ReadToEnd();
 					string location = response.Headers["Location"];

@@ -16,17 +16,17 @@
 		<td id="ControlPanel" runat="server" align="right" nowrap="nowrap">
 			<span id="span_ModuleTitleText" runat="server" visible="false">
 				<asp:HyperLink id="EditButton" runat="server" Visible="false" CssClass="CommandButton" />
-				<cc:Image id="Separator1" runat="server" ImageUrl="~/images/PortalCss/spacer.gif" />
+				<cc:Image id="Separator1" runat="server" ImageUrl="~/images/spacer.gif" />
 				<asp:ImageButton id="HelpButton" runat="server" Visible="false" ImageUrl="~/images/PortalCss/help.gif" />
-				<cc:Image id="Separator2" runat="server" ImageUrl="~/images/PortalCss/spacer.gif" />
+				<cc:Image id="Separator2" runat="server" ImageUrl="~/images/spacer.gif" />
 				<asp:ImageButton id="ImageButtonEditModuleTitle" runat="server" ImageUrl="~/images/PortalCss/edit.gif" CommandName="title" />
 				<asp:ImageButton id="ImageButtonUp" runat="server" ImageUrl="~/images/PortalCss/up.gif" CommandName="up" />
 				<asp:ImageButton id="ImageButtonDown" runat="server" ImageUrl="~/images/PortalCss/down.gif" CommandName="down" />
-				<cc:Image id="Separator3" runat="server" ImageUrl="~/images/PortalCss/spacer.gif" />
+				<cc:Image id="Separator3" runat="server" ImageUrl="~/images/spacer.gif" />
 				<asp:ImageButton id="ImageButtonEditRights" runat="server" ImageUrl="~/images/PortalCss/rights.gif" />
-				<cc:Image id="Separator4" runat="server" ImageUrl="~/images/PortalCss/spacer.gif" />
-				<cc:ImageButtonExtended id="ImageButtonExtendedDelete" runat="server" ImageUrl="~/images/PortalCss/delete.gif" />
-				<cc:Image id="Separator5" runat="server" ImageUrl="~/images/PortalCss/spacer.gif" />
+				<cc:Image id="Separator4" runat="server" ImageUrl="~/images/spacer.gif" />
+				<cc:ImageButtonExtended id="ImageButtonExtendedDelete" runat="server" EnabledImageUrl="~/images/delete.gif" />
+				<cc:Image id="Separator5" runat="server" ImageUrl="~/images/spacer.gif" />
 			</span>
 		</td>
 	</tr>

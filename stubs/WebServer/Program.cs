@@ -49,6 +49,12 @@ namespace WebServer
 					context.Response.StatusCode = 503;
 					context.Response.Close();
 				}
+				catch (HttpException)
+				{
+					// a path that ASP.NET refuses (e.g. a quote in it): a bad request, as xsp4 answers it
+					context.Response.StatusCode = 400;
+					context.Response.Close();
+				}
 			}
 		}
 	}

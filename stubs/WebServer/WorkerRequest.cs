@@ -113,10 +113,21 @@ namespace WebServer
 		public override string GetFilePathTranslated() { return MapPath(GetFilePath()); }
 		public override string GetPathInfo() { return ""; }
 
+		// Paths are matched without regard to case where the exact one is missing, as IIS on Windows does (the code
+		// lower-cases image URLs).
 		public override string MapPath(string virtualPath)
 		{
-			string relative = virtualPath.TrimStart('/');
-			return Path.Combine(HttpRuntime.AppDomainAppPath, relative.Replace('/', Path.DirectorySeparatorChar));
+			string path = HttpRuntime.AppDomainAppPath;
+			foreach (string name in virtualPath.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				string next = Path.Combine(path, name);
+				if (!File.Exists(next) && !Directory.Exists(next) && Directory.Exists(path))
+					foreach (string entry in Directory.GetFileSystemEntries(path))
+						if (string.Equals(Path.GetFileName(entry), name, StringComparison.OrdinalIgnoreCase))
+							next = entry;
+				path = next;
+			}
+			return virtualPath.EndsWith("/") ? path + Path.DirectorySeparatorChar : path;
 		}
 
 		public override string GetKnownRequestHeader(int index)
@@ -158,6 +169,10 @@ namespace WebServer
 
 		public override void SendUnknownResponseHeader(string name, string value)
 		{
+			// Mono's HttpResponse leaves out the charset (web.config's responseEncoding) that ASP.NET adds to a text type
+			if (string.Equals(name, "Content-Type", StringComparison.OrdinalIgnoreCase) && value.StartsWith("text/") && value.IndexOf("charset=") < 0
+				&& HttpContext.Current != null && !string.IsNullOrEmpty(HttpContext.Current.Response.Charset))
+				value += "; charset=" + HttpContext.Current.Response.Charset;
 			headers.Add(name);
 			headers.Add(value);
 		}

@@ -8,14 +8,14 @@
 	<ItemTemplate>
 		<a name='<%# DiscussionLinkConst + DataBinder.Eval(Container.DataItem, "ItemID") %>'></a>
 		<cc:ImageButtonExtended id="btnSelect" runat="server" ImageUrl='<%# NodeImage(Convert.ToInt32(DataBinder.Eval(Container.DataItem, "ChildCount"))) %>' CommandName="select" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "ItemID") %>' AlternateText="Rozbalit" />
-		<cc:ImageButtonExtended id="btnDelete" runat="server" ImageUrl="~/images/PortalCss/delete.gif" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "ItemID") %>' AlternateText="Smazat" />
+		<cc:ImageButtonExtended id="btnDelete" runat="server" EnabledImageUrl="~/images/delete.gif" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "ItemID") %>' AlternateText="Smazat" />
 		<asp:LinkButton id="Hyperlink1" runat="server" OnClick="addNewMessage" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "ItemID") %>' CssClass="ItemTitle"><%# Server.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "Title"))) %></asp:LinkButton>
 		<span class="Normal">(<%# DataBinder.Eval(Container.DataItem, "UserName") %>, <%# DataBinder.Eval(Container.DataItem, "CreatedDate", "{0:d}") %>, odpovědí: <%# DataBinder.Eval(Container.DataItem, "ChildCount") %>)</span>
 	</ItemTemplate>
 	<SelectedItemTemplate>
 		<a name='<%# DiscussionLinkConst + DataBinder.Eval(Container.DataItem, "ItemID") %>'></a>
-		<cc:ImageButtonExtended id="btnCollapse" runat="server" ImageUrl="~/images/PortalCss/up.gif" CommandName="collapse" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "ItemID") %>' AlternateText="Sbalit" />
-		<cc:ImageButtonExtended id="btnDelete" runat="server" ImageUrl="~/images/PortalCss/delete.gif" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "ItemID") %>' AlternateText="Smazat" />
+		<cc:ImageButtonExtended id="btnCollapse" runat="server" EnabledImageUrl="~/images/up.gif" CommandName="collapse" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "ItemID") %>' AlternateText="Sbalit" />
+		<cc:ImageButtonExtended id="btnDelete" runat="server" EnabledImageUrl="~/images/delete.gif" CommandName="Delete" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "ItemID") %>' AlternateText="Smazat" />
 		<asp:LinkButton id="Hyperlink1" runat="server" OnClick="addNewMessage" CommandArgument='<%# DataBinder.Eval(Container.DataItem, "ItemID") %>' CssClass="ItemTitle"><%# Server.HtmlEncode(Convert.ToString(DataBinder.Eval(Container.DataItem, "Title"))) %></asp:LinkButton>
 		<span class="Normal">(<%# DataBinder.Eval(Container.DataItem, "UserName") %>, <%# DataBinder.Eval(Container.DataItem, "CreatedDate", "{0:d}") %>)</span>
 		<div class="Normal"><%# BodyMessage(200, Convert.ToString(DataBinder.Eval(Container.DataItem, "Body"))) %>

@@ -1,10 +1,10 @@
 <%@ Control Language="C#" AutoEventWireup="false" Inherits="Ixleria.Torlafen.Activities.Web.ListBusinessOpportunity" %>
 <%@ Register TagPrefix="crm" TagName="SLC" Src="~/Components/UserControls/SLCNewVersion.ascx" %>
 <%@ Register TagPrefix="cc" Namespace="ASPNetPortal.Components.WebControls" Assembly="Dorledex" %>
-<cc:ImageButtonExtended id="NewItem" runat="server" Text="BO_BOlist_New" ImageUrl="~/images/PortalCss/new.gif" />
+<cc:ImageButtonExtended id="NewItem" runat="server" Text="BO_BOlist_New" EnabledImageUrl="~/images/new.gif" />
 <cc:Panel id="FunctionPanel" runat="server" Enabled="false">
-	<cc:ImageButtonExtended id="EditItem" runat="server" Text="BO_BOlist_Edit" ImageUrl="~/images/PortalCss/edit.gif" />
-	<cc:ImageButtonExtended id="ShowDetail" runat="server" Text="BO_BOlist_Detail" ImageUrl="~/images/PortalCss/properties.gif" />
+	<cc:ImageButtonExtended id="EditItem" runat="server" Text="BO_BOlist_Edit" EnabledImageUrl="~/images/edit.gif" />
+	<cc:ImageButtonExtended id="ShowDetail" runat="server" Text="BO_BOlist_Detail" EnabledImageUrl="~/images/properties.gif" />
 </cc:Panel>
 <crm:SLC id="BOGrid" runat="server" DataKeyField="PrimaryKey" MaximumOfSelectedItems="1">
 	<Columns>

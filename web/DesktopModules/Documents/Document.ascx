@@ -3,15 +3,15 @@
 <%@ Register TagPrefix="cc" Namespace="ASPNetPortal.Components.WebControls" Assembly="Dorledex" %>
 <asp:Label id="DirectoryLabel" runat="server" CssClass="SubHead" />
 <cc:Panel id="FunctionPanel" runat="server">
-	<cc:ImageButtonExtended id="Properties" runat="server" ImageUrl="~/images/PortalCss/properties.gif" />
-	<cc:ImageButtonExtended id="Checkin" runat="server" ImageUrl="~/images/PortalCss/checkin.gif" />
-	<cc:ImageButtonExtended id="Edit" runat="server" ImageUrl="~/images/PortalCss/edit.gif" />
-	<cc:ImageButtonExtended id="Copy" runat="server" ImageUrl="~/images/PortalCss/copy.gif" />
-	<cc:ImageButtonExtended id="Mail" runat="server" ImageUrl="~/images/PortalCss/mail.gif" />
-	<cc:ImageButtonExtended id="Delete" runat="server" ImageUrl="~/images/PortalCss/delete.gif" />
+	<cc:ImageButtonExtended id="Properties" runat="server" EnabledImageUrl="~/images/properties.gif" />
+	<cc:ImageButtonExtended id="Checkin" runat="server" EnabledImageUrl="~/images/checkin.gif" />
+	<cc:ImageButtonExtended id="Edit" runat="server" EnabledImageUrl="~/images/edit.gif" />
+	<cc:ImageButtonExtended id="Copy" runat="server" EnabledImageUrl="~/images/copy.gif" />
+	<cc:ImageButtonExtended id="Mail" runat="server" EnabledImageUrl="~/images/mail.gif" />
+	<cc:ImageButtonExtended id="Delete" runat="server" EnabledImageUrl="~/images/delete.gif" />
 </cc:Panel>
-<cc:ImageButtonExtended id="NewDoc" runat="server" ImageUrl="~/images/PortalCss/new.gif" />
-<cc:ImageButtonExtended id="NewDocFromTemplate" runat="server" ImageUrl="~/images/PortalCss/new.gif" />
+<cc:ImageButtonExtended id="NewDoc" runat="server" EnabledImageUrl="~/images/new.gif" />
+<cc:ImageButtonExtended id="NewDocFromTemplate" runat="server" EnabledImageUrl="~/images/new.gif" />
 <crm:SLC id="myDataGrid" runat="server" DataKeyField="ItemId" MaximumOfSelectedItems="1">
 	<Columns>
 		<asp:BoundColumn DataField="Icon" DataFormatString="&lt;img src='{0}' /&gt;" />
