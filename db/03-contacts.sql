@@ -475,14 +475,6 @@ BEGIN
 	SELECT Name, Text, ToolTip, Width, URL, BindImmediately FROM CustomTab ORDER BY TabOrder, Name;
 END //
 
--- The firm's invoices sent from ABRA (its ABRA firm is its ImportedId): this year's and all.
-CREATE PROCEDURE proc_ABRA_GetInvoiceSumTotal(id_contact UUID)
-BEGIN
-	SELECT IFNULL(SUM(CASE WHEN YEAR(i.Datuct) = YEAR(NOW()) THEN i.Amount END), 0) AS SumYearTotal, IFNULL(SUM(i.Amount), 0) AS SumTotal
-	FROM Contact c JOIN ABRA_Invoice i ON i.ImportedID = c.ImportedId AND i.Type = c.ContactType
-	WHERE c.id_Contact = id_contact AND i.Incoming = 0;
-END //
-
 -- Products of a contact (its own or linked to it), of a person, or one product.
 CREATE PROCEDURE proc_SW_GetProducts(Id_Contact UUID, Id_Person UUID, Id_Product INT)
 BEGIN

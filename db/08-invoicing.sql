@@ -501,14 +501,14 @@ END //
 
 DELIMITER ;
 
--- Firm detail tabs of invoicing (ABRA invoices and invoicing requests, Money S3 courses, price
--- offers).
--- ABRA's firms and invoices as the ABRA link keeps them; a CRM firm is the ABRA firm of its
--- ImportedId. The ABRA procedures take their filter as SQL text (@Condition: "WHERE
--- Contact.ImportedID = n AND Contact.Type = t [AND Datuct >= {d '...'}]").
+-- The ABRA accounting program, reached only through the proc_ABRA_* procedures: its firms (Kod is
+-- its customer code; a CRM firm is the ABRA firm of its ImportedId, Type its contact type) and
+-- its issued and received invoices. The invoice procedures take their filter as SQL text
+-- (@Condition: "WHERE Contact.ImportedID = n AND Contact.Type = t [AND Datuct >= {d '...'}]").
 CREATE TABLE ABRA_Contact (
 	ImportedID INT NOT NULL,
 	Type INT NOT NULL,
+	Kod VARCHAR(50) NULL,
 	Name VARCHAR(100) NOT NULL,
 	PRIMARY KEY (ImportedID, Type)
 );
@@ -527,10 +527,21 @@ CREATE TABLE ABRA_Invoice (
 	IsPaid BOOLEAN NOT NULL DEFAULT 0
 );
 
-CREATE TABLE ABRA_InvoicingStatus (StatusID INT PRIMARY KEY, StatusName VARCHAR(50) NOT NULL);
-INSERT INTO ABRA_InvoicingStatus VALUES (1, 'Nová'), (2, 'Vystavená'), (3, 'Zrušená');
+-- CRM firms merged with ABRA firms (IdTorlafen: the firm's number in the CRM, IdAbra: the ABRA
+-- customer code).
+CREATE TABLE ABRA_Merge (
+	IdTorlafen INT NOT NULL,
+	IdAbra VARCHAR(50) NOT NULL,
+	IdContact UUID NOT NULL,
+	PRIMARY KEY (IdTorlafen, IdAbra)
+);
 
-CREATE TABLE ABRA_Invoicing (
+-- The invoicing requests of the CRM (ABRA CreateInvoice): a one-off request, or a periodical one
+-- (Active) that the periodical batch copies into a one-off request (IDPeriodicalInvoicing) every
+-- Cycle months from DateOfSending while IsPeriodicalInvoicingActive. InvoicingTypeID 1 is an
+-- internal invoice (its StatusID: 1 new, 2 approved, 3 refused); IDFromAbra is the number the
+-- accounting gave the invoice. The items: ItemType 1 text, 2 a sum, 3 units x unit price.
+CREATE TABLE INV_Invoicing (
 	Id INT AUTO_INCREMENT PRIMARY KEY,
 	CXIdHq UUID NOT NULL,
 	CXUserId INT NULL,
@@ -539,19 +550,57 @@ CREATE TABLE ABRA_Invoicing (
 	DateFrom DATETIME(3) NULL,
 	DateTo DATETIME(3) NULL,
 	Cycle INT NULL,
-	Active BOOLEAN NOT NULL DEFAULT 1,
-	Text VARCHAR(1000) NULL,
+	Active BOOLEAN NOT NULL DEFAULT 0,
+	Text VARCHAR(500) NULL,
 	NumberOfOrder VARCHAR(50) NULL,
-	TotalPrice DOUBLE NULL,
+	TotalPrice VARCHAR(200) NULL,
 	Currency VARCHAR(10) NULL,
 	DateOfSending DATETIME(3) NULL,
 	IDFromAbra VARCHAR(50) NULL,
 	IsPeriodicalInvoicingActive BOOLEAN NOT NULL DEFAULT 0,
-	InvoicingTypeID INT NULL,
+	InvoicingTypeID INT NOT NULL DEFAULT 0,
 	AuthorizedPersonID INT NULL,
 	StatusID INT NULL,
+	IDPeriodicalInvoicing INT NULL,
 	KEY (CXIdHq)
 );
+
+CREATE TABLE INV_InvoicingItem (
+	Id INT AUTO_INCREMENT PRIMARY KEY,
+	InvoiceID INT NOT NULL,
+	ItemType INT NOT NULL,
+	ItemText VARCHAR(200) NULL,
+	ItemAmount DECIMAL(19,4) NULL,
+	ItemUnit DECIMAL(19,4) NULL,
+	ItemTyp VARCHAR(25) NULL,
+	ItemSummary DECIMAL(19,4) NULL,
+	ItemVAT INT NULL,
+	ItemTypeID INT NULL,
+	GroupID INT NULL,
+	KEY (InvoiceID)
+);
+
+-- The mails of the periodical batch, queued for sending.
+CREATE TABLE INV_InvoicingEmail (
+	Id INT AUTO_INCREMENT PRIMARY KEY,
+	IDPeriodicalInvoicing INT NOT NULL,
+	InvoicingId INT NOT NULL,
+	EmailMessage LONGTEXT NULL,
+	EmailMessageSubject VARCHAR(500) NULL,
+	Recipient VARCHAR(100) NULL,
+	IsInternalInvoice BOOLEAN NOT NULL,
+	CreatedDate DATETIME(3) NOT NULL
+);
+
+-- Lists of the requests: item types, the groups an item is booked to (with the group's mail;
+-- also the people who approve an internal invoice) and the states of an internal invoice.
+CREATE TABLE ABRA_InvoiceItemType (Id_InvoiceItemType INT PRIMARY KEY, TypeName VARCHAR(100) NOT NULL);
+CREATE TABLE ABRA_Group (PGId INT PRIMARY KEY, PGName VARCHAR(100) NOT NULL, Email VARCHAR(100) NULL);
+CREATE TABLE ABRA_InvoicingStatus (StatusID INT PRIMARY KEY, StatusName VARCHAR(50) NOT NULL);
+INSERT INTO ABRA_InvoiceItemType VALUES (1, 'Služby'), (2, 'Licence'), (3, 'Zboží');
+INSERT INTO ABRA_Group VALUES (1, 'BSG', 'bsg@localhost'), (2, 'Vývoj', 'vyvoj@localhost'), (3, 'Obchod', 'obchod@localhost');
+INSERT INTO ABRA_InvoicingStatus VALUES (1, 'Nová'), (2, 'Schválená'), (3, 'Zamítnutá');
+INSERT INTO KeptTables (TableName, IsConfig) VALUES ('ABRA_InvoiceItemType', 1), ('ABRA_Group', 1), ('ABRA_InvoicingStatus', 1);
 
 -- Price offers made to customers
 CREATE TABLE PRICELIST_Offer (
@@ -586,12 +635,252 @@ BEGIN
 	CALL proc_ABRA_GetInvoicesByCondition(1, `Condition`);
 END //
 
+-- ABRA link (001): the firm's invoices in ABRA, this year's and all; ABRA firms merged with CRM
+-- firms; the invoicing requests of the CRM (CreateInvoice, the lists of the Abra tab, the firm's
+-- invoicing tab) and their lists.
+CREATE PROCEDURE proc_ABRA_GetInvoiceSumTotal(id_contact UUID)
+BEGIN
+	SELECT IFNULL(SUM(CASE WHEN YEAR(i.Datuct) = YEAR(NOW()) THEN i.Amount END), 0) AS SumYearTotal, IFNULL(SUM(i.Amount), 0) AS SumTotal
+	FROM Contact c JOIN ABRA_Invoice i ON i.ImportedID = c.ImportedId AND i.Type = c.ContactType
+	WHERE c.id_Contact = id_contact AND i.Incoming = 0;
+END //
+
+-- All invoices ABRA issued to the firms it shares with the CRM.
+CREATE PROCEDURE proc_ABRA_GetAllMySentInvoices()
+BEGIN
+	SELECT i.Number, Contact.Name, i.Text, i.Datuct AS InvoiceDate, i.DZO_Date, i.Amount, i.Center, i.IsPaid
+	FROM ABRA_Invoice i JOIN ABRA_Contact Contact ON Contact.ImportedID = i.ImportedID AND Contact.Type = i.Type
+	WHERE i.Incoming = 0 AND EXISTS (SELECT 1 FROM Contact c WHERE c.ImportedId = i.ImportedID AND c.ContactType = i.Type)
+	ORDER BY i.Datuct DESC;
+END //
+
+CREATE PROCEDURE proc_ABRA_GetAllAbraContacts()
+BEGIN
+	SELECT a.ImportedID, a.Type, a.Kod, a.Name FROM ABRA_Contact a ORDER BY a.Name;
+END //
+
+-- The CRM firms (of a name starting with the filter) with the ABRA firm each is merged with.
+CREATE PROCEDURE proc_ABRA_GetAbraTorlafenMergedContactsV2(FirmsFilter VARCHAR(20))
+BEGIN
+	SELECT c.id_Contact, c.Name, c.ImportedId, m.IdTorlafen, m.IdAbra, a.Name AS AbraName
+	FROM Contact c LEFT JOIN ABRA_Merge m ON m.IdContact = c.id_Contact
+		LEFT JOIN ABRA_Contact a ON a.Kod = m.IdAbra
+	WHERE c.ContactType <> 1 AND c.DeletedDate IS NULL AND c.Name LIKE CONCAT(IFNULL(FirmsFilter, ''), '%')
+	ORDER BY c.Name;
+END //
+
+-- Merging gives the CRM firm the ABRA firm's number, so that ABRA's invoices of it are the firm's.
+CREATE PROCEDURE proc_ABRA_MergeTorlafenWithAbra(IdTorlafen INT, IdAbra VARCHAR(50), IdContact UUID)
+BEGIN
+	INSERT INTO ABRA_Merge (IdTorlafen, IdAbra, IdContact) VALUES (IdTorlafen, IdAbra, IdContact)
+		ON DUPLICATE KEY UPDATE IdContact = VALUES(IdContact);
+	UPDATE Contact c JOIN ABRA_Contact a ON a.Kod = IdAbra SET c.ImportedId = a.ImportedID WHERE c.id_Contact = IdContact;
+END //
+
+CREATE PROCEDURE proc_ABRA_UnMergeTorlafenWithAbra(IdTorlafen INT, IdAbra VARCHAR(50))
+BEGIN
+	UPDATE Contact c JOIN ABRA_Merge m ON m.IdContact = c.id_Contact SET c.ImportedId = NULL
+	WHERE m.IdTorlafen = IdTorlafen AND m.IdAbra = IdAbra;
+	DELETE FROM ABRA_Merge WHERE ABRA_Merge.IdTorlafen = IdTorlafen AND ABRA_Merge.IdAbra = IdAbra;
+END //
+
+-- The ABRA firms no CRM firm is merged with, less those of the numbers given
+-- (<Root><Item Id="5"/>...</Root>).
+CREATE PROCEDURE proc_ABRA_GetAbraContactsForMerge(ExcludedIds LONGTEXT)
+BEGIN
+	SELECT a.ImportedID, a.Type, a.Kod, a.Name FROM ABRA_Contact a
+	WHERE NOT EXISTS (SELECT 1 FROM ABRA_Merge m WHERE m.IdAbra = a.Kod)
+		AND FIND_IN_SET(a.ImportedID, REPLACE(ExtractValue(IFNULL(ExcludedIds, '<Root/>'), '//Item/@Id'), ' ', ',')) = 0
+	ORDER BY a.Name;
+END //
+
+CREATE PROCEDURE proc_ABRA_GetAllInvoiceItemTypes()
+BEGIN
+	SELECT t.Id_InvoiceItemType, t.TypeName FROM ABRA_InvoiceItemType t ORDER BY t.Id_InvoiceItemType;
+END //
+
+CREATE PROCEDURE proc_ABRA_GetAllGroups()
+BEGIN
+	SELECT g.PGId, g.PGName, g.Email FROM ABRA_Group g ORDER BY g.PGName;
+END //
+
+CREATE PROCEDURE proc_ABRA_GetGroupEmail(groupID INT)
+BEGIN
+	SELECT g.Email FROM ABRA_Group g WHERE g.PGId = groupID;
+END //
+
+-- A new request; returns its id. Active: a periodical request.
+CREATE PROCEDURE proc_ABRA_AddInvoicing(CXUserID INT, ProjectID INT, DateFrom DATETIME(3), DateTo DATETIME(3),
+	IsPeriodicalInvoiceActive BOOLEAN, Cycle INT, Active BOOLEAN, Text VARCHAR(500), NumberOfOrder VARCHAR(50),
+	TotalPrice VARCHAR(200), Currency VARCHAR(10), CXContactPersonId UUID, CXIdHq UUID, DateOfSending DATETIME(3),
+	InvoicingTypeID INT, AuthorizedPersonID INT, StatusID INT)
+BEGIN
+	INSERT INTO INV_Invoicing (CXIdHq, CXUserId, CXContactPersonId, ProjectID, DateFrom, DateTo, Cycle, Active, Text,
+		NumberOfOrder, TotalPrice, Currency, DateOfSending, IsPeriodicalInvoicingActive, InvoicingTypeID,
+		AuthorizedPersonID, StatusID)
+	VALUES (CXIdHq, CXUserID, CXContactPersonId, ProjectID, DateFrom, DateTo, Cycle, IFNULL(Active, 0), Text,
+		NumberOfOrder, TotalPrice, Currency, DateOfSending, IFNULL(IsPeriodicalInvoiceActive, 0), IFNULL(InvoicingTypeID, 0),
+		AuthorizedPersonID, StatusID);
+	SELECT LAST_INSERT_ID();
+END //
+
+-- Changes a request; the cycle, the date of sending, the authorised person and the state left
+-- out stay as they are.
+CREATE PROCEDURE proc_ABRA_UpdatePeriodicalInvoicing(ID INT, CXUserID INT, DateFrom DATETIME(3), DateTo DATETIME(3),
+	IsPeriodicalInvoicingActive BOOLEAN, Cycle INT, Text VARCHAR(500), NumberOfOrder VARCHAR(50),
+	TotalPrice VARCHAR(200), Currency VARCHAR(10), DateOfSending DATETIME(3), InvoicingTypeID INT,
+	AuthorizedPersonID INT, StatusID INT)
+BEGIN
+	UPDATE INV_Invoicing i SET i.CXUserId = CXUserID, i.DateFrom = DateFrom, i.DateTo = DateTo,
+		i.IsPeriodicalInvoicingActive = IFNULL(IsPeriodicalInvoicingActive, 0), i.Cycle = IFNULL(Cycle, i.Cycle),
+		i.Text = Text, i.NumberOfOrder = NumberOfOrder, i.TotalPrice = TotalPrice, i.Currency = Currency,
+		i.DateOfSending = IFNULL(DateOfSending, i.DateOfSending), i.InvoicingTypeID = IFNULL(InvoicingTypeID, 0),
+		i.AuthorizedPersonID = IFNULL(AuthorizedPersonID, i.AuthorizedPersonID), i.StatusID = IFNULL(StatusID, i.StatusID)
+	WHERE i.Id = ID;
+END //
+
+-- One item of a request; the first item of a save replaces the items stored before.
+CREATE PROCEDURE proc_ABRA_AddInvoicingItem(DeleteItemsBeforeInsert BOOLEAN, InvoiceID INT, ItemType INT,
+	ItemText VARCHAR(200), ItemAmount VARCHAR(100), ItemUnit VARCHAR(50), ItemTyp VARCHAR(25),
+	ItemSummary VARCHAR(100), ItemVAT VARCHAR(20), ItemTypeID INT, GroupID INT)
+BEGIN
+	IF IFNULL(DeleteItemsBeforeInsert, 0) THEN
+		DELETE FROM INV_InvoicingItem WHERE INV_InvoicingItem.InvoiceID = InvoiceID;
+	END IF;
+	INSERT INTO INV_InvoicingItem (InvoiceID, ItemType, ItemText, ItemAmount, ItemUnit, ItemTyp, ItemSummary, ItemVAT, ItemTypeID, GroupID)
+	VALUES (InvoiceID, ItemType, ItemText, NULLIF(ItemAmount, ''), NULLIF(ItemUnit, ''), ItemTyp, NULLIF(ItemSummary, ''),
+		NULLIF(ItemVAT, ''), ItemTypeID, GroupID);
+END //
+
+-- A request of the firm (Login: the requester's sign-in name) and its items, the columns in the
+-- order of the page's own items table.
+CREATE PROCEDURE proc_ABRA_GetSingleInvoicingByFirm(IdFirm UUID, IdInvoicing INT)
+BEGIN
+	SELECT i.Id, i.DateFrom, i.DateTo, u.Email AS Login, i.Active, i.Cycle, i.Text, i.NumberOfOrder, i.TotalPrice,
+		i.Currency, i.DateOfSending, i.IDFromAbra, i.InvoicingTypeID AS InvoiceTypeID, i.AuthorizedPersonID,
+		i.StatusID, i.CXUserId AS CxUserId, i.CXContactPersonId AS CxContactPersonId, i.ProjectID AS ProjectId,
+		i.IsPeriodicalInvoicingActive
+	FROM INV_Invoicing i LEFT JOIN Users u ON u.UserID = i.CXUserId
+	WHERE i.Id = IdInvoicing AND i.CXIdHq = IdFirm;
+	SELECT it.Id AS PrimaryKey, it.ItemText, it.ItemType, it.ItemVAT, it.ItemAmount, it.ItemUnit, it.ItemTyp,
+		it.ItemSummary, it.ItemTypeID, t.TypeName AS ItemTypeName, it.GroupID AS ItemGroupID, g.PGName AS ItemGroupName
+	FROM INV_InvoicingItem it JOIN INV_Invoicing i ON i.Id = it.InvoiceID
+		LEFT JOIN ABRA_InvoiceItemType t ON t.Id_InvoiceItemType = it.ItemTypeID
+		LEFT JOIN ABRA_Group g ON g.PGId = it.GroupID
+	WHERE it.InvoiceID = IdInvoicing AND i.CXIdHq = IdFirm ORDER BY it.Id;
+END //
+
+CREATE PROCEDURE EditInvoiceNumber(InvoiceID INT, InvoiceNumber VARCHAR(50))
+BEGIN
+	UPDATE INV_Invoicing i SET i.IDFromAbra = InvoiceNumber WHERE i.Id = InvoiceID;
+END //
+
+CREATE PROCEDURE proc_ABRA_EditInvoiceStatus(InvoiceID INT, StatusID INT)
+BEGIN
+	UPDATE INV_Invoicing i SET i.StatusID = StatusID WHERE i.Id = InvoiceID;
+END //
+
+CREATE PROCEDURE GetContactIDFromInvocingID(InvocingID INT)
+BEGIN
+	SELECT i.CXIdHq FROM INV_Invoicing i WHERE i.Id = InvocingID;
+END //
+
+-- The requests of a firm, one-off (Active 0) or periodical (Active 1).
 CREATE PROCEDURE proc_ABRA_GetInvoicingByFirm(IdFirm UUID, Active BOOLEAN)
 BEGIN
-	SELECT i.*, c.ImportedId AS Contact, s.StatusName
-	FROM ABRA_Invoicing i JOIN Contact c ON c.id_Contact = i.CXIdHq
+	SELECT i.Id, i.CXUserId AS UserID, i.ProjectID, i.DateFrom, i.DateTo, i.Cycle, i.Active, i.Text, i.NumberOfOrder,
+		CAST(NULLIF(REPLACE(i.TotalPrice, ' ', ''), '') AS DECIMAL(19,4)) AS TotalPrice, i.Currency, i.DateOfSending,
+		i.IDFromAbra, c.ImportedId AS Contact, i.CXIdHq, i.CXContactPersonId, p.Name AS Person,
+		i.IsPeriodicalInvoicingActive, i.StatusID, s.StatusName
+	FROM INV_Invoicing i JOIN Contact c ON c.id_Contact = i.CXIdHq
+		LEFT JOIN Contact p ON p.id_Contact = i.CXContactPersonId
 		LEFT JOIN ABRA_InvoicingStatus s ON s.StatusID = i.StatusID
 	WHERE i.CXIdHq = IdFirm AND i.Active = Active ORDER BY i.Id DESC;
+END //
+
+-- The lists of the Abra tab: all requests, the periodical ones, the one-off ones without a
+-- number, the internal one-off ones.
+CREATE VIEW INV_InvoicingList AS
+	SELECT i.Id, i.CXIdHq AS id_Contact, c.Name AS FirmName, i.Text, i.DateFrom, i.DateOfSending, i.Cycle,
+		i.TotalPrice, i.Currency, i.NumberOfOrder, i.IDFromAbra, i.Active, i.IsPeriodicalInvoicingActive,
+		i.InvoicingTypeID, s.StatusName, u.Name AS UserName
+	FROM INV_Invoicing i JOIN Contact c ON c.id_Contact = i.CXIdHq
+		LEFT JOIN Users u ON u.UserID = i.CXUserId
+		LEFT JOIN ABRA_InvoicingStatus s ON s.StatusID = i.StatusID //
+
+CREATE PROCEDURE proc_ABRA_GetAllInvoices()
+BEGIN
+	SELECT * FROM INV_InvoicingList l ORDER BY l.Id DESC;
+END //
+
+CREATE PROCEDURE GetAllCycleInvoicing()
+BEGIN
+	SELECT * FROM INV_InvoicingList l WHERE l.Active = 1 ORDER BY l.FirmName, l.Id;
+END //
+
+CREATE PROCEDURE proc_ABRA_GetEmptyInvoices()
+BEGIN
+	SELECT * FROM INV_InvoicingList l WHERE l.Active = 0 AND IFNULL(l.IDFromAbra, '') = '' ORDER BY l.Id DESC;
+END //
+
+CREATE PROCEDURE proc_ABRA_GetInternalInvoices()
+BEGIN
+	SELECT * FROM INV_InvoicingList l WHERE l.Active = 0 AND l.InvoicingTypeID = 1 ORDER BY l.Id DESC;
+END //
+
+-- The periodical batch (027 PeriodicalInvoicingServices, Tests/Tests.aspx): the periodical
+-- requests due, each made into a one-off request with its items (the template's date of sending
+-- moves on by its cycle in months) and its mail queued. The mail goes to the businessman of the
+-- project for an internal invoice, else to the group of its first item.
+CREATE PROCEDURE proc_INV_GetPeriodicalInvoicingForSending()
+BEGIN
+	SELECT i.Id, IF(i.InvoicingTypeID = 1, p.BusinessmanEmail,
+			(SELECT g.Email FROM INV_InvoicingItem it JOIN ABRA_Group g ON g.PGId = it.GroupID WHERE it.InvoiceID = i.Id ORDER BY it.Id LIMIT 1)) AS Recipient,
+		i.InvoicingTypeID = 1 AS IsInternalInvoice, c.Name AS ContactName, p.Name AS ProjectName
+	FROM INV_Invoicing i JOIN Contact c ON c.id_Contact = i.CXIdHq
+		LEFT JOIN dorledex0_sep_vprojekt p ON p.IdProject = i.ProjectID
+	WHERE i.Active = 1 AND i.IsPeriodicalInvoicingActive = 1 AND i.DateOfSending <= NOW(3)
+	ORDER BY i.Id;
+END //
+
+CREATE PROCEDURE proc_INV_CreateInvoicingByTemplate(IDPeriodicalInvoicing INT, OUT InvoicingId INT)
+BEGIN
+	INSERT INTO INV_Invoicing (CXIdHq, CXUserId, CXContactPersonId, ProjectID, DateFrom, DateTo, Active, Text,
+		NumberOfOrder, TotalPrice, Currency, InvoicingTypeID, AuthorizedPersonID, StatusID, IDPeriodicalInvoicing)
+	SELECT i.CXIdHq, i.CXUserId, i.CXContactPersonId, i.ProjectID, i.DateOfSending, i.DateOfSending, 0, i.Text,
+		i.NumberOfOrder, i.TotalPrice, i.Currency, i.InvoicingTypeID, i.AuthorizedPersonID,
+		IF(i.InvoicingTypeID = 1, 1, NULL), i.Id
+	FROM INV_Invoicing i WHERE i.Id = IDPeriodicalInvoicing AND i.Active = 1;
+	IF ROW_COUNT() = 0 THEN
+		SET InvoicingId = -1;
+	ELSE
+		SET InvoicingId = LAST_INSERT_ID();
+		INSERT INTO INV_InvoicingItem (InvoiceID, ItemType, ItemText, ItemAmount, ItemUnit, ItemTyp, ItemSummary, ItemVAT, ItemTypeID, GroupID)
+		SELECT InvoicingId, it.ItemType, it.ItemText, it.ItemAmount, it.ItemUnit, it.ItemTyp, it.ItemSummary, it.ItemVAT, it.ItemTypeID, it.GroupID
+		FROM INV_InvoicingItem it WHERE it.InvoiceID = IDPeriodicalInvoicing ORDER BY it.Id;
+		UPDATE INV_Invoicing i SET i.DateOfSending = DATE_ADD(i.DateOfSending, INTERVAL GREATEST(IFNULL(i.Cycle, 1), 1) MONTH)
+		WHERE i.Id = IDPeriodicalInvoicing;
+	END IF;
+END //
+
+CREATE PROCEDURE proc_INV_PrepareInvoicingEmailMessage(IDPeriodicalInvoicing INT, InvoicingId INT, EmailMessage LONGTEXT,
+	EmailMessageSubject VARCHAR(500), Recipient VARCHAR(100), IsInternalInvoice BOOLEAN)
+BEGIN
+	INSERT INTO INV_InvoicingEmail (IDPeriodicalInvoicing, InvoicingId, EmailMessage, EmailMessageSubject, Recipient, IsInternalInvoice, CreatedDate)
+	VALUES (IDPeriodicalInvoicing, InvoicingId, EmailMessage, EmailMessageSubject, Recipient, IFNULL(IsInternalInvoice, 0), NOW(3));
+END //
+
+-- No row: the columns of INV_Invoicing (027 InvoicingServices.GetEmptyInvoicing).
+CREATE PROCEDURE proc_INV_GetEmptyInvoicing()
+BEGIN
+	SELECT * FROM INV_Invoicing WHERE 1 = 0;
+END //
+
+-- A company's orders: the order numbers of its projects.
+CREATE PROCEDURE proc_PROJ_GetOrdersForCompany(id_Company UUID, ShowDeactived BOOLEAN)
+BEGIN
+	SELECT p.IdProject, p.OrderID, p.Name, p.IsActive FROM dorledex0_sep_vprojekt p
+	WHERE p.IdCustomer = id_Company AND (IFNULL(ShowDeactived, 1) OR p.IsActive = 1) ORDER BY p.Name;
 END //
 
 -- The courses a firm ordered: items of its orders (the SIS import stores course orders so)

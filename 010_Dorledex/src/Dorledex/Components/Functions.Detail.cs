@@ -70,6 +70,20 @@ namespace Dorledex.Components
 			}
 		}
 
+		/// <summary>
+		/// The contact a page shows that names it in no query key of its own (set by its control for
+		/// the request, as the Omega invoicing request does with its firm); Null when none.
+		/// </summary>
+		public static Ixleria.Torlafen.Activities.Shared.NullableGuid ContactId
+		{
+			get
+			{
+				object id = HttpContext.Current == null ? null : HttpContext.Current.Items["ContactId"];
+				return id == null ? Ixleria.Torlafen.Activities.Shared.NullableGuid.Null : (Ixleria.Torlafen.Activities.Shared.NullableGuid)id;
+			}
+			set { HttpContext.Current.Items["ContactId"] = value; }
+		}
+
 		private static int QueryInt(string key)
 		{
 			if (HttpContext.Current == null || !ASPNetPortal.Functions.IsConvertibleToInt32(HttpContext.Current.Request[key]))

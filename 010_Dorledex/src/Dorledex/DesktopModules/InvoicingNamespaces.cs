@@ -7,3 +7,10 @@ namespace Ixleria.Torlafen.FormBinders.WebForm { }
 namespace Ixleria.Torlafen.Contacts.PublicExceptions { }
 namespace Dorledex.Sort { }
 namespace TALTERIA.CRM.ABRA.Entities.ObjectTo2NDConnector { }
+namespace Ixleria.Torlafen.Contacts.PublicEntities.ActivitySupport { }
+namespace Ixleria.Torlafen.Contacts.PublicEntities.PersonSupport { }
+namespace Ixleria.Torlafen.Contacts.PublicEntities.HeadQuartersSupport { }
+namespace Ixleria.Torlafen.Activities.OQL.Filtering { }
+namespace TALTERIA.CRM.Permission.Services { }
+namespace ASPNetPortal.Data { }
+namespace Coral.BO { }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Dorledex.Core
 {
@@ -24,6 +25,18 @@ namespace Dorledex.Core
 		{
 			short result;
 			return short.TryParse(value, out result);
+		}
+
+		/// <summary>
+		/// The number a stored text holds, with a dot or a comma as the decimal separator ("1250.5",
+		/// "1250,5"); 0 when it holds none.
+		/// </summary>
+		public static double ConvertStringToDouble(object value)
+		{
+			double result;
+			if (double.TryParse(Convert.ToString(value).Trim().Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out result))
+				return result;
+			return 0;
 		}
 	}
 }

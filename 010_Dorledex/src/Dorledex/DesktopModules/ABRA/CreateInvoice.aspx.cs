@@ -9,7 +9,7 @@ using ASPNetPortal;
 using ASPNetPortal.UserControls;
 using ASPNetPortal.DesktopModules.Contacts;
 using ASPNetPortal.Components;
-using ASPNetPortal.DesktopModules.Contacts.FirmDetail;
+using FirmDetail = ASPNetPortal.DesktopModules.Contacts.FirmDetail;
 using Dorledex.Components;
 using Dorledex.Projects.Services;
 using Ixleria.Torlafen.Contacts.PublicEntities;

@@ -8,6 +8,18 @@ namespace Dorledex.DesktopModules.Omega
 	/// </summary>
 	public class OmegaCreateInvoicing : ASPNetPortal.Portal
 	{
+		/// <summary>
+		/// The firm of the request, which the control names for the request (Functions.ContactId).
+		/// </summary>
+		public override Ixleria.Torlafen.Contacts.PublicEntities.IBasicHeadQuarters HeadQuarter
+		{
+			get
+			{
+				Ixleria.Torlafen.Activities.Shared.NullableGuid id = Dorledex.Components.Functions.ContactId;
+				return id.IsNull ? null : Ixleria.Torlafen.Contacts.Services.Contacts.GetHeadquartersById((Guid)id);
+			}
+		}
+
 		public static string GetRedirectURL(int idInvoicing)
 		{
 			return ASPNetPortal.Portal.GetPageUrl(typeof(OmegaCreateInvoicing)) + "?IdInvoicing=" + idInvoicing.ToString();
