@@ -273,14 +273,59 @@ CREATE TABLE ACT_BusinessOpportunity (
 	IsContract BOOLEAN NOT NULL DEFAULT 0
 );
 
+-- The code lists of the opportunities: goals, areas, sources, products, qualities, cancellation reasons.
+CREATE TABLE ACT_BusinessGoal (
+	id_BusinessGoal INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(256) NOT NULL,
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+
+CREATE TABLE ACT_BusinessArea (
+	id_BusinessArea INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(256) NOT NULL,
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+
+CREATE TABLE ACT_BusinessSource (
+	id_BusinessSource INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(256) NOT NULL,
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+
+CREATE TABLE ACT_Product (
+	id_Product INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(256) NOT NULL,
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+
+CREATE TABLE ACT_Quality (
+	id_Quality INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(256) NOT NULL,
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+
+CREATE TABLE ACT_BusinessOpportunityCancelationReason (
+	id_item INT AUTO_INCREMENT PRIMARY KEY,
+	Value VARCHAR(256) NOT NULL
+);
+
+INSERT INTO ACT_BusinessGoal (id_BusinessGoal, Name) VALUES (1, 'Nový zákazník'), (2, 'Rozšíření dodávky');
+INSERT INTO ACT_BusinessArea (id_BusinessArea, Name) VALUES (1, 'Software'), (2, 'Služby');
+INSERT INTO ACT_BusinessSource (id_BusinessSource, Name) VALUES (1, 'Doporučení'), (2, 'Web');
+INSERT INTO ACT_Product (id_Product, Name) VALUES (1, 'CRM'), (2, 'Školení');
+INSERT INTO ACT_Quality (id_Quality, Name) VALUES (1, 'Vysoká'), (2, 'Nízká');
+INSERT INTO ACT_BusinessOpportunityCancelationReason (id_item, Value) VALUES (1, 'Cena'), (2, 'Konkurence');
+
 CREATE VIEW ACT_vBusinessOpportunity AS
 SELECT b.*, k.Name AS CustomerName, k.ContactType AS CustomerType, p.Name AS ContactPersonName,
-	CAST(NULL AS CHAR(256)) AS QualityName, CAST(NULL AS CHAR(256)) AS CancelationMainReasonText,
+	q.Name AS QualityName, r.Value AS CancelationMainReasonText,
 	a.Name AS AccountManagerName, c.Name AS CreatorName, m.Name AS ModifiedByName,
 	(SELECT MAX(x.StartDate) FROM ACT_Activity x WHERE x.BusinessOpportunityId = b.id_BusinessOpportunity) AS LastBOActivityDate
 FROM ACT_BusinessOpportunity b
 	LEFT JOIN Contact k ON k.id_Contact = b.CustomerId
 	LEFT JOIN Contact p ON p.id_Contact = b.ContactPersonId
+	LEFT JOIN ACT_Quality q ON q.id_Quality = b.Quality
+	LEFT JOIN ACT_BusinessOpportunityCancelationReason r ON r.id_item = b.CancelationReasonId
 	LEFT JOIN Users a ON a.UserID = b.AccountManagerId
 	LEFT JOIN Users c ON c.UserID = b.CreatorId
 	LEFT JOIN Users m ON m.UserID = b.IdModifiedBy;
@@ -471,6 +516,91 @@ BEGIN
 		a.IdModifiedBy = IdModifiedBy, a.LastModificationDate = NOW(3)
 	WHERE a.id_Activity = ActivityId AND a.ActivityKind = 0;
 	SELECT * FROM ACT_vActivity WHERE id_Activity = ActivityId;
+END //
+
+DELIMITER ;
+
+-- The opportunity lists (all, open, of a user), the key for an external id, the code lists.
+DELIMITER //
+
+CREATE PROCEDURE proc_ACT_GetAllBusinessOpportunities()
+BEGIN
+	SELECT * FROM ACT_vBusinessOpportunity ORDER BY SuccessProbability DESC, id_BusinessOpportunity;
+END //
+
+-- Open: in a phase that is neither won nor lost (State 2, 3) or in none.
+CREATE PROCEDURE proc_ACT_GetAllOpenBusinessOpportunities()
+BEGIN
+	SELECT b.* FROM ACT_vBusinessOpportunity b LEFT JOIN ACT_BusinessOpportunityPhase f ON f.id_BusinessOpportunityPhase = b.BusinessOpportunityPhaseId
+	WHERE IFNULL(f.State, 1) NOT IN (2, 3) ORDER BY b.SuccessProbability DESC, b.id_BusinessOpportunity;
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllBusinessOpportunitiesForUser(IdUser INT)
+BEGIN
+	SELECT * FROM ACT_vBusinessOpportunity WHERE AccountManagerId = IdUser ORDER BY SuccessProbability DESC, id_BusinessOpportunity;
+END //
+
+CREATE PROCEDURE proc_ACT_GetOpenBusinessOpportunitiesForUser(IdUser INT)
+BEGIN
+	SELECT b.* FROM ACT_vBusinessOpportunity b LEFT JOIN ACT_BusinessOpportunityPhase f ON f.id_BusinessOpportunityPhase = b.BusinessOpportunityPhaseId
+	WHERE b.AccountManagerId = IdUser AND IFNULL(f.State, 1) NOT IN (2, 3) ORDER BY b.SuccessProbability DESC, b.id_BusinessOpportunity;
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllOpenBusinessOpportunitiesForCustomer(IDCustomer UUID)
+BEGIN
+	SELECT b.* FROM ACT_vBusinessOpportunity b LEFT JOIN ACT_BusinessOpportunityPhase f ON f.id_BusinessOpportunityPhase = b.BusinessOpportunityPhaseId
+	WHERE b.CustomerId = IDCustomer AND IFNULL(f.State, 1) NOT IN (2, 3) ORDER BY b.CreatedDate DESC;
+END //
+
+CREATE PROCEDURE proc_ACT_GetBusinessOpportunityPrimaryKeyByExternalId(ExternalId UUID)
+BEGIN
+	SELECT b.id_BusinessOpportunity FROM ACT_BusinessOpportunity b WHERE b.ExternalId = ExternalId;
+END //
+
+CREATE PROCEDURE proc_ACT_DeleteBOContactPerson(IdBusinessOpportunity INT)
+BEGIN
+	DELETE FROM ACT_BusinessOpportunityContactPerson WHERE ACT_BusinessOpportunityContactPerson.IdBusinessOpportunity = IdBusinessOpportunity;
+END //
+
+CREATE PROCEDURE proc_ACT_GetBusinessOpportunityCancelationReasons()
+BEGIN
+	SELECT id_item, Value FROM ACT_BusinessOpportunityCancelationReason ORDER BY Value;
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllBusinessGoals()
+BEGIN
+	SELECT * FROM ACT_BusinessGoal ORDER BY Name;
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllBusinessAreas()
+BEGIN
+	SELECT * FROM ACT_BusinessArea ORDER BY Name;
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllBusinessSources()
+BEGIN
+	SELECT * FROM ACT_BusinessSource ORDER BY Name;
+END //
+
+CREATE PROCEDURE proc_ACT_CreateSource(Name VARCHAR(256), OUT Id INT)
+BEGIN
+	INSERT INTO ACT_BusinessSource (Name) VALUES (Name);
+	SET Id = LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllProducts()
+BEGIN
+	SELECT * FROM ACT_Product ORDER BY Name;
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllQuality()
+BEGIN
+	SELECT * FROM ACT_Quality WHERE IsActive = 1 ORDER BY id_Quality;
+END //
+
+CREATE PROCEDURE proc_ACT_GetQualityById(IdQuality INT)
+BEGIN
+	SELECT * FROM ACT_Quality WHERE id_Quality = IdQuality;
 END //
 
 DELIMITER ;

@@ -62,6 +62,19 @@ namespace Ixleria.Torlafen.Activities.Entities
 			this.creatorId = Context.LoggedUserId;
 		}
 
+		/// <summary>
+		/// A new opportunity with no external id and the given back pay (the callers of the call centre
+		/// and the new-customer page).
+		/// </summary>
+		public BusinessOpportunity(string name, string description, Guid customerId, int goalId, int phaseId, decimal expectedReceipts,
+			decimal expectedCosts, DateTime expectedContractDate, NullableDateTime expectedLaunchDate, byte successProbability, int quality,
+			int accountManagerId, int areaId, int productId, int sourceId, int backPayInPercent)
+			: this(name, description, customerId, goalId, phaseId, expectedReceipts, expectedCosts, expectedContractDate,
+				expectedLaunchDate, successProbability, quality, accountManagerId, areaId, productId, sourceId, Guid.Empty)
+		{
+			this.backPayInPercent = backPayInPercent;
+		}
+
 		public BusinessOpportunity(DataRow data)
 		{
 			this.primaryKey = Convert.ToInt32(data["id_BusinessOpportunity"]);

@@ -27,6 +27,26 @@ namespace Ixleria.Torlafen.Activities.Services
 			}
 		}
 
+		public static int GetBusinessOpportunityPrimaryKeyByExternalId(Guid externalId)
+		{
+			try
+			{
+				return BusinessOpportunityDataServices.GetBusinessOpportunityPrimaryKeyByExternalId(externalId);
+			}
+			catch (SystemException exception)
+			{
+				throw new UnableToGetBusinessOpportunityDataException(exception);
+			}
+		}
+
+		private static IBusinessOpportunity[] FromTable(DataTable data)
+		{
+			IBusinessOpportunity[] opportunities = new IBusinessOpportunity[data.Rows.Count];
+			for (int i = 0; i < opportunities.Length; i++)
+				opportunities[i] = new BusinessOpportunity(data.Rows[i]);
+			return opportunities;
+		}
+
 		/// <summary>
 		/// All (open, cancelled and closed) business opportunities of the customer.
 		/// </summary>
@@ -34,11 +54,61 @@ namespace Ixleria.Torlafen.Activities.Services
 		{
 			try
 			{
-				DataTable data = BusinessOpportunityDataServices.ListBusinessOpportunitiesForCustomer(customerId);
-				IBusinessOpportunity[] opportunities = new IBusinessOpportunity[data.Rows.Count];
-				for (int i = 0; i < opportunities.Length; i++)
-					opportunities[i] = new BusinessOpportunity(data.Rows[i]);
-				return opportunities;
+				return FromTable(BusinessOpportunityDataServices.ListBusinessOpportunitiesForCustomer(customerId));
+			}
+			catch (SystemException exception)
+			{
+				throw new UnableToGetBusinessOpportunityDataException(exception);
+			}
+		}
+
+		public static IBusinessOpportunity[] ListAllBusinessOpportunities()
+		{
+			try
+			{
+				return FromTable(BusinessOpportunityDataServices.ListAllBusinessOpportunities());
+			}
+			catch (SystemException exception)
+			{
+				throw new UnableToGetBusinessOpportunityDataException(exception);
+			}
+		}
+
+		public static IBusinessOpportunity[] ListAllOpenBusinessOpportunities()
+		{
+			try
+			{
+				return FromTable(BusinessOpportunityDataServices.ListAllOpenBusinessOpportunities());
+			}
+			catch (SystemException exception)
+			{
+				throw new UnableToGetBusinessOpportunityDataException(exception);
+			}
+		}
+
+		/// <summary>
+		/// All (open, cancelled and closed) business opportunities the user manages.
+		/// </summary>
+		public static IBusinessOpportunity[] ListAllBusinessOpportunitiesForUser(int userId)
+		{
+			try
+			{
+				return FromTable(BusinessOpportunityDataServices.ListAllBusinessOpportunitiesForUser(userId));
+			}
+			catch (SystemException exception)
+			{
+				throw new UnableToGetBusinessOpportunityDataException(exception);
+			}
+		}
+
+		/// <summary>
+		/// The reasons a business opportunity can be cancelled for.
+		/// </summary>
+		public static DataTable GetBOCancelationReasons()
+		{
+			try
+			{
+				return BusinessOpportunityDataServices.GetBOCancelationReasons();
 			}
 			catch (SystemException exception)
 			{
@@ -100,6 +170,75 @@ namespace Ixleria.Torlafen.Activities.Services
 			{
 				throw new UnableToGetBusinessOpportunityDataException(exception);
 			}
+		}
+
+		public static void AddContactPersonToBusinessOpportunity(int opportunityId, Guid contactPersonId)
+		{
+			try
+			{
+				BusinessOpportunityDataServices.AddContactPersonToBusinessOpportunity(opportunityId, contactPersonId);
+			}
+			catch (SystemException exception)
+			{
+				throw new UnableToUpDateBusinessOpportunityException(exception);
+			}
+		}
+
+		// The inline saves of the opportunity's header: one value changed and the opportunity stored.
+		public static bool ChangeInternalPhase(int opportunityId, int phaseId)
+		{
+			IBusinessOpportunity opportunity = GetBusinessOpportunityByPrimaryKey(opportunityId);
+			opportunity.PhaseId = phaseId;
+			UpDateBusinessOpportunity(opportunity);
+			return true;
+		}
+
+		public static bool ChangeExpectedReceipts(int opportunityId, decimal expectedReceipts)
+		{
+			IBusinessOpportunity opportunity = GetBusinessOpportunityByPrimaryKey(opportunityId);
+			opportunity.ExpectedReceipts = expectedReceipts;
+			UpDateBusinessOpportunity(opportunity);
+			return true;
+		}
+
+		public static bool ChangeExpectedCosts(int opportunityId, decimal expectedCosts)
+		{
+			IBusinessOpportunity opportunity = GetBusinessOpportunityByPrimaryKey(opportunityId);
+			opportunity.ExpectedCosts = expectedCosts;
+			UpDateBusinessOpportunity(opportunity);
+			return true;
+		}
+
+		public static bool ChangeExpectedContractDate(int opportunityId, DateTime expectedContractDate)
+		{
+			IBusinessOpportunity opportunity = GetBusinessOpportunityByPrimaryKey(opportunityId);
+			opportunity.ExpectedContractDate = expectedContractDate;
+			UpDateBusinessOpportunity(opportunity);
+			return true;
+		}
+
+		public static bool ChangeExpectedLaunchDate(int opportunityId, Ixleria.Torlafen.Activities.Shared.NullableDateTime expectedLaunchDate)
+		{
+			IBusinessOpportunity opportunity = GetBusinessOpportunityByPrimaryKey(opportunityId);
+			opportunity.ExpectedLaunchDate = expectedLaunchDate;
+			UpDateBusinessOpportunity(opportunity);
+			return true;
+		}
+
+		public static bool ChangeBackPayInPercent(int opportunityId, int backPayInPercent)
+		{
+			IBusinessOpportunity opportunity = GetBusinessOpportunityByPrimaryKey(opportunityId);
+			opportunity.BackPayInPercent = backPayInPercent;
+			UpDateBusinessOpportunity(opportunity);
+			return true;
+		}
+
+		public static bool ChangeSuccessProbability(int opportunityId, byte successProbability)
+		{
+			IBusinessOpportunity opportunity = GetBusinessOpportunityByPrimaryKey(opportunityId);
+			opportunity.SuccessProbability = successProbability;
+			UpDateBusinessOpportunity(opportunity);
+			return true;
 		}
 
 		public static void RemoveContactPersonFromBusinessOpportunity(int opportunityId, Guid contactPersonId)
