@@ -898,3 +898,23 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- The Abra tab (800: the CRM navigation's MenuAbra, shown to every user when ABRA is licensed; not in
+-- the portal's tab strip) with the lists of the invoicing requests: periodical, without a number,
+-- internal.
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(800, 0, 800, 1, 'All Users;', 'Admins;', 'Admins;', 0, 1);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(800, 'cs-CZ', 'Abra', 'Fakturace Abra', ''), (800, 'en-GB', 'Abra', 'Abra invoicing', '');
+INSERT INTO ModuleDefinitions (ModuleDefID, PortalID, FriendlyName, DesktopSrc, AccessRoles, EditRoles, ManagingRoles) VALUES
+	(800, 0, 'ABRA periodical invoicing', '~/DesktopModules/ABRA/AllCycleInvoicesControl.ascx', 'All Users;', 'Admins;', 'Admins;'),
+	(801, 0, 'ABRA invoicing without a number', '~/DesktopModules/ABRA/AllEmptyInvoicesControl.ascx', 'All Users;', 'Admins;', 'Admins;'),
+	(802, 0, 'ABRA internal invoicing', '~/DesktopModules/ABRA/AllInternalInvoicesListControl.ascx', 'All Users;', 'Admins;', 'Admins;');
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(800, 800, 800, 1, 'ContentPane', 'All Users;', 'Admins;', 'All Users;'),
+	(801, 800, 801, 2, 'ContentPane', 'All Users;', 'Admins;', 'All Users;'),
+	(802, 800, 802, 3, 'ContentPane', 'All Users;', 'Admins;', 'All Users;');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(800, 'cs-CZ', 'Pravidelná fakturace'), (800, 'en-GB', 'Periodical invoicing'),
+	(801, 'cs-CZ', 'Fakturace bez čísla faktury'), (801, 'en-GB', 'Invoicing without an invoice number'),
+	(802, 'cs-CZ', 'Interní fakturace'), (802, 'en-GB', 'Internal invoicing');

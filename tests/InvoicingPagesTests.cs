@@ -40,6 +40,56 @@ namespace Tests
 			return id;
 		}
 
+		// A one-off request of the seeded firm (internal: InvoicingTypeID 1, state new).
+		static int Request(string text, bool internalInvoice, string number)
+		{
+			return Convert.ToInt32(Sql("INSERT INTO INV_Invoicing (CXIdHq, CXUserId, Active, Text, TotalPrice, Currency, DateFrom, IDFromAbra, InvoicingTypeID, StatusID) "
+				+ "VALUES (@p0, 1, 0, @p1, '250', 'CZK', NOW(), @p2, @p3, @p4); SELECT LAST_INSERT_ID()", new Guid(Firm), text, number == null ? (object)DBNull.Value : number,
+				internalInvoice ? 1 : 0, internalInvoice ? (object)1 : DBNull.Value));
+		}
+
+		// The text of a page, tags and scripts left out.
+		static string Text(WebSite.Page page)
+		{
+			string body = System.Text.RegularExpressions.Regex.Replace(page.Body, "<script.*?</script>", " ", System.Text.RegularExpressions.RegexOptions.Singleline);
+			body = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(body, "<[^>]+>", " "));
+			return System.Text.RegularExpressions.Regex.Replace(body, "\\s+", " ");
+		}
+
+		// Double-clicks the row of a listing grid, as its ondblclick posts it back.
+		WebSite.Page DoubleClick(WebSite.Page page, int id)
+		{
+			System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;dbl:" + id + "&#39;\\)");
+			Assert.True(m.Success, "no row " + id);
+			return sites.Licensed.Post(page, "admin", "__EVENTTARGET", m.Groups[1].Value, "__EVENTARGUMENT", "dbl:" + id);
+		}
+
+		// Area 08 jobs 3, 4, 5: the Abra tab of the CRM navigation lists the periodical requests (an
+		// inactive one marked), the one-off requests without a number and the internal ones; a
+		// double-click on an internal one opens its mail preview in a new window.
+		[Fact]
+		public void TheAbraTabListsThePeriodicalTheUnnumberedAndTheInternalRequests()
+		{
+			string text = "Audit " + Guid.NewGuid().ToString("N");
+			PeriodicalRequest(text + " periodical", DateTime.Today.AddYears(1));
+			Sql("UPDATE INV_Invoicing SET IsPeriodicalInvoicingActive = 0, TotalPrice = '1250.5' WHERE Text = @p0", text + " periodical");
+			Request(text + " unnumbered", false, null);
+			Request(text + " numbered", false, "FV-2026-1");
+			int internalRequest = Request(text + " internal", true, "Interní faktura");
+
+			WebSite.Page page = sites.Licensed.Get("/ShowTabs.aspx?tabid=800", "admin");
+			Assert.Equal(200, page.Status);
+			string list = Text(page);
+			Assert.Contains(text + " periodical 1 250,50 CZK 3", list);
+			Assert.Matches("<td><img [^>]*notactive.gif[^>]*></td><td><a [^>]*>[^<]*</a></td><td title=\"" + text + " periodical\"", page.Body);
+			Assert.Contains(text + " unnumbered", list);
+			Assert.DoesNotContain(text + " numbered", list);
+			Assert.Contains(text + " internal " + DateTime.Today.ToString("d", new System.Globalization.CultureInfo("cs-CZ")) + " 250 CZK Nová", list);
+
+			page = DoubleClick(page, internalRequest);
+			Assert.Contains("window.open( \"" + sites.Licensed.Root + "/DesktopModules/ABRA/InvoiceDetailForEmail.aspx?tabid=5000&mid=6&id_Contact=" + Firm + "&idInvoicing=" + internalRequest + "&Mail=true", page.Body);
+		}
+
 		// Area 08 job 17 (area 02 job 32): the batch button of Tests/Tests.aspx makes a one-off request
 		// of each periodical one due, with its items, moves the template's date on by its cycle and
 		// queues the mail to the group of its item; one not yet due stays.
