@@ -150,6 +150,9 @@ namespace Talteria.CRM.Stock.DataLayer
                     new NullableGuid(deliveryBill.Consignee),
                     new NullableDateTime(DateTime.Now), new NullableDateTime(""), false,
                     Event.EventDisplayTypes.TextEvent, "", (NullableInt)deliveryBill.id);
+            // the data layer reads these as set: none for a bill's event
+            evt.IdSpecialization = NullableInt.Null;
+            evt.IdEventResult = NullableInt.Null;
             // The event is saved only if its own integrity check passes; otherwise the collected
             // errors are thrown.
             ArrayList lstErrors;

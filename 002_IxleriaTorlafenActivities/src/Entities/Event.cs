@@ -153,6 +153,7 @@ namespace Ixleria.Torlafen.Activities.Entities
             this.location = DbToBusinessTypesConverter.GetNullableString(data, "EventLocation");
             this._idSpecialization = (NullableInt)DbToBusinessTypesConverter.GetNullableInt(data, "id_Specialization");
             this._idEventResult = (NullableInt)DbToBusinessTypesConverter.GetNullableInt(data, "id_ActivityResult");
+            this.id_DeliveryBill = (NullableInt)DbToBusinessTypesConverter.GetNullableInt(data, "id_DeliveryBill");
 
             // A DBNull campaign maps to -1, the same value as the field default, which is used for
             // no campaign.

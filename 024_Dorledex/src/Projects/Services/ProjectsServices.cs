@@ -1,0 +1,31 @@
+using System;
+using System.Data;
+using Dorledex.Projects.DataLayer;
+using Dorledex.Projects.Entities;
+
+namespace Dorledex.Projects.Services
+{
+	public class ProjectsServices
+	{
+		/// <summary>
+		/// The project, or null when there is none of the id.
+		/// </summary>
+		public static IProject GetProjectById(int idProject)
+		{
+			DataRow row = ProjectsDataLayer.GetProjectById(idProject);
+			return row == null ? null : new Project(row);
+		}
+
+		/// <summary>
+		/// The active projects of the firm, by name.
+		/// </summary>
+		public static IProject[] GetAllOpenProjectsForFirm(Guid idFirm)
+		{
+			DataTable dt = ProjectsDataLayer.GetAllOpenProjectsForFirm(idFirm);
+			IProject[] projects = new IProject[dt.Rows.Count];
+			for (int i = 0; i < projects.Length; i++)
+				projects[i] = new Project(dt.Rows[i]);
+			return projects;
+		}
+	}
+}
