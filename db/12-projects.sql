@@ -1,6 +1,7 @@
 -- 12 Projects (SEP): project types and projects (Dorledex.Projects), the projects of a firm for the
--- firm detail's projects tab and for the invoicing request, and the project leaders (the users of the
--- role of PortalSecurity.EnumRoles.SEP_ProjectManager). A project's businessman is a portal user.
+-- firm detail's projects tab and for the invoicing request, and the project leaders: the users of the
+-- role that PortalSecurity.IsInRole(EnumRoles.SEP_ProjectManager) asks for by its name, "SEP Vedoucí
+-- projektu" (made on the roles page). A project's businessman is a portal user.
 CREATE TABLE dorledex0_sep_typprojektu (
 	id INT PRIMARY KEY,
 	typprojektu VARCHAR(100) NOT NULL,
@@ -49,9 +50,6 @@ SELECT p.id AS IdProject, p.vytvoreno AS CreatedDate, p.vytvoril AS Creator,
 FROM dorledex0_sep_projekt p
 	LEFT JOIN dorledex0_sep_typprojektu t ON t.id = p.idTypprojektu
 	LEFT JOIN Users u ON u.UserID = p.idObchodnik;
-
--- The project leaders' role, by the name PortalSecurity.IsInRole(EnumRoles.SEP_ProjectManager) asks for.
-INSERT INTO Roles (PortalID, RoleName) VALUES (0, 'SEP Vedoucí projektu');
 
 DELIMITER //
 
