@@ -499,3 +499,118 @@ BEGIN
 	ORDER BY pl.Name, pn.Name;
 END //
 DELIMITER ;
+
+-- Towns with their ZIP codes (the address input's ZIP <-> city lookup, WebService/CityZipCode.asmx).
+CREATE TABLE Location (
+	id_Location INT AUTO_INCREMENT PRIMARY KEY,
+	City VARCHAR(200) NOT NULL,
+	ZIPCode VARCHAR(20) NOT NULL,
+	CountryId UUID,
+	KEY (City),
+	KEY (ZIPCode)
+);
+INSERT INTO Location (City, ZIPCode, CountryId) VALUES
+	('Praha 1', '110 00', '6f1c2a10-0000-4000-8000-000000000203'),
+	('Praha 2', '120 00', '6f1c2a10-0000-4000-8000-000000000203'),
+	('Brno', '602 00', '6f1c2a10-0000-4000-8000-000000000203'),
+	('Ostrava', '702 00', '6f1c2a10-0000-4000-8000-000000000203'),
+	('Plzeň', '301 00', '6f1c2a10-0000-4000-8000-000000000203'),
+	('Bratislava', '811 01', '6f1c2a10-0000-4000-8000-000000000703');
+
+-- Firm and person categories: one-character codes, stored in a contact's Category.
+CREATE TABLE FirmCategory (
+	value VARCHAR(1) PRIMARY KEY,
+	Description VARCHAR(200),
+	Color VARCHAR(50),
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+CREATE TABLE PersonCategory (
+	value VARCHAR(1) PRIMARY KEY,
+	Description VARCHAR(200),
+	Color VARCHAR(50),
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+INSERT INTO FirmCategory (value, Description, Color, IsActive) VALUES ('A', 'Klíčový zákazník', 'Red', 1), ('B', 'Zákazník', 'Blue', 1), ('I', 'Zájemce', 'Green', 1);
+INSERT INTO PersonCategory (value, Description, Color, IsActive) VALUES ('R', 'Rozhoduje', 'Red', 1), ('K', 'Kontakt', 'Blue', 1);
+
+DELIMITER //
+CREATE PROCEDURE proc_CON_ListLocationByZIPCode(ZIPCodeSearchFilter VARCHAR(20))
+BEGIN
+	SELECT City, ZIPCode, CountryId FROM Location WHERE ZIPCode LIKE ZIPCodeSearchFilter ORDER BY ZIPCode, City;
+END //
+
+CREATE PROCEDURE proc_CON_ListLocationByCity(CitySearchFilter VARCHAR(200))
+BEGIN
+	SELECT City, ZIPCode, CountryId FROM Location WHERE City LIKE CitySearchFilter ORDER BY City, ZIPCode;
+END //
+
+CREATE PROCEDURE proc_CON_GetFirmCategories()
+BEGIN
+	SELECT value, Description, Color, IsActive FROM FirmCategory ORDER BY value;
+END //
+
+CREATE PROCEDURE proc_CON_GetAllActiveFirmCategories()
+BEGIN
+	SELECT value, Description, Color, IsActive FROM FirmCategory WHERE IsActive = 1 ORDER BY value;
+END //
+
+CREATE PROCEDURE proc_CON_GetFirmCategoryById(Code VARCHAR(1))
+BEGIN
+	SELECT value, Description, Color, IsActive FROM FirmCategory WHERE value = Code;
+END //
+
+CREATE PROCEDURE proc_CON_CreateFirmCategory(Code VARCHAR(1), Description VARCHAR(200), Color VARCHAR(50), IsActive BOOLEAN)
+BEGIN
+	INSERT INTO FirmCategory (value, Description, Color, IsActive) VALUES (Code, Description, Color, IsActive);
+END //
+
+CREATE PROCEDURE proc_CON_UpdateFirmCategory(Code VARCHAR(1), OldCode VARCHAR(1), Description VARCHAR(200), Color VARCHAR(50), IsActive BOOLEAN)
+BEGIN
+	UPDATE FirmCategory f SET f.value = Code, f.Description = Description, f.Color = Color, f.IsActive = IsActive WHERE f.value = OldCode;
+END //
+
+CREATE PROCEDURE proc_CON_FirmCategoryExists(Code VARCHAR(1))
+BEGIN
+	SELECT COUNT(*) FROM FirmCategory WHERE value = Code;
+END //
+
+CREATE PROCEDURE proc_CON_DeleteFirmCategory(Code VARCHAR(1))
+BEGIN
+	DELETE FROM FirmCategory WHERE value = Code;
+END //
+
+CREATE PROCEDURE proc_CON_GetPersonCategories()
+BEGIN
+	SELECT value, Description, Color, IsActive FROM PersonCategory ORDER BY value;
+END //
+
+CREATE PROCEDURE proc_CON_GetAllActivePersonCategories()
+BEGIN
+	SELECT value, Description, Color, IsActive FROM PersonCategory WHERE IsActive = 1 ORDER BY value;
+END //
+
+CREATE PROCEDURE proc_CON_GetPersonCategoryById(Code VARCHAR(1))
+BEGIN
+	SELECT value, Description, Color, IsActive FROM PersonCategory WHERE value = Code;
+END //
+
+CREATE PROCEDURE proc_CON_CreatePersonCategory(Code VARCHAR(1), Description VARCHAR(200), Color VARCHAR(50), IsActive BOOLEAN)
+BEGIN
+	INSERT INTO PersonCategory (value, Description, Color, IsActive) VALUES (Code, Description, Color, IsActive);
+END //
+
+CREATE PROCEDURE proc_CON_UpdatePersonCategory(Code VARCHAR(1), OldCode VARCHAR(1), Description VARCHAR(200), Color VARCHAR(50), IsActive BOOLEAN)
+BEGIN
+	UPDATE PersonCategory p SET p.value = Code, p.Description = Description, p.Color = Color, p.IsActive = IsActive WHERE p.value = OldCode;
+END //
+
+CREATE PROCEDURE proc_CON_PersonCategoryExists(Code VARCHAR(1))
+BEGIN
+	SELECT COUNT(*) FROM PersonCategory WHERE value = Code;
+END //
+
+CREATE PROCEDURE proc_CON_DeletePersonCategory(Code VARCHAR(1))
+BEGIN
+	DELETE FROM PersonCategory WHERE value = Code;
+END //
+DELIMITER ;

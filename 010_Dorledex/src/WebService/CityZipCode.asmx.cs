@@ -80,6 +80,7 @@ namespace WebService
 		{
 			try
 			{
+				zipCodePart=Server.UrlDecode(zipCodePart);
 				Location[] locations = global::Contacts.Services.LocationServices.ListLocationForZIPCode(zipCodePart);
 			
 				string[][] result = new string[locations.Length][];

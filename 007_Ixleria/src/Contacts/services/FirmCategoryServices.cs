@@ -17,5 +17,15 @@ namespace Contacts.services
 			DataRow row = FirmCategoryDataLayer.GetFirmCategoryByCode(code);
 			return row == null ? null : new FirmCategory(row);
 		}
+
+		public static DataTable GetAllFirmCategories()
+		{
+			return FirmCategoryDataLayer.GetAllFirmCategories();
+		}
+
+		public static void DeleteFirmCategory(string code)
+		{
+			FirmCategoryDataLayer.DeleteFirmCategory(code);
+		}
 	}
 }

@@ -22,7 +22,7 @@ namespace Dorledex.Components
 			// An id that is not a Guid does nothing: no mail is sent and no message is registered.
 			if(ConvertFunctions.IsConvertibleToGuid(contactId))
 			{
-				IBasicContactWithName contact = (IBasicContactWithName)Contacts.GetBasicContactByPrimaryKey(new Guid(contactId));
+				IBasicContactWithName contact = (IBasicContactWithName)Ixleria.Torlafen.Contacts.Services.Contacts.GetBasicContactByPrimaryKey(new Guid(contactId));
 
 				string subject = _.__["functionsSendContactToUserEmailSubject"] + " " + contact.Name;
 

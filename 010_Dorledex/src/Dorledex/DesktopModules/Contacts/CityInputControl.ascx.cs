@@ -11,7 +11,6 @@ namespace Dorledex.DesktopModules.Contacts
 	using ASPNetPortal.Components.HtmlTags;
 
 	using ASPNetPortal.Components.WebControls;
-	using ASPNetPortal.UserControls.System;
 	using ASPNetPortal.Components.SecuritySystem;
 
 	using Ixleria.Torlafen.Contacts.Common;

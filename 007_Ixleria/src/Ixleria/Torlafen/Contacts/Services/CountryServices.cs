@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.Data;
+using System.Web.UI.WebControls;
 using Contacts.PublicEntities;
 using Ixleria.Torlafen.Contacts.DataLayer;
 using Ixleria.Torlafen.Contacts.Support;
@@ -58,6 +59,22 @@ namespace Ixleria.Torlafen.Contacts.Services
 		public static bool ExistsCountryISOCODE(string isocode3)
 		{
 			return CountryDataServices.ExistsCountryCode(isocode3);
+		}
+
+		/// <summary>
+		/// Selects the default country in a list of countries (values id_Country), if the list holds it.
+		/// </summary>
+		public static void ChooseCR(DropDownList countries)
+		{
+			Country country = GetDefaultCountry();
+			if (country == null)
+				return;
+			ListItem item = countries.Items.FindByValue(country.CountryId.ToString());
+			if (item != null)
+			{
+				countries.ClearSelection();
+				item.Selected = true;
+			}
 		}
 	}
 }
