@@ -540,7 +540,8 @@ CREATE TABLE ABRA_Merge (
 -- (Active) that the periodical batch copies into a one-off request (IDPeriodicalInvoicing) every
 -- Cycle months from DateOfSending while IsPeriodicalInvoicingActive. InvoicingTypeID 1 is an
 -- internal invoice (its StatusID: 1 new, 2 approved, 3 refused); IDFromAbra is the number the
--- accounting gave the invoice. The items: ItemType 1 text, 2 a sum, 3 units x unit price.
+-- accounting gave the invoice. The items: ItemType 1 text, 2 a sum, 3 units x unit price (the
+-- numbers as the page sends them, a dot the decimal separator).
 CREATE TABLE INV_Invoicing (
 	Id INT AUTO_INCREMENT PRIMARY KEY,
 	CXIdHq UUID NOT NULL,
@@ -562,6 +563,7 @@ CREATE TABLE INV_Invoicing (
 	AuthorizedPersonID INT NULL,
 	StatusID INT NULL,
 	IDPeriodicalInvoicing INT NULL,
+	IsInternalInvoice BOOLEAN AS (InvoicingTypeID = 1) VIRTUAL,
 	KEY (CXIdHq)
 );
 
@@ -570,11 +572,11 @@ CREATE TABLE INV_InvoicingItem (
 	InvoiceID INT NOT NULL,
 	ItemType INT NOT NULL,
 	ItemText VARCHAR(200) NULL,
-	ItemAmount DECIMAL(19,4) NULL,
-	ItemUnit DECIMAL(19,4) NULL,
+	ItemAmount VARCHAR(100) NULL,
+	ItemUnit VARCHAR(50) NULL,
 	ItemTyp VARCHAR(25) NULL,
-	ItemSummary DECIMAL(19,4) NULL,
-	ItemVAT INT NULL,
+	ItemSummary VARCHAR(100) NULL,
+	ItemVAT VARCHAR(20) NULL,
 	ItemTypeID INT NULL,
 	GroupID INT NULL,
 	KEY (InvoiceID)
@@ -601,6 +603,8 @@ INSERT INTO ABRA_InvoiceItemType VALUES (1, 'Služby'), (2, 'Licence'), (3, 'Zbo
 INSERT INTO ABRA_Group VALUES (1, 'BSG', 'bsg@localhost'), (2, 'Vývoj', 'vyvoj@localhost'), (3, 'Obchod', 'obchod@localhost');
 INSERT INTO ABRA_InvoicingStatus VALUES (1, 'Nová'), (2, 'Schválená'), (3, 'Zamítnutá');
 INSERT INTO KeptTables (TableName, IsConfig) VALUES ('ABRA_InvoiceItemType', 1), ('ABRA_Group', 1), ('ABRA_InvoicingStatus', 1);
+-- The activity a new request makes (appSetting CreatedInvoiceRelatedActivityId).
+INSERT INTO ACT_ActivityType (id_ActivityType, IconPath, Name, ActivityKind, IsStandard) VALUES (800, '/ico_other.gif', 'Žádost o fakturaci', 0, 0);
 
 -- Price offers made to customers
 CREATE TABLE PRICELIST_Offer (
@@ -748,8 +752,7 @@ BEGIN
 		DELETE FROM INV_InvoicingItem WHERE INV_InvoicingItem.InvoiceID = InvoiceID;
 	END IF;
 	INSERT INTO INV_InvoicingItem (InvoiceID, ItemType, ItemText, ItemAmount, ItemUnit, ItemTyp, ItemSummary, ItemVAT, ItemTypeID, GroupID)
-	VALUES (InvoiceID, ItemType, ItemText, NULLIF(ItemAmount, ''), NULLIF(ItemUnit, ''), ItemTyp, NULLIF(ItemSummary, ''),
-		NULLIF(ItemVAT, ''), ItemTypeID, GroupID);
+	VALUES (InvoiceID, ItemType, ItemText, ItemAmount, ItemUnit, ItemTyp, ItemSummary, ItemVAT, ItemTypeID, GroupID);
 END //
 
 -- A request of the firm (Login: the requester's sign-in name) and its items, the columns in the
@@ -836,7 +839,7 @@ CREATE PROCEDURE proc_INV_GetPeriodicalInvoicingForSending()
 BEGIN
 	SELECT i.Id, IF(i.InvoicingTypeID = 1, p.BusinessmanEmail,
 			(SELECT g.Email FROM INV_InvoicingItem it JOIN ABRA_Group g ON g.PGId = it.GroupID WHERE it.InvoiceID = i.Id ORDER BY it.Id LIMIT 1)) AS Recipient,
-		i.InvoicingTypeID = 1 AS IsInternalInvoice, c.Name AS ContactName, p.Name AS ProjectName
+		i.IsInternalInvoice, c.Name AS ContactName, p.Name AS ProjectName
 	FROM INV_Invoicing i JOIN Contact c ON c.id_Contact = i.CXIdHq
 		LEFT JOIN dorledex0_sep_vprojekt p ON p.IdProject = i.ProjectID
 	WHERE i.Active = 1 AND i.IsPeriodicalInvoicingActive = 1 AND i.DateOfSending <= NOW(3)

@@ -64,6 +64,133 @@ namespace Tests
 			return sites.Licensed.Post(page, "admin", "__EVENTTARGET", m.Groups[1].Value, "__EVENTARGUMENT", "dbl:" + id);
 		}
 
+		// Posts the page's form as a browser does: its text boxes, checked boxes and selected options
+		// (the first one of a list without a selection), with the given names and values instead.
+		WebSite.Page Submit(WebSite.Page page, params string[] nameValues)
+		{
+			System.Collections.Generic.Dictionary<string, string> form = new System.Collections.Generic.Dictionary<string, string>();
+			string body = System.Text.RegularExpressions.Regex.Replace(page.Body, "<script.*?</script>", "", System.Text.RegularExpressions.RegexOptions.Singleline);
+			foreach (System.Text.RegularExpressions.Match input in System.Text.RegularExpressions.Regex.Matches(body, "<input[^>]*>"))
+			{
+				string type = Attribute(input.Value, "type").ToLower(), name = Attribute(input.Value, "name");
+				if (name.Length > 0 && !input.Value.Contains("disabled=") && (type == "text" || ((type == "checkbox" || type == "radio") && input.Value.Contains("checked"))))
+					form[name] = type == "text" ? Attribute(input.Value, "value") : (Attribute(input.Value, "value").Length > 0 ? Attribute(input.Value, "value") : "on");
+			}
+			foreach (System.Text.RegularExpressions.Match select in System.Text.RegularExpressions.Regex.Matches(body, "<select[^>]*>.*?</select>", System.Text.RegularExpressions.RegexOptions.Singleline))
+			{
+				System.Text.RegularExpressions.Match option = System.Text.RegularExpressions.Regex.Match(select.Value, "<option[^>]*selected[^>]*>");
+				if (!option.Success)
+					option = System.Text.RegularExpressions.Regex.Match(select.Value, "<option[^>]*>");
+				if (option.Success && !select.Value.Substring(0, select.Value.IndexOf('>')).Contains("disabled="))
+					form[Attribute(select.Value, "name")] = Attribute(option.Value, "value");
+			}
+			for (int i = 0; i + 1 < nameValues.Length; i += 2)
+				form[nameValues[i]] = nameValues[i + 1];
+			System.Collections.Generic.List<string> pairs = new System.Collections.Generic.List<string>();
+			foreach (System.Collections.Generic.KeyValuePair<string, string> field in form)
+			{
+				pairs.Add(field.Key);
+				pairs.Add(field.Value);
+			}
+			return sites.Licensed.Post(page, "admin", pairs.ToArray());
+		}
+
+		static string Attribute(string tag, string name)
+		{
+			System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(tag, "\\b" + name + "=\"([^\"]*)\"", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			return m.Success ? System.Net.WebUtility.HtmlDecode(m.Groups[1].Value) : "";
+		}
+
+		// An open project of the seeded firm (order 4711), its businessman the administrator.
+		static int Project(string name)
+		{
+			return Convert.ToInt32(Sql("INSERT INTO dorledex0_sep_projekt (idTypprojektu, idObchodnik, nazev, aktivni, idFirma, zakazkaId, vytvoreno, zmeneno) "
+				+ "VALUES (1200, 1, @p0, 1, @p1, 4711, NOW(), NOW()); SELECT LAST_INSERT_ID()", name, new Guid(Firm)));
+		}
+
+		// The mails the SMTP sink took since the time that hold the text.
+		static string[] Mails(DateTime since, string text)
+		{
+			System.Collections.Generic.List<string> found = new System.Collections.Generic.List<string>();
+			foreach (string file in System.IO.Directory.GetFiles(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../run/mail/new")))
+			{
+				string mail = System.IO.File.ReadAllText(file);
+				if (System.IO.File.GetLastWriteTime(file) >= since && mail.Contains(text))
+					found.Add(mail);
+			}
+			return found.ToArray();
+		}
+
+		// Area 08 job 1: a request for the firm with a sum and a units item, a project and a currency:
+		// the first save shows the preview, the second stores it with its items, makes the activity
+		// of the settings and mails the request (its detail page as the body) to the accounting; the
+		// firm's invoicing tab lists it. Without items the page offers no saving and refuses it.
+		[Fact]
+		public void AnInvoicingRequestIsPreviewedThenStoredWithItsItemsAnActivityAndAMail()
+		{
+			DateTime start = DateTime.Now.AddSeconds(-1);
+			string text = "Návrh webu " + Guid.NewGuid().ToString("N");
+			int project = Project("Web " + text);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/ABRA/CreateInvoice.aspx?Id_Contact=" + Firm + "&tabid=2", "admin");
+			Assert.Equal(200, page.Status);
+			Assert.Matches("<input [^>]*name=\"ButtonSaveInvoice\"[^>]* disabled=", page.Body);
+			page = Submit(page, "ButtonSaveInvoice", "Náhled");
+			Assert.Contains("alert('Fakturace nemá žádné položky.')", page.Body);
+
+			page = Submit(page, "ItemType", "RadioButtonItemType2", "TextBoxItemText$TextBox1", text, "TextBoxItemUnit$TextBox1", "1000", "ButtonAddItem", "Přidat položku");
+			page = Submit(page, "ItemType", "RadioButtonItemType3", "TextBoxItemText$TextBox1", "Správa", "TextBoxItemUnit$TextBox1", "3", "TextBoxItemPrice$TextBox1", "250", "ButtonAddItem", "Přidat položku");
+			page = Submit(page, "DropDownListProjects", project.ToString(), "DropDownListCurrency", "EUR", "TextBoxOrderNumber$TextBox1", "OBJ-7", "TextBoxPriceWithoutDPH", "1750", "ButtonSaveInvoice", "Náhled");
+			Assert.Contains("Náhled žádosti o fakturaci", Text(page));
+			Assert.Null(Sql("SELECT Id FROM INV_Invoicing WHERE Text = @p0", text));
+			page = Submit(page, "ButtonSaveInvoice", "Uložit a odeslat");
+
+			Assert.Equal(200, page.Status);
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			object id = Sql("SELECT Id FROM INV_Invoicing WHERE Text = @p0 AND ProjectID = @p1 AND Currency = 'EUR' AND NumberOfOrder = 'OBJ-7' AND Active = 0", text, project);
+			Assert.NotNull(id);
+			Assert.Equal("1000|750", Sql("SELECT GROUP_CONCAT(ItemSummary ORDER BY Id SEPARATOR '|') FROM INV_InvoicingItem WHERE InvoiceID = @p0", id));
+			Assert.NotNull(Sql("SELECT id_Activity FROM ACT_Activity WHERE ActivityTypeId = 800 AND Text = @p0", "Pekárna Novák s.r.o. - Web " + text + "(OBJ-7)"));
+			string today = DateTime.Today.ToString("d", new System.Globalization.CultureInfo("cs-CZ"));
+			Assert.Contains(text + " " + today + " OBJ-7 " + today + " 1 750,00 EUR", Text(page));
+			string[] mails = Mails(start, text);
+			Assert.Single(mails);
+			Assert.Contains("To: fakturace@localhost", mails[0]);
+		}
+
+		// Area 08 job 2: the mail preview of a request (its firm found from the request) links to the
+		// view that gives it its number; saving the number mails the requester. An internal request's
+		// view changes its state, which mails the requester too.
+		[Fact]
+		public void TheMailPreviewLeadsToTheNumberAndAnInternalRequestToItsStateEachMailingTheRequester()
+		{
+			DateTime start = DateTime.Now.AddSeconds(-1);
+			string text = "Servis " + Guid.NewGuid().ToString("N");
+			int request = Request(text, false, null);
+			Sql("INSERT INTO INV_InvoicingItem (InvoiceID, ItemType, ItemText, ItemSummary, ItemVAT, ItemTypeID, GroupID) VALUES (@p0, 2, @p1, 250, 21, 1, 1)", request, text);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/ABRA/InvoiceDetailForEmail.aspx?idInvoicing=" + request + "&Mail=true&DoNotCheckBrowserForCurrentURL=true", "admin");
+			Assert.Equal(200, page.Status);
+			Assert.Contains("Pekárna Novák s.r.o.", Text(page));
+			Assert.Contains(text, Text(page));
+			System.Text.RegularExpressions.Match link = System.Text.RegularExpressions.Regex.Match(page.Body, "<a id=\"HyperlinkGoToEditInvoiceNumber\" href=\"([^\"]+)\"");
+			Assert.True(link.Success);
+
+			page = sites.Licensed.Get(System.Net.WebUtility.HtmlDecode(link.Groups[1].Value), "admin");
+			page = Submit(page, "TextBoxInvoiceNumber", "FV-" + request, "ButtonEditInvoiceNumber", "Uložit číslo faktury");
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			Assert.Equal("FV-" + request, Sql("SELECT IDFromAbra FROM INV_Invoicing WHERE Id = @p0", request));
+			string[] mails = Mails(start, "FV-" + request);
+			Assert.Single(mails);
+			Assert.Contains("To: admin@localhost", mails[0]);
+
+			int internalRequest = Request(text + " internal", true, "Interní faktura");
+			page = sites.Licensed.Get("/DesktopModules/ABRA/InvoiceDetailForEmail.aspx?id_Contact=" + Firm + "&idInvoicing=" + internalRequest + "&Mail=true&InvoiceNumber=true&Internal=true", "admin");
+			page = Submit(page, "RBListState", "2", "ButtonEditInvoiceState", "Uložit stav");
+			Assert.Equal(2, Convert.ToInt32(Sql("SELECT StatusID FROM INV_Invoicing WHERE Id = @p0", internalRequest)));
+			mails = Mails(start, "idInvoicing=" + internalRequest + "&");
+			Assert.Single(mails);
+			Assert.Contains("Schválená", mails[0]);
+		}
+
 		// Area 08 jobs 3, 4, 5: the Abra tab of the CRM navigation lists the periodical requests (an
 		// inactive one marked), the one-off requests without a number and the internal ones; a
 		// double-click on an internal one opens its mail preview in a new window.
@@ -92,7 +219,8 @@ namespace Tests
 
 		// Area 08 job 17 (area 02 job 32): the batch button of Tests/Tests.aspx makes a one-off request
 		// of each periodical one due, with its items, moves the template's date on by its cycle and
-		// queues the mail to the group of its item; one not yet due stays.
+		// queues the mail to the group of its item (an internal invoice's to the businessman of its
+		// project); one not yet due stays.
 		[Fact]
 		public void ThePeriodicalBatchMakesOneOffRequestsOfTheDueTemplatesAndQueuesTheirMails()
 		{
@@ -100,6 +228,8 @@ namespace Tests
 			DateTime due = DateTime.Today.AddDays(-1);
 			int template = PeriodicalRequest(text, due);
 			int later = PeriodicalRequest(text + " later", DateTime.Today.AddDays(10));
+			int internalTemplate = PeriodicalRequest(text + " internal", due);
+			Sql("UPDATE INV_Invoicing SET InvoicingTypeID = 1, ProjectID = @p1 WHERE Id = @p0", internalTemplate, Project("Hosting " + text));
 
 			WebSite.Page page = sites.Licensed.Get("/Tests/Tests.aspx", "admin");
 			page = sites.Licensed.Post(page, "admin", "InvoicingTest", "InvoicingTest");
@@ -111,6 +241,8 @@ namespace Tests
 			Assert.Equal(due.AddMonths(3), Convert.ToDateTime(Sql("SELECT DateOfSending FROM INV_Invoicing WHERE Id = @p0", template)));
 			Assert.Equal("bsg@localhost", Sql("SELECT Recipient FROM INV_InvoicingEmail WHERE InvoicingId = @p0 AND IsInternalInvoice = 0", made));
 			Assert.Null(Sql("SELECT Id FROM INV_Invoicing WHERE IDPeriodicalInvoicing = @p0", later));
+			// an internal invoice's request goes to the businessman of its project, for approval
+			Assert.Equal("admin@localhost", Sql("SELECT e.Recipient FROM INV_InvoicingEmail e JOIN INV_Invoicing i ON i.Id = e.InvoicingId WHERE i.IDPeriodicalInvoicing = @p0 AND e.IsInternalInvoice = 1", internalTemplate));
 		}
 	}
 }

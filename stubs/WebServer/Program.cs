@@ -33,28 +33,38 @@ namespace WebServer
 			listener.Prefixes.Add(string.Format("http://{0}:{1}/", address, port));
 			listener.Start();
 			Console.WriteLine("Listening on http://{0}:{1}/ for {2}", address, port, root);
-			Host host = null;
 			while (true)
 			{
 				HttpListenerContext context = listener.GetContext();
-				try
-				{
-					if (host == null)
-						host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
-					host.Process(new Exchange(context));
-				}
-				catch (AppDomainUnloadedException)
-				{
-					host = null;
-					context.Response.StatusCode = 503;
-					context.Response.Close();
-				}
-				catch (HttpException)
-				{
-					// a path that ASP.NET refuses (e.g. a quote in it): a bad request, as xsp4 answers it
-					context.Response.StatusCode = 400;
-					context.Response.Close();
-				}
+				if (host == null)
+					host = (Host)ApplicationHost.CreateApplicationHost(typeof(Host), "/", root);
+				// each request on a thread of its own, as xsp4 and IIS serve them (a page may fetch
+				// another page of the site while it runs)
+				ThreadPool.QueueUserWorkItem(new WaitCallback(Serve), new object[] { host, context });
+			}
+		}
+
+		static volatile Host host;
+
+		static void Serve(object state)
+		{
+			Host current = (Host)((object[])state)[0];
+			HttpListenerContext context = (HttpListenerContext)((object[])state)[1];
+			try
+			{
+				current.Process(new Exchange(context));
+			}
+			catch (AppDomainUnloadedException)
+			{
+				host = null;
+				context.Response.StatusCode = 503;
+				context.Response.Close();
+			}
+			catch (HttpException)
+			{
+				// a path that ASP.NET refuses (e.g. a quote in it): a bad request, as xsp4 answers it
+				context.Response.StatusCode = 400;
+				context.Response.Close();
 			}
 		}
 	}

@@ -1,6 +1,8 @@
 namespace Dorledex.Components
 {
 	using System;
+	using System.Globalization;
+	using System.Web;
 	using System.Web.UI;
 	using ASPNetPortal;
 
@@ -39,6 +41,33 @@ namespace Dorledex.Components
 		public static void RegisterInformingFunction(Page page, string message)
 		{
 			page.RegisterStartupScript("InformingFunction", "<script type='text/javascript'>alert('" + message.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "").Replace("\n", "\\n") + "');</script>");
+		}
+
+		/// <summary>
+		/// Whether the text reads as a number in the current culture (Convert.ToDouble takes it).
+		/// </summary>
+		public static bool IsConvertibleToDouble(string value)
+		{
+			double result;
+			return double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out result);
+		}
+
+		/// <summary>
+		/// Whether the value is a date or a text that reads as one (Convert.ToDateTime takes it);
+		/// null and DBNull are not.
+		/// </summary>
+		public static bool IsConvertibleToDateTime(object value)
+		{
+			DateTime result;
+			return value is DateTime || (value is string && DateTime.TryParse((string)value, out result));
+		}
+
+		/// <summary>
+		/// The query string that starts with the parameter: "?name=value".
+		/// </summary>
+		public static string AppendQueryStringParam(string name, string value)
+		{
+			return "?" + name + "=" + HttpUtility.UrlEncode(value);
 		}
 	}
 }

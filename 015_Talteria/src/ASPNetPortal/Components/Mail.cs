@@ -139,6 +139,9 @@ namespace ASPNetPortal.Components
 					try
 					{
 						Path.GetFullPath(_BodyContentPath);
+						// Windows refuses a URL here with ArgumentException; Mono takes it for a relative path.
+						if (_BodyContentPath.IndexOf("://") > 0)
+							throw new ArgumentException("URI formats are not supported.");
 						BodyContentPathType = PathType.FileSystem;
 					}
 					catch(ArgumentException) // is not a file system path

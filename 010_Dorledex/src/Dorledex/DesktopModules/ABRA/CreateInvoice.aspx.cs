@@ -71,6 +71,44 @@ namespace Dorledex.DesktopModules.ABRA
       private readonly bool IsEditable=false;
 
       private readonly bool IsPeriodical=false;
+
+      /// <summary>
+      /// The page's state from the query: the firm (given, or the one of the invoicing), the
+      /// invoicing opened with its row and items, and the view (mail preview, invoice number,
+      /// internal invoice, a new periodical one). An opened invoicing is editable unless it is
+      /// shown for the mail or for its number.
+      /// </summary>
+      public CreateInvoice()
+      {
+        HttpRequest request = HttpContext.Current.Request;
+        IsPreviewForMail = QueryFlag(request, IsPreviewForMailParamName);
+        IsInvoicingNumberView = QueryFlag(request, IsInvoicingNumberViewParamName);
+        IsInternal = QueryFlag(request, IsInternalParamName);
+        IsPeriodical = QueryFlag(request, IsPeriodicalOnCreateParamName);
+        if(ASPNetPortal.Functions.IsConvertibleToInt32(request[IdInvoicingParamName]))
+        {
+          IdInvoicing = Convert.ToInt32(request[IdInvoicingParamName]);
+          IsPreviewUsed = true;
+        }
+        if(ASPNetPortal.Functions.IsConvertibleToGuid(request[IdHqParamName]))
+          IdHq = new System.Guid(request[IdHqParamName]);
+        else if(IsPreviewUsed)
+          IdHq = TALTERIA.CRM.ABRA.Services.Invoicing.GetContactIDFromInvocingID(IdInvoicing);
+        if(IdHq != System.Guid.Empty)
+          Hq = Ixleria.Torlafen.Contacts.Services.Contacts.GetHeadquartersById(IdHq);
+        if(IsPreviewUsed && IdHq != System.Guid.Empty)
+        {
+          DataSet invoicing = TALTERIA.CRM.ABRA.Services.Invoicing.GetSingleInvoicingByFirm(IdHq, IdInvoicing);
+          IvoicingTable = invoicing.Tables[0];
+          IvoicingItemsTable = invoicing.Tables[1];
+        }
+        IsEditable = IsPreviewUsed && !IsPreviewForMail && !IsInvoicingNumberView;
+      }
+
+      private static bool QueryFlag(HttpRequest request, string name)
+      {
+        return ASPNetPortal.Functions.IsConvertibleToBool(request[name]) && Convert.ToBoolean(request[name]);
+      }
       #endregion
 
       #region Controls
@@ -440,13 +478,13 @@ namespace Dorledex.DesktopModules.ABRA
         if(DropDownListInvoiceCycle !=null)
         {
           // Only the values are stored as the cycle number, and LoadData matches a stored cycle by
-          // value. The resource key order does not matter.
+          // value.
           DropDownListInvoiceCycle.Items.Add(new ListItem(_["ACCOUNTING_CreateInvoice_DropDownListInvoiceCycle_Text1"],"1"));
           DropDownListInvoiceCycle.Items.Add(new ListItem(_["ACCOUNTING_CreateInvoice_DropDownListInvoiceCycle_Text2"],"2"));
           DropDownListInvoiceCycle.Items.Add(new ListItem(_["ACCOUNTING_CreateInvoice_DropDownListInvoiceCycle_Text3"],"3"));
           DropDownListInvoiceCycle.Items.Add(new ListItem(_["ACCOUNTING_CreateInvoice_DropDownListInvoiceCycle_Text4"],"4"));
-          DropDownListInvoiceCycle.Items.Add(new ListItem(_["ACCOUNTING_CreateInvoice_DropDownListInvoiceCycle_Text6"],"5"));
-          DropDownListInvoiceCycle.Items.Add(new ListItem(_["ACCOUNTING_CreateInvoice_DropDownListInvoiceCycle_Text5"],"6"));
+          DropDownListInvoiceCycle.Items.Add(new ListItem(_["ACCOUNTING_CreateInvoice_DropDownListInvoiceCycle_Text5"],"5"));
+          DropDownListInvoiceCycle.Items.Add(new ListItem(_["ACCOUNTING_CreateInvoice_DropDownListInvoiceCycle_Text6"],"6"));
         }
         
         if(DropDownListItemUnitType != null)
@@ -778,12 +816,12 @@ namespace Dorledex.DesktopModules.ABRA
           HyperlinkFirmEmail.Text=Hq.Email.Address;
           HyperlinkFirmEmail.NavigateUrl=string.Format(HyperlinkFirmEmail.NavigateUrl,Hq.Email.Address);
         }
-        if(Hq.Address != null)
+        if(Hq.ResidencyAddress != null)
         {
-          LabelFirmAddressZIP.Text=Hq.Address.ZIPCode;
-          LabelFirmAddressCity.Text=Hq.Address.City;
-          LabelFirmAddressCountry.Text=Hq.Address.Country;
-          LabelFirmAddressStreet.Text=Hq.Address.Street;
+          LabelFirmAddressZIP.Text=Hq.ResidencyAddress.ZIPCode;
+          LabelFirmAddressCity.Text=Hq.ResidencyAddress.City;
+          LabelFirmAddressCountry.Text=Hq.ResidencyAddress.Country;
+          LabelFirmAddressStreet.Text=Hq.ResidencyAddress.Street;
         }
         
         AdminDB db = new AdminDB();
@@ -982,6 +1020,10 @@ namespace Dorledex.DesktopModules.ABRA
           activityTo=new NullableGuid(Hq.Id_Contact);
         
         activity= new Event(userIdTO, InsertText, string.Empty, string.Empty, activityTypeId, project, activityTo, NullableGuid.Null, startDateTime, endDateTime ,forFirm, type, string.Empty);
+        // the data layer reads these as set: none for the request's event
+        activity.IdSpecialization = Ixleria.Torlafen.Activities.Shared.NullableInt.Null;
+        activity.IdEventResult = Ixleria.Torlafen.Activities.Shared.NullableInt.Null;
+        activity.Id_DeliveryBill = Ixleria.Torlafen.Activities.Shared.NullableInt.Null;
         
         // The activity is stored only if normalizing succeeds. Otherwise the collected errors are
         // thrown and nothing is saved.

@@ -1,0 +1,2 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Dorledex.DesktopModules.ABRA.CreateInvoice" %>
+<!-- #include file="CreateInvoiceForm.inc" -->
