@@ -210,6 +210,11 @@ BEGIN
 		c.Phone_Pos = Phone_Pos, c.Title = TitleBefore, c.TitleAfter = TitleAfter,
 		c.IsTALTERIANewsWanted = IFNULL(IsTALTERIANewsWanted, 0), c.ModifiedBy = Owner, c.ModifiedDate = NOW(3)
 	WHERE c.id_Contact = Id_Contact;
+	-- the office phone and fax are those of the person in the primary firm (the detail reads them from the link)
+	IF Id_PrimaryHQ IS NOT NULL THEN
+		INSERT IGNORE INTO ContactRelation (id_Person, id_HQ) VALUES (Id_Contact, Id_PrimaryHQ);
+		UPDATE ContactRelation r SET r.Phone = OfficePhone, r.Fax = Fax WHERE r.id_Person = Id_Contact AND r.id_HQ = Id_PrimaryHQ;
+	END IF;
 END //
 
 CREATE PROCEDURE sp_UpdateContactExternalId(IdContact UUID, ExternalId VARCHAR(1000))
@@ -217,9 +222,13 @@ BEGIN
 	UPDATE Contact c SET c.ExternalId = ExternalId WHERE c.id_Contact = IdContact;
 END //
 
+-- A person's primary firm is one of the firms the person is linked to.
 CREATE PROCEDURE sp_SetPrimaryHQForContact(ID_Contact UUID, ID_PrimaryHQ UUID)
 BEGIN
 	UPDATE Contact c SET c.id_PrimaryHQ = ID_PrimaryHQ WHERE c.id_Contact = ID_Contact;
+	IF ID_PrimaryHQ IS NOT NULL AND EXISTS (SELECT 1 FROM Contact c WHERE c.id_Contact = ID_Contact AND c.ContactType = 1) THEN
+		INSERT IGNORE INTO ContactRelation (id_Person, id_HQ) VALUES (ID_Contact, ID_PrimaryHQ);
+	END IF;
 END //
 
 CREATE PROCEDURE sp_DeleteContact(ID_Contact UUID, DeletedBy VARCHAR(100))

@@ -1,14 +1,15 @@
 // Stand-in for the MultiPage and PageView of the IE WebControls add-on (Microsoft.Web.UI.WebControls):
 // a <div> holding one <div> per page view, only the selected one shown. The TabStrip whose TargetID
 // names the MultiPage sets SelectedIndex and switches the page views in the browser. Neither is a
-// naming container, so the controls inside keep the IDs of the page they sit in.
+// naming container, so the controls inside keep the IDs of the page they sit in. The page views' view
+// state goes by their IDs, so that pages may remove page views (licence-gated tabs) after loading it.
 using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
 namespace Microsoft.Web.UI.WebControls
 {
-	[ParseChildren(false), PersistChildren(true)]
+	[ParseChildren(false), PersistChildren(true), ViewStateModeById]
 	public class MultiPage : WebControl
 	{
 		public MultiPage() : base(HtmlTextWriterTag.Div)

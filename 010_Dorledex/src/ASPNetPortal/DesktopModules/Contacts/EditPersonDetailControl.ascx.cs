@@ -8,9 +8,9 @@ namespace ASPNetPortal.DesktopModules.Contacts
 
 	/// <summary>
 	/// Person create/edit form of the EditPersonDetail page (query IdContact = the edited person;
-	/// without it a new person, under IdPrimaryHQ when given). A new person in the wizard
-	/// (Wizzard=True) goes on to the choice of the primary firm, or to the further information when
-	/// the firm is given; otherwise the form returns to GoBackUrl or to the person detail.
+	/// without it a new person, under IdPrimaryHQ when given). In the wizard (Wizzard=True) the
+	/// saved person goes on to the choice of the primary firm (step 2, the firm given preselected);
+	/// otherwise the form returns to GoBackUrl or to the person detail.
 	/// </summary>
 	public class EditPersonDetailControl : System.Web.UI.UserControl
 	{
@@ -83,7 +83,10 @@ namespace ASPNetPortal.DesktopModules.Contacts
 				person.Note = TextBoxNote.Text;
 				person.Sex = (BasicPerson.SexTypes)int.Parse(RadioButtonListSex.SelectedValue);
 				ContactServices.UpdateContact(person, person.OfficeAddress, person.HomeAddress, Address.Type.Office, false);
-				GoBack(person.Id_Contact);
+				if (Request["Wizzard"] == true.ToString())
+					ChoosePrimaryHQForContact.Redirect(person.Id_Contact, true, person.Id_PrimaryHQ);
+				else
+					GoBack(person.Id_Contact);
 				return;
 			}
 			NewPerson newPerson = new NewPerson();
@@ -95,12 +98,13 @@ namespace ASPNetPortal.DesktopModules.Contacts
 			newPerson.Category = TextBoxCategory.Text;
 			newPerson.Note = TextBoxNote.Text;
 			newPerson.Sex = (BasicPerson.SexTypes)int.Parse(RadioButtonListSex.SelectedValue);
+			NullableGuid primaryHQ = NullableGuid.Null;
 			if (ASPNetPortal.Functions.IsConvertibleToGuid(Request["IdPrimaryHQ"]))
-				newPerson.Id_PrimaryHQ = new NullableGuid(new Guid(Request["IdPrimaryHQ"]));
+				primaryHQ = new NullableGuid(new Guid(Request["IdPrimaryHQ"]));
+			newPerson.Id_PrimaryHQ = primaryHQ;
 			Guid id = ContactServices.CreateContact(newPerson, null, null, Address.Type.Office, -1, false);
 			if (Request["Wizzard"] == true.ToString())
-				ASPNetPortal.Portal.Redirect(newPerson.Id_PrimaryHQ.IsNull ? "~/DesktopModules/Contacts/ChoosePrimaryHQForContact.aspx" : "~/DesktopModules/Contacts/PersonAdvancedInformations.aspx",
-					"IdContact", id.ToString(), "Wizzard", true.ToString(), "IdPrimaryHQ", newPerson.Id_PrimaryHQ.IsNull ? "" : newPerson.Id_PrimaryHQ.ToString());
+				ChoosePrimaryHQForContact.Redirect(id, true, primaryHQ);
 			else
 				GoBack(id);
 		}

@@ -356,7 +356,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 
             // Id_Manager of the HQ is trimmed before matching, because list values are compared
             // exactly against user e-mails.
-            if (EditedPerson.PrimaryHQ != null)
+            if (EditedPerson.PrimaryHQ != null && EditedPerson.PrimaryHQ.Id_Manager != null)
             {
                 Dorledex.Components.Functions.SelectItemInDropDownListByValue(
                     DropDownManagers, 
