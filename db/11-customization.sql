@@ -29,11 +29,52 @@ CREATE TABLE UF_LookupItem (
 	PRIMARY KEY (ColumnName, id_Item)
 );
 
--- The Money S3 partner codes (appSettings UFRelatedField, UFRelatedFieldPerson).
-INSERT INTO UF_Group (Group_Id, GroupName, GroupOrderBy) VALUES (1, 'Money S3', 1);
-INSERT INTO UF_Column (ColumnName, ExternalType, FieldName, Group_Id, OrderBy) VALUES
-	('KodPartn', 0, 'Kód partnera Money S3', 1, 1),
-	('KodPartnOsoba', 1, 'Kód partnera Money S3', 1, 1);
+-- The user-field columns the code writes by name besides those of 08: the catalogue order's
+-- flag and codes (NewCustomer: UserField2-4, FirmCategory), the pharma person and visit fields,
+-- and the fields described below.
+ALTER TABLE UserField
+	ADD COLUMN IF NOT EXISTS UserField2 VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS UserField3 VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS UserField4 VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS FirmCategory VARCHAR(400) NULL,
+	ADD COLUMN IF NOT EXISTS PersonCategory VARCHAR(400) NULL,
+	ADD COLUMN IF NOT EXISTS PharmaActivityProductNum VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS PharmaPersPublic VARCHAR(10) NULL,
+	ADD COLUMN IF NOT EXISTS PharmaPersNewsletter VARCHAR(10) NULL,
+	ADD COLUMN IF NOT EXISTS PharmaPersSubResource VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS Velikost VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS Zajmy VARCHAR(400) NULL,
+	ADD COLUMN IF NOT EXISTS Riziko VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS Smlouva VARCHAR(10) NULL;
+
+-- The fields of a firm (ExternalType 3), a person (1) and a business opportunity (4), in groups.
+-- The Money S3 partner codes are those of the appSettings UFRelatedField, UFRelatedFieldPerson.
+INSERT INTO UF_Group (Group_Id, GroupName, GroupOrderBy) VALUES
+	(1, 'Money S3', 1),
+	(2, 'Obchodní údaje', 2),
+	(3, 'Zájmy', 3),
+	(4, 'Zakázka', 4);
+INSERT INTO UF_Column (ColumnName, ExternalType, FieldName, EditorPath, SearchEditorPath, Group_Id, OrderBy) VALUES
+	('KodPartn', 3, 'Kód partnera Money S3', NULL, NULL, 1, 1),
+	('AdrKlice', 3, 'Adresní klíče Money S3', NULL, NULL, 1, 2),
+	('Velikost', 3, 'Velikost firmy', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionDropDownControl.ascx', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionDropDownControl.ascx', 2, 1),
+	('UserField2', 3, 'Zasílat katalog', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionBoolControl.ascx', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionBoolCheckBoxControl.ascx', 2, 2),
+	('KodPartnOsoba', 1, 'Kód partnera Money S3', NULL, NULL, 1, 1),
+	('Zajmy', 1, 'Zájmy', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionListBoxExControl.ascx', NULL, 3, 1),
+	('PharmaPersNewsletter', 1, 'Newsletter', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionBoolCheckBoxControl.ascx', NULL, 3, 2),
+	('Riziko', 4, 'Riziko zakázky', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionDropDownControl.ascx', NULL, 4, 1),
+	('Smlouva', 4, 'Smlouva podepsána', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionBoolCheckBoxControl.ascx', NULL, 4, 2);
+INSERT INTO UF_LookupItem (ColumnName, id_Item, Value) VALUES
+	('Velikost', 1, 'Malá firma'), ('Velikost', 2, 'Střední firma'), ('Velikost', 3, 'Velká firma'),
+	('Zajmy', 1, 'Sport'), ('Zajmy', 2, 'Kultura'), ('Zajmy', 3, 'Technika'),
+	('Riziko', 1, 'Nízké'), ('Riziko', 2, 'Střední'), ('Riziko', 3, 'Vysoké');
+
+-- The mandatory-field switches of the standard fields (RequireSwitch); a field without a row is
+-- not mandatory. Those of the user fields are UF_Column.Required.
+CREATE TABLE UF_RequireSwitchField (
+	FieldName VARCHAR(50) PRIMARY KEY,
+	`Require` BOOLEAN NOT NULL DEFAULT 0
+);
 
 DELIMITER //
 
@@ -108,6 +149,45 @@ BEGIN
 		FROM UF_Column c LEFT JOIN UF_Group g ON g.Group_Id = c.Group_Id
 		WHERE c.IsActive = 1 AND c.SearchEditorPath IS NOT NULL
 		ORDER BY g.GroupOrderBy, c.OrderBy;
+END //
+
+-- The expected receipt of a business opportunity (ExternalId = its id).
+CREATE PROCEDURE proc_UF_GetExpectedReceipt(ExternalId VARCHAR(50))
+BEGIN
+	SELECT b.ExpectedReceipts FROM ACT_BusinessOpportunity b WHERE b.id_BusinessOpportunity = ExternalId;
+END //
+
+-- The active user-field columns of an entity type.
+CREATE PROCEDURE proc_UF_GetColumnsByExternalType(ExternalType INT)
+BEGIN
+	SELECT c.ColumnName, c.FieldName, c.Required, c.Group_Id, c.PlacementType
+		FROM UF_Column c WHERE c.IsActive = 1 AND c.ExternalType = ExternalType ORDER BY c.Group_Id, c.OrderBy;
+END //
+
+-- The mandatory-field switch of a standard field (a row always: not mandatory without one).
+CREATE PROCEDURE sp_GetRequireSwitchField(FieldName VARCHAR(50))
+BEGIN
+	INSERT IGNORE INTO UF_RequireSwitchField (FieldName) VALUES (FieldName);
+	SELECT r.`Require` FROM UF_RequireSwitchField r WHERE r.FieldName = FieldName;
+END //
+
+CREATE PROCEDURE sp_SetRequireSwitchField(FieldName VARCHAR(50), `Require` BOOLEAN)
+BEGIN
+	REPLACE INTO UF_RequireSwitchField (FieldName, `Require`) VALUES (FieldName, `Require`);
+END //
+
+-- The mandatory-field switch of a user field (its UF_Column.Required; not mandatory when the
+-- column is not described).
+CREATE PROCEDURE sp_GetUFRequireSwitchField(ColumnName VARCHAR(50))
+BEGIN
+	DECLARE r BOOLEAN DEFAULT FALSE;
+	SELECT c.Required INTO r FROM UF_Column c WHERE c.ColumnName = ColumnName;
+	SELECT r AS Required;
+END //
+
+CREATE PROCEDURE sp_SetUFRequireSwitchField(ColumnName VARCHAR(50), `Require` BOOLEAN)
+BEGIN
+	UPDATE UF_Column c SET c.Required = `Require` WHERE c.ColumnName = ColumnName;
 END //
 
 DELIMITER ;

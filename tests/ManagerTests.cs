@@ -348,7 +348,7 @@ namespace Tests
 			Sql("INSERT INTO Contact (id_Contact, ContactType, Name) VALUES (@p0, 0, @p1)", firm, "Firma " + code);
 			Sql("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, id_PrimaryHQ) VALUES (@p0, 1, @p1, 'Jana', @p1, @p2)", person, "Nová " + code, firm);
 			Sql("INSERT INTO ContactRelation (id_Person, id_HQ) VALUES (@p0, @p1)", person, firm);
-			Sql("INSERT INTO UserField (ExternalId, ExternalType, KodPartn) VALUES (@p0, 0, @p1)", firm.ToString(), code);
+			Sql("INSERT INTO UserField (ExternalId, ExternalType, KodPartn) VALUES (@p0, 3, @p1)", firm.ToString(), code);
 			Sql("INSERT INTO UserField (ExternalId, ExternalType, KodPartnOsoba) VALUES (@p0, 1, @p1)", person.ToString(), code + "-1");
 			return "Nová " + code;
 		}

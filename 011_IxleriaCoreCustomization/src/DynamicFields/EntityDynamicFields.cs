@@ -244,13 +244,14 @@ namespace Ixleria.Core.Customization.DynamicFields
             catch (Exception)
             {
                 myTrans.Rollback();
+                conn.Close();
+                throw;
             }
 
 
             conn.Close();
 
-            // The returned field is re-read from the database. If the transaction was rolled back
-            // and no row exists, GetField throws.
+            // The returned field is re-read from the database.
             return GetField(valueTypeId);
         }
 
@@ -313,6 +314,8 @@ namespace Ixleria.Core.Customization.DynamicFields
             catch (Exception)
             {
                 myTrans.Rollback();
+                conn.Close();
+                throw;
             }
 
             conn.Close();
@@ -409,6 +412,8 @@ namespace Ixleria.Core.Customization.DynamicFields
             catch (Exception)
             {
                 myTrans.Rollback();
+                conn.Close();
+                throw;
             }
 
 

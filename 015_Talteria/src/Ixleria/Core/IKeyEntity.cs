@@ -17,21 +17,22 @@ namespace Ixleria.Core
 	}
 
 	/// <summary>
-	/// Types of the entities with user-defined fields (stored as ExternalType). A person gives 1
-	/// (Person.ExternalType); the Czech and older names are the same values.
+	/// Types of the entities with user-defined fields (stored as ExternalType): the numbers the code
+	/// writes into UserField (a person 1, a firm 3, an activity 5); the Czech and older names are the
+	/// same values, and a BO's contract fields are those of the activity type.
 	/// </summary>
 	public enum ExternalTypes
 	{
 		NoExternalType = -1,
-		Firm = 0,
+		Firm = 3,
 		Firma = Firm,
 		Person = 1,
 		Osoba = Person,
 		Contact = Person,
 		HeadQuarters = 2,
-		Activity = 3,
+		Activity = 5,
 		BusinessOpportunity = 4,
 		Activities_BO = BusinessOpportunity,
-		BONameContract = 5
+		BONameContract = Activity
 	}
 }

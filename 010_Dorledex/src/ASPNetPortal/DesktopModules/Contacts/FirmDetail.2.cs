@@ -12,8 +12,12 @@ namespace ASPNetPortal.DesktopModules.Contacts
 	{
 		private void InitializeComponent()
 		{
+			// The firm is loaded here already: OnInit hands it to the user-field loader.
 			if (Request["Id_Contact"] != null && ASPNetPortal.Functions.IsConvertibleToGuid(Request["Id_Contact"]))
+			{
 				Id_Contact = new Guid(Request["Id_Contact"]);
+				contact = (Ixleria.Torlafen.Contacts.PublicEntities.HeadQuarters)Ixleria.Torlafen.Contacts.Services.Contacts.GetContactById(Id_Contact);
+			}
 
 			foreach (Microsoft.Web.UI.WebControls.TabItem item in TabStrip_Detail.Items)
 				if (item.ID == "TabSubs")

@@ -9,11 +9,13 @@ namespace ASPNetPortal.DesktopModules.Campaigns.ReportDefinitionControls
 {
 	/// <summary>
 	/// Base of the report-definition (user-field) editors: a caption, a required flag, the entity the
-	/// value belongs to, and the value of the editor's BaseControl.
+	/// value belongs to, and the value of the editor's BaseControl. A required editor refuses an
+	/// empty value through its validator RequiredValue (where its markup has one).
 	/// </summary>
-	public abstract class ReportDefinitionBaseControl : System.Web.UI.UserControl
+	public abstract class ReportDefinitionBaseControl : System.Web.UI.UserControl, Dorledex.Customization.UserFields.IEditor
 	{
 		protected Label LabelCaption;
+		protected RequiredFieldValidator RequiredValue;
 		private string m_Caption = string.Empty;
 		private bool m_Required = false;
 		private IKeyEntity m_Entity = null;
@@ -73,6 +75,13 @@ namespace ASPNetPortal.DesktopModules.Campaigns.ReportDefinitionControls
 			}
 			list.ClearSelection();
 			item.Selected = true;
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			if (RequiredValue != null)
+				RequiredValue.Enabled = Required;
+			base.OnLoad(e);
 		}
 
 		protected override void OnPreRender(EventArgs e)
