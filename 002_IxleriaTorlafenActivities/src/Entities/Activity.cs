@@ -30,6 +30,17 @@ namespace Ixleria.Torlafen.Activities.Entities
 		}
 
 		/// <summary>
+		/// The priorities of a task as the activity search offers them (the values of Task.Priorities).
+		/// </summary>
+		public enum Priority
+		{
+			ASAP = Task.Priorities.ASAP,
+			HIGH = Task.Priorities.High,
+			MEDIUM = Task.Priorities.Medium,
+			LOW = Task.Priorities.Low
+		}
+
+		/// <summary>
 		/// The longest Text the database holds.
 		/// </summary>
 		public const int TextMaximumLength = 256;
@@ -265,6 +276,7 @@ namespace Ixleria.Torlafen.Activities.Entities
 		public int PrimaryKey
 		{
 			get { return this.primaryKey; }
+			set { this.primaryKey = value; }
 		}
 
 		public string PrimaryId

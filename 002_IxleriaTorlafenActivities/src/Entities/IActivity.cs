@@ -10,7 +10,7 @@ namespace Ixleria.Torlafen.Activities.Entities
 	/// </summary>
 	public interface IActivity : IEntity, Ixleria.Core.IKeyEntity
 	{
-		int PrimaryKey { get; }
+		int PrimaryKey { get; set; }
 		string Text { get; set; }
 		string PublicNote { get; set; }
 		string PrivateNote { get; set; }

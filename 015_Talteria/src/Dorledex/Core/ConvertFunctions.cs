@@ -25,5 +25,17 @@ namespace Dorledex.Core
 			short result;
 			return short.TryParse(value, out result);
 		}
+
+		public static bool IsConvertibleToInt32(string value)
+		{
+			int result;
+			return int.TryParse(value, out result);
+		}
+
+		public static bool IsConvertibleToByte(string value)
+		{
+			byte result;
+			return byte.TryParse(value, out result);
+		}
 	}
 }

@@ -28,7 +28,7 @@ namespace ASPNetPortal.DesktopModules.Activities
 		protected Button ButtonSave;
 		protected Button ButtonAddPersonsToActivity;
 
-		public event EventSaveHandler EventSave;
+		public event Ixleria.Torlafen.Activities.Web.EventSaveHandler EventSave;
 
 		private IEvent editedEvent;
 		private bool editable = true;

@@ -6,7 +6,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 
 	/// <summary>
 	/// A listing of persons that its host fills (CustomLoadPersons), e.g. the contact persons of a
-	/// business opportunity; without one, all undeleted persons less ExcludedIds.
+	/// business opportunity; without one, all undeleted persons (of FirmId when set) less ExcludedIds.
 	/// </summary>
 	public abstract class Persons : ASPNetPortal.PortalModuleControl
 	{
@@ -18,6 +18,9 @@ namespace ASPNetPortal.DesktopModules.Contacts
 		public event GetPersonsEventHandler CustomLoadPersons;
 
 		public Guid[] ExcludedIds;
+
+		/// <summary>Only the persons of this firm (its id as text) when set.</summary>
+		public string FirmId;
 
 		public bool SpecialFunctionsVisible
 		{
@@ -42,7 +45,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 			{
 				BasicPersonSearchExample example = new BasicPersonSearchExample();
 				example.IsDeleted = new NullableBool(false);
-				AllPersons.DataSource = Ixleria.Torlafen.Contacts.Services.Contacts.FindPersonsByExample(example, Ixleria.Torlafen.Contacts.PublicEntities.Search.Type.Common, null, ExcludedIds, null);
+				AllPersons.DataSource = Ixleria.Torlafen.Contacts.Services.Contacts.FindPersonsByExample(example, Ixleria.Torlafen.Contacts.PublicEntities.Search.Type.Common, null, ExcludedIds, FirmId);
 			}
 			AllPersons.DataBind();
 		}

@@ -17,6 +17,7 @@ namespace Dorledex.DesktopModules.Activities
 
     using Dorledex.Components.UserControls.SLC;
     using Dorledex.Components;
+    using Functions = ASPNetPortal.Functions;
 
     /// <summary>
     /// Search control for events and tasks; the filter is rebuilt from the current form values each

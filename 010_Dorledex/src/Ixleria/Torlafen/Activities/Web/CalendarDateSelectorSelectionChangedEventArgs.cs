@@ -45,3 +45,22 @@ namespace Ixleria.Torlafen.Activities.Web
 		}
 	}
 }
+
+namespace Ixleria.Torlafen.Activities.Web
+{
+	using System;
+
+	/// <summary>
+	/// The data of the EventRepeatSettings control's checked-changed event.
+	/// </summary>
+	public class EventRepeatSettingsCheckedChangedEventArgs : EventArgs
+	{
+	}
+
+	/// <summary>
+	/// The data of the UserList control's user-select event.
+	/// </summary>
+	public class UserListUserSelectEventArgs : EventArgs
+	{
+	}
+}

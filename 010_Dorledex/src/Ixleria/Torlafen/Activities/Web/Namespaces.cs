@@ -13,3 +13,7 @@ namespace Ixleria.Torlafen.Contacts.Shared { }
 namespace Ixleria.Torlafen.Contacts.PublicServices { }
 namespace Ixleria.Torlafen.Contacts.PublicFindArgs { }
 namespace Ixleria.Torlafen.Web.Sessions { }
+namespace Ixleria.Torlafen.Activities.Constants { }
+namespace Ixleria.Torlafen.Contacts.Views { }
+namespace Customization { }
+namespace Scheduling { }

@@ -58,14 +58,14 @@ namespace TALTERIA.CRM.Dorledex.WebService
 			BasicContactSearchExample.Type = type;
 			BasicContactSearchExample.Name = name; 
 			
-			DataSet dataSet=Contacts.FindContactsByExampleDataSet(BasicContactSearchExample, Ixleria.Torlafen.Contacts.PublicEntities.Search.Type.And, null, null );																
+			DataSet dataSet=Ixleria.Torlafen.Contacts.Services.Contacts.FindContactsByExampleDataSet(BasicContactSearchExample, Ixleria.Torlafen.Contacts.PublicEntities.Search.Type.And, null, null );																
 			return dataSet;
         }
 		
 		[WebMethod]
 		public string GetNameById(Guid id)
 		{
-			IBasicContact contact=Contacts.GetBasicContactByPrimaryKey(id);
+			IBasicContact contact=Ixleria.Torlafen.Contacts.Services.Contacts.GetBasicContactByPrimaryKey(id);
 			if (contact is IBasicHeadQuarters)
 				return ((IBasicHeadQuarters)contact).Name;
 			else if (contact is IBasicPerson)
@@ -77,7 +77,7 @@ namespace TALTERIA.CRM.Dorledex.WebService
 		[WebMethod]
 		public string GetLastNameById(Guid id)
 		{
-			IBasicPerson person=Contacts.GetBasicPersonById(id);
+			IBasicPerson person=Ixleria.Torlafen.Contacts.Services.Contacts.GetBasicPersonById(id);
 			return person.LastName;
 		}
 		#endregion
