@@ -11,6 +11,7 @@ SOCK="$RUN/mariadb.sock"
 DBPORT=3307
 TDSPORT=14330
 SMTPHOST=127.0.0.1
+REGPORT=8095
 
 wait_port() { # port seconds [host]
     for i in $(seq 1 $(( $2 * 5 ))); do
@@ -72,10 +73,15 @@ start() {
         -n -l $SMTPHOST:25 -c aiosmtpd.handlers.Mailbox "$RUN/mail" > "$RUN/smtp.log" 2>&1 &
     echo $! > "$RUN/smtp.pid"
     wait_port 25 30 $SMTPHOST || { echo "the SMTP sink did not start, see $RUN/smtp.log" >&2; exit 1; }
-    echo "MariaDB on 127.0.0.1:$DBPORT, SQL Server stand-in on 127.0.0.1:$TDSPORT, SMTP sink on $SMTPHOST:25"
+    stop_pid "$RUN/register.pid"
+    nohup /usr/bin/python3 "$ROOT/stubs/CompanyRegister/register.py" 127.0.0.1 $REGPORT > "$RUN/register.log" 2>&1 &
+    echo $! > "$RUN/register.pid"
+    wait_port $REGPORT 30 || { echo "the company register stand-in did not start, see $RUN/register.log" >&2; exit 1; }
+    echo "MariaDB on 127.0.0.1:$DBPORT, SQL Server stand-in on 127.0.0.1:$TDSPORT, SMTP sink on $SMTPHOST:25, company register on 127.0.0.1:$REGPORT"
 }
 
 stop() {
+    stop_pid "$RUN/register.pid"
     stop_pid "$RUN/smtp.pid"
     stop_pid "$RUN/sqlserver.pid"
     stop_pid "$RUN/mariadb.pid"

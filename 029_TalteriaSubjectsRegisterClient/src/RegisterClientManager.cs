@@ -25,8 +25,10 @@ namespace Talteria.SubjectsRegisterClient
 		protected void RegisterClients()
 		{
 			ArrayList clients = new ArrayList();
-			// Only this client is registered; results depend on the count of clients here.
+			// The subject data, then the tax number (the installer sets up both clients); results
+			// depend on the count of clients here.
 			clients.Add(new MfcrResClient());
+			clients.Add(new MfcrListClient());
 
 			m_Clients = (AbstractClient[])clients.ToArray(typeof(AbstractClient));
 		}
