@@ -1,7 +1,8 @@
 #!/bin/bash
 # Starts and stops the services the program needs on this machine: MariaDB (127.0.0.1:3307, data
 # in run/mariadb, database crm loaded fresh from db/*.sql) and the SQL Server stand-in
-# (stubs/SqlServer/bin/SqlServer.exe, TDS on 127.0.0.1:14330) and the SMTP sink (aiosmtpd on 127.0.0.1:25, the
+# (stubs/SqlServer/bin/SqlServer.exe, TDS on 127.0.0.1:14330), the map-report server stand-in (stubs/MapReport on
+# 127.0.0.1:8009) and the SMTP sink (aiosmtpd on 127.0.0.1:25, the
 # port the portal's System.Web.Mail uses; each mail a file in run/mail/new). Usage: scripts/services.sh start|stop
 set -e
 ROOT="$(cd "$(dirname "$0")/.." && pwd)"
@@ -10,6 +11,7 @@ DATA="$RUN/mariadb"
 SOCK="$RUN/mariadb.sock"
 DBPORT=3307
 TDSPORT=14330
+MAPPORT=8009
 SMTPHOST=127.0.0.1
 
 wait_port() { # port seconds [host]
@@ -65,6 +67,11 @@ start() {
     nohup mono "$EXE" > "$RUN/sqlserver.log" 2>&1 &
     echo $! > "$RUN/sqlserver.pid"
     wait_port $TDSPORT 30 || { echo "the SQL Server stand-in did not start, see $RUN/sqlserver.log" >&2; exit 1; }
+    # the map-report server stand-in (stubs/MapReport), where MapReportServiceUrl of web/web.config points
+    stop_pid "$RUN/mapreport.pid"
+    nohup mono "$ROOT/stubs/WebServer/bin/WebServer.exe" --address 127.0.0.1 --port $MAPPORT --root "$ROOT/stubs/MapReport" > "$RUN/mapreport.log" 2>&1 &
+    echo $! > "$RUN/mapreport.pid"
+    wait_port $MAPPORT 30 || { echo "the map-report stand-in did not start, see $RUN/mapreport.log" >&2; exit 1; }
     stop_pid "$RUN/smtp.pid"
     mkdir -p "$RUN/mail/tmp" "$RUN/mail/new" "$RUN/mail/cur"
     # aiosmtpd, taking the body lines that end in a bare LF (as System.Web.Mail sends them) as the servers of the time did
@@ -72,11 +79,12 @@ start() {
         -n -l $SMTPHOST:25 -c aiosmtpd.handlers.Mailbox "$RUN/mail" > "$RUN/smtp.log" 2>&1 &
     echo $! > "$RUN/smtp.pid"
     wait_port 25 30 $SMTPHOST || { echo "the SMTP sink did not start, see $RUN/smtp.log" >&2; exit 1; }
-    echo "MariaDB on 127.0.0.1:$DBPORT, SQL Server stand-in on 127.0.0.1:$TDSPORT, SMTP sink on $SMTPHOST:25"
+    echo "MariaDB on 127.0.0.1:$DBPORT, SQL Server stand-in on 127.0.0.1:$TDSPORT, map-report stand-in on 127.0.0.1:$MAPPORT, SMTP sink on $SMTPHOST:25"
 }
 
 stop() {
     stop_pid "$RUN/smtp.pid"
+    stop_pid "$RUN/mapreport.pid"
     stop_pid "$RUN/sqlserver.pid"
     stop_pid "$RUN/mariadb.pid"
 }
