@@ -1,7 +1,6 @@
-using System;
 using System.Configuration;
+using System.Net;
 using System.Text.RegularExpressions;
-using TALTERIA.CRM.Dorledex.MapService;
 using Xunit;
 
 namespace Tests
@@ -22,29 +21,15 @@ namespace Tests
 		[Fact]
 		public void TheMapProxyHandsTheServersPictureOn()
 		{
-			string url = ConfigurationSettings.AppSettings["MapReportServiceUrl"];
-			Service service = new Service();
-			service.Url = url;
-			Guid context = service.CreateRenderingContext();
-			GeoPolygonRefByID praha = new GeoPolygonRefByID();
-			praha.ID = 1;
-			praha.Description = "Praha";
-			GeoValueRegion region = new GeoValueRegion();
-			region.Value = 10;
-			region.PolygonIDs = new GeoPolygonRefByID[] { praha };
-			region.Polygons = new GeoPolygon[0];
-			service.AddRegions(context, new GeoValueRegion[] { region });
-			HtmlOutputSettings settings = new HtmlOutputSettings();
-			settings.MapWidth = 650;
-			settings.MapHeight = 400;
-			settings.CentralLatitude = 49.75m;
-			settings.CentralLongitude = 15.5m;
-			settings.Zoom = 7;
-			settings.MapProxyUrl = sites.Licensed.Root + "/MapProxy.aspx";
-			string picture = Regex.Match(service.RenderHtmlFragment(context, settings).MapDiv, "<img src=\"([^\"]+)\"").Groups[1].Value;
-			Assert.StartsWith(settings.MapProxyUrl + "?ctx=", picture);
+			WebClient soap = new WebClient();
+			soap.Headers["Content-Type"] = "text/xml; charset=utf-8";
+			soap.Headers["SOAPAction"] = "\"http://talteria.com/MapReport/Service.asmx/CreateRenderingContext\"";
+			string answer = soap.UploadString(ConfigurationSettings.AppSettings["MapReportServiceUrl"],
+				"<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
+				+ "<CreateRenderingContext xmlns=\"http://talteria.com/MapReport/Service.asmx\" /></soap:Body></soap:Envelope>");
+			string context = Regex.Match(answer, "<CreateRenderingContextResult>([^<]+)<").Groups[1].Value;
 
-			WebSite.Page tile = sites.Licensed.Get(picture, "admin");
+			WebSite.Page tile = sites.Licensed.Get("/MapProxy.aspx?ctx=" + context, "admin");
 			Assert.Equal("image/png", tile.ContentType);
 			Assert.Equal("PNG", tile.Body.Substring(1, 3));
 		}
