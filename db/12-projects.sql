@@ -68,7 +68,7 @@ END //
 CREATE PROCEDURE proc_SEP_GetProjects(IdBusinessman INT)
 BEGIN
 	SELECT * FROM dorledex0_sep_vprojekt p WHERE IdBusinessman = -1 OR p.IdBusinessman = IdBusinessman
-	ORDER BY p.IsActive DESC, p.Name;
+	ORDER BY p.IsActive DESC, p.CreatedDate DESC, p.IdProject DESC;
 END //
 
 CREATE PROCEDURE proc_SEP_GetProjectById(IdProject INT)
@@ -118,3 +118,22 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- The SEP menu entries' tabs (FirmsNavigation, appSettings SEPSummaryForUserURL/SEPSummaryForAdminURL):
+-- the projects summary of the signed-in businessman (1200, every user) and of all projects (1210,
+-- the administrators).
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(1200, 0, 1200, 1, 'All Users;', 'Admins;', 'Admins;', 1, 1),
+	(1210, 0, 1210, 1, 'Admins;', 'Admins;', 'Admins;', 1, 1);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(1200, 'cs-CZ', 'Projekty', 'Projekty', ''), (1200, 'en-GB', 'Projects', 'Projects', ''),
+	(1210, 'cs-CZ', 'Správa projektů', 'Správa projektů', ''), (1210, 'en-GB', 'Project administration', 'Project administration', '');
+INSERT INTO ModuleDefinitions (ModuleDefID, PortalID, FriendlyName, DesktopSrc, AccessRoles, EditRoles, ManagingRoles) VALUES
+	(1200, 0, 'Projects', '~/DesktopModules/SEP/SEPSummaryControl.ascx', 'All Users;', 'Admins;', 'Admins;');
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(1200, 1200, 1200, 1, 'ContentPane', 'All Users;', 'Admins;', 'Admins;'),
+	(1210, 1210, 1200, 1, 'ContentPane', 'Admins;', 'Admins;', 'Admins;');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(1200, 'cs-CZ', 'Moje projekty'), (1200, 'en-GB', 'My projects'),
+	(1210, 'cs-CZ', 'Všechny projekty'), (1210, 'en-GB', 'All projects');
+INSERT INTO ModuleSettings (ModuleID, SettingName, SettingValue) VALUES (1210, 'AllProjects', 'true');

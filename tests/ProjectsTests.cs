@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Net;
+using System.Text.RegularExpressions;
 using System.Reflection;
 using System.Security.Principal;
 using System.Threading;
@@ -11,12 +13,66 @@ using Xunit;
 
 namespace Tests
 {
-	// 024 projects (SEP, area 12) through the SQL Server stand-in and MariaDB (db/12-projects.sql).
+	// 024 projects (SEP, area 12) through the SQL Server stand-in and MariaDB (db/12-projects.sql), and
+	// their pages on the test host.
+	[Collection("web")]
 	public class ProjectsTests
 	{
+		private readonly WebSites sites;
+
+		public ProjectsTests(WebSites sites)
+		{
+			this.sites = sites;
+		}
+
+		private static int Admin
+		{
+			get { return UserServices.GetUserByLoginName("admin").UserID; }
+		}
+
+		// Area 12 jobs 1, 2: the project made from a won business opportunity opens at the link of the
+		// leaders' mail, in its detail page under its header.
+		[Fact]
+		public void AProjectMadeFromAWonOpportunityOpensInItsDetailUnderItsHeader()
+		{
+			IProject project = CreateProject(Firm, "Rozvoz " + Guid.NewGuid().ToString("N").Substring(0, 6), true, Admin);
+			Assert.Equal("Zakázka", project.ProjectType);
+			Assert.Equal("Administrator", project.BusinessmanUserFriendlyName);
+
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/SEP/ProjectDetail.aspx?id_Project=" + project.IdProject + "&tabid=5000&highlightedId=5000&mid=-1", "admin");
+
+			Assert.Equal(200, page.Status);
+			string body = WebUtility.HtmlDecode(page.Body);
+			Assert.Matches("<div class=\"ProjectContent\">\\s*<span class=\"SubHead\">" + project.Name + "</span>", body);
+			Assert.Contains("Detail_LabelBusinessOpportunity\">Dodávky pečiva<", body);
+			Assert.Contains("ShowFirmDetail.aspx?mid=-1&tabid=5000&Id_Contact=" + Firm, body);
+		}
+
+		// The SEP menu entries lead to the projects: the signed-in businessman's (all users), all (administrators).
+		[Fact]
+		public void TheSEPMenuEntriesLeadToTheProjectSummaries()
+		{
+			IProject own = CreateProject(Firm, "Vlastní " + Guid.NewGuid().ToString("N").Substring(0, 6), true, Admin);
+			IProject other = CreateProject(Firm, "Cizí " + Guid.NewGuid().ToString("N").Substring(0, 6), true, 0);
+			string menu = sites.Licensed.Get("/EmptyCRMPage.aspx?tabid=2", "admin").Body;
+			// the projects and stock (area 13) buttons show with their subsystems, disabled by the code
+			Assert.Matches("disabled=\"disabled\"><img [^>]*> Projekty</button>", menu);
+			Assert.Matches("disabled=\"disabled\"><img [^>]*> Sklad</button>", menu);
+
+			string mine = sites.Licensed.Get(Regex.Match(menu, "_MenuSEP\"><a href=\"([^\"]*)\"").Groups[1].Value, "admin").Body;
+			Assert.Contains("ProjectDetail.aspx?id_Project=" + own.IdProject + "&amp;", mine);
+			Assert.DoesNotContain(other.Name, mine);
+			string all = sites.Licensed.Get(Regex.Match(menu, "_MenuSEPAdministration\"><a href=\"([^\"]*)\"").Groups[1].Value, "admin").Body;
+			Assert.Contains(own.Name, all);
+			Assert.Contains(other.Name, all);
+		}
+
+		// The seeded firm of db/03-contacts.sql.
+		private static readonly Guid Firm = new Guid("3b0c5e7a-0000-4000-8000-000000000001");
+
 		// A project as the won business opportunity's phase change makes it
 		// (BusinessOpportunityPhaseChangedControl.CreateProject), by the signed-in administrator.
-		internal static IProject CreateProject(Guid firm, string name, bool active)
+		internal static IProject CreateProject(Guid firm, string name, bool active, int businessman)
 		{
 			Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
 			Hashtable userIds = (Hashtable)typeof(PortalSecurity).GetField("UserIds", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -25,7 +81,7 @@ namespace Tests
 			project.IsActive = active;
 			project.IdCustomer = new Ojb.Net.Facade.NullableTypes.NullableGuid(firm);
 			project.CustomerName = "Pekárna Novák s.r.o.";
-			project.IdBusinessman = PortalSecurity.UserId;
+			project.IdBusinessman = businessman;
 			project.IdProjectType = ProjectTypesServices.GetDefaultProjectTypeId();
 			project.Name = name;
 			project.Description = String.Empty;
@@ -44,8 +100,8 @@ namespace Tests
 		public void TheOpenProjectsOfAFirmAreOfferedForAnInvoicingRequest()
 		{
 			Guid firm = Guid.NewGuid();
-			IProject open = CreateProject(firm, "Kantýna", true);
-			CreateProject(firm, "Kantýna 2019", false);
+			IProject open = CreateProject(firm, "Kantýna", true, Admin);
+			CreateProject(firm, "Kantýna 2019", false, Admin);
 
 			IProject offered = Assert.Single(ProjectsServices.GetAllOpenProjectsForFirm(firm));
 			Assert.Equal(open.IdProject, offered.IdProject);

@@ -27,5 +27,13 @@ namespace Dorledex.Projects.Services
 				projects[i] = new Project(dt.Rows[i]);
 			return projects;
 		}
+
+		/// <summary>
+		/// The projects of the businessman (a portal user), or of all when idBusinessman is -1, for lists.
+		/// </summary>
+		public static DataTable GetProjects(int idBusinessman)
+		{
+			return ProjectsDataLayer.GetProjects(idBusinessman);
+		}
 	}
 }
