@@ -198,3 +198,336 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- Research projects: contract forms, researches with their sections (one per representative),
+-- the doctors of a section, their patients and the research units each patient went through.
+-- State: research 1 plan, 2 running, 3 closed; section and doctor 1 running, 2 closed.
+CREATE TABLE PHARMA_ResearchContract (
+	id_ResearchContract INT AUTO_INCREMENT PRIMARY KEY,
+	ContractName VARCHAR(200) NOT NULL,
+	Content LONGTEXT,
+	IsDeleted BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE TABLE PHARMA_Research (
+	id_Research INT AUTO_INCREMENT PRIMARY KEY,
+	Name VARCHAR(200) NOT NULL,
+	Owner VARCHAR(200) NOT NULL,
+	Budget DECIMAL(19,4) NOT NULL DEFAULT 0,
+	State INT NOT NULL DEFAULT 1,
+	IsDeleted BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE TABLE PHARMA_ResearchSection (
+	id_ResearchSection INT AUTO_INCREMENT PRIMARY KEY,
+	id_Research INT NOT NULL,
+	id_Representant INT NOT NULL,
+	Budget DECIMAL(19,4) NOT NULL DEFAULT 0,
+	State INT NOT NULL DEFAULT 1,
+	IsDeleted BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE TABLE PHARMA_ResearchUnit (
+	id_ResearchUnit INT AUTO_INCREMENT PRIMARY KEY,
+	id_Research INT NOT NULL,
+	Name VARCHAR(200) NOT NULL,
+	Amount DECIMAL(19,4) NOT NULL DEFAULT 0,
+	IsDeleted BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE TABLE PHARMA_ResearchDoctor (
+	id_ResearchDoctor INT AUTO_INCREMENT PRIMARY KEY,
+	id_ResearchSection INT NOT NULL,
+	id_Contact UUID NOT NULL,
+	State INT NOT NULL DEFAULT 1,
+	IsDeleted BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE TABLE PHARMA_ResearchPatient (
+	id_ResearchPatient INT AUTO_INCREMENT PRIMARY KEY,
+	id_ResearchDoctor INT NOT NULL,
+	Name VARCHAR(200) NOT NULL DEFAULT '',
+	IsDeleted BOOLEAN NOT NULL DEFAULT 0
+);
+
+CREATE TABLE PHARMA_ResearchPatientUnit (
+	id_ResearchPatient INT NOT NULL,
+	id_ResearchUnit INT NOT NULL,
+	PRIMARY KEY (id_ResearchPatient, id_ResearchUnit)
+);
+
+DELIMITER //
+
+CREATE PROCEDURE proc_PHARMA_CreateResearchContract(ContractName VARCHAR(200), Content LONGTEXT, OUT id_ResearchContract INT)
+BEGIN
+	INSERT INTO PHARMA_ResearchContract (ContractName, Content) VALUES (ContractName, Content);
+	SET id_ResearchContract = LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE proc_PHARMA_UpdateResearchContract(id_ResearchContract INT, ContractName VARCHAR(200), Content LONGTEXT)
+BEGIN
+	UPDATE PHARMA_ResearchContract c SET c.ContractName = ContractName, c.Content = Content
+		WHERE c.id_ResearchContract = id_ResearchContract AND c.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_DeleteResearchContract(id_ResearchContract INT)
+BEGIN
+	UPDATE PHARMA_ResearchContract c SET c.IsDeleted = 1 WHERE c.id_ResearchContract = id_ResearchContract AND c.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetResearchContract(id_ResearchContract INT)
+BEGIN
+	SELECT c.id_ResearchContract, c.ContractName, c.Content FROM PHARMA_ResearchContract c
+		WHERE c.id_ResearchContract = id_ResearchContract AND c.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetNonDeletedResearchContracts(WithFullContent BOOLEAN)
+BEGIN
+	SELECT c.id_ResearchContract, c.ContractName, IF(WithFullContent, c.Content, '') AS Content
+		FROM PHARMA_ResearchContract c WHERE c.IsDeleted = 0 ORDER BY c.ContractName;
+END //
+
+-- Researches of all (id_Representant NULL) or those in which the representative has a section.
+CREATE PROCEDURE proc_PHARMA_GetNonDeletedResearches(id_Representant INT)
+BEGIN
+	SELECT r.id_Research, r.Name, r.Owner, r.Budget, r.State FROM PHARMA_Research r
+		WHERE r.IsDeleted = 0 AND (id_Representant IS NULL OR EXISTS (SELECT 1 FROM PHARMA_ResearchSection s
+			WHERE s.id_Research = r.id_Research AND s.id_Representant = id_Representant AND s.IsDeleted = 0))
+		ORDER BY r.Name;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetResearch(id_Research INT)
+BEGIN
+	SELECT r.id_Research, r.Name, r.Owner, r.Budget, r.State FROM PHARMA_Research r
+		WHERE r.id_Research = id_Research AND r.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_CreateResearch(Name VARCHAR(200), Owner VARCHAR(200), Budget DECIMAL(19,4), OUT id_Research INT)
+BEGIN
+	INSERT INTO PHARMA_Research (Name, Owner, Budget) VALUES (Name, Owner, Budget);
+	SET id_Research = LAST_INSERT_ID();
+END //
+
+-- Run: a planned research starts running.
+CREATE PROCEDURE proc_PHARMA_UpdateResearch(id_Research INT, Name VARCHAR(200), Owner VARCHAR(200), Budget DECIMAL(19,4), Run BOOLEAN)
+BEGIN
+	UPDATE PHARMA_Research r SET r.Name = Name, r.Owner = Owner, r.Budget = Budget,
+		r.State = IF(Run AND r.State = 1, 2, r.State)
+		WHERE r.id_Research = id_Research AND r.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_CloseResearch(id_Research INT)
+BEGIN
+	UPDATE PHARMA_Research r SET r.State = 3 WHERE r.id_Research = id_Research AND r.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_DeleteResearch(id_Research INT)
+BEGIN
+	UPDATE PHARMA_Research r SET r.IsDeleted = 1 WHERE r.id_Research = id_Research AND r.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetResearchNonDeletedSections(id_Research INT)
+BEGIN
+	SELECT s.id_ResearchSection, s.id_Research, s.id_Representant, u.Name AS Representant, s.Budget, s.State
+		FROM PHARMA_ResearchSection s LEFT JOIN Users u ON u.UserID = s.id_Representant
+		WHERE s.id_Research = id_Research AND s.IsDeleted = 0 ORDER BY u.Name;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetResearchSection(id_ResearchSection INT)
+BEGIN
+	SELECT s.id_ResearchSection, s.id_Research, s.id_Representant, u.Name AS Representant, s.Budget, s.State
+		FROM PHARMA_ResearchSection s LEFT JOIN Users u ON u.UserID = s.id_Representant
+		WHERE s.id_ResearchSection = id_ResearchSection AND s.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetResearchRepresentantSection(id_Research INT, id_Representant INT)
+BEGIN
+	SELECT s.id_ResearchSection FROM PHARMA_ResearchSection s
+		WHERE s.id_Research = id_Research AND s.id_Representant = id_Representant AND s.IsDeleted = 0 LIMIT 1;
+END //
+
+CREATE PROCEDURE proc_PHARMA_CreateResearchSection(id_Research INT, id_Representant INT, Budget DECIMAL(19,4))
+BEGIN
+	INSERT INTO PHARMA_ResearchSection (id_Research, id_Representant, Budget) VALUES (id_Research, id_Representant, Budget);
+END //
+
+CREATE PROCEDURE proc_PHARMA_UpdateResearchSection(id_ResearchSection INT, Budget DECIMAL(19,4))
+BEGIN
+	UPDATE PHARMA_ResearchSection s SET s.Budget = Budget WHERE s.id_ResearchSection = id_ResearchSection AND s.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_CloseResearchSection(id_ResearchSection INT)
+BEGIN
+	UPDATE PHARMA_ResearchSection s SET s.State = 2 WHERE s.id_ResearchSection = id_ResearchSection AND s.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_DeleteResearchSection(id_ResearchSection INT)
+BEGIN
+	UPDATE PHARMA_ResearchSection s SET s.IsDeleted = 1 WHERE s.id_ResearchSection = id_ResearchSection AND s.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetResearchNonDeletedUnits(id_Research INT)
+BEGIN
+	SELECT u.id_ResearchUnit, u.id_Research, u.Name, u.Amount FROM PHARMA_ResearchUnit u
+		WHERE u.id_Research = id_Research AND u.IsDeleted = 0 ORDER BY u.Name;
+END //
+
+CREATE PROCEDURE proc_PHARMA_CreateResearchUnit(id_Research INT, Name VARCHAR(200), Amount DECIMAL(19,4))
+BEGIN
+	INSERT INTO PHARMA_ResearchUnit (id_Research, Name, Amount) VALUES (id_Research, Name, Amount);
+END //
+
+CREATE PROCEDURE proc_PHARMA_DeleteResearchUnit(id_ResearchUnit INT)
+BEGIN
+	UPDATE PHARMA_ResearchUnit u SET u.IsDeleted = 1 WHERE u.id_ResearchUnit = id_ResearchUnit AND u.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetResearchSectionNonDeletedDoctors(id_ResearchSection INT)
+BEGIN
+	SELECT d.id_ResearchDoctor, d.id_ResearchSection, d.id_Contact, CONCAT_WS(' ', c.LastName, c.FirstName) AS Doctor, d.State
+		FROM PHARMA_ResearchDoctor d LEFT JOIN Contact c ON c.id_Contact = d.id_Contact
+		WHERE d.id_ResearchSection = id_ResearchSection AND d.IsDeleted = 0 ORDER BY Doctor;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetResearchDoctor(id_ResearchDoctor INT)
+BEGIN
+	SELECT d.id_ResearchDoctor, d.id_ResearchSection, d.id_Contact, CONCAT_WS(' ', c.LastName, c.FirstName) AS Doctor, d.State
+		FROM PHARMA_ResearchDoctor d LEFT JOIN Contact c ON c.id_Contact = d.id_Contact
+		WHERE d.id_ResearchDoctor = id_ResearchDoctor AND d.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_CreateResearchDoctor(id_ResearchSection INT, id_Contact UUID, OUT id_ResearchDoctor INT)
+BEGIN
+	INSERT INTO PHARMA_ResearchDoctor (id_ResearchSection, id_Contact) VALUES (id_ResearchSection, id_Contact);
+	SET id_ResearchDoctor = LAST_INSERT_ID();
+END //
+
+-- Close: the doctor's study ends.
+CREATE PROCEDURE proc_PHARMA_UpdateResearchDoctor(id_ResearchDoctor INT, id_Contact UUID, Close BOOLEAN)
+BEGIN
+	UPDATE PHARMA_ResearchDoctor d SET d.id_Contact = id_Contact, d.State = IF(Close, 2, d.State)
+		WHERE d.id_ResearchDoctor = id_ResearchDoctor AND d.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_DeleteResearchDoctor(id_ResearchDoctor INT)
+BEGIN
+	UPDATE PHARMA_ResearchDoctor d SET d.IsDeleted = 1 WHERE d.id_ResearchDoctor = id_ResearchDoctor AND d.IsDeleted = 0;
+END //
+
+-- UnitIds: the keys of the patient's units, separated by commas.
+CREATE PROCEDURE proc_PHARMA_GetResearchDoctorNonDeletedPatients(id_ResearchDoctor INT)
+BEGIN
+	SELECT p.id_ResearchPatient, p.id_ResearchDoctor, p.Name,
+		COALESCE((SELECT GROUP_CONCAT(pu.id_ResearchUnit ORDER BY pu.id_ResearchUnit) FROM PHARMA_ResearchPatientUnit pu
+			WHERE pu.id_ResearchPatient = p.id_ResearchPatient), '') AS UnitIds,
+		COALESCE((SELECT SUM(u.Amount) FROM PHARMA_ResearchPatientUnit pu JOIN PHARMA_ResearchUnit u ON u.id_ResearchUnit = pu.id_ResearchUnit
+			WHERE pu.id_ResearchPatient = p.id_ResearchPatient), 0) AS Amount
+		FROM PHARMA_ResearchPatient p WHERE p.id_ResearchDoctor = id_ResearchDoctor AND p.IsDeleted = 0 ORDER BY p.id_ResearchPatient;
+END //
+
+CREATE PROCEDURE proc_PHARMA_CreateResearchPatient(id_ResearchDoctor INT, Name VARCHAR(200), OUT id_ResearchPatient INT)
+BEGIN
+	INSERT INTO PHARMA_ResearchPatient (id_ResearchDoctor, Name) VALUES (id_ResearchDoctor, COALESCE(Name, ''));
+	SET id_ResearchPatient = LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE proc_PHARMA_DeleteResearchPatient(id_ResearchPatient INT)
+BEGIN
+	UPDATE PHARMA_ResearchPatient p SET p.IsDeleted = 1 WHERE p.id_ResearchPatient = id_ResearchPatient AND p.IsDeleted = 0;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetResearchPatientUnits(id_ResearchPatient INT)
+BEGIN
+	SELECT pu.id_ResearchUnit FROM PHARMA_ResearchPatientUnit pu WHERE pu.id_ResearchPatient = id_ResearchPatient;
+END //
+
+CREATE PROCEDURE proc_PHARMA_CreateResearchPatientUnit(id_ResearchPatient INT, id_ResearchUnit INT)
+BEGIN
+	INSERT INTO PHARMA_ResearchPatientUnit (id_ResearchPatient, id_ResearchUnit) VALUES (id_ResearchPatient, id_ResearchUnit);
+END //
+
+CREATE PROCEDURE proc_PHARMA_DeleteResearchPatientUnits(id_ResearchPatient INT)
+BEGIN
+	DELETE FROM PHARMA_ResearchPatientUnit WHERE PHARMA_ResearchPatientUnit.id_ResearchPatient = id_ResearchPatient;
+END //
+
+DELIMITER ;
+
+-- Contact sources (resources) and their sub-sources; a person's user field PharmaPersSubResource
+-- holds "resource;sub-resource". The info-line import finds its sources by these names.
+CREATE TABLE PHARMA_ResourceList (
+	id_item INT AUTO_INCREMENT PRIMARY KEY,
+	value VARCHAR(100) NOT NULL
+);
+
+CREATE TABLE PHARMA_SubResourceList (
+	id_item INT AUTO_INCREMENT PRIMARY KEY,
+	id_Resource INT NOT NULL,
+	value VARCHAR(100) NOT NULL
+);
+
+INSERT INTO PHARMA_ResourceList (id_item, value) VALUES (1, 'infolinka'), (2, 'web');
+
+DELIMITER //
+
+CREATE PROCEDURE proc_PHARMA_GetResources()
+BEGIN
+	SELECT r.id_item, r.value FROM PHARMA_ResourceList r ORDER BY r.value;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetSubResources()
+BEGIN
+	SELECT s.id_item, s.value, s.id_Resource FROM PHARMA_SubResourceList s ORDER BY s.value;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetSubResourcesForResource(idResource INT)
+BEGIN
+	SELECT s.id_item, s.value FROM PHARMA_SubResourceList s WHERE s.id_Resource = idResource ORDER BY s.value;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetResourceForSubResource(idSubResource INT)
+BEGIN
+	SELECT r.id_item, r.value FROM PHARMA_ResourceList r JOIN PHARMA_SubResourceList s ON s.id_Resource = r.id_item
+		WHERE s.id_item = idSubResource;
+END //
+
+-- Erases a person's personal data (names, birth, phones, e-mails, web, addresses, note, titles)
+-- and marks the contact deleted by the user.
+CREATE PROCEDURE proc_CON_DeleteContactPersonalData(idContact UUID, ModifiedBy INT)
+BEGIN
+	DECLARE userName VARCHAR(100);
+	SELECT u.Email INTO userName FROM Users u WHERE u.UserID = ModifiedBy;
+	DELETE FROM Address WHERE Address.id_Contact = idContact;
+	UPDATE Contact c SET c.FirstName = '', c.LastName = '', c.Name = '', c.Born = NULL, c.NameDay = NULL, c.Sex = NULL,
+		c.id_TitleBefore = NULL, c.id_TitleAfter = NULL, c.Title = NULL, c.TitleAfter = NULL, c.Phone = NULL, c.Fax = NULL,
+		c.Email = NULL, c.WWW = NULL, c.OfficePhone = NULL, c.MobilePhone = NULL, c.HomePhone = NULL, c.OfficeEmail = NULL,
+		c.HomeEmail = NULL, c.OfficeWWW = NULL, c.HomeWWW = NULL, c.Note = NULL, c.Street = NULL, c.ZIPCode = NULL, c.City = NULL,
+		c.id_Country = NULL, c.Id_OfficeAddress = NULL, c.Id_ResidencyAddress = NULL, c.Id_HomeAddress = NULL, c.id_PrimaryAddress = NULL,
+		c.ModifiedBy = userName, c.ModifiedDate = NOW(3), c.DeletedBy = userName, c.DeletedDate = NOW(3)
+		WHERE c.id_Contact = idContact AND c.ContactType = 1;
+END //
+
+DELIMITER ;
+
+-- The representatives (PortalSecurity.EnumRoles.Representant_PHARMA) and one of them, working in
+-- the subsystems of the administrator.
+INSERT IGNORE INTO Roles (RoleID, PortalID, RoleName) VALUES (1010, 0, 'Reprezentant');
+INSERT INTO Users (Name, Email, IsActive, InternalEmail, CreatedDate) VALUES ('Jana Horáková', 'reprezentant', 1, 'reprezentant@localhost', NOW(3));
+INSERT INTO UserRoles (UserID, RoleID) SELECT UserID, 1010 FROM Users WHERE Email = 'reprezentant';
+INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT r.UserID, s.SubsystemId FROM Users r
+	JOIN UserSubsystems s ON s.UserID = (SELECT UserID FROM Users WHERE Email = 'admin') WHERE r.Email = 'reprezentant';
+
+-- The researches tab of the CRM navigation (MenuResearchesPharma) and its modules.
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(710, 0, 710, 1, 'All Users;', 'Admins;', 'Admins;', 0, 1);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(710, 'cs-CZ', 'Průzkumy', 'Průzkumy', ''), (710, 'en-GB', 'Researches', 'Researches', '');
+INSERT INTO ModuleDefinitions (ModuleDefID, PortalID, FriendlyName, DesktopSrc, AccessRoles, EditRoles, ManagingRoles) VALUES
+	(700, 0, 'Research contracts', '~/DesktopModules/Pharma/ResearchContractListControl.ascx', 'All Users;', 'Admins;', 'Admins;'),
+	(701, 0, 'Researches', '~/DesktopModules/Pharma/ResearchListControl.ascx', 'All Users;', 'Admins;', 'Admins;');
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(701, 710, 701, 1, 'ContentPane', 'All Users;', 'Admins;', 'All Users;'),
+	(700, 710, 700, 2, 'ContentPane', 'All Users;', 'Admins;', 'All Users;');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(701, 'cs-CZ', 'Průzkumy'), (701, 'en-GB', 'Researches'),
+	(700, 'cs-CZ', 'Smlouvy průzkumů'), (700, 'en-GB', 'Research contracts');

@@ -26,7 +26,7 @@ namespace Tests
 		}
 
 		// The menu shows on CRM pages of the CRM tab: the administrator's entries and those of the licensed
-		// subsystems (the test licence has call centre, Money S3, Abra, SEP, not pharma researches), and his open tasks.
+		// subsystems (the test licence has call centre, Money S3, Abra, SEP, pharma researches), and his open tasks.
 		[Fact]
 		public void TheEmptyCRMPageShowsTheMenuOfTheUsersRolesAndTheLicence()
 		{
@@ -36,9 +36,8 @@ namespace Tests
 			TaskServices.CreateTask(new Ixleria.Torlafen.Activities.Entities.Task(PortalSecurity.UserId, text, "", null, 3, -1, NullableGuid.Null, NullableGuid.Null,
 				NullableDateTime.Null, new NullableDateTime(DateTime.Today), 0, NullableDateTime.Null, NullableDateTime.Null, NullableDateTime.Null, Ixleria.Torlafen.Activities.Entities.Task.Priorities.High));
 			string admin = sites.Licensed.Get("/EmptyCRMPage.aspx?tabid=2", "admin").Body;
-			foreach (string entry in new string[] { "Správa aktivit", "Správa kampaní", "Správa call centra", "Money S3", "Abra", "Přehled SEP", text, DateTime.Today.ToString("d.M.yyyy") })
+			foreach (string entry in new string[] { "Správa aktivit", "Správa kampaní", "Správa call centra", "Money S3", "Abra", "Přehled SEP", "Průzkumy", text, DateTime.Today.ToString("d.M.yyyy") })
 				Assert.Contains(entry, admin);
-			Assert.DoesNotContain("Průzkumy", admin);
 			string user = sites.Licensed.Get("/EmptyCRMPage.aspx?tabid=2", "nobody").Body;
 			Assert.Contains("Money S3", user);
 			Assert.DoesNotContain("Správa aktivit", user);

@@ -63,6 +63,8 @@ namespace Tests
 			subsystems.Columns.Add("NumberOfUsers");
 			foreach (Subsystem subsystem in License.AllSubsystems)
 				subsystems.Rows.Add(new object[] { subsystem.Id, subsystem.Name, "100" });
+			// a subsystem that only its callers name (License.Subsystems), not the key's list
+			subsystems.Rows.Add(new object[] { License.Subsystems.PharmaResearches.ToString(), "Pharma researches", "100" });
 			return new License(row, subsystems.Rows);
 		}
 	}

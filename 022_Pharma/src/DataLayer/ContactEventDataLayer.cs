@@ -9,6 +9,8 @@ using System.Data.OleDb;
 using Ixleria.Torlafen.Activities.Services;
 namespace Pharma.DataLayer
 {
+	using Contacts = Ixleria.Torlafen.Contacts.Services.Contacts;
+
 	public class ContactEventDataLayer
 	{
 		/// <summary>

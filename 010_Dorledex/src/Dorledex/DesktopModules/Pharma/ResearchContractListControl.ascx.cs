@@ -10,6 +10,7 @@ namespace Dorledex.DesktopModules.Pharma
 	using Dorledex.Components.UserControls;
 	using Dorledex.Components.UserControls.SLC;
 	using Dorledex.DesktopModules.Pharma.Researches;
+	using Functions = Dorledex.Components.Functions;
 
 	using global::Pharma.Services;
 	using global::Pharma.Entities;

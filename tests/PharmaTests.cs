@@ -1,0 +1,223 @@
+using System;
+using System.Data.SqlClient;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests
+{
+	// Area 07 (pharma), jobs 1-14, through the test host as a user reaches them: the researches tab
+	// 710 of the CRM navigation, the person detail's pharma tabs, the web services.
+	[Collection("web")]
+	public class PharmaTests
+	{
+		private readonly WebSites sites;
+
+		public PharmaTests(WebSites sites)
+		{
+			this.sites = sites;
+		}
+
+		static object Scalar(string sql, params object[] values)
+		{
+			using (SqlConnection c = ASPNetPortal.Connections.Portal)
+			{
+				SqlCommand cmd = new SqlCommand(sql, c);
+				for (int i = 0; i < values.Length; i++)
+					cmd.Parameters.AddWithValue("@p" + i, values[i]);
+				c.Open();
+				object o = cmd.ExecuteScalar();
+				return o is DBNull ? null : o;
+			}
+		}
+
+		// The representative of the seed (db/07-pharma.sql).
+		const string Rep = "reprezentant";
+
+		static int RepId
+		{
+			get { return Convert.ToInt32(Scalar("SELECT UserID FROM Users WHERE Email = @p0", Rep)); }
+		}
+
+		static string Unique(string prefix)
+		{
+			return prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+		}
+
+		// The name of the page's form field or postback target that ends with the given suffix.
+		static string Name(WebSite.Page page, string suffix)
+		{
+			Match m = Regex.Match(page.Body, "(?:name=\"|__doPostBack\\(&#39;)([^\"&]*" + Regex.Escape(suffix) + ")[\"&]");
+			Assert.True(m.Success, suffix + " not on the page");
+			return m.Groups[1].Value;
+		}
+
+		static string Text(WebSite.Page page)
+		{
+			return WebUtility.HtmlDecode(page.Body);
+		}
+
+		// Job 1: a representative plans a doctor's visits per month; the months of a quarter whose
+		// plans do not add up to its target show red. Others only read the plan.
+		[Fact]
+		public void ARepresentantPlansTheMonthlyVisitsAndAQuarterNotMatchingItsTargetShowsRed()
+		{
+			string rep = Rep;
+			int repId = RepId;
+			Guid doctor = Guid.NewGuid();
+			Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, 'Malá Eva', 'Eva', 'Malá', NOW())", doctor);
+			Scalar("INSERT INTO PHARMA_TargetingQuarter (id_Representant, Year, id_Specialization, PotentialType, PlanQuarter1) VALUES (@p0, @p1, -1, 1, 10)", repId, DateTime.Now.Year);
+			string url = "/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + doctor + "&tabid=2";
+
+			WebSite.Page other = sites.Licensed.Get(url, "admin");
+			Assert.Contains("Plán může měnit jen reprezentant.", Text(other));
+			Assert.DoesNotContain("dgLister$ctl01$ctl00", other.Body);
+
+			WebSite.Page page = sites.Licensed.Get(url, rep);
+			Assert.Contains("id=\"Detail_TargetingControl_LabelPlanPCT1\">10<", page.Body);
+			page = sites.Licensed.Post(page, rep, "__EVENTTARGET", Name(page, "dgLister$ctl01$ctl00"), "__EVENTARGUMENT", "");
+			page = sites.Licensed.Post(page, rep, Name(page, "dgLister$ctl01$txtPlanPCT"), "4", Name(page, "dgLister$ctl01$txtPlanKeppra"), "2",
+				"__EVENTTARGET", Name(page, "dgLister$ctl01$ctl00"), "__EVENTARGUMENT", "");
+			Assert.Equal("4/2", Scalar("SELECT CONCAT(MonthPlanPCT, '/', MonthPlanKeppra) FROM PHARMA_TargetingMonth WHERE id_Doctor = @p0 AND Month = 1 AND id_Representant = @p1", doctor, repId));
+			Assert.Matches("<td style=\"color:Red;\">4</td>", page.Body);
+
+			page = sites.Licensed.Post(page, rep, "__EVENTTARGET", Name(page, "dgLister$ctl02$ctl00"), "__EVENTARGUMENT", "");
+			page = sites.Licensed.Post(page, rep, Name(page, "dgLister$ctl02$txtPlanPCT"), "6", Name(page, "dgLister$ctl02$txtPlanKeppra"), "0",
+				"__EVENTTARGET", Name(page, "dgLister$ctl02$ctl00"), "__EVENTARGUMENT", "");
+			Assert.Contains("<td>4</td>", page.Body);
+			Assert.DoesNotContain("<td style=\"color:Red;\">4</td>", page.Body);
+		}
+
+		// Job 2 and 3: the researches entry of the CRM menu leads to tab 710; a contract is created,
+		// edited (a nameless one is refused) and deleted there.
+		[Fact]
+		public void TheResearchesMenuLeadsToTheContractsThatAreCreatedEditedAndDeleted()
+		{
+			WebSite.Page crm = sites.Licensed.Get("/EmptyCRMPage.aspx?tabid=2", "admin");
+			Assert.Contains("ShowTabs.aspx?tabid=710", crm.Body);
+			WebSite.Page tab = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", "admin");
+			Assert.Contains("Nový průzkum", Text(tab));
+
+			string name = Unique("Smlouva");
+			string button = Name(tab, "ButtonNewContract");
+			WebSite.Page edit = sites.Licensed.Post(tab, "admin", button + ".x", "1", button + ".y", "1");
+			Assert.Contains("ResearchesContractEdit.aspx", edit.Url.ToString());
+			WebSite.Page refused = sites.Licensed.Post(edit, "admin", "TextBoxContractName", "", "TextBoxContent", "x", "ButtonSave", "Uložit");
+			Assert.Contains("Smlouvu nelze uložit", Text(refused));
+			WebSite.Page list = sites.Licensed.Post(edit, "admin", "TextBoxContractName", name, "TextBoxContent", "Honorář 100 Kč za pacienta", "ButtonSave", "Uložit");
+			Assert.Contains("ResearchContractList.aspx", list.Url.ToString());
+			Assert.Contains(name, Text(list));
+			int id = Convert.ToInt32(Scalar("SELECT id_ResearchContract FROM PHARMA_ResearchContract WHERE ContractName = @p0", name));
+
+			edit = sites.Licensed.Get(WebUtility.HtmlDecode(Regex.Match(list.Body, "href=\"([^\"]*ResearchesContractEdit.aspx[^\"]*id=" + id + ")\"").Groups[1].Value), "admin");
+			Assert.Contains("Honorář 100 Kč za pacienta", Text(edit));
+			sites.Licensed.Post(edit, "admin", "TextBoxContractName", name, "TextBoxContent", "Honorář 200 Kč za pacienta", "ButtonSave", "Uložit");
+			Assert.Equal("Honorář 200 Kč za pacienta", Scalar("SELECT Content FROM PHARMA_ResearchContract WHERE id_ResearchContract = @p0", id));
+
+			list = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", "admin");
+			button = Name(list, "ButtonDeleteContract");
+			list = sites.Licensed.Post(list, "admin", Name(list, "ListContractsSLC_SelectedIDs"), id.ToString(), button + ".x", "1", button + ".y", "1");
+			Assert.Equal(true, Convert.ToBoolean(Scalar("SELECT IsDeleted FROM PHARMA_ResearchContract WHERE id_ResearchContract = @p0", id)));
+			Assert.DoesNotContain(name, Text(list));
+		}
+
+		// Job 4: the administrator creates a research with a representative's section and two units
+		// and starts it; the representative adds a doctor found by name, a patient with a unit (not
+		// one without) and closes the doctor; closing the last section closes the research.
+		[Fact]
+		public void AResearchRunsWithASectionItsDoctorAndPatientsAndClosesWithItsLastSection()
+		{
+			string rep = Rep;
+			int repId = RepId;
+			string doctorName = Unique("Lékař").Replace(" ", "");
+			Guid doctor = Guid.NewGuid();
+			Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, @p1, 'Karel', @p1, NOW())", doctor, doctorName);
+
+			WebSite.Page tab = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", "admin");
+			WebSite.Page page = sites.Licensed.Get(WebUtility.HtmlDecode(Regex.Match(tab.Body, "href=\"([^\"]*ResearchEdit.aspx[^\"]*)\"").Groups[1].Value), "admin");
+			string name = Unique("Studie");
+			Assert.Contains("Nelze uložit", Text(sites.Licensed.Post(page, "admin", "TextBoxName", name, "TextBoxOwner", "", "TextBoxBudget", "100000", "ButtonSave", "Uložit")));
+			page = sites.Licensed.Post(page, "admin", "TextBoxName", name, "TextBoxOwner", "Pharma a.s.", "TextBoxBudget", "100000", "ButtonSave", "Uložit");
+			int research = Convert.ToInt32(Scalar("SELECT id_Research FROM PHARMA_Research WHERE Name = @p0", name));
+			page = sites.Licensed.Post(page, "admin", "DropDownListRepresentant", repId.ToString(), "TextBoxSectionBudget", "5000", "ButtonAddSection", "Přidat");
+			page = sites.Licensed.Post(page, "admin", "TextBoxUnitName", "Vstupní vyšetření", "TextBoxUnitAmount", "1500", "ButtonAddUnit", "Přidat");
+			page = sites.Licensed.Post(page, "admin", "TextBoxUnitName", "Kontrola", "TextBoxUnitAmount", "500", "ButtonAddUnit", "Přidat");
+			page = sites.Licensed.Post(page, "admin", "ButtonRun", "Spustit");
+			Assert.Equal(2, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_Research WHERE id_Research = @p0", research)));
+			Assert.Contains("Probíhá", Text(page));
+			Assert.Contains("Jana Horáková", Text(page));
+
+			MatchCollection commands = Regex.Matches(page.Body, "__doPostBack\\(&#39;(dgSections\\$ctl\\d\\d\\$ctl\\d\\d)&#39;");
+			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", commands[0].Groups[1].Value, "__EVENTARGUMENT", "");
+			string newDoctor = WebUtility.HtmlDecode(Regex.Match(page.Body, "href=\"([^\"]*ResearchDoctorEdit.aspx[^\"]*rsec=[^\"]*)\"").Groups[1].Value);
+			Assert.Contains(name, Text(sites.Licensed.Get("/ShowTabs.aspx?tabid=710", rep)));
+			string without = Unique("Studie");
+			Scalar("INSERT INTO PHARMA_Research (Name, Owner) VALUES (@p0, 'Pharma a.s.')", without);
+			Assert.DoesNotContain(without, Text(sites.Licensed.Get("/ShowTabs.aspx?tabid=710", rep)));
+
+			WebSite.Page edit = sites.Licensed.Get(newDoctor, rep);
+			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxSearch", doctorName, "ResearchDoctor$ButtonFind", "Najít");
+			Assert.Contains("value=\"" + doctor + "\"", edit.Body);
+			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$DropDownListPerson", doctor.ToString(), "ResearchDoctor$ButtonCreate", "Uložit");
+			Assert.Contains("rdcid=", edit.Url.ToString());
+			Assert.Contains("Pacienta nelze uložit", Text(sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxPatient", "A. B.", "ResearchDoctor$ButtonAddPatient", "Přidat")));
+			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxPatient", "J. K.", "ResearchDoctor$CheckBoxListUnits$1", "on", "ResearchDoctor$ButtonAddPatient", "Přidat");
+			Assert.Contains("J. K.</td><td>Vstupní vyšetření</td>", Text(edit));
+			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$ButtonCloseDoctor", "Uzavřít");
+			Assert.Equal(2, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_ResearchDoctor WHERE id_Contact = @p0", doctor)));
+			Assert.DoesNotContain("ResearchDoctor$ButtonAddPatient", edit.Body);
+
+			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", commands[1].Groups[1].Value, "__EVENTARGUMENT", "");
+			Assert.Equal(3, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_Research WHERE id_Research = @p0", research)));
+			Assert.Contains("Uzavřený", Text(page));
+		}
+
+		// Job 6: the administrator erases a person's personal data from the person detail; the
+		// button is his only.
+		[Fact]
+		public void TheAdministratorErasesAPersonsPersonalData()
+		{
+			Guid person = Guid.NewGuid();
+			Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, MobilePhone, HomeEmail, Born, CreatedDate) " +
+				"VALUES (@p0, 1, 'Dvořák Petr', 'Petr', 'Dvořák', '+420 777 000 111', 'petr@example.cz', '1970-05-01', NOW())", person);
+			string url = "/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + person + "&tabid=2";
+			Assert.DoesNotContain("IxleriaWebControlButtonDeletePersonData", sites.Licensed.Get(url, "nobody").Body);
+			WebSite.Page page = sites.Licensed.Get(url, "admin");
+			sites.Licensed.Post(page, "admin", "__EVENTTARGET", Name(page, "IxleriaWebControlButtonDeletePersonData"), "__EVENTARGUMENT", "");
+			Assert.Equal("", Scalar("SELECT CONCAT(FirstName, LastName, COALESCE(MobilePhone, ''), COALESCE(HomeEmail, ''), COALESCE(Born, '')) FROM Contact WHERE id_Contact = @p0", person));
+			Assert.Equal("admin", Scalar("SELECT DeletedBy FROM Contact WHERE id_Contact = @p0", person));
+		}
+
+		// Job 5: the contact sources and sub-sources, as a SOAP client asks Resource.asmx for them;
+		// an unknown or malformed id gives an empty answer.
+		[Fact]
+		public void ResourceServiceGivesTheSubSourcesOfASourceAndTheSourceOfASubSource()
+		{
+			string sub = Unique("Kongres");
+			Scalar("INSERT INTO PHARMA_SubResourceList (id_Resource, value) VALUES (1, @p0)", sub);
+			int id = Convert.ToInt32(Scalar("SELECT id_item FROM PHARMA_SubResourceList WHERE value = @p0", sub));
+			string body = Call("GetSubResourcesForResourceCRM", "<idResource>1</idResource>");
+			Assert.Contains("<string>" + id + "</string><string>" + sub + "</string>", body);
+			Assert.DoesNotContain(sub, Call("GetSubResourcesForResourceCRM", "<idResource>2</idResource>"));
+			Assert.Contains(sub, Call("GetSubResourcesCRM", ""));
+			Assert.Contains("<GetResourceForSubResourceCRMResult>1</GetResourceForSubResourceCRMResult>", Call("GetResourceForSubResourceCRM", "<idSubResource>" + id + "</idSubResource>"));
+			Assert.Contains("<GetResourceForSubResourceCRMResult />", Call("GetResourceForSubResourceCRM", "<idSubResource>x</idSubResource>"));
+		}
+
+		string Call(string method, string arguments)
+		{
+			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sites.Licensed.Root + "/WebService/Resource/Resource.asmx");
+			request.Method = "POST";
+			request.ContentType = "text/xml; charset=utf-8";
+			request.Headers["SOAPAction"] = "\"http://tempuri.org/" + method + "\"";
+			request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("admin:x"));
+			byte[] data = System.Text.Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><"
+				+ method + " xmlns=\"http://tempuri.org/\">" + arguments + "</" + method + "></soap:Body></soap:Envelope>");
+			using (System.IO.Stream stream = request.GetRequestStream())
+				stream.Write(data, 0, data.Length);
+			using (WebResponse response = request.GetResponse())
+			using (System.IO.StreamReader reader = new System.IO.StreamReader(response.GetResponseStream()))
+				return reader.ReadToEnd();
+		}
+	}
+}
