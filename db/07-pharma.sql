@@ -509,11 +509,9 @@ END //
 
 DELIMITER ;
 
--- The representatives (PortalSecurity.EnumRoles.Representant_PHARMA) and one of them, working in
--- the subsystems of the administrator.
-INSERT IGNORE INTO Roles (RoleID, PortalID, RoleName) VALUES (1010, 0, 'Reprezentant');
+-- A representative (PortalSecurity.EnumRoles.Representant_PHARMA: the role "Reprezentant", made on
+-- the roles page), working in the subsystems of the administrator.
 INSERT INTO Users (Name, Email, IsActive, InternalEmail, CreatedDate) VALUES ('Jana Horáková', 'reprezentant', 1, 'reprezentant@localhost', NOW(3));
-INSERT INTO UserRoles (UserID, RoleID) SELECT UserID, 1010 FROM Users WHERE Email = 'reprezentant';
 INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT r.UserID, s.SubsystemId FROM Users r
 	JOIN UserSubsystems s ON s.UserID = (SELECT UserID FROM Users WHERE Email = 'admin') WHERE r.Email = 'reprezentant';
 

@@ -39,6 +39,20 @@ namespace Tests
 			get { return Convert.ToInt32(Scalar("SELECT UserID FROM Users WHERE Email = @p0", Rep)); }
 		}
 
+		// The role of the representatives, as the roles page makes it, with the representative in it;
+		// taken away again by RemoveRepresentantRole (the other tests count the roles).
+		static void AddRepresentantRole()
+		{
+			Scalar("INSERT INTO Roles (RoleID, PortalID, RoleName) VALUES (1010, 0, 'Reprezentant')");
+			Scalar("INSERT INTO UserRoles (UserID, RoleID) VALUES (@p0, 1010)", RepId);
+		}
+
+		static void RemoveRepresentantRole()
+		{
+			Scalar("DELETE FROM UserRoles WHERE RoleID = 1010");
+			Scalar("DELETE FROM Roles WHERE RoleID = 1010");
+		}
+
 		static string Unique(string prefix)
 		{
 			return prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -62,30 +76,38 @@ namespace Tests
 		[Fact]
 		public void ARepresentantPlansTheMonthlyVisitsAndAQuarterNotMatchingItsTargetShowsRed()
 		{
-			string rep = Rep;
-			int repId = RepId;
-			Guid doctor = Guid.NewGuid();
-			Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, 'Malá Eva', 'Eva', 'Malá', NOW())", doctor);
-			Scalar("INSERT INTO PHARMA_TargetingQuarter (id_Representant, Year, id_Specialization, PotentialType, PlanQuarter1) VALUES (@p0, @p1, -1, 1, 10)", repId, DateTime.Now.Year);
-			string url = "/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + doctor + "&tabid=2";
+			AddRepresentantRole();
+			try
+			{
+				string rep = Rep;
+				int repId = RepId;
+				Guid doctor = Guid.NewGuid();
+				Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, 'Malá Eva', 'Eva', 'Malá', NOW())", doctor);
+				Scalar("INSERT INTO PHARMA_TargetingQuarter (id_Representant, Year, id_Specialization, PotentialType, PlanQuarter1) VALUES (@p0, @p1, -1, 1, 10)", repId, DateTime.Now.Year);
+				string url = "/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + doctor + "&tabid=2";
 
-			WebSite.Page other = sites.Licensed.Get(url, "admin");
-			Assert.Contains("Plán může měnit jen reprezentant.", Text(other));
-			Assert.DoesNotContain("dgLister$ctl01$ctl00", other.Body);
+				WebSite.Page other = sites.Licensed.Get(url, "admin");
+				Assert.Contains("Plán může měnit jen reprezentant.", Text(other));
+				Assert.DoesNotContain("dgLister$ctl01$ctl00", other.Body);
 
-			WebSite.Page page = sites.Licensed.Get(url, rep);
-			Assert.Contains("id=\"Detail_TargetingControl_LabelPlanPCT1\">10<", page.Body);
-			page = sites.Licensed.Post(page, rep, "__EVENTTARGET", Name(page, "dgLister$ctl01$ctl00"), "__EVENTARGUMENT", "");
-			page = sites.Licensed.Post(page, rep, Name(page, "dgLister$ctl01$txtPlanPCT"), "4", Name(page, "dgLister$ctl01$txtPlanKeppra"), "2",
-				"__EVENTTARGET", Name(page, "dgLister$ctl01$ctl00"), "__EVENTARGUMENT", "");
-			Assert.Equal("4/2", Scalar("SELECT CONCAT(MonthPlanPCT, '/', MonthPlanKeppra) FROM PHARMA_TargetingMonth WHERE id_Doctor = @p0 AND Month = 1 AND id_Representant = @p1", doctor, repId));
-			Assert.Matches("<td style=\"color:Red;\">4</td>", page.Body);
+				WebSite.Page page = sites.Licensed.Get(url, rep);
+				Assert.Contains("id=\"Detail_TargetingControl_LabelPlanPCT1\">10<", page.Body);
+				page = sites.Licensed.Post(page, rep, "__EVENTTARGET", Name(page, "dgLister$ctl01$ctl00"), "__EVENTARGUMENT", "");
+				page = sites.Licensed.Post(page, rep, Name(page, "dgLister$ctl01$txtPlanPCT"), "4", Name(page, "dgLister$ctl01$txtPlanKeppra"), "2",
+					"__EVENTTARGET", Name(page, "dgLister$ctl01$ctl00"), "__EVENTARGUMENT", "");
+				Assert.Equal("4/2", Scalar("SELECT CONCAT(MonthPlanPCT, '/', MonthPlanKeppra) FROM PHARMA_TargetingMonth WHERE id_Doctor = @p0 AND Month = 1 AND id_Representant = @p1", doctor, repId));
+				Assert.Matches("<td style=\"color:Red;\">4</td>", page.Body);
 
-			page = sites.Licensed.Post(page, rep, "__EVENTTARGET", Name(page, "dgLister$ctl02$ctl00"), "__EVENTARGUMENT", "");
-			page = sites.Licensed.Post(page, rep, Name(page, "dgLister$ctl02$txtPlanPCT"), "6", Name(page, "dgLister$ctl02$txtPlanKeppra"), "0",
-				"__EVENTTARGET", Name(page, "dgLister$ctl02$ctl00"), "__EVENTARGUMENT", "");
-			Assert.Contains("<td>4</td>", page.Body);
-			Assert.DoesNotContain("<td style=\"color:Red;\">4</td>", page.Body);
+				page = sites.Licensed.Post(page, rep, "__EVENTTARGET", Name(page, "dgLister$ctl02$ctl00"), "__EVENTARGUMENT", "");
+				page = sites.Licensed.Post(page, rep, Name(page, "dgLister$ctl02$txtPlanPCT"), "6", Name(page, "dgLister$ctl02$txtPlanKeppra"), "0",
+					"__EVENTTARGET", Name(page, "dgLister$ctl02$ctl00"), "__EVENTARGUMENT", "");
+				Assert.Contains("<td>4</td>", page.Body);
+				Assert.DoesNotContain("<td style=\"color:Red;\">4</td>", page.Body);
+			}
+			finally
+			{
+				RemoveRepresentantRole();
+			}
 		}
 
 		// Job 2 and 3: the researches entry of the CRM menu leads to tab 710; a contract is created,
@@ -127,49 +149,57 @@ namespace Tests
 		[Fact]
 		public void AResearchRunsWithASectionItsDoctorAndPatientsAndClosesWithItsLastSection()
 		{
-			string rep = Rep;
-			int repId = RepId;
-			string doctorName = Unique("Lékař").Replace(" ", "");
-			Guid doctor = Guid.NewGuid();
-			Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, @p1, 'Karel', @p1, NOW())", doctor, doctorName);
+			AddRepresentantRole();
+			try
+			{
+				string rep = Rep;
+				int repId = RepId;
+				string doctorName = Unique("Lékař").Replace(" ", "");
+				Guid doctor = Guid.NewGuid();
+				Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, @p1, 'Karel', @p1, NOW())", doctor, doctorName);
 
-			WebSite.Page tab = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", "admin");
-			WebSite.Page page = sites.Licensed.Get(WebUtility.HtmlDecode(Regex.Match(tab.Body, "href=\"([^\"]*ResearchEdit.aspx[^\"]*)\"").Groups[1].Value), "admin");
-			string name = Unique("Studie");
-			Assert.Contains("Nelze uložit", Text(sites.Licensed.Post(page, "admin", "TextBoxName", name, "TextBoxOwner", "", "TextBoxBudget", "100000", "ButtonSave", "Uložit")));
-			page = sites.Licensed.Post(page, "admin", "TextBoxName", name, "TextBoxOwner", "Pharma a.s.", "TextBoxBudget", "100000", "ButtonSave", "Uložit");
-			int research = Convert.ToInt32(Scalar("SELECT id_Research FROM PHARMA_Research WHERE Name = @p0", name));
-			page = sites.Licensed.Post(page, "admin", "DropDownListRepresentant", repId.ToString(), "TextBoxSectionBudget", "5000", "ButtonAddSection", "Přidat");
-			page = sites.Licensed.Post(page, "admin", "TextBoxUnitName", "Vstupní vyšetření", "TextBoxUnitAmount", "1500", "ButtonAddUnit", "Přidat");
-			page = sites.Licensed.Post(page, "admin", "TextBoxUnitName", "Kontrola", "TextBoxUnitAmount", "500", "ButtonAddUnit", "Přidat");
-			page = sites.Licensed.Post(page, "admin", "ButtonRun", "Spustit");
-			Assert.Equal(2, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_Research WHERE id_Research = @p0", research)));
-			Assert.Contains("Probíhá", Text(page));
-			Assert.Contains("Jana Horáková", Text(page));
+				WebSite.Page tab = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", "admin");
+				WebSite.Page page = sites.Licensed.Get(WebUtility.HtmlDecode(Regex.Match(tab.Body, "href=\"([^\"]*ResearchEdit.aspx[^\"]*)\"").Groups[1].Value), "admin");
+				string name = Unique("Studie");
+				Assert.Contains("Nelze uložit", Text(sites.Licensed.Post(page, "admin", "TextBoxName", name, "TextBoxOwner", "", "TextBoxBudget", "100000", "ButtonSave", "Uložit")));
+				page = sites.Licensed.Post(page, "admin", "TextBoxName", name, "TextBoxOwner", "Pharma a.s.", "TextBoxBudget", "100000", "ButtonSave", "Uložit");
+				int research = Convert.ToInt32(Scalar("SELECT id_Research FROM PHARMA_Research WHERE Name = @p0", name));
+				page = sites.Licensed.Post(page, "admin", "DropDownListRepresentant", repId.ToString(), "TextBoxSectionBudget", "5000", "ButtonAddSection", "Přidat");
+				page = sites.Licensed.Post(page, "admin", "TextBoxUnitName", "Vstupní vyšetření", "TextBoxUnitAmount", "1500", "ButtonAddUnit", "Přidat");
+				page = sites.Licensed.Post(page, "admin", "TextBoxUnitName", "Kontrola", "TextBoxUnitAmount", "500", "ButtonAddUnit", "Přidat");
+				page = sites.Licensed.Post(page, "admin", "ButtonRun", "Spustit");
+				Assert.Equal(2, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_Research WHERE id_Research = @p0", research)));
+				Assert.Contains("Probíhá", Text(page));
+				Assert.Contains("Jana Horáková", Text(page));
 
-			MatchCollection commands = Regex.Matches(page.Body, "__doPostBack\\(&#39;(dgSections\\$ctl\\d\\d\\$ctl\\d\\d)&#39;");
-			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", commands[0].Groups[1].Value, "__EVENTARGUMENT", "");
-			string newDoctor = WebUtility.HtmlDecode(Regex.Match(page.Body, "href=\"([^\"]*ResearchDoctorEdit.aspx[^\"]*rsec=[^\"]*)\"").Groups[1].Value);
-			Assert.Contains(name, Text(sites.Licensed.Get("/ShowTabs.aspx?tabid=710", rep)));
-			string without = Unique("Studie");
-			Scalar("INSERT INTO PHARMA_Research (Name, Owner) VALUES (@p0, 'Pharma a.s.')", without);
-			Assert.DoesNotContain(without, Text(sites.Licensed.Get("/ShowTabs.aspx?tabid=710", rep)));
+				MatchCollection commands = Regex.Matches(page.Body, "__doPostBack\\(&#39;(dgSections\\$ctl\\d\\d\\$ctl\\d\\d)&#39;");
+				page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", commands[0].Groups[1].Value, "__EVENTARGUMENT", "");
+				string newDoctor = WebUtility.HtmlDecode(Regex.Match(page.Body, "href=\"([^\"]*ResearchDoctorEdit.aspx[^\"]*rsec=[^\"]*)\"").Groups[1].Value);
+				Assert.Contains(name, Text(sites.Licensed.Get("/ShowTabs.aspx?tabid=710", rep)));
+				string without = Unique("Studie");
+				Scalar("INSERT INTO PHARMA_Research (Name, Owner) VALUES (@p0, 'Pharma a.s.')", without);
+				Assert.DoesNotContain(without, Text(sites.Licensed.Get("/ShowTabs.aspx?tabid=710", rep)));
 
-			WebSite.Page edit = sites.Licensed.Get(newDoctor, rep);
-			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxSearch", doctorName, "ResearchDoctor$ButtonFind", "Najít");
-			Assert.Contains("value=\"" + doctor + "\"", edit.Body);
-			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$DropDownListPerson", doctor.ToString(), "ResearchDoctor$ButtonCreate", "Uložit");
-			Assert.Contains("rdcid=", edit.Url.ToString());
-			Assert.Contains("Pacienta nelze uložit", Text(sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxPatient", "A. B.", "ResearchDoctor$ButtonAddPatient", "Přidat")));
-			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxPatient", "J. K.", "ResearchDoctor$CheckBoxListUnits$1", "on", "ResearchDoctor$ButtonAddPatient", "Přidat");
-			Assert.Contains("J. K.</td><td>Vstupní vyšetření</td>", Text(edit));
-			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$ButtonCloseDoctor", "Uzavřít");
-			Assert.Equal(2, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_ResearchDoctor WHERE id_Contact = @p0", doctor)));
-			Assert.DoesNotContain("ResearchDoctor$ButtonAddPatient", edit.Body);
+				WebSite.Page edit = sites.Licensed.Get(newDoctor, rep);
+				edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxSearch", doctorName, "ResearchDoctor$ButtonFind", "Najít");
+				Assert.Contains("value=\"" + doctor + "\"", edit.Body);
+				edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$DropDownListPerson", doctor.ToString(), "ResearchDoctor$ButtonCreate", "Uložit");
+				Assert.Contains("rdcid=", edit.Url.ToString());
+				Assert.Contains("Pacienta nelze uložit", Text(sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxPatient", "A. B.", "ResearchDoctor$ButtonAddPatient", "Přidat")));
+				edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxPatient", "J. K.", "ResearchDoctor$CheckBoxListUnits$1", "on", "ResearchDoctor$ButtonAddPatient", "Přidat");
+				Assert.Contains("J. K.</td><td>Vstupní vyšetření</td>", Text(edit));
+				edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$ButtonCloseDoctor", "Uzavřít");
+				Assert.Equal(2, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_ResearchDoctor WHERE id_Contact = @p0", doctor)));
+				Assert.DoesNotContain("ResearchDoctor$ButtonAddPatient", edit.Body);
 
-			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", commands[1].Groups[1].Value, "__EVENTARGUMENT", "");
-			Assert.Equal(3, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_Research WHERE id_Research = @p0", research)));
-			Assert.Contains("Uzavřený", Text(page));
+				page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", commands[1].Groups[1].Value, "__EVENTARGUMENT", "");
+				Assert.Equal(3, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_Research WHERE id_Research = @p0", research)));
+				Assert.Contains("Uzavřený", Text(page));
+			}
+			finally
+			{
+				RemoveRepresentantRole();
+			}
 		}
 
 		// Job 6: the administrator erases a person's personal data from the person detail; the
