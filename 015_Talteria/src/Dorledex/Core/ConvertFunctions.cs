@@ -27,6 +27,18 @@ namespace Dorledex.Core
 			return short.TryParse(value, out result);
 		}
 
+		public static bool IsConvertibleToInt32(string value)
+		{
+			int result;
+			return int.TryParse(value, out result);
+		}
+
+		public static bool IsConvertibleToByte(string value)
+		{
+			byte result;
+			return byte.TryParse(value, out result);
+		}
+
 		/// <summary>
 		/// The number a stored text holds, with a dot or a comma as the decimal separator ("1250.5",
 		/// "1250,5"); 0 when it holds none.
