@@ -626,11 +626,11 @@ namespace WebService
 
         [WebMethod]
         [Debugging]
-        public BusinessOpportunity[] GetBusinessOpportunities(string par, int start)
+        public global::Dependencies.Entities.BusinessOpportunity[] GetBusinessOpportunities(string par, int start)
         {
             try
             {
-                BusinessOpportunity[] bos = ActivitiesServices.GetBusinessOpportunities(start);
+                global::Dependencies.Entities.BusinessOpportunity[] bos = ActivitiesServices.GetBusinessOpportunities(start);
                 return bos;
             }
             catch (Exception ex)
@@ -642,11 +642,11 @@ namespace WebService
 
         [WebMethod]
         [Debugging]
-        public BusinessOpportunity[] GetBusinessOpportunitiesForFirm(string id, int start)
+        public global::Dependencies.Entities.BusinessOpportunity[] GetBusinessOpportunitiesForFirm(string id, int start)
         {
             try
             {
-                BusinessOpportunity[] bos = ActivitiesServices.GetBusinessOpportunitiesForFirm(id, start);
+                global::Dependencies.Entities.BusinessOpportunity[] bos = ActivitiesServices.GetBusinessOpportunitiesForFirm(id, start);
                 return bos;
             }
             catch (Exception ex)
@@ -658,11 +658,11 @@ namespace WebService
 
         [WebMethod]
         [Debugging]
-        public BusinessOpportunity[] GetBusinessOpportunitiesForPerson(string id, int start)
+        public global::Dependencies.Entities.BusinessOpportunity[] GetBusinessOpportunitiesForPerson(string id, int start)
         {
             try
             {
-                BusinessOpportunity[] bos = ActivitiesServices.GetBusinessOpportunitiesForPerson(id, start);
+                global::Dependencies.Entities.BusinessOpportunity[] bos = ActivitiesServices.GetBusinessOpportunitiesForPerson(id, start);
                 return bos;
             }
             catch (Exception ex)
@@ -674,11 +674,11 @@ namespace WebService
 
         [WebMethod]
         [Debugging]
-        public BusinessOpportunity[] GetBusinessOpportunitiesForActivity(string id, int start)
+        public global::Dependencies.Entities.BusinessOpportunity[] GetBusinessOpportunitiesForActivity(string id, int start)
         {
             try
             {
-                BusinessOpportunity[] bos = ActivitiesServices.GetBusinessOpportunitiesForActivity(id, start);
+                global::Dependencies.Entities.BusinessOpportunity[] bos = ActivitiesServices.GetBusinessOpportunitiesForActivity(id, start);
                 return bos;
             }
             catch (Exception ex)
@@ -690,13 +690,13 @@ namespace WebService
 
         [WebMethod]
         [Debugging]
-        public BusinessOpportunity[] SearchBusinessOpportunities(string key, int start)
+        public global::Dependencies.Entities.BusinessOpportunity[] SearchBusinessOpportunities(string key, int start)
         {
             try
             {
                 // Decoded the same way as in SearchFirms before the search runs.
                 key = Server.UrlDecode(key);
-                BusinessOpportunity[] bos = ActivitiesServices.SearchBusinessOpportunities(key, start);
+                global::Dependencies.Entities.BusinessOpportunity[] bos = ActivitiesServices.SearchBusinessOpportunities(key, start);
                 return bos;
             }
             catch (Exception ex)

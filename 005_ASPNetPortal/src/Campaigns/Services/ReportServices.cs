@@ -44,7 +44,7 @@ namespace Campaigns.Services
         public static PartOfBOPipeLine[] GetDataForBOPipeLine()
             {
             DataRowCollection boGraphData = ReportDataLayer.GetDataForBOPipeLine();
-            PartOfBOPipeLine[] pipes = new PartOfBOPipeLine[boGraphData.Count - 1];
+            PartOfBOPipeLine[] pipes = new PartOfBOPipeLine[Math.Max(0, boGraphData.Count - 1)];
             for (int i = 1; i < boGraphData.Count; i++)
                 {
                 pipes[i - 1] = new PartOfBOPipeLine(boGraphData[i - 1], boGraphData[i]);

@@ -181,7 +181,7 @@ namespace ASPNetPortal.DesktopModules.Campaigns
 		{
 			// The "not determined" entry that the list control adds is removed before every
 			// render, so it can never be chosen.
-			ListItem li = this.ddlContactState.Items.FindByText(ASPNetPortal.Components.UserControls.ListBoxEx.notDeterminedText);
+			ListItem li = this.ddlContactState.Items.FindByText(Dorledex.Components.UserControls.ListBoxEx.notDeterminedText);
 			if (li != null)
 				this.ddlContactState.Items.Remove(li);
 

@@ -26,7 +26,7 @@ namespace ASPNetPortal.DesktopModules.WorkFlow
 		protected ButtonExtended ButtonStop;
 		protected ButtonExtended ButtonCancel;
 		protected ButtonExtended ButtonPublish;
-		protected HyperLink LinkOriginalDocument;
+		protected System.Web.UI.WebControls.HyperLink LinkOriginalDocument;
 		protected Label LabelTemplate;
 		protected Label LabelState;
 		protected Label LabelStarted;

@@ -25,5 +25,10 @@ namespace Ixleria.Torlafen.Activities.Shared
 		{
 			return (bool)value;
 		}
+
+		public static implicit operator NullableBoolean(bool value)
+		{
+			return new NullableBoolean(value);
+		}
 	}
 }
