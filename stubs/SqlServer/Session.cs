@@ -290,7 +290,9 @@ namespace SqlServerStub
             string procedure;
             List<Param> callArgs;
             if (RunAdmin(sql, values, w, inProc)) return;
-            if (SqlRewriter.ParseCall(sql, out procedure, out callArgs))
+            if (Procedural.IsProcedural(sql))
+                sql = Procedural.ToBlock(sql);
+            else if (SqlRewriter.ParseCall(sql, out procedure, out callArgs))
             {
                 CallProcedure(procedure, callArgs, values, w, inProc);
                 return;
@@ -299,7 +301,7 @@ namespace SqlServerStub
             long affected = -1;
             try
             {
-                using (MySqlCommand cmd = new MySqlCommand(SqlRewriter.Rewrite(sql), db, transaction))
+                using (MySqlCommand cmd = new MySqlCommand(sql.StartsWith("BEGIN NOT ATOMIC") ? sql : SqlRewriter.Rewrite(sql), db, transaction))
                 {
                     AddParameters(cmd, values);
                     affected = ReadResults(cmd, w, doneToken);

@@ -13,6 +13,7 @@ namespace SqlServerStub
         static readonly Regex Dbo = new Regex(@"(\[dbo\]|\bdbo)\s*\.\s*(?=[\[\w])", RegexOptions.IgnoreCase);
         static readonly Regex GetDate = new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
         static readonly Regex IsNull = new Regex(@"\bISNULL\s*\(", RegexOptions.IgnoreCase);
+        static readonly Regex ConvertCall = new Regex(@"\bCONVERT\s*\(\s*(?<type>n?varchar|n?char|n?text|int|bigint|smallint|bit|uniqueidentifier|datetime|date|decimal|money|float)\s*(\(\s*(?<len>\d+|max)\s*(,\s*\d+\s*)?\))?\s*,", RegexOptions.IgnoreCase);
         static readonly Regex SetOption = new Regex(@"\bSET\s+(NOCOUNT|NO_BROWSETABLE|XACT_ABORT|ANSI_NULLS|QUOTED_IDENTIFIER|ARITHABORT)\s+(ON|OFF)\s*;?", RegexOptions.IgnoreCase);
         static readonly Regex Top = new Regex(@"\bTOP\s*(\(\s*(?<n>\d+|@\w+)\s*\)|(?<n>\d+))(\s+PERCENT)?\s*", RegexOptions.IgnoreCase);
         static readonly Regex Call = new Regex(@"^\s*(EXEC(UTE)?\s+)?(?<name>(\[?\w+\]?\s*\.\s*)*\[?\w+\]?)(?<rest>(\s.*)?)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
@@ -60,6 +61,7 @@ namespace SqlServerStub
             sql = Dbo.Replace(sql, "");
             sql = GetDate.Replace(sql, "NOW(3)");
             sql = IsNull.Replace(sql, "IFNULL(");
+            sql = RewriteConvert(sql);
             // TOP n: LIMIT n at the end of the same SELECT (the end of the statement or of its brackets)
             int from = 0;
             while (true)
@@ -84,6 +86,37 @@ namespace SqlServerStub
                 sql = before + middle.TrimEnd() + limit + (end < sql.Length ? " " : "") + sql.Substring(end);
             }
             return sql;
+        }
+
+        // T-SQL CONVERT(type, expression[, style]) as CAST(expression AS the MariaDB type)
+        static string RewriteConvert(string sql)
+        {
+            int from = 0;
+            while (true)
+            {
+                Match m = ConvertCall.Match(sql, from);
+                if (!m.Success) return sql;
+                from = m.Index + 1;
+                if (InString(sql, m.Index)) continue;
+                int depth = 0, end = m.Index + m.Length, comma = -1;
+                bool quoted = false;
+                for (; end < sql.Length; end++)
+                {
+                    char c = sql[end];
+                    if (c == '\'') quoted = !quoted;
+                    if (quoted) continue;
+                    if (c == '(') depth++;
+                    else if (c == ')' && --depth < 0) break;
+                    else if (c == ',' && depth == 0 && comma < 0) comma = end;
+                }
+                if (end >= sql.Length) return sql;
+                string expression = sql.Substring(m.Index + m.Length, (comma < 0 ? end : comma) - m.Index - m.Length);
+                string type = m.Groups["type"].Value.ToLowerInvariant(), length = m.Groups["len"].Value;
+                string target = type.EndsWith("char") || type.EndsWith("text") ? (length.Length > 0 && length != "max" ? "CHAR(" + length + ")" : "CHAR")
+                    : type == "uniqueidentifier" ? "CHAR(36)" : type == "datetime" ? "DATETIME(3)" : type == "date" ? "DATE"
+                    : type == "decimal" || type == "money" ? "DECIMAL(19,4)" : type == "float" ? "DOUBLE" : "SIGNED";
+                sql = sql.Substring(0, m.Index) + "CAST(" + expression + " AS " + target + ")" + sql.Substring(end + 1);
+            }
         }
 
         static bool InString(string sql, int index)

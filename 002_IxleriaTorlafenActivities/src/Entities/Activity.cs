@@ -30,6 +30,14 @@ namespace Ixleria.Torlafen.Activities.Entities
 		}
 
 		/// <summary>
+		/// The state a new task starts in (the percentage completed).
+		/// </summary>
+		public enum ActivityState
+		{
+			inprogress = 0
+		}
+
+		/// <summary>
 		/// The longest Text the database holds.
 		/// </summary>
 		public const int TextMaximumLength = 256;

@@ -24,6 +24,14 @@ namespace Ixleria.Torlafen.Activities.Entities
 			CancelationReasonText = 1000
 		}
 
+		/// <summary>
+		/// The success probability an opportunity made in the call centre starts with (still open).
+		/// </summary>
+		public enum BOState
+		{
+			InProgressIn = 0
+		}
+
 		private int primaryKey = -1, backPayInPercent, customerType, goalId = -1, phaseId = -1, quality, creatorId = -1,
 			modifiedById = -1, accountManagerId = -1, productId = -1, areaId = -1, sourceId = -1, cancelationReasonId = -1;
 		private Guid externalId, customerId;

@@ -98,13 +98,13 @@ namespace ASPNetPortal.Components.Campaigns
 
 			HandleGuid = Guid.NewGuid().ToString();
 
-			dir = Functions.GetCurrentLocalPath + @"\uploads\" + HandleGuid + @"\";
+			dir = Path.Combine(Path.Combine(Functions.GetCurrentLocalPath, "uploads"), HandleGuid);
 			url = Functions.GetCurrentFullURL + "/uploads/" + HandleGuid + "/";
 
 			//Create the dir if it doesn't exist
 			System.IO.Directory.CreateDirectory(dir);
 
-			odcFilepath = dir + FileName + ".odc";
+			odcFilepath = Path.Combine(dir, FileName + ".odc");
 			odcFileUrl = url + FileName + ".odc";
 
 			//Save the odc file
@@ -116,12 +116,12 @@ namespace ASPNetPortal.Components.Campaigns
 			//now create the dataconn.htc file
 			if (HttpContext.Current != null && HttpContext.Current.Server != null)
 				{
-                String odcWebCtrlClientFilepath = Functions.GetCurrentLocalPath + @"\webctrl_client\1_0\dataconn.htc";
+                String odcWebCtrlClientFilepath = Path.Combine(Path.Combine(Path.Combine(Functions.GetCurrentLocalPath, "webctrl_client"), "1_0"), "dataconn.htc");
 
-				if (File.Exists(dir + @"dataconn.htc"))
-					File.Delete(dir + @"dataconn.htc");
+				if (File.Exists(Path.Combine(dir, "dataconn.htc")))
+					File.Delete(Path.Combine(dir, "dataconn.htc"));
 
-				File.Copy(odcWebCtrlClientFilepath, dir + @"dataconn.htc");
+				File.Copy(odcWebCtrlClientFilepath, Path.Combine(dir, "dataconn.htc"));
 				}
 
 			return (HandleGuid);

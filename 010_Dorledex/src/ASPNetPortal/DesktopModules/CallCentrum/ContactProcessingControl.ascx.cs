@@ -144,7 +144,7 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
     }
 
     /// <summary>
-    /// Builds the return parameters but never redirects, so clicking does nothing visible.
+    /// Back to the lead's detail.
     /// </summary>
     private void this_GoBackButton_Click(object o, System.EventArgs e)
     {
@@ -154,6 +154,7 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
       nextHash.Add("Position", OldPosition);
       nextHash.Add("ContactState", ContactState);
       nextHash.Add("CampaignID", CampaignID);
+      CallCenterLeadsDetail.Redirect(this, nextHash);
     }
 
 
@@ -274,7 +275,8 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
 
       // The chosen manager's e-mail is looked up again to get the numeric user id. That id later
       // becomes the owner of the logged event.
-      DataRow userRow = UsersDB.GetSingleUser(ManagerDropDown.SelectedItem.Value);
+      DataTable users = new DataTable(); users.Load(new UsersDB().GetSingleUser(ManagerDropDown.SelectedItem.Value));
+      DataRow userRow = users.Rows[0];
       _accountManagerId = (int) userRow["UserID"];
         
 
@@ -713,10 +715,13 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
       {
         if (formQuestions[i].IsReport)
         {
-          // Questions and responses are matched by position: campaignResponses[i] is read for
-          // formQuestions[i], so both arrays must come back in the same order and the responses
-          // must be at least as long as the questions, or this throws IndexOutOfRange.
-          MultiSelectResponse[] multiResponse = MultiSelectResponseServices.GetNonEmptyResponsesForQuestionAndContact(campaignResponses[i].IdQuestion, campaignContact.Id);
+          // The answer to the question (an empty one when the contact gave none).
+          Response answer = new Response();
+          answer.IdQuestion = formQuestions[i].Id;
+          foreach (Response r in campaignResponses)
+            if (r.IdQuestion == formQuestions[i].Id)
+              answer = r;
+          MultiSelectResponse[] multiResponse = MultiSelectResponseServices.GetNonEmptyResponsesForQuestionAndContact(answer.IdQuestion, campaignContact.Id);
           string multiResponseMsg = _["CALLCENTRUM_CallCenterContactProcessingControl_MultiResponse"] + ": \n";
           foreach (MultiSelectResponse r in multiResponse)
           {
@@ -730,26 +735,26 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
 
           sb.AppendFormat(_["CALLCENTRUM_CallCenterContactProcessingControl_Question"] + " {0} \n", formQuestions[i].QuestText);
           string evalQ = string.Empty;
-          if (!ASPNetPortal.Functions.IsEmptyString(campaignResponses[i].EvalQuestion))
-            evalQ = campaignResponses[i].EvalQuestion;
+          if (!ASPNetPortal.Functions.IsEmptyString(answer.EvalQuestion))
+            evalQ = answer.EvalQuestion;
 
           if (formQuestions[i].BooleanVisible)
           {
             string response = string.Empty;
-            if (!campaignResponses[i].RespBoolean.IsNull)
-              response = TranslateBoolToCzech(campaignResponses[i].RespBoolean.ToBoolean().ToString());
+            if (!answer.RespBoolean.IsNull)
+              response = TranslateBoolToCzech(answer.RespBoolean.ToBoolean().ToString());
             sb.AppendFormat(_["CALLCENTRUM_CallCenterContactProcessingControl_Response"] + " {0} \n", response);
           }
           else if (formQuestions[i].NumberVisible)
           {
             string response = string.Empty;
-            if (!campaignResponses[i].RespNumeric.IsNull)
-              response = campaignResponses[i].RespNumeric.ToInt().ToString();
+            if (!answer.RespNumeric.IsNull)
+              response = answer.RespNumeric.ToInt().ToString();
             sb.AppendFormat(_["CALLCENTRUM_CallCenterContactProcessingControl_Response"] + " {0} \n", response);
           }
           else if (formQuestions[i].TextVisible)
           {
-            string response = campaignResponses[i].RespText;
+            string response = answer.RespText;
             sb.AppendFormat(_["CALLCENTRUM_CallCenterContactProcessingControl_Response"] + " {0} \n", response);
           }
           sb.AppendFormat(_["CALLCENTRUM_CallCenterContactProcessingControl_Comment"] + " {0} \n", evalQ);

@@ -23,6 +23,22 @@ namespace ASPNetPortal.DesktopModules.Campaigns
 	}
 
 	/// <summary>
+	/// Export of the contacts that a list chose (the SQL kept in the session under SQLGuid): a view of
+	/// them and an Office data connection (.odc) to it, which the browser opens (Excel).
+	/// </summary>
+	public class ViewOCD : Dorledex.Portal
+	{
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			string sql = (string)Session[Request["SQLGuid"]];
+			string name = Request["Name"];
+			string folder = ASPNetPortal.Components.Campaigns.ODCSupport.CreateODCFromSQL(ref name, sql);
+			Response.Redirect(ASPNetPortal.Components.Campaigns.ODCSupport.ComposeVirtualPath(folder, name));
+		}
+	}
+
+	/// <summary>
 	/// A contact of a campaign (IDCampaignContact) in the list it was opened from (CampaignID,
 	/// ContactStates, IsIncluded, Position): its data and state, the previous and next contact of the
 	/// list, and the way on to processing it into a firm or person.

@@ -280,7 +280,8 @@ namespace ASPNetPortal.DesktopModules.Campaigns
       LoadDuplicities();
       // Resolves the selected manager's e-mail to a numeric user id used as owner of the
       // opportunity, task and event; if the list is empty SelectedItem is null and this throws.
-      DataRow user = UsersDB.GetSingleUser(ManagerDropDown.SelectedItem.Value);
+      DataTable users = new DataTable(); users.Load(new UsersDB().GetSingleUser(ManagerDropDown.SelectedItem.Value));
+      DataRow user = users.Rows[0];
       this._accountManagerId = (int)user["UserID"];
 
       if (existingContact != null)

@@ -110,7 +110,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
                 DataRowView drv = (DataRowView)e.Item.DataItem;
                 if (e.Item.FindControl("CTICallContactPhone") != null)
                 {
-                    CallCentrum.CTICaller.CTICall ctiCall = e.Item.FindControl("CTICallContactPhone") as CallCentrum.CTICaller.CTICall;
+                    global::CallCentrum.CTICaller.CTICall ctiCall = e.Item.FindControl("CTICallContactPhone") as global::CallCentrum.CTICaller.CTICall;
                     ctiCall.Visible = this.isCTIEnabled;
                     ctiCall.PhoneNumber = Convert.ToString(drv["Phone"]);
                 }

@@ -1,5 +1,5 @@
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.Web.UI.WebControls;
 
 namespace Dorledex.Components.UserControls
@@ -26,11 +26,11 @@ namespace Dorledex.Components.UserControls
 		/// <summary>
 		/// The chosen items (ListItem), not the "not determined" one.
 		/// </summary>
-		public ArrayList SelectedItems
+		public List<ListItem> SelectedItems
 		{
 			get
 			{
-				ArrayList selected = new ArrayList();
+				List<ListItem> selected = new List<ListItem>();
 				foreach (ListItem item in Items)
 					if (item.Selected && item.Value.Length > 0)
 						selected.Add(item);

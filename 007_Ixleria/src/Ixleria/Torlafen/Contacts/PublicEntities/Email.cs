@@ -25,7 +25,10 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 			Home = 2,
 			// spellings of the person pages
 			None = Unspecified,
-			Personal = Home
+			Personal = Home,
+			// spellings of the call-centre lead processing
+			office = Office,
+			home = Home
 			}
 		
 		protected string address;

@@ -17,7 +17,11 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
           Home,
           // spellings of the person pages
           None = Unspecified,
-          Personal = Home
+          Personal = Home,
+          // spellings of the call-centre lead processing
+          office = Office,
+          mobile = Mobile,
+          home = Home
       }
         
       public enum PhonePropertiesMaxLength
