@@ -211,11 +211,11 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 			adapter.SelectCommand.Parameters.Add("@IsWholeDayEvent", SqlDbType.Bit).Value = eventData.IsWholeDayEvent;
 			adapter.SelectCommand.Parameters.Add("@EventDisplayType", SqlDbType.TinyInt).Value = (byte)eventData.DisplayType;
 			adapter.SelectCommand.Parameters.Add("@EventLocation", SqlDbType.NVarChar, 512).Value = BusinessToDatabaseTypesConverter.GetStringValue(eventData.Location);
-			if (!eventData.IdSpecialization.IsNull)
+			if (eventData.IdSpecialization != null && !eventData.IdSpecialization.IsNull)
 				adapter.SelectCommand.Parameters.Add("@id_Specialization", SqlDbType.Int).Value = eventData.IdSpecialization.ToInt();
-			if (!eventData.IdEventResult.IsNull)
+			if (eventData.IdEventResult != null && !eventData.IdEventResult.IsNull)
 				adapter.SelectCommand.Parameters.Add("@id_ActivityResult", SqlDbType.Int).Value = eventData.IdEventResult.ToInt();
-			if (!eventData.Id_DeliveryBill.IsNull)
+			if (eventData.Id_DeliveryBill != null && !eventData.Id_DeliveryBill.IsNull)
 				adapter.SelectCommand.Parameters.Add("@id_DeliveryBill", SqlDbType.Int).Value = eventData.Id_DeliveryBill.ToInt();
 			if (eventData.IdCampaign > 0)
 				adapter.SelectCommand.Parameters.Add("@id_Campaign", SqlDbType.Int).Value = eventData.IdCampaign;

@@ -13,6 +13,7 @@ function Call() { window.location.href = 'callto:' + PhoneNumberForCall.replace(
 		<td><asp:CheckBox id="CheckBoxShowBackCall" runat="server" AutoPostBack="true" /><asp:Label id="LabelShowBackCall" runat="server" /></td>
 		<td><asp:Label id="LabelSummary" runat="server" /></td>
 		<td><asp:TextBox id="TextBoxSearchKey" runat="server" CssClass="NormalTextBox" /><asp:Button id="ButtonSearch" runat="server" CssClass="CommandButton" /></td>
+		<td><a href="<%= UrlToPhoneList %>" target="_blank" class="CommandButton">Telefonní seznam</a></td>
 		<td><asp:Button id="ButtonValidNumberSearch" runat="server" CssClass="CommandButton" /><asp:Button id="ButtonBackToProcess" runat="server" CssClass="CommandButton" /></td>
 	</tr>
 </table>

@@ -188,10 +188,11 @@ namespace ASPNetPortal.UserControls
 			set { TableSpecialFunctions.Visible = value; }
 		}
 
-		/// <summary>The place for the owner's function buttons.</summary>
+		/// <summary>The place for the owner's function buttons (beside the search box, which stays shown
+		/// while it holds them).</summary>
 		public Control OtherFunctions
 		{
-			get { return TableCellOtherFunctions; }
+			get { return PanelSearchingOtherFunctions; }
 		}
 		#endregion
 

@@ -1,0 +1,178 @@
+using System;
+using System.Data.SqlClient;
+using System.Text.RegularExpressions;
+using ASPNetPortal.Components.Campaigns.Entities;
+using ASPNetPortal.Components.Campaigns.Services;
+using Xunit;
+
+namespace Tests
+{
+	// Campaigns (area 05, jobs 1-5 and 11): the campaign list on tab 500, a campaign's contacts, their
+	// processing into firms and persons, the state list editor and the export of a list, through the test host.
+	[Collection("web")]
+	public class CampaignsTests
+	{
+		private readonly WebSites sites;
+
+		public CampaignsTests(WebSites sites)
+		{
+			this.sites = sites;
+		}
+
+		// runs the SQL with the values as @p0, @p1 ...; the first column of the first row
+		internal static object Sql(string sql, params object[] values)
+		{
+			using (SqlConnection c = ASPNetPortal.Connections.Portal)
+			{
+				SqlCommand cmd = new SqlCommand(sql, c);
+				for (int i = 0; i < values.Length; i++)
+					cmd.Parameters.AddWithValue("@p" + i, values[i]);
+				c.Open();
+				return cmd.ExecuteScalar();
+			}
+		}
+
+		// the name of the page's form field whose name ends so
+		internal static string Field(WebSite.Page page, string end)
+		{
+			Match m = Regex.Match(page.Body, "name=\"([^\"]*" + Regex.Escape(end) + ")\"");
+			Assert.True(m.Success, end + " is not on the page");
+			return m.Groups[1].Value;
+		}
+
+		// the postback target (a link's __doPostBack) whose name ends so
+		internal static string Target(WebSite.Page page, string end)
+		{
+			Match m = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(end) + ")&#39;");
+			Assert.True(m.Success, end + " is not on the page");
+			return m.Groups[1].Value;
+		}
+
+		private static int NewCampaign(string name, params string[] contacts)
+		{
+			int id = CampaignServices.CreateCampaign(new Campaign(name, "admin")).PrimaryKey;
+			// contacts: name, last name, state
+			for (int i = 0; i + 2 < contacts.Length; i += 3)
+				Sql("INSERT INTO CAM_Contact (id_Campaign, Name, FirstName, LastName, Phone, State, Position) VALUES (@p0, @p1, 'Jan', @p2, '+420 111 222 333', @p3, @p4)",
+					id, contacts[i], contacts[i + 1], int.Parse(contacts[i + 2]), i / 3);
+			return id;
+		}
+
+		private static int ContactId(int campaign, string name)
+		{
+			return Convert.ToInt32(Sql("SELECT id_Contact FROM CAM_Contact WHERE id_Campaign = @p0 AND Name = @p1", campaign, name));
+		}
+
+		[Fact]
+		public void ACampaignIsListedOpenedAndDeleted()
+		{
+			string name = "Kampaň " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = NewCampaign(name, "Alfa s.r.o.", "Novák", "1");
+
+			WebSite.Page tab = sites.Licensed.Get("ShowTabs.aspx?tabid=500", "admin");
+			Assert.Contains(name, tab.Body);
+			string selection = Field(tab, "SuperListingControlCampaigns_SelectedIDs");
+			string detail = Field(tab, "$ImageButtonExtendedShowDetail");
+			WebSite.Page contacts = sites.Licensed.Post(tab, "admin", selection, id.ToString(), detail + ".x", "1", detail + ".y", "1");
+			Assert.Contains("CampaignContactsList.aspx", contacts.Url.ToString());
+			Assert.Contains("Alfa s.r.o.", contacts.Body);
+
+			tab = sites.Licensed.Get("ShowTabs.aspx?tabid=500", "admin");
+			string delete = Field(tab, "$ImageButtonExtendedDelete");
+			tab = sites.Licensed.Post(tab, "admin", selection, id.ToString(), delete + ".x", "1", delete + ".y", "1");
+			Assert.Equal(200, tab.Status);
+			Assert.DoesNotContain(name, tab.Body);
+			Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM CAM_Contact WHERE id_Campaign = @p0", id)));
+		}
+
+		[Fact]
+		public void ContactsOfACampaignAreFilteredExcludedAndOpened()
+		{
+			int id = NewCampaign("Podzim " + Guid.NewGuid().ToString("N").Substring(0, 8),
+				"Alfa s.r.o.", "Novák", "1", "Beta a.s.", "Malá", "2", "Gama s.r.o.", "Dvořák", "4");
+			string url = "DesktopModules/Campaigns/CampaignContactsList.aspx?CampaignID=" + id;
+			WebSite.Page list = sites.Licensed.Get(url, "admin");
+			Assert.Contains("Alfa s.r.o.", list.Body);
+			Assert.Contains("Gama s.r.o.", list.Body);
+
+			// the state "Contact later" (2)
+			string states = Field(list, "$ddlContactState");
+			WebSite.Page filtered = sites.Licensed.Post(list, "admin", "__EVENTTARGET", states, states, "2");
+			Assert.Contains("Beta a.s.", filtered.Body);
+			Assert.DoesNotContain("Alfa s.r.o.", filtered.Body);
+
+			// Alfa left out of the campaign's work
+			int alfa = ContactId(id, "Alfa s.r.o.");
+			list = sites.Licensed.Get(url, "admin");
+			string selection = Field(list, "slcCampaignContacts_SelectedIDs");
+			list = sites.Licensed.Post(list, "admin", selection, alfa.ToString(), "__EVENTTARGET", Target(list, "$LinkButtonExclude"));
+			Assert.False(Convert.ToBoolean(Sql("SELECT IsIncluded FROM CAM_Contact WHERE id_Contact = @p0", alfa)));
+			Assert.Contains("delete2.gif", list.Body);
+
+			// a mass activity for the chosen contacts
+			WebSite.Page activity = sites.Licensed.Post(list, "admin", selection, alfa.ToString(), Field(list, "$CreateMassActivity"), "x");
+			Assert.Contains("EditEvent.aspx", activity.Url.ToString());
+			Assert.Contains("IsForMassContacts=true", activity.Url.ToString());
+
+			// the contact's detail through the link of its name
+			WebSite.Page detail = sites.Licensed.Post(list, "admin", "__EVENTTARGET", Target(list, "CampaignContactsListControl"), "__EVENTARGUMENT", alfa.ToString());
+			Assert.Contains("CampaignContactDetail.aspx", detail.Url.ToString());
+			Assert.Contains("Alfa s.r.o.", detail.Body);
+		}
+
+		[Fact]
+		public void ACampaignContactBecomesAFirmWithAPersonAnOpportunityATaskAndAnEvent()
+		{
+			string campaign = "Veletrh " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string firm = "Delta " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = NewCampaign(campaign, firm, "Horák", "1", "Epsilon s.r.o.", "Veselá", "1");
+			int delta = ContactId(id, firm), epsilon = ContactId(id, "Epsilon s.r.o.");
+
+			// the detail of the list's first contact: the next one and back
+			WebSite.Page detail = sites.Licensed.Get("DesktopModules/Campaigns/CampaignContactDetail.aspx?IDCampaignContact=" + delta
+				+ "&CampaignID=" + id + "&ContactStates=0&IsIncluded=-1", "admin");
+			detail = sites.Licensed.Post(detail, "admin", Field(detail, "ButtonNext"), "x");
+			Assert.Contains("IDCampaignContact=" + epsilon, detail.Url.ToString());
+			detail = sites.Licensed.Post(detail, "admin", Field(detail, "ButtonPrevious"), "x");
+			Assert.Contains("IDCampaignContact=" + delta, detail.Url.ToString());
+
+			string process = Regex.Match(detail.Body, "href=\"([^\"]*ContactProcessing.aspx[^\"]*)\"").Groups[1].Value;
+			WebSite.Page page = sites.Licensed.Get(System.Net.WebUtility.HtmlDecode(process), "admin");
+			Assert.Equal(200, page.Status);
+			page = sites.Licensed.Post(page, "admin", Field(page, "$SaveAsType"), "1", Field(page, "$CreateSoldActivity"), "on",
+				Field(page, "$CreateTask"), "on", Field(page, "$TaskText"), "Poslat nabídku", Field(page, "$btnSave"), "x");
+
+			object firmId = Sql("SELECT id_Contact FROM Contact WHERE Name = @p0 AND DeletedDate IS NULL", firm);
+			Assert.Equal(firmId.ToString(), Sql("SELECT SystemId FROM CAM_Contact WHERE id_Contact = @p0", delta).ToString());
+			Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM Contact WHERE id_PrimaryHQ = @p0 AND LastName = 'Horák'", firmId)));
+			object opportunity = Sql("SELECT id_BusinessOpportunity FROM ACT_BusinessOpportunity WHERE CustomerId = @p0", firmId);
+			Assert.NotNull(opportunity);
+			Assert.Contains("BusinessOpportunityDetail.aspx", page.Url.ToString());
+			Assert.Contains("Id=" + opportunity, page.Url.ToString());
+			Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM ACT_Activity WHERE ActivityKind = 1 AND Text = 'Poslat nabídku' AND BusinessOpportunityId = @p0", opportunity)));
+			Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM ACT_Activity WHERE ActivityKind = 0 AND CustomerId = @p0 AND Text LIKE @p1", firmId, "%'" + campaign + "'")));
+		}
+
+		[Fact]
+		public void TheStateListEditorOpens()
+		{
+			WebSite.Page page = sites.Licensed.Get("DesktopModules/Campaigns/CampaignStateTypeListEditor.aspx", "admin");
+			Assert.Equal(200, page.Status);
+			Assert.Contains("<form", page.Body);
+		}
+
+		[Fact]
+		public void AContactListIsExportedAsAViewAndAnOfficeDataConnection()
+		{
+			string name = "Export" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = NewCampaign(name, "Alfa s.r.o.", "Novák", "1", "Beta a.s.", "Malá", "3");
+			WebSite.Page list = sites.Licensed.Get("DesktopModules/Campaigns/CampaignContactsList.aspx?CampaignID=" + id, "admin");
+			WebSite.Page odc = sites.Licensed.Post(list, "admin", Field(list, "$chbShowOnlyIncludedContacts"), "on", Field(list, "$btnGetODC"), "x");
+			Assert.EndsWith("/" + name + ".odc", odc.Url.AbsolutePath);
+			Assert.Contains("ODC.Table", odc.Body);
+			string view = Regex.Match(odc.Body, "USR_" + name + "_\\d+").Value;
+			Assert.NotEqual("", view);
+			Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM " + view)));
+		}
+	}
+}
