@@ -1309,12 +1309,6 @@ END //
 
 DELIMITER ;
 
--- The workflow administrators (WFStateControl).
-INSERT INTO Roles (PortalID, RoleName) VALUES (0, 'WFAdmins');
-
--- The call-centre roles (PortalSecurity.EnumRoles CC_Admin, CC_User, CC_Temp).
-INSERT INTO Roles (PortalID, RoleName) VALUES (0, 'CC Administrátor'), (0, 'CC Uživatel'), (0, 'CC Brigádník');
-
 -- The imported-lists database (appSetting ImportedListsDBConnectionString): each table is a list of
 -- contacts imported from outside, offered as a source of a campaign.
 DROP DATABASE IF EXISTS crm_lists;
