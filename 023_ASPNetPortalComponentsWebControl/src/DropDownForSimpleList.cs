@@ -4,6 +4,7 @@ using System.Web.UI.WebControls;
 
 using Ixleria.Core.Customization;
 using Ixleria.Core.Customization.Lists;
+using ListItem = System.Web.UI.WebControls.ListItem;
 
 namespace ASPNetPortal.Components.WebControls
 {
