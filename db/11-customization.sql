@@ -45,25 +45,48 @@ ALTER TABLE UserField
 	ADD COLUMN IF NOT EXISTS Velikost VARCHAR(50) NULL,
 	ADD COLUMN IF NOT EXISTS Zajmy VARCHAR(400) NULL,
 	ADD COLUMN IF NOT EXISTS Riziko VARCHAR(50) NULL,
-	ADD COLUMN IF NOT EXISTS Smlouva VARCHAR(10) NULL;
+	ADD COLUMN IF NOT EXISTS Smlouva VARCHAR(10) NULL,
+	ADD COLUMN IF NOT EXISTS ContractName VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS Division VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS ContractAmount VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS ContractStartDate VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS ContractEndDate VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS ContractStartWorkDate VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS ContractEndWorkDate VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS ContractInvoicing VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS ContractInvoicingAmount VARCHAR(50) NULL,
+	ADD COLUMN IF NOT EXISTS ContractRisk VARCHAR(50) NULL;
 
--- The fields of a firm (ExternalType 3), a person (1) and a business opportunity (4), in groups.
--- The Money S3 partner codes are those of the appSettings UFRelatedField, UFRelatedFieldPerson.
+-- The fields of a firm (ExternalType 3), a person (1) and a business opportunity (4), in groups,
+-- and the contract fields of a business opportunity (those of the activity type 5, shown one by
+-- one by UserFieldLoaderControl with ColumnName = the control's id less "UserField"). The Money
+-- S3 partner codes are those of the appSettings UFRelatedField, UFRelatedFieldPerson.
 INSERT INTO UF_Group (Group_Id, GroupName, GroupOrderBy) VALUES
 	(1, 'Money S3', 1),
 	(2, 'Obchodní údaje', 2),
 	(3, 'Zájmy', 3),
-	(4, 'Zakázka', 4);
+	(4, 'Zakázka', 4),
+	(5, 'Smlouva', 5);
 INSERT INTO UF_Column (ColumnName, ExternalType, FieldName, EditorPath, SearchEditorPath, Group_Id, OrderBy) VALUES
-	('KodPartn', 3, 'Kód partnera Money S3', NULL, NULL, 1, 1),
+	('KodPartn', 3, 'Kód partnera Money S3', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 1, 1),
 	('AdrKlice', 3, 'Adresní klíče Money S3', NULL, NULL, 1, 2),
 	('Velikost', 3, 'Velikost firmy', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionDropDownControl.ascx', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionDropDownControl.ascx', 2, 1),
 	('UserField2', 3, 'Zasílat katalog', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionBoolControl.ascx', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionBoolCheckBoxControl.ascx', 2, 2),
-	('KodPartnOsoba', 1, 'Kód partnera Money S3', NULL, NULL, 1, 1),
+	('KodPartnOsoba', 1, 'Kód partnera Money S3', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 1, 1),
 	('Zajmy', 1, 'Zájmy', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionListBoxExControl.ascx', NULL, 3, 1),
 	('PharmaPersNewsletter', 1, 'Newsletter', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionBoolCheckBoxControl.ascx', NULL, 3, 2),
 	('Riziko', 4, 'Riziko zakázky', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionDropDownControl.ascx', NULL, 4, 1),
-	('Smlouva', 4, 'Smlouva podepsána', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionBoolCheckBoxControl.ascx', NULL, 4, 2);
+	('Smlouva', 4, 'Smlouva podepsána', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionBoolCheckBoxControl.ascx', NULL, 4, 2),
+	('ContractName', 5, 'Název zakázky', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 5, 1),
+	('Division', 5, 'Divize', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 5, 2),
+	('ContractAmount', 5, 'Částka zakázky', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 5, 3),
+	('ContractStartDate', 5, 'Začátek smlouvy', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 5, 4),
+	('ContractEndDate', 5, 'Konec smlouvy', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 5, 5),
+	('ContractStartWorkDate', 5, 'Začátek prací', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 5, 6),
+	('ContractEndWorkDate', 5, 'Konec prací', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 5, 7),
+	('ContractInvoicing', 5, 'Fakturace', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 5, 8),
+	('ContractInvoicingAmount', 5, 'Fakturovaná částka', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 5, 9),
+	('ContractRisk', 5, 'Riziko', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionTextBoxControl.ascx', NULL, 5, 10);
 INSERT INTO UF_LookupItem (ColumnName, id_Item, Value) VALUES
 	('Velikost', 1, 'Malá firma'), ('Velikost', 2, 'Střední firma'), ('Velikost', 3, 'Velká firma'),
 	('Zajmy', 1, 'Sport'), ('Zajmy', 2, 'Kultura'), ('Zajmy', 3, 'Technika'),

@@ -60,7 +60,8 @@ namespace Tests
 			Assert.Equal("Ano", Field(detail, "UserField2"));
 
 			WebSite.Page edit = FollowEditLink(detail);
-			WebSite.Page saved = sites.Licensed.Post(edit, "admin", Editor(edit, "Velikost"), "3", Editor(edit, "UserField2"), "False", "ButtonSave", "Uložit");
+			Assert.Contains("value=\"P-7\"", edit.Body);
+			WebSite.Page saved = sites.Licensed.Post(edit, "admin", Editor(edit, "KodPartn"), "P-7", Editor(edit, "Velikost"), "3", Editor(edit, "UserField2"), "False", "ButtonSave", "Uložit");
 			Assert.Contains("ShowFirmDetail.aspx", saved.Url.AbsolutePath);
 			Assert.StartsWith("Velká firma", Field(saved, "Velikost"));
 			Assert.Equal("Ne", Field(saved, "UserField2"));
@@ -73,11 +74,13 @@ namespace Tests
 			Assert.Equal("", Field(detail, "Zajmy"));
 			edit = FollowEditLink(detail);
 			string interests = Editor(edit, "Zajmy");
-			saved = sites.Licensed.Post(edit, "admin", interests, "1", interests, "3", Editor(edit, "PharmaPersNewsletter"), "on", "ButtonSave", "Uložit");
+			saved = sites.Licensed.Post(edit, "admin", Editor(edit, "KodPartnOsoba"), "", interests, "1", interests, "3", Editor(edit, "PharmaPersNewsletter"), "on", "ButtonSave", "Uložit");
 			Assert.Contains("ShowPersonDetail.aspx", saved.Url.AbsolutePath);
 			Assert.StartsWith("Sport, Technika", Field(saved, "Zajmy"));
 			Assert.Equal("Ano", Field(saved, "PharmaPersNewsletter"));
 			Assert.Equal("1;3;", CustomizationTests.Sql("SELECT Zajmy FROM UserField WHERE ExternalId = @p0 AND ExternalType = 1", person.ToString()));
+			// an empty Money S3 partner code gets one made up
+			Assert.Matches("^CRM-" + DateTime.Now.ToString("yyyyMMdd") + "-[0-9a-f]{7}$", (string)CustomizationTests.Sql("SELECT KodPartnOsoba FROM UserField WHERE ExternalId = @p0 AND ExternalType = 1", person.ToString()));
 
 			object bo = CustomizationTests.Sql("INSERT INTO ACT_BusinessOpportunity (Name, CustomerId, CreatedDate) VALUES ('Dodávka', @p0, NOW()); SELECT LAST_INSERT_ID()", firm);
 			edit = sites.Licensed.Get("/DesktopModules/Customization/EditUserFields.aspx?ExternalType=4&ExternalId=" + bo, "admin");
