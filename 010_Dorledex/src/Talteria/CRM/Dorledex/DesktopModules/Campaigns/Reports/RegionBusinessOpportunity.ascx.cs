@@ -1,5 +1,6 @@
 namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports
 {
+	using MapService = TALTERIA.CRM.Dorledex.MapService;
 	using System;
 	using System.Data;
 	using System.Web;

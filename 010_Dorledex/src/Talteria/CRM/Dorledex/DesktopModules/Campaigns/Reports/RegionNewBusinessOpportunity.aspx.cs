@@ -6,7 +6,8 @@ using System.Threading;
 
 using ASPNetPortal;
 using Ixleria.Torlafen.Activities.Web;
-using Talteria.CRM.Dorledex.MapService;
+using TALTERIA.CRM.Dorledex.MapService;
+using MapService = TALTERIA.CRM.Dorledex.MapService;
 
 namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports
 {

@@ -6,7 +6,7 @@ using System.Text;
 
 using ASPNetPortal;
 using Ixleria.Torlafen.Activities.Web;
-using Talteria.CRM.Dorledex.MapService;
+using TALTERIA.CRM.Dorledex.MapService;
 
 namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports
 {

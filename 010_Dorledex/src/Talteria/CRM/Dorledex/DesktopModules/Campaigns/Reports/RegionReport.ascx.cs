@@ -9,7 +9,8 @@ using System.Web.UI.WebControls;
 using System.Configuration;
 using System.Data.SqlClient;
 using ASPNetPortal;
-using Talteria.CRM.Dorledex.MapService;
+using TALTERIA.CRM.Dorledex.MapService;
+using MapService = TALTERIA.CRM.Dorledex.MapService;
 using Talteria.CRM.Core.Licensing;
 
 namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports
@@ -131,13 +132,13 @@ namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports
 			settings.GoogleAPIKey = GoogleAPIKey;
 			// Passes the request thread's culture so the map is rendered in the user's language.
 			settings.LCID = Thread.CurrentThread.CurrentCulture.LCID;
-			settings.MapProxyUrl = MapProxy.Url;
+			settings.MapProxyUrl = TALTERIA.CRM.Dorledex.MapProxy.Url;
 			return settings;
 		}
 
 		protected MapService.Service CreateService()
 		{
-			MapService.Service Result = new Talteria.CRM.Dorledex.MapService.Service();
+			MapService.Service Result = new MapService.Service();
 			Result.Url = ConfigurationSettings.AppSettings["MapReportServiceUrl"];
 			return Result;
 		}

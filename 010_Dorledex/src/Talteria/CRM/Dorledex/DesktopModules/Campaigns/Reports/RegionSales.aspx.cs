@@ -6,7 +6,8 @@ using System.Text;
 
 using ASPNetPortal;
 using Ixleria.Torlafen.Activities.Web;
-using Talteria.CRM.Dorledex.MapService;
+using TALTERIA.CRM.Dorledex.MapService;
+using MapService = TALTERIA.CRM.Dorledex.MapService;
 using Talteria.CRM.Core.Licensing;
 
 namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports

@@ -13,7 +13,8 @@ using ASPNetPortal;
 using ASPNetPortal.Components;
 using ASPNetPortal.Components.WebControls;
 using _ = ASPNetPortal._; // both namespaces above hold a class _; the static _.__ is ASPNetPortal._
-using Talteria.CRM.Dorledex.MapService;
+using TALTERIA.CRM.Dorledex.MapService;
+using MapService = TALTERIA.CRM.Dorledex.MapService;
 using Talteria.CRM.Core.Licensing;
 
 namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma

@@ -8,7 +8,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using ASPNetPortal;
-using Talteria.CRM.Dorledex.MapService;
+using TALTERIA.CRM.Dorledex.MapService;
+using MapService = TALTERIA.CRM.Dorledex.MapService;
 using Talteria.CRM.Core.Services;
 
 namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
