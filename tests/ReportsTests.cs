@@ -1,4 +1,5 @@
 using System.Configuration;
+using System.Data.SqlClient;
 using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -15,6 +16,75 @@ namespace Tests
 		public ReportsTests(WebSites sites)
 		{
 			this.sites = sites;
+		}
+
+		static object Sql(string sql)
+		{
+			using (SqlConnection c = ASPNetPortal.Connections.Portal)
+			{
+				c.Open();
+				return new SqlCommand(sql, c).ExecuteScalar();
+			}
+		}
+
+		// Opens a report of the report list and posts its form with the given values (names end the fields' names).
+		WebSite.Page Run(int report, params string[] nameValues)
+		{
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Campaigns/Reports/ShowReport.aspx?IdReport=" + report, "admin");
+			for (int i = 0; i < nameValues.Length; i += 2)
+				nameValues[i] = Regex.Match(page.Body, "name=\"([^\"]*\\$" + Regex.Escape(nameValues[i]) + ")\"").Groups[1].Value;
+			return sites.Licensed.Post(page, "admin", nameValues);
+		}
+
+		// The picture of a rendered map, through the proxy.
+		WebSite.Page Picture(WebSite.Page report)
+		{
+			return sites.Licensed.Get(WebUtility.HtmlDecode(Regex.Match(report.Body, "<img src=\"([^\"]*MapProxy.aspx[^\"]*)\"").Groups[1].Value), "admin");
+		}
+
+		// Area 05 job 13: on the reports tab the pipeline counts the opportunities of each phase and the line graph sums
+		// their expected receipts by the month of the expected contract.
+		[Fact]
+		public void ThePipelineAndTheLineGraphShowTheOpportunities()
+		{
+			Sql("INSERT INTO ACT_BusinessOpportunity (Name, CustomerId, BusinessOpportunityPhaseId, ExpectedReceipts, ExpectedContractDate, CreatedDate) "
+				+ "VALUES ('Pec', '3b0c5e7a-0000-4000-8000-000000000001', 2, 987654, NOW(3), NOW(3))");
+			string tab = WebUtility.HtmlDecode(sites.Licensed.Get("/ShowTabs.aspx?tabid=1700", "admin").Body);
+			Assert.Matches("<td>Vyhraná</td><td><div [^>]*width:[1-9][0-9]*px\"></div></td><td>[1-9][0-9]*</td>", tab);
+			Assert.Matches("<td>" + System.DateTime.Now.Year + "/" + System.DateTime.Now.Month + "</td><td><div [^>]*></div></td><td>[1-9]", tab);
+			Assert.Contains("DesktopModules/Campaigns/Reports/ShowReport.aspx", tab);
+		}
+
+		// Area 05 job 14: the opportunities on the map, summed per region (the seeded firm lies in Praha, region Čechy),
+		// per place and, of the last week, counted per region; the map picture can be saved.
+		[Fact]
+		public void TheOpportunitiesAreSummedPerRegionAndPlaceOnTheMap()
+		{
+			Sql("INSERT INTO ACT_BusinessOpportunity (Name, CustomerId, ExpectedReceipts, CreatedDate) VALUES ('Dodávka chleba', '3b0c5e7a-0000-4000-8000-000000000001', 120000, "
+				+ "CURDATE() - INTERVAL WEEKDAY(CURDATE()) DAY - INTERVAL 3 DAY)");
+			WebSite.Page report = Run(1701, "btnSubmit", "Zobrazit");
+			Assert.Matches("Čechy<br/>Očekávané tržby: [1-9][0-9 ]* Kč", report.Body);
+			Assert.Contains("<b>Očekávané tržby</b>", WebUtility.HtmlDecode(report.Body));
+			Assert.Contains("ScreenCapture(", report.Body);
+			Assert.Equal("image/png", Picture(report).ContentType);
+
+			report = Run(1702, "btnSubmit", "Zobrazit");
+			Assert.Contains("Počet příležitostí", WebUtility.HtmlDecode(report.Body));
+			Assert.Equal("image/png", Picture(report).ContentType);
+
+			Assert.Matches("Čechy<br/>Nových příležitostí: [1-9]", sites.Licensed.Get("/DesktopModules/Campaigns/Reports/ShowReport.aspx?IdReport=1703", "admin").Body);
+		}
+
+		// Area 05 job 14: the regions in their colours with their users, and the sales to the regions' contacts.
+		[Fact]
+		public void TheRegionsShowTheirUsersAndTheirSales()
+		{
+			Assert.Contains("Čechy<br/><br/>Administrator<br/>", sites.Licensed.Get("/DesktopModules/Campaigns/Reports/ShowReport.aspx?IdReport=1704", "admin").Body);
+
+			Sql("INSERT INTO PHARMA_Sale (ContactId, ProductName, DistributorId, SaleDate, Count, Total) VALUES ('3b0c5e7a-0000-4000-8000-000000000001', 'Rohlík', 'PHO', NOW(3), 40, 2000)");
+			WebSite.Page report = Run(1705, "btnSubmit", "Zobrazit");
+			Assert.Matches("Čechy<br/>Tržby: [1-9][0-9 ]* Kč<br/>Počet prodejů: [1-9]", report.Body);
+			Assert.Equal("image/png", Picture(report).ContentType);
 		}
 
 		// Area 02 job 23: the map picture of a rendering context reaches the browser through MapProxy.aspx.

@@ -97,10 +97,10 @@ namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports
 		protected string FormatCurrency(decimal value)
 		{
 			// Space grouping with the invariant decimal point; for example, 1234567.8 gives "1 234
-			// 568" followed by the licensed currency, since "0,0" rounds to whole units.
+			// 568" followed by the licensed currency, since "#,0" rounds to whole units.
 			NumberFormatInfo info = new NumberFormatInfo();
 			info.NumberGroupSeparator = " ";
-			return string.Format(info, "{0:0,0} {1}", value, License.Currency);
+			return string.Format(info, "{0:#,0} {1}", value, License.Currency);
 		}
 		/// <summary>
 		/// Форматира стойността за цифрово число по местния формат за пари с интервали в неанглоезичен вариант.
@@ -111,9 +111,8 @@ namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports
 		{
 			NumberFormatInfo info = new NumberFormatInfo();
 			info.NumberGroupSeparator = " ";
-			// For example, 12345 gives "12 345"; a zero still prints as "00", because the pattern
-			// has two digit places.
-			return string.Format(info, "{0:0,0}", count);
+			// For example, 12345 gives "12 345" and 5 gives "5".
+			return string.Format(info, "{0:#,0}", count);
 		}
 		/// <summary>
 		/// Създава инициализираност обект за конфигурация на резултатите от интерфейса му.

@@ -1,0 +1,147 @@
+-- 17 Reports and maps (areas 05 and 07): the districts drawn on the maps (REGION_District.id_District is the
+-- map-report server's polygon id, stubs/MapReport/Polygons.txt), where contacts lie, the sales the sales
+-- report sums, the procedures of the map reports, and the report list's entries.
+
+ALTER TABLE REGION_District ADD CentralLatitude DECIMAL(9,6) NULL, ADD CentralLongitude DECIMAL(9,6) NULL;
+-- a contact's place on the map
+ALTER TABLE Contact ADD Latitude DECIMAL(9,6) NULL, ADD Longitude DECIMAL(9,6) NULL;
+
+INSERT INTO REGION_District (id_District, DistrictName, CentralLatitude, CentralLongitude) VALUES
+	(1701, 'Praha', 50.08, 14.44), (1702, 'Středočeský kraj', 50.05, 14.60), (1703, 'Jihočeský kraj', 49.05, 14.47),
+	(1704, 'Plzeňský kraj', 49.60, 13.00), (1705, 'Jihomoravský kraj', 49.19, 16.61), (1706, 'Moravskoslezský kraj', 49.83, 18.28);
+INSERT INTO REGION_Region (id_Region, RegionName) VALUES (1701, 'Čechy'), (1702, 'Morava');
+INSERT INTO REGION_RegionDistrict (id_Region, DistrictName) VALUES (1701, 'Praha'), (1701, 'Středočeský kraj'),
+	(1701, 'Jihočeský kraj'), (1701, 'Plzeňský kraj'), (1702, 'Jihomoravský kraj'), (1702, 'Moravskoslezský kraj');
+INSERT INTO REGION_RegionUser (id_Region, UserName) VALUES (1701, 'admin'), (1702, 'novak');
+-- the contacts' territories are the districts
+INSERT INTO Territory (id_Territory, Name) SELECT id_District, DistrictName FROM REGION_District WHERE id_District BETWEEN 1701 AND 1706;
+UPDATE Contact SET id_Territory = 1701, Latitude = 50.087, Longitude = 14.421 WHERE id_Contact = '3b0c5e7a-0000-4000-8000-000000000001';
+
+-- The distributors of the sales (PHARMA_Sale.DistributorId).
+CREATE TABLE PHARMA_Distributor (
+	id_Distributor VARCHAR(5) PRIMARY KEY,
+	Name VARCHAR(100) NOT NULL
+);
+
+INSERT INTO PHARMA_Distributor (id_Distributor, Name) VALUES ('PHO', 'Phoenix'), ('ALL', 'Alliance');
+
+DELIMITER //
+
+-- The regions with the number and the expected receipts of their opportunities (of a phase, created between
+-- two days): a row a district of the region, its polygon.
+CREATE PROCEDURE proc_ACT_GetBusinessOpportunitiesByRegion(IN IdPhase INT, IN CreatedDateFrom DATETIME(3), IN CreatedDateTo DATETIME(3))
+BEGIN
+	SELECT d.id_District AS PolygonId, r.id_Region AS RegionId, r.RegionName, t.Count, t.Total
+	FROM (SELECT rd.id_Region, COUNT(*) AS Count, SUM(b.ExpectedReceipts) AS Total
+		FROM ACT_BusinessOpportunity b JOIN Contact c ON c.id_Contact = b.CustomerId
+		JOIN Territory te ON te.id_Territory = c.id_Territory JOIN REGION_RegionDistrict rd ON rd.DistrictName = te.Name
+		WHERE (IdPhase IS NULL OR b.BusinessOpportunityPhaseId = IdPhase)
+			AND (CreatedDateFrom IS NULL OR b.CreatedDate >= CreatedDateFrom)
+			AND (CreatedDateTo IS NULL OR b.CreatedDate < CreatedDateTo + INTERVAL 1 DAY)
+		GROUP BY rd.id_Region) t
+	JOIN REGION_Region r ON r.id_Region = t.id_Region JOIN REGION_RegionDistrict rd ON rd.id_Region = r.id_Region
+	JOIN REGION_District d ON d.DistrictName = rd.DistrictName
+	ORDER BY r.id_Region, d.id_District;
+END //
+
+-- The same by the customers' places (their district's centre where they have none), also of an activity type.
+CREATE PROCEDURE proc_ACT_GetBusinessOpportunitiesByGPS(IN IdPhase INT, IN IdActivity INT, IN CreatedDateFrom DATETIME(3), IN CreatedDateTo DATETIME(3))
+BEGIN
+	SELECT COALESCE(c.Latitude, d.CentralLatitude) AS Latitude, COALESCE(c.Longitude, d.CentralLongitude) AS Longitude,
+		SUM(b.ExpectedReceipts) AS Total, COUNT(*) AS Count
+	FROM ACT_BusinessOpportunity b JOIN Contact c ON c.id_Contact = b.CustomerId
+	LEFT JOIN Territory te ON te.id_Territory = c.id_Territory LEFT JOIN REGION_District d ON d.DistrictName = te.Name
+	WHERE (IdPhase IS NULL OR b.BusinessOpportunityPhaseId = IdPhase)
+		AND (IdActivity IS NULL OR EXISTS (SELECT 1 FROM ACT_Activity a WHERE a.BusinessOpportunityId = b.id_BusinessOpportunity AND a.ActivityTypeId = IdActivity))
+		AND (CreatedDateFrom IS NULL OR b.CreatedDate >= CreatedDateFrom)
+		AND (CreatedDateTo IS NULL OR b.CreatedDate < CreatedDateTo + INTERVAL 1 DAY)
+	GROUP BY 1, 2;
+END //
+
+-- The regions with their districts, and their users.
+CREATE PROCEDURE proc_GetRegionOverview()
+BEGIN
+	SELECT r.id_Region, r.RegionName, d.id_District
+	FROM REGION_Region r JOIN REGION_RegionDistrict rd ON rd.id_Region = r.id_Region JOIN REGION_District d ON d.DistrictName = rd.DistrictName
+	ORDER BY r.id_Region, d.id_District;
+END //
+
+CREATE PROCEDURE proc_GetRegionUsers()
+BEGIN
+	SELECT ru.id_Region, u.UserID, u.Name AS UserName FROM REGION_RegionUser ru JOIN Users u ON u.Email = ru.UserName ORDER BY u.Name;
+END //
+
+-- The regions with the number of the products sold to their contacts and the sum (of a product, a distributor,
+-- between two days).
+CREATE PROCEDURE proc_PHARMA_GetSales(IN ProductName VARCHAR(50), IN DistributorId VARCHAR(5), IN `From` DATETIME(3), IN `To` DATETIME(3))
+BEGIN
+	SELECT d.id_District AS PolygonId, r.id_Region AS RegionId, r.RegionName, t.Count, t.Total
+	FROM (SELECT rd.id_Region, SUM(s.Count) AS Count, SUM(s.Total) AS Total
+		FROM PHARMA_Sale s JOIN Contact c ON c.id_Contact = s.ContactId
+		JOIN Territory te ON te.id_Territory = c.id_Territory JOIN REGION_RegionDistrict rd ON rd.DistrictName = te.Name
+		WHERE (ProductName IS NULL OR s.ProductName = ProductName) AND (DistributorId IS NULL OR s.DistributorId = DistributorId)
+			AND (`From` IS NULL OR s.SaleDate >= `From`) AND (`To` IS NULL OR s.SaleDate < `To` + INTERVAL 1 DAY)
+		GROUP BY rd.id_Region) t
+	JOIN REGION_Region r ON r.id_Region = t.id_Region JOIN REGION_RegionDistrict rd ON rd.id_Region = r.id_Region
+	JOIN REGION_District d ON d.DistrictName = rd.DistrictName
+	ORDER BY r.id_Region, d.id_District;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetSalesProducts()
+BEGIN
+	SELECT DISTINCT ProductName AS Name FROM PHARMA_Sale ORDER BY ProductName;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetSalesDistributors()
+BEGIN
+	SELECT id_Distributor, Name FROM PHARMA_Distributor ORDER BY Name;
+END //
+
+-- The pipeline: each phase in its order with the number of the opportunities in it.
+CREATE PROCEDURE proc_RPT_GetDataForBOPipeLine()
+BEGIN
+	SELECT p.Name AS PhaseName, COUNT(b.id_BusinessOpportunity) AS NumberOfBO
+	FROM ACT_BusinessOpportunityPhase p LEFT JOIN ACT_BusinessOpportunity b ON b.BusinessOpportunityPhaseId = p.id_BusinessOpportunityPhase
+	GROUP BY p.id_BusinessOpportunityPhase, p.Name, p.PhaseOrder ORDER BY p.PhaseOrder;
+END //
+
+-- The expected receipts by the month of the expected contract: of the closed phases (won or lost) and of the open one.
+CREATE PROCEDURE proc_RPT_GetDataForBOLineGraph()
+BEGIN
+	SELECT DATE_FORMAT(b.ExpectedContractDate, '%Y/%c') AS Month, p.State <> 1 AS IsClosed, SUM(b.ExpectedReceipts) AS Summary
+	FROM ACT_BusinessOpportunity b JOIN ACT_BusinessOpportunityPhase p ON p.id_BusinessOpportunityPhase = b.BusinessOpportunityPhaseId
+	WHERE b.ExpectedContractDate IS NOT NULL GROUP BY 1, 2;
+END //
+
+DELIMITER ;
+
+-- The report list (ShowReport.aspx): the map reports.
+INSERT INTO RPT_Report (id_Report, ReportName, Path, Note, IsActive, CreatedByUser, Created) VALUES
+	(1701, 'Obchodní příležitosti po regionech', '~/DesktopModules/Campaigns/Reports/RegionBusinessOpportunity.ascx', '', 1, 'admin', NOW(3)),
+	(1702, 'Obchodní příležitosti a aktivity na mapě', '~/DesktopModules/Campaigns/Reports/RegionBusinessOpportunitiesAndActivities.ascx', '', 1, 'admin', NOW(3)),
+	(1703, 'Nové obchodní příležitosti', '~/DesktopModules/Campaigns/Reports/RegionNewBusinessOpportunity.ascx', '', 1, 'admin', NOW(3)),
+	(1704, 'Přehled regionů', '~/DesktopModules/Campaigns/Reports/RegionOverview.ascx', '', 1, 'admin', NOW(3)),
+	(1705, 'Prodeje po regionech', '~/DesktopModules/Campaigns/Reports/RegionSales.ascx', '', 1, 'admin', NOW(3));
+
+-- Tab 1700 "Reporty" of every user: the pipeline, the line graph and the activities modules, and a link to the report list.
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(1700, 0, 17, 3, 'All Users;', 'Admins;', 'Admins;', 1, 0);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(1700, 'cs-CZ', 'Reporty', 'Reporty', ''), (1700, 'en-GB', 'Reports', 'Reports', '');
+INSERT INTO ModuleDefinitions (ModuleDefID, PortalID, FriendlyName, DesktopSrc, AccessRoles, EditRoles, ManagingRoles) VALUES
+	(1700, 0, 'BO pipeline', '~/DesktopModules/Campaigns/Reports/BOPipeLine.ascx', 'All Users;', 'Admins;', 'Admins;'),
+	(1701, 0, 'BO line graph', '~/DesktopModules/Campaigns/Reports/BOLineGraph.ascx', 'All Users;', 'Admins;', 'Admins;'),
+	(1702, 0, 'Activities pipeline', '~/DesktopModules/Campaigns/Reports/ActivitiesControl.ascx', 'All Users;', 'Admins;', 'Admins;');
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(1700, 1700, 1700, 1, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
+	(1701, 1700, 1701, 1, 'RightPane', 'All Users;', 'Admins;', 'All Users;'),
+	(1702, 1700, 1702, 2, 'LeftPane', 'All Users;', 'Admins;', 'All Users;'),
+	(1703, 1700, 4, 2, 'RightPane', 'All Users;', 'Admins;', 'All Users;');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(1700, 'cs-CZ', 'Obchodní případy podle fází'), (1700, 'en-GB', 'Opportunities by phase'),
+	(1701, 'cs-CZ', 'Očekávané tržby po měsících'), (1701, 'en-GB', 'Expected receipts by month'),
+	(1702, 'cs-CZ', 'Aktivity podle fází'), (1702, 'en-GB', 'Activities by phase'),
+	(1703, 'cs-CZ', 'Reporty'), (1703, 'en-GB', 'Reports');
+INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url, ViewOrder, Target, UserName, UserPassword, Culture) VALUES
+	(1703, 'admin', NOW(3), 'Mapové a obchodní reporty', '', 'DesktopModules/Campaigns/Reports/ShowReport.aspx', 1, '_self', '', '', 'cs-CZ'),
+	(1703, 'admin', NOW(3), 'Map and sales reports', '', 'DesktopModules/Campaigns/Reports/ShowReport.aspx', 1, '_self', '', '', 'en-GB');
