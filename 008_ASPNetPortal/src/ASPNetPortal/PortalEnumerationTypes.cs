@@ -14,7 +14,8 @@ namespace ASPNetPortal
 			TabEditRights,
 			TabAndModuleClassEditRights,
 			AllEditRights,
-			AllRights = AllEditRights
+			AllRights = AllEditRights,
+			AddEditDelete = AllEditRights
 			}
 
 		// RemovedTabAction

@@ -2,8 +2,10 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Web;
 using Ixleria.Torlafen.Contacts.Support;
+using ASPNetPortal.DesktopModules.Documents;
 
 namespace ASPNetPortal
 {
@@ -13,6 +15,16 @@ namespace ASPNetPortal
 	/// </summary>
 	public partial class DocumentDB
 	{
+		/// <summary>
+		/// Where the advanced search looks for its text.
+		/// </summary>
+		public enum SearchArea
+		{
+			OnlyTitle,
+			TitleAndDescription,
+			TitleAndDescriptionAndContent
+		}
+
 		private static SqlCommand Procedure(string name, SqlConnection connection)
 		{
 			SqlCommand command = new SqlCommand(name, connection);
@@ -64,6 +76,11 @@ namespace ASPNetPortal
 				command.Parameters.Add("@BOID", SqlDbType.Int).Value = boId;
 				return Fill(command);
 			}
+		}
+
+		public DataTable GetDocuments(int moduleId, int folderId, int documentTypeId, int projectId, NullableGuid contactId)
+		{
+			return GetDocuments(moduleId, folderId, documentTypeId, projectId, contactId, -1, -1);
 		}
 
 		public DataRow GetSingleDocument(int documentId)
@@ -135,6 +152,92 @@ namespace ASPNetPortal
 				command.Parameters.Add("@OnlyActive", SqlDbType.Bit).Value = onlyActive;
 				return Fill(command);
 			}
+		}
+
+		/// <summary>
+		/// Saves a document (a new one for id 0) with its file, as the Outlook add-in files a mail;
+		/// returns its id. The department, state, collaborator, category and version arguments
+		/// have no columns here.
+		/// </summary>
+		public int UpdateDocument(int owner, int documentId, string name, string filePath, string systemFileName, string originalName, byte[] data, int size,
+			string mimeType, int departmentId, int stateId, int collaboratorId, NullableGuid publicDocCategoryId, bool isVersioned, string overwriteVersion,
+			int activityId, int folderId, bool lockForCreator)
+		{
+			return SaveDocument(documentId, -1, folderId, name, null, filePath, data, size, mimeType, -1, -1, NullableGuid.Null, activityId, -1);
+		}
+
+		/// <summary>
+		/// Saves a document (a new one for id 0): header, link and kinds; an empty file path (and
+		/// null data) keeps the document's file. Returns its id.
+		/// </summary>
+		public int SaveDocument(int documentId, int moduleId, int folderId, string title, string description, string fileNameUrl, byte[] data, int size,
+			string contentType, int documentTypeId, int projectId, NullableGuid contactId, int activityId, int boId)
+		{
+			using (SqlConnection connection = Connections.Portal)
+			{
+				SqlCommand command = Procedure("proc_DOCS_SaveDocument", connection);
+				command.Parameters.Add("@ItemID", SqlDbType.Int).Value = documentId;
+				command.Parameters.Add("@ModuleID", SqlDbType.Int).Value = moduleId;
+				command.Parameters.Add("@FolderID", SqlDbType.Int).Value = folderId;
+				command.Parameters.Add("@FileFriendlyName", SqlDbType.NVarChar, 150).Value = title;
+				command.Parameters.Add("@Description", SqlDbType.NText).Value = description == null ? (object)DBNull.Value : description;
+				command.Parameters.Add("@FileNameUrl", SqlDbType.NVarChar, 250).Value = fileNameUrl == null ? "" : fileNameUrl;
+				command.Parameters.Add("@Content", SqlDbType.Image).Value = data == null ? (object)DBNull.Value : data;
+				command.Parameters.Add("@ContentSize", SqlDbType.Int).Value = size;
+				command.Parameters.Add("@ContentType", SqlDbType.NVarChar, 100).Value = contentType == null ? "" : contentType;
+				command.Parameters.Add("@DocumentTypeID", SqlDbType.Int).Value = documentTypeId;
+				command.Parameters.Add("@ProjectID", SqlDbType.Int).Value = projectId;
+				command.Parameters.Add("@ContactID", SqlDbType.UniqueIdentifier).Value = ((object)contactId == null || contactId.IsNull) ? (object)DBNull.Value : (Guid)contactId;
+				command.Parameters.Add("@ActivityID", SqlDbType.Int).Value = activityId;
+				command.Parameters.Add("@BOID", SqlDbType.Int).Value = boId;
+				command.Parameters.Add("@UserName", SqlDbType.NVarChar, 100).Value = PortalSecurity.UserEmail;
+				connection.Open();
+				return Convert.ToInt32(command.ExecuteScalar());
+			}
+		}
+
+		/// <summary>
+		/// The document types (DocumentTypeID, Name).
+		/// </summary>
+		public DataTable GetDocumentTypes()
+		{
+			using (SqlConnection connection = Connections.Portal)
+				return Fill(Procedure("proc_DOCS_GetDocumentTypes", connection));
+		}
+
+		/// <summary>
+		/// The documents matching the advanced search's criteria, less those of folders the user
+		/// may not read. The texts come escaped for a LIKE pattern (SqlFunctions.FilterSearchedText)
+		/// and the searched text with a trailing "*".
+		/// </summary>
+		public DataTable SearchDocuments(RowFilling criteria)
+		{
+			using (SqlConnection connection = Connections.Portal)
+			{
+				SqlCommand command = Procedure("proc_DOCS_SearchDocuments", connection);
+				command.Parameters.Add("@SearchedText", SqlDbType.NVarChar, 1000).Value = LikeText(("" + criteria.SearchedText).TrimEnd('*'));
+				command.Parameters.Add("@Location", SqlDbType.Int).Value = (int)criteria.Location;
+				command.Parameters.Add("@ContactName", SqlDbType.NVarChar, 200).Value = LikeText(criteria.ContactName);
+				command.Parameters.Add("@ProjectName", SqlDbType.NVarChar, 200).Value = LikeText(criteria.ProjectName);
+				command.Parameters.Add("@Author", SqlDbType.NVarChar, 100).Value = "" + criteria.Author;
+				command.Parameters.Add("@CreatedAfter", SqlDbType.DateTime).Value = criteria.CreatedAfter.IsNull ? (object)DBNull.Value : criteria.CreatedAfter.GetDateTime.Date;
+				command.Parameters.Add("@CreatedBefore", SqlDbType.DateTime).Value = criteria.CreatedBefore.IsNull ? (object)DBNull.Value : criteria.CreatedBefore.GetDateTime.Date;
+				command.Parameters.Add("@ModifiedAfter", SqlDbType.DateTime).Value = criteria.ModifiedAfter.IsNull ? (object)DBNull.Value : criteria.ModifiedAfter.GetDateTime.Date;
+				command.Parameters.Add("@ModifiedBefore", SqlDbType.DateTime).Value = criteria.ModifiedBefore.IsNull ? (object)DBNull.Value : criteria.ModifiedBefore.GetDateTime.Date;
+				command.Parameters.Add("@DocumentTypeID", SqlDbType.Int).Value = criteria.Type;
+				DataTable found = Fill(command);
+				for (int i = found.Rows.Count - 1; i >= 0; i--)
+					if (!FolderDB.CanReadFolder(Convert.ToInt32("0" + found.Rows[i]["FolderID"])))
+						found.Rows.RemoveAt(i);
+				return found;
+			}
+		}
+
+		// A LIKE pattern of SQL Server's escapes ([x], '') as MariaDB reads it.
+		private static string LikeText(string text)
+		{
+			text = ("" + text).Replace("[%]", "\\%").Replace("[_]", "\\_").Replace("''", "'");
+			return Regex.Replace(text, "\\[(.)\\]", "$1");
 		}
 	}
 }

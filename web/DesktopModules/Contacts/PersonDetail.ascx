@@ -8,7 +8,7 @@
 <%@ Register TagPrefix="uc" TagName="SWProductsControl" Src="~/DesktopModules/Contacts/SWProductsControl.ascx" %>
 <%@ Register TagPrefix="uc" TagName="ActivitiesForPerson" Src="~/DesktopModules/Activities/ActivitiesForPerson.ascx" %>
 <%@ Register TagPrefix="uc" TagName="BusinessOpportunityCustomerList" Src="~/DesktopModules/Activities/BusinessOpportunityCustomerList.ascx" %>
-<%@ Register TagPrefix="uc" TagName="Document" Src="~/DesktopModules/Documents/Document.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Document" Src="~/DesktopModules/Documents/PersonDocument.ascx" %>
 <%@ Register TagPrefix="uc" TagName="UserFieldsLoaderControl" Src="~/DesktopModules/Customization/UserFieldsLoaderControl.ascx" %>
 <%@ Register TagPrefix="uc" TagName="LabourCalendarControl" Src="~/DesktopModules/Pharma/LabourCalendarControl.ascx" %>
 <%@ Register TagPrefix="uc" TagName="TreatmentStatisticsListControl" Src="~/DesktopModules/Pharma/TreatmentStatisticsListControl.ascx" %>

@@ -12,6 +12,11 @@ namespace ASPNetPortal.DesktopModules.Documents
 			EditDocs.CompleteRedirectWithItemId(control, folderId, projectId, documentTypeId, itemId, typeof(DocumentFromTemplate));
 		}
 
+		public static void RedirectWithActivity(PortalModuleControl control, string activityId)
+		{
+			control.Redirect(typeof(DocumentFromTemplate), EditDocs.ActivityIdReq, activityId);
+		}
+
 		public static void RedirectWithBO(PortalModuleControl control, string boId)
 		{
 			control.Redirect(typeof(DocumentFromTemplate), EditDocs.BOIdReq, boId);

@@ -7,7 +7,7 @@ using ASPNetPortal;
 using ASPNetPortal.UserControls;
 using Dorledex.DesktopModules.Documents;
 using Microsoft.Web.UI.WebControls;
-using ASPNetPortal.Portal;
+using Portal = ASPNetPortal.Portal;
 
 
 using Ixleria.Torlafen.Activities.Entities;

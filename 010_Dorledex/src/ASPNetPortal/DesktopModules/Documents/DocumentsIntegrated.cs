@@ -8,7 +8,7 @@ using System.IO;
 
 using ASPNetPortal;
 using ASPNetPortal.UserControls;
-using ASPNetPortal.Portal;
+using Portal = ASPNetPortal.Portal;
 using ASPNetPortal.DesktopModules.ProjectManager;
 using Microsoft.Web.UI.WebControls;
 
@@ -298,7 +298,8 @@ namespace ASPNetPortal.DesktopModules.Documents
 			LinkButton htmlDoc= (LinkButton)e.Item.FindControl("docHTML");
 			HyperLink doc= (HyperLink)e.Item.FindControl("docLink");
 
-			if(doc!=null && htmlDoc!=null)
+			// Under Mono the footer's FindControl also finds the rows' controls; it has no data item.
+			if(doc!=null && htmlDoc!=null && e.Item.DataItem!=null)
 			{
 				string showInNewWindow=((DataRowView)e.Item.DataItem).Row["showInNewWindow"].ToString();
 				string extension=((DataRowView)e.Item.DataItem).Row["Extension"].ToString();

@@ -24,6 +24,14 @@ namespace ASPNetPortal.DesktopModules.Documents
 			control.Redirect(typeof(EditDocs), BOIdReq, boId);
 		}
 
+		/// <summary>
+		/// Opens the editor for a new document of the activity.
+		/// </summary>
+		public static void RedirectWithActivity(PortalModuleControl control, string activityId)
+		{
+			control.Redirect(typeof(EditDocs), ActivityIdReq, activityId);
+		}
+
 		public static void CompleteRedirectWithItemId(PortalModuleControl control, int folderId, int projectId, int documentTypeId, int itemId)
 		{
 			CompleteRedirectWithItemId(control, folderId, projectId, documentTypeId, itemId, typeof(EditDocs));

@@ -1,5 +1,5 @@
 using System;
-using ASPNetPortal.DocumentDB;
+using SearchArea = ASPNetPortal.DocumentDB.SearchArea;
 using Ixleria.Torlafen.Contacts.Support;
 
 namespace ASPNetPortal.DesktopModules.Documents

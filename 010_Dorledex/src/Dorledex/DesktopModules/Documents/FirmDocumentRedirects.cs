@@ -27,10 +27,15 @@ namespace Dorledex.DesktopModules.Documents
 	}
 
 	/// <summary>
-	/// New document of a firm's business opportunity.
+	/// New document of a firm's business opportunity or activity.
 	/// </summary>
 	public abstract class EditFirmDocsControl : PortalModuleControl
 	{
+		public static void RedirectWithActivityAndFirm(PortalModuleControl control, string activityId, string firmId)
+		{
+			control.Redirect(typeof(EditDocs), EditDocs.ActivityIdReq, activityId, "ContactId", firmId);
+		}
+
 		public static void RedirectWithBOAndFirm(PortalModuleControl control, string boId, string firmId)
 		{
 			control.Redirect(typeof(EditDocs), EditDocs.BOIdReq, boId, "ContactId", firmId);
@@ -38,10 +43,15 @@ namespace Dorledex.DesktopModules.Documents
 	}
 
 	/// <summary>
-	/// New document from a template for a firm's business opportunity.
+	/// New document from a template for a firm's business opportunity or activity.
 	/// </summary>
 	public abstract class DocumentFromTemplateForFirmControl : PortalModuleControl
 	{
+		public static void RedirectWithActivityAndFirm(PortalModuleControl control, string activityId, string firmId)
+		{
+			control.Redirect(typeof(DocumentFromTemplate), EditDocs.ActivityIdReq, activityId, "ContactId", firmId);
+		}
+
 		public static void RedirectWithBOAndFirm(PortalModuleControl control, string boId, string firmId)
 		{
 			control.Redirect(typeof(DocumentFromTemplate), EditDocs.BOIdReq, boId, "ContactId", firmId);

@@ -4,3 +4,5 @@ namespace Ixleria.Torlafen.Documents.Entities { }
 namespace Ixleria.Torlafen.Documents.Exceptions { }
 namespace Ixleria.Torlafen.Documents.PublicEntities { }
 namespace Ixleria.Torlafen.Documents.Services { }
+namespace ASPNetPortal.DesktopModules.ProjectManager { }
+namespace Dorledex.Solutions { }
