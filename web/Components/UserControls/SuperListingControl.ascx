@@ -18,7 +18,6 @@
 			<cc:ImageButtonExtended id="ExportToCSVImageButtonExtended" runat="server" Text="CSV" EnabledImageUrl="~/images/slc_csv.gif" />
 			<cc:ImageButtonExtended id="ImageButtonExtendedPrint" runat="server" Text="Print" EnabledImageUrl="~/images/slc_print.gif" />
 		</asp:TableCell>
-		<asp:TableCell id="TableCellOtherFunctions" runat="server" HorizontalAlign="Right" Wrap="false" />
 	</asp:TableRow>
 </asp:Table>
 <asp:Table id="TableSpecialFunctions" runat="server" Width="100%" CellPadding="0" CellSpacing="0">
@@ -26,6 +25,7 @@
 		<asp:TableCell>
 			<cc:LabelExtended id="LabelExtendedNumberOfSelectedItems" runat="server" CssClass="Normal" />
 		</asp:TableCell>
+		<asp:TableCell id="TableCellOtherFunctions" runat="server" HorizontalAlign="Right" Wrap="false" />
 	</asp:TableRow>
 </asp:Table>
 <asp:PlaceHolder id="PlaceHolderDataGrid" runat="server" />

@@ -9,7 +9,7 @@ namespace ASPNetPortal.DesktopModules.Documents
 
 		public static void CompleteRedirectWithItemId(PortalModuleControl control, int folderId, int projectId, int documentTypeId, int itemId)
 		{
-			EditDocs.CompleteRedirectWithItemId(control, folderId, projectId, documentTypeId, itemId, typeof(DocumentFromTemplate));
+			EditDocs.Redirect(control, folderId, projectId, documentTypeId, Dorledex.DesktopModules.Documents.BaseDocs.OldItemIdReq, itemId, typeof(DocumentFromTemplate));
 		}
 
 		public static void RedirectWithActivity(PortalModuleControl control, string activityId)

@@ -32,22 +32,32 @@ namespace ASPNetPortal.DesktopModules.Documents
 			control.Redirect(typeof(EditDocs), ActivityIdReq, activityId);
 		}
 
+		/// <summary>
+		/// Opens the editor for a new document with the list's folder, project and type; the
+		/// list's selected item goes along as the old item.
+		/// </summary>
 		public static void CompleteRedirectWithItemId(PortalModuleControl control, int folderId, int projectId, int documentTypeId, int itemId)
 		{
-			CompleteRedirectWithItemId(control, folderId, projectId, documentTypeId, itemId, typeof(EditDocs));
+			Redirect(control, folderId, projectId, documentTypeId, Dorledex.DesktopModules.Documents.BaseDocs.OldItemIdReq, itemId, typeof(EditDocs));
 		}
 
 		/// <summary>
-		/// Goes to the target document page with the list's folder, project, type, item and
-		/// module, and the way back to the list.
+		/// Goes to the target page of the item (properties, header, check-in) with the list's
+		/// folder, project and type.
 		/// </summary>
 		public static void CompleteRedirectWithItemId(PortalModuleControl control, int folderId, int projectId, int documentTypeId, int itemId, Type target)
+		{
+			Redirect(control, folderId, projectId, documentTypeId, ItemIdReq, itemId, target);
+		}
+
+		// The list's module and the way back to the list go along.
+		internal static void Redirect(PortalModuleControl control, int folderId, int projectId, int documentTypeId, string itemKey, int itemId, Type target)
 		{
 			Hashtable parameters = new Hashtable();
 			parameters.Add(folderIdReq, folderId);
 			parameters.Add(projectIdReq, projectId);
 			parameters.Add(documentTypeIdReq, documentTypeId);
-			parameters.Add(ItemIdReq, itemId);
+			parameters.Add(itemKey, itemId);
 			parameters.Add(DocumentFromTemplate.moduleIdReq, control.ModuleId);
 			parameters.Add("GoBackUrl", control.Server.UrlEncode(control.Request.Url.AbsoluteUri));
 			control.Redirect(target, parameters);

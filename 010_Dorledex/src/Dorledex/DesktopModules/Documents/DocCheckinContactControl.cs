@@ -42,13 +42,12 @@ namespace Dorledex.DesktopModules.Documents
 			return Dorledex.Functions.IsConvertibleToInt32(Request[key]) ? Convert.ToInt32(Request[key]) : -1;
 		}
 
+		/// <summary>
+		/// The document of the page (ItemID); none for a new document.
+		/// </summary>
 		protected int ItemId
 		{
-			get
-			{
-				int id = Query(EditDocs.ItemIdReq);
-				return id > 0 ? id : Query(BaseDocs.OldItemIdReq);
-			}
+			get { return Query(EditDocs.ItemIdReq); }
 		}
 
 		private void Page_Load(object sender, EventArgs e)
