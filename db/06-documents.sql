@@ -124,7 +124,7 @@ BEGIN
 	SELECT r.*, c.Name AS ContactName FROM DocumentRows r JOIN Documents d ON d.ItemID = r.ItemID LEFT JOIN Contact c ON c.id_Contact = r.ContactID
 	WHERE (SearchedText = '' OR r.FileFriendlyName LIKE CONCAT('%', SearchedText, '%')
 			OR (Location >= 1 AND r.Description LIKE CONCAT('%', SearchedText, '%'))
-			OR (Location >= 2 AND CONVERT(d.Content USING utf8mb4) LIKE CONCAT('%', SearchedText, '%')))
+			OR (Location >= 2 AND CONVERT(d.Content USING utf8mb4) COLLATE utf8mb4_unicode_ci LIKE CONCAT('%', SearchedText, '%')))
 		AND (ContactName = '' OR c.Name LIKE CONCAT('%', ContactName, '%'))
 		AND (ProjectName = '' OR r.ProjectID IN (SELECT p.id FROM dorledex0_sep_projekt p WHERE p.nazev LIKE CONCAT('%', ProjectName, '%')))
 		AND (Author = '' OR r.CreatedByUser = Author)

@@ -560,7 +560,12 @@ namespace ASPNetPortal.UserControls
 			if (e.Item.ItemType == ListItemType.Pager)
 				e.Item.Visible = false;
 			else if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem || e.Item.ItemType == ListItemType.SelectedItem)
+			{
+				// A row's own id, the same when the grid is bound again in PreRender, so that the
+				// controls of a row's template post back to themselves.
+				e.Item.ID = "i" + e.Item.ItemIndex;
 				e.Item.Cells[IndexOfSelectDataGridColumn].Controls.Add(new System.Web.UI.WebControls.CheckBox());
+			}
 		}
 
 		private void DataGridForSuperListing_ItemDataBound(object sender, DataGridItemEventArgs e)

@@ -175,7 +175,7 @@ namespace ASPNetPortal.DesktopModules.Documents
 			string path = "";
 			if (FolderTree.Nodes.Count > 0)
 				for (TreeNode node = FolderTree.GetNodeFromIndex(FolderTree.SelectedNodeIndex); node != null; node = node.Parent as TreeNode)
-					path = node.Text + (path.Length > 0 ? "\\" + path : "");
+					path = Server.HtmlDecode(node.Text) + (path.Length > 0 ? "\\" + path : "");
 			treePath = path + (AddBackSlash ? "\\" : "");
 			if (DirectoryLabelControl != null)
 				DirectoryLabelControl.Text = treePath;
