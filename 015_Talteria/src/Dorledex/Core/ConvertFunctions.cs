@@ -20,11 +20,6 @@ namespace Dorledex.Core
 			return ASPNetPortal.Functions.IsConvertibleToGuid(value);
 		}
 
-		public static bool IsConvertibleToInt32(string value)
-		{
-			return ASPNetPortal.Functions.IsConvertibleToInt32(value);
-		}
-
 		public static bool IsConvertibleToInt16(string value)
 		{
 			short result;
