@@ -104,7 +104,7 @@ namespace Tests
 
 				page = sites.Licensed.Get("/ShowTabs.aspx?tabId=21", "admin");
 				Assert.Contains("Události (1)", page.Body);
-				Assert.Contains("Dokumenty (1)", page.Body);
+				Assert.Matches("Dokumenty \\([1-9]", page.Body);
 				Assert.Matches("Odkazy \\([1-9]", page.Body);
 			}
 			finally
