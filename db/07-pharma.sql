@@ -50,11 +50,7 @@ CREATE TABLE PHARMA_LabourHours (
 	FridayOptimalTo DATETIME(3)
 );
 
-CREATE TABLE PHARMA_Drug (
-	id_Drug INT AUTO_INCREMENT PRIMARY KEY,
-	Name VARCHAR(100) NOT NULL
-);
-
+-- Patients of a doctor treated with a drug (the drugs are the activities' products, ACT_Product).
 CREATE TABLE PHARMA_TreatmentStatistic (
 	id_TreatmentStatistic UUID PRIMARY KEY DEFAULT UUID(),
 	id_Doctor UUID NOT NULL,
@@ -144,7 +140,7 @@ END //
 CREATE PROCEDURE proc_PHARMA_GetHealingStatisticForUser(id_Doctor UUID)
 BEGIN
 	SELECT t.id_TreatmentStatistic, t.id_Doctor, t.id_Drug, d.Name AS Drug, t.PatientCount, t.Submitter
-		FROM PHARMA_TreatmentStatistic t JOIN PHARMA_Drug d ON d.id_Drug = t.id_Drug
+		FROM PHARMA_TreatmentStatistic t JOIN ACT_Product d ON d.id_Product = t.id_Drug
 		WHERE t.id_Doctor = id_Doctor ORDER BY d.Name;
 END //
 
@@ -505,6 +501,110 @@ BEGIN
 		c.id_Country = NULL, c.Id_OfficeAddress = NULL, c.Id_ResidencyAddress = NULL, c.Id_HomeAddress = NULL, c.id_PrimaryAddress = NULL,
 		c.ModifiedBy = userName, c.ModifiedDate = NOW(3), c.DeletedBy = userName, c.DeletedDate = NOW(3)
 		WHERE c.id_Contact = idContact AND c.ContactType = 1;
+END //
+
+DELIMITER ;
+
+INSERT INTO PHARMA_Specialization (id_Specialization, Name) VALUES (1, 'Neurologie'), (2, 'Praktický lékař'), (3, 'Pediatrie');
+INSERT INTO PHARMA_ReferenceType (id_ReferenceType, Name) VALUES (1, 'Doporučil lékaře'), (2, 'Odesílá pacienty');
+
+DELIMITER //
+
+CREATE PROCEDURE proc_PHARMA_GetTreatmentStatisticById(id_TreatmentStatistic UUID)
+BEGIN
+	SELECT t.id_TreatmentStatistic, t.id_Doctor, t.id_Drug, d.Name AS Drug, t.PatientCount, t.Submitter
+		FROM PHARMA_TreatmentStatistic t JOIN ACT_Product d ON d.id_Product = t.id_Drug
+		WHERE t.id_TreatmentStatistic = id_TreatmentStatistic;
+END //
+
+CREATE PROCEDURE proc_PHARMA_CreateTreatmentStatistic(id_Doctor UUID, id_Drug INT, PatientCount INT, Submitter VARCHAR(50))
+BEGIN
+	INSERT INTO PHARMA_TreatmentStatistic (id_Doctor, id_Drug, PatientCount, Submitter) VALUES (id_Doctor, id_Drug, PatientCount, Submitter);
+END //
+
+CREATE PROCEDURE proc_PHARMA_UpdateTreatmentStatistic(id_TreatmentStatistic UUID, id_Drug INT, PatientCount INT)
+BEGIN
+	UPDATE PHARMA_TreatmentStatistic t SET t.id_Drug = id_Drug, t.PatientCount = PatientCount
+		WHERE t.id_TreatmentStatistic = id_TreatmentStatistic;
+END //
+
+CREATE PROCEDURE proc_PHARMA_DeleteTreatmentStatistic(id_TreatmentStatistic UUID)
+BEGIN
+	DELETE FROM PHARMA_TreatmentStatistic WHERE PHARMA_TreatmentStatistic.id_TreatmentStatistic = id_TreatmentStatistic;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetActiveReferenceTypes()
+BEGIN
+	SELECT t.id_ReferenceType, t.Name FROM PHARMA_ReferenceType t WHERE t.IsActive = 1 ORDER BY t.Name;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetReferenceByID(Id_Reference INT)
+BEGIN
+	SELECT r.id_Reference, r.ForContactId, r.FromContactId, r.id_ReferenceType, r.CreatedBy, r.CreatedDate, r.ModifiedBy,
+		r.ModifiedDate, r.DeletedBy, r.DeletedDate FROM PHARMA_Reference r WHERE r.id_Reference = Id_Reference;
+END //
+
+-- A new reference when Id_Reference is 0, else the reference changed.
+CREATE PROCEDURE proc_PHARMA_SaveReference(Id_Reference INT, ForContactId UUID, FromContactId UUID, Id_ReferenceType INT,
+	CreatedBy INT, ModifiedBy INT, ModifiedDate DATETIME(3), DeletedBy INT, DeletedDate DATETIME(3))
+BEGIN
+	IF COALESCE(Id_Reference, 0) = 0 THEN
+		INSERT INTO PHARMA_Reference (ForContactId, FromContactId, id_ReferenceType, CreatedBy)
+			VALUES (ForContactId, FromContactId, Id_ReferenceType, CreatedBy);
+	ELSE
+		UPDATE PHARMA_Reference r SET r.ForContactId = ForContactId, r.FromContactId = FromContactId, r.id_ReferenceType = Id_ReferenceType,
+			r.ModifiedBy = ModifiedBy, r.ModifiedDate = COALESCE(ModifiedDate, NOW(3)), r.DeletedBy = DeletedBy, r.DeletedDate = DeletedDate
+			WHERE r.id_Reference = Id_Reference;
+	END IF;
+END //
+
+CREATE PROCEDURE proc_PHARMA_DeleteReference(Id_Reference INT, DeletedBy INT)
+BEGIN
+	UPDATE PHARMA_Reference r SET r.DeletedBy = DeletedBy, r.DeletedDate = NOW(3) WHERE r.id_Reference = Id_Reference;
+END //
+
+-- A contact gives a reference of one type once: false when another undeleted one of his exists.
+CREATE PROCEDURE proc_PHARMA_IsPossibleToSaveReference(FromContactId UUID, ReferenceTypeId INT, OUT result BOOLEAN, Id_Reference INT)
+BEGIN
+	SET result = NOT EXISTS (SELECT 1 FROM PHARMA_Reference r WHERE r.FromContactId = FromContactId
+		AND r.id_ReferenceType = ReferenceTypeId AND r.DeletedDate IS NULL AND r.id_Reference <> COALESCE(Id_Reference, 0));
+END //
+
+-- A time of day as the data layer sends it (text "H:mm:ss" or a date and time).
+CREATE FUNCTION PHARMA_TimeOfDay(t VARCHAR(40)) RETURNS DATETIME(3) DETERMINISTIC
+	RETURN IF(t IS NULL OR t = '', NULL, TIMESTAMP('1900-01-01', TIME(t))) //
+
+-- The doctor's hours at the workplace (IdHQ NULL: without one), given back as saved.
+CREATE PROCEDURE proc_PHARMA_SaveLabourHours(IdPerson UUID, IdHQ UUID,
+	MondayFrom1 VARCHAR(40), MondayTo1 VARCHAR(40), MondayFrom2 VARCHAR(40), MondayTo2 VARCHAR(40), MondayOptimalFrom VARCHAR(40), MondayOptimalTo VARCHAR(40),
+	TuesdayFrom1 VARCHAR(40), TuesdayTo1 VARCHAR(40), TuesdayFrom2 VARCHAR(40), TuesdayTo2 VARCHAR(40), TuesdayOptimalFrom VARCHAR(40), TuesdayOptimalTo VARCHAR(40),
+	WednesdayFrom1 VARCHAR(40), WednesdayTo1 VARCHAR(40), WednesdayFrom2 VARCHAR(40), WednesdayTo2 VARCHAR(40), WednesdayOptimalFrom VARCHAR(40), WednesdayOptimalTo VARCHAR(40),
+	ThursdayFrom1 VARCHAR(40), ThursdayTo1 VARCHAR(40), ThursdayFrom2 VARCHAR(40), ThursdayTo2 VARCHAR(40), ThursdayOptimalFrom VARCHAR(40), ThursdayOptimalTo VARCHAR(40),
+	FridayFrom1 VARCHAR(40), FridayTo1 VARCHAR(40), FridayFrom2 VARCHAR(40), FridayTo2 VARCHAR(40), FridayOptimalFrom VARCHAR(40), FridayOptimalTo VARCHAR(40))
+BEGIN
+	DELETE FROM PHARMA_LabourHours WHERE id_Person = IdPerson AND id_HQ <=> IdHQ;
+	INSERT INTO PHARMA_LabourHours VALUES (IdPerson, IdHQ,
+		PHARMA_TimeOfDay(MondayFrom1), PHARMA_TimeOfDay(MondayTo1), PHARMA_TimeOfDay(MondayFrom2), PHARMA_TimeOfDay(MondayTo2), PHARMA_TimeOfDay(MondayOptimalFrom), PHARMA_TimeOfDay(MondayOptimalTo),
+		PHARMA_TimeOfDay(TuesdayFrom1), PHARMA_TimeOfDay(TuesdayTo1), PHARMA_TimeOfDay(TuesdayFrom2), PHARMA_TimeOfDay(TuesdayTo2), PHARMA_TimeOfDay(TuesdayOptimalFrom), PHARMA_TimeOfDay(TuesdayOptimalTo),
+		PHARMA_TimeOfDay(WednesdayFrom1), PHARMA_TimeOfDay(WednesdayTo1), PHARMA_TimeOfDay(WednesdayFrom2), PHARMA_TimeOfDay(WednesdayTo2), PHARMA_TimeOfDay(WednesdayOptimalFrom), PHARMA_TimeOfDay(WednesdayOptimalTo),
+		PHARMA_TimeOfDay(ThursdayFrom1), PHARMA_TimeOfDay(ThursdayTo1), PHARMA_TimeOfDay(ThursdayFrom2), PHARMA_TimeOfDay(ThursdayTo2), PHARMA_TimeOfDay(ThursdayOptimalFrom), PHARMA_TimeOfDay(ThursdayOptimalTo),
+		PHARMA_TimeOfDay(FridayFrom1), PHARMA_TimeOfDay(FridayTo1), PHARMA_TimeOfDay(FridayFrom2), PHARMA_TimeOfDay(FridayTo2), PHARMA_TimeOfDay(FridayOptimalFrom), PHARMA_TimeOfDay(FridayOptimalTo));
+	SELECT l.* FROM PHARMA_LabourHours l WHERE l.id_Person = IdPerson AND l.id_HQ <=> IdHQ;
+END //
+
+-- The doctor's link to the workplace and his hours there (none when he has no hours there).
+CREATE PROCEDURE proc_CON_PHARMA_GetSuperiorHQForPerson(IdPerson UUID, IdHQ UUID)
+BEGIN
+	SELECT l.*, COALESCE(c.Name, '') AS SuperiorHQ FROM PHARMA_LabourHours l LEFT JOIN Contact c ON c.id_Contact = l.id_HQ
+		WHERE l.id_Person = IdPerson AND l.id_HQ <=> IdHQ;
+END //
+
+-- The doctor's hours at his primary workplace, else the first he has.
+CREATE PROCEDURE proc_CON_PHARMA_GetLabourForPerson(IdPerson UUID)
+BEGIN
+	SELECT l.*, COALESCE(c.Name, '') AS SuperiorHQ FROM PHARMA_LabourHours l LEFT JOIN Contact c ON c.id_Contact = l.id_HQ
+		LEFT JOIN Contact p ON p.id_Contact = l.id_Person
+		WHERE l.id_Person = IdPerson ORDER BY l.id_HQ <=> p.id_PrimaryHQ DESC, c.Name LIMIT 1;
 END //
 
 DELIMITER ;

@@ -218,6 +218,49 @@ namespace Tests
 			Assert.Equal("admin", Scalar("SELECT DeletedBy FROM Contact WHERE id_Contact = @p0", person));
 		}
 
+		// Doctor data on the person detail's pharma tabs: treatment statistics added, changed and
+		// deleted; a reference added (a second of the same type from the same contact refused) and
+		// deleted; working hours saved and listed; specializations saved with the main one.
+		[Fact]
+		public void ThePersonDetailsPharmaTabsSaveTheDoctorsData()
+		{
+			Guid doctor = Guid.NewGuid(), from = Guid.NewGuid();
+			string fromName = Unique("Kolega").Replace(" ", "");
+			Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, 'Bílá Jana', 'Jana', 'Bílá', NOW())", doctor);
+			Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, @p1, 'Ivan', @p1, NOW())", from, fromName);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + doctor + "&tabid=2", "admin");
+
+			page = sites.Licensed.Post(page, "admin", "Detail$TreatmentStatisticList$DropDownListDrug", "1", "Detail$TreatmentStatisticList$TextBoxPatientCount", "12",
+				"Detail$TreatmentStatisticList$ButtonAdd", "Přidat");
+			Assert.Equal(12, Convert.ToInt32(Scalar("SELECT PatientCount FROM PHARMA_TreatmentStatistic WHERE id_Doctor = @p0 AND id_Drug = 1", doctor)));
+			Assert.Contains("<td>CRM</td><td>12</td><td>Administrator</td>", page.Body);
+			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", Name(page, "dgStatistics$ctl01$ctl00"), "__EVENTARGUMENT", "");
+			page = sites.Licensed.Post(page, "admin", Name(page, "TextBoxCount"), "15", "__EVENTTARGET", Name(page, "dgStatistics$ctl01$ctl00"), "__EVENTARGUMENT", "");
+			Assert.Equal(15, Convert.ToInt32(Scalar("SELECT PatientCount FROM PHARMA_TreatmentStatistic WHERE id_Doctor = @p0", doctor)));
+			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", Name(page, "dgStatistics$ctl01$ctl01"), "__EVENTARGUMENT", "");
+			Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM PHARMA_TreatmentStatistic WHERE id_Doctor = @p0", doctor)));
+
+			page = sites.Licensed.Post(page, "admin", "Detail$ReferenceListControl$TextBoxFrom", fromName, "Detail$ReferenceListControl$ButtonFind", "Najít");
+			page = sites.Licensed.Post(page, "admin", "Detail$ReferenceListControl$DropDownListType", "2", "Detail$ReferenceListControl$DropDownListFrom", from.ToString(),
+				"Detail$ReferenceListControl$ButtonAdd", "Přidat");
+			Assert.Contains("<td>Odesílá pacienty</td><td>" + fromName + "</td>", Text(page));
+			page = sites.Licensed.Post(page, "admin", "Detail$ReferenceListControl$DropDownListType", "2", "Detail$ReferenceListControl$DropDownListFrom", from.ToString(),
+				"Detail$ReferenceListControl$ButtonAdd", "Přidat");
+			Assert.Contains("Tento kontakt už referenci tohoto typu dal.", Text(page));
+			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", Name(page, "dgReferences$ctl01$ctl00"), "__EVENTARGUMENT", "");
+			Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM PHARMA_Reference WHERE ForContactId = @p0 AND DeletedDate IS NULL", doctor)));
+
+			page = sites.Licensed.Post(page, "admin", "Detail$LabourCalendar$DropDownListWorkplace", "", Name(page, "repDays$ctl00$TextBoxFrom1"), "8:00",
+				Name(page, "repDays$ctl00$TextBoxTo1"), "12:00", Name(page, "repDays$ctl00$TextBoxOptimalFrom"), "11:00", Name(page, "repDays$ctl00$TextBoxOptimalTo"), "12:00",
+				Name(page, "repDays$ctl04$TextBoxFrom1"), "7:30", Name(page, "repDays$ctl04$TextBoxTo1"), "13:00", "Detail$LabourCalendar$ButtonSave", "Uložit");
+			Assert.Matches("<td>08:00-12:00</td>(<td>&nbsp;</td>){3}<td>07:30-13:00</td>", page.Body);
+			Assert.Equal("11:00", Convert.ToDateTime(Scalar("SELECT MondayOptimalFrom FROM PHARMA_LabourHours WHERE id_Person = @p0 AND id_HQ IS NULL", doctor)).ToString("HH:mm"));
+
+			page = sites.Licensed.Post(page, "admin", "Detail$SpecChooser$CheckBoxListSpecializations$0", "on", "Detail$SpecChooser$DropDownListMain", "2",
+				"Detail$SpecChooser$ButtonSave", "Uložit");
+			Assert.Equal("1,2/2", Scalar("SELECT CONCAT(GROUP_CONCAT(id_Specialization ORDER BY id_Specialization), '/', MAX(IF(IsMain, id_Specialization, 0))) FROM PHARMA_DoctorSpecialization WHERE id_Doctor = @p0", doctor));
+		}
+
 		// Job 5: the contact sources and sub-sources, as a SOAP client asks Resource.asmx for them;
 		// an unknown or malformed id gives an empty answer.
 		[Fact]
