@@ -194,7 +194,7 @@ namespace Tests
 		}
 
 		// Job 5: the search finds a document by its content only when the content is searched,
-		// and by its author and creation date.
+		// by its author and creation date, and by its contact's name.
 		[Fact]
 		public void TheAdvancedSearchFindsByContentAuthorAndDate()
 		{
@@ -221,30 +221,45 @@ namespace Tests
 				module + "$SearchedLocationListBox", "OnlyTitle", module + "$DocumentAuthorListBox", "UNDEFINED",
 				module + "$CalendarCreatedDateTo$txtDate$TextBox1", DateTime.Today.AddDays(-1).ToString("d.M.yyyy"), module + "$SearchButton", "Hledat");
 			Assert.DoesNotContain(title, Results(found));
+
+			// A document of the firm, found by the firm's name.
+			string firmTitle = "Dodací list " + word.Substring(5);
+			File(sites.Licensed.Get("/DesktopModules/Documents/DocCheckinFirm.aspx?ContactId=" + Firm + "&tabid=2", "admin"), "DocCheckinFirmControl$", firmTitle, "dl.txt:dodávka");
+			found = sites.Licensed.Post(page, "admin", module + "$SearchedExpressionTextBox", word.Substring(5), module + "$SearchedLocationListBox", "OnlyTitle",
+				module + "$ContactNameTextBox", "Pekárna", module + "$DocumentAuthorListBox", "UNDEFINED", module + "$SearchButton", "Hledat");
+			Assert.Contains(firmTitle, Results(found));
+			Assert.DoesNotContain(title, Results(found));
 		}
 
-		// Jobs 7 and 8: a document filed from a person's Documents tab (and on the firm's filing
-		// page, where the firm's tab sends its new document) is filed against the contact and
-		// listed on the detail's Documents tab.
+		// Jobs 7 and 8: a document filed from a person's and a firm's Documents tab is filed
+		// against the contact and listed on the tab; a new version checked in from the tab stays
+		// with the contact.
 		[Fact]
-		public void ADocumentFiledAgainstAPersonOrAFirmIsListedOnItsDetail()
+		public void ADocumentFiledFromAPersonsOrAFirmsTabIsListedThere()
 		{
-			string title = "Objednávka " + Guid.NewGuid().ToString("N").Substring(0, 8);
-			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + Person + "&tabid=2", "admin");
-			string list = Regex.Match(page.Body, "name=\"([^\"]*documents)\\$NewDoc\"").Groups[1].Value;
-			page = sites.Licensed.Post(page, "admin", list + "$NewDoc.x", "1", list + "$NewDoc.y", "1");
-			Assert.Equal("/DesktopModules/Documents/DocCheckinPerson.aspx", page.Url.AbsolutePath);
-			page = File(page, "DocCheckinPersonControl$", title, "objednavka.txt:10 rohlíků");
-			Assert.Equal("/DesktopModules/Contacts/ShowPersonDetail.aspx", page.Url.AbsolutePath);
-			Assert.Contains(title, Text(page));
-			Assert.Equal(Person, Scalar("SELECT ContactID FROM Documents WHERE FileFriendlyName = @p", title));
+			string[] details = new string[] { "ShowPersonDetail", "ShowFirmDetail" };
+			string[] filing = new string[] { "DocCheckinPerson", "DocCheckinFirm" };
+			string[] contacts = new string[] { Person, Firm };
+			for (int i = 0; i < 2; i++)
+			{
+				string title = "Objednávka " + Guid.NewGuid().ToString("N").Substring(0, 8);
+				WebSite.Page detail = sites.Licensed.Get("/DesktopModules/Contacts/" + details[i] + ".aspx?Id_Contact=" + contacts[i] + "&tabid=2", "admin");
+				string list = Regex.Match(detail.Body, "name=\"([^\"]*documents)\\$NewDoc\"").Groups[1].Value;
+				WebSite.Page page = sites.Licensed.Post(detail, "admin", list + "$NewDoc.x", "1", list + "$NewDoc.y", "1");
+				Assert.Equal("/DesktopModules/Documents/" + filing[i] + ".aspx", page.Url.AbsolutePath);
+				page = File(page, filing[i] + "Control$", title, "objednavka.txt:10 rohlíků");
+				Assert.Equal("/DesktopModules/Contacts/" + details[i] + ".aspx", page.Url.AbsolutePath);
+				Assert.Contains(title, Text(page));
+				string id = Scalar("SELECT ItemID FROM Documents WHERE FileFriendlyName = @p", title);
+				Assert.Equal(contacts[i], Scalar("SELECT ContactID FROM Documents WHERE ItemID = @p", id));
 
-			title = "Faktura " + Guid.NewGuid().ToString("N").Substring(0, 8);
-			page = sites.Licensed.Get("/DesktopModules/Documents/DocCheckinFirm.aspx?ContactId=" + Firm + "&tabid=2", "admin");
-			page = File(page, "DocCheckinFirmControl$", title, "faktura.txt:100 Kč");
-			Assert.Equal("/DesktopModules/Contacts/ShowFirmDetail.aspx", page.Url.AbsolutePath);
-			Assert.Contains(title, Text(page));
-			Assert.Equal(Firm, Scalar("SELECT ContactID FROM Documents WHERE FileFriendlyName = @p", title));
+				page = Click(page, list, list + "$myDataGrid$Checkin", id);
+				Assert.Equal("/DesktopModules/Documents/" + filing[i] + ".aspx", page.Url.AbsolutePath);
+				page = sites.Licensed.Post(page, "admin", "@" + filing[i] + "Control$DocumentFile$RealFile", "objednavka.txt:12 rohlíků",
+					filing[i] + "Control$SaveButton", "Uložit");
+				Assert.Equal("/DesktopModules/Contacts/" + details[i] + ".aspx", page.Url.AbsolutePath);
+				Assert.Equal("12 rohlíků", sites.Licensed.Get("/DesktopModules/Documents/ViewDocument.aspx?DocumentID=" + id, "admin").Body);
+			}
 		}
 
 		// Jobs 4 and 9: the documents of an activity (IdTask) on the task page; for a task of a

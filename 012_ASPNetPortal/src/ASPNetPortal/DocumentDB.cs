@@ -227,7 +227,7 @@ namespace ASPNetPortal
 				command.Parameters.Add("@DocumentTypeID", SqlDbType.Int).Value = criteria.Type;
 				DataTable found = Fill(command);
 				for (int i = found.Rows.Count - 1; i >= 0; i--)
-					if (!FolderDB.CanReadFolder(Convert.ToInt32("0" + found.Rows[i]["FolderID"])))
+					if (!FolderDB.CanReadFolder(found.Rows[i].IsNull("FolderID") ? -1 : Convert.ToInt32(found.Rows[i]["FolderID"])))
 						found.Rows.RemoveAt(i);
 				return found;
 			}

@@ -13,7 +13,7 @@ namespace ASPNetPortal.DesktopModules.Documents
 		private void Page_Load(object sender, EventArgs e)
 		{
 			DataRow document = new DocumentDB().GetSingleDocument(Convert.ToInt32(Request["DocumentID"]));
-			if (document == null || !FolderDB.CanReadFolder(Convert.ToInt32("0" + document["FolderID"])))
+			if (document == null || !FolderDB.CanReadFolder(document.IsNull("FolderID") ? -1 : Convert.ToInt32(document["FolderID"])))
 				throw new System.Web.HttpException(404, "No document " + Request["DocumentID"]);
 			string url = "" + document["FileNameUrl"];
 			if (Convert.ToBoolean(document["IsShortcut"]))

@@ -57,7 +57,7 @@ namespace Dorledex.DesktopModules.Documents
 			int folderId = Query(EditDocs.folderIdReq);
 			DataRow document = ItemId > 0 ? new DocumentDB().GetSingleDocument(ItemId) : null;
 			if (document != null)
-				folderId = Convert.ToInt32("0" + document["FolderID"]);
+				folderId = document.IsNull("FolderID") ? -1 : Convert.ToInt32(document["FolderID"]);
 			if (!IsPostBack)
 			{
 				SaveButton.DataBind();
