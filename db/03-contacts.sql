@@ -623,3 +623,47 @@ BEGIN
 	DELETE FROM PersonCategory WHERE value = Code;
 END //
 DELIMITER ;
+
+-- The contact search (ContactsDB.GetContactsForAdvancedSearch): name (or its sound), IČ, city, firms
+-- and/or persons, deleted too; the excluded contacts come as <Root><Item Id_Contact="..."/></Root>.
+-- The licence picks the procedure (automotive, pharma, SPSS); each searches the same way here.
+DELIMITER //
+CREATE PROCEDURE proc_CON_GetContactsForAdvancedSearch(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT)
+BEGIN
+	SELECT * FROM vw_Contact v
+	WHERE ((IncludeHQs AND v.ContactType <> 1) OR (IncludePersons AND v.ContactType = 1))
+		AND (WithDeleted OR v.DeletedDate IS NULL)
+		AND (IFNULL(ContactName, '') = '' OR (IFNULL(BySoundex, 0) AND SOUNDEX(v.Name) = SOUNDEX(ContactName))
+			OR (NOT IFNULL(BySoundex, 0) AND v.Name LIKE CONCAT('%', ContactName, '%')))
+		AND (IFNULL(IC, '') = '' OR v.ICO LIKE CONCAT(IC, '%'))
+		AND (IFNULL(City, '') = '' OR v.City LIKE CONCAT(City, '%'))
+		AND (ExcludedContacts IS NULL OR LOCATE(CONCAT('"', v.id_Contact, '"'), ExcludedContacts) = 0)
+	ORDER BY v.Name
+	LIMIT 1000;
+END //
+
+CREATE PROCEDURE proc_AUTOMOTIVE_GetContactsForAdvancedSearch(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT)
+BEGIN
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`);
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetContactsForAdvancedSearch(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT)
+BEGIN
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`);
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetContactsForAdvancedSearchTargeting(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, Id_Owner INT)
+BEGIN
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`);
+END //
+
+CREATE PROCEDURE proc_CON_GetContactsForAdvancedSearchSPSS(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT)
+BEGIN
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`);
+END //
+DELIMITER ;

@@ -33,6 +33,16 @@ namespace Tests
 			return ContactServices.CreateContact(firm, new NewAddress("602 00", "Brno", "", NullableGuid.Null, "", "Husova 5"), null, Address.Type.Office, -1, false);
 		}
 
+		// A new person of the given last name (through the facade).
+		internal static Guid NewPerson(string lastName)
+		{
+			Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("DOMAIN\\admin"), new string[0]);
+			NewPerson person = new NewPerson();
+			person.FirstName = "Petr";
+			person.LastName = lastName;
+			return ContactServices.CreateContact(person, null, null, Address.Type.Office, -1, false);
+		}
+
 		internal static string Unique(string prefix)
 		{
 			return prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -137,6 +147,69 @@ namespace Tests
 			Assert.Contains("+420 111 222 333", body);
 			Assert.Contains("eva@wizard.example", body);
 			Assert.Contains("Dlouhá 1", body);
+		}
+	
+
+		// Firm wizard and edit from the contact search: a new firm (step 1), its primary firm (2), a firm put under
+		// it (3); then its edit from the detail, a person and a firm added to it from the detail's tabs.
+		[Fact]
+		public void TheFirmWizardCreatesAFirmThatIsThenEditedAndGetsPersonsAndFirms()
+		{
+			string name = Unique("Nova firma"), parentName = Unique("Matka"), subName = Unique("Pobocka"), linkedName = Unique("Dalsi");
+			string personName = Unique("Dvořák");
+			Guid parent = NewFirm(parentName), sub = NewFirm(subName), linked = NewFirm(linkedName), person = NewPerson(personName);
+			WebSite site = sites.Licensed;
+			WebSite.Page page = site.Get("/DesktopModules/Contacts/AdvancedSearchContactsPage.aspx?tabid=2&highlightTabId=2", "admin");
+			page = site.Post(page, "admin", "ButtonNewFirm", "x");
+			Assert.Contains("EditFirmDetail.aspx", page.Url.AbsolutePath);
+			Assert.Contains("krok 1/3", page.Body);
+			page = site.Post(page, "admin", Name(page, "TextBoxName"), name, Name(page, "TextBoxICO"), "87654321",
+				Name(page, "OfficeAddress$Street"), "Husova 5", Name(page, "OfficeAddress$ZipCode"), "602 00", Name(page, "OfficeAddress$City"), "Brno",
+				Name(page, "ButtonSave"), "x");
+			Assert.Contains("krok 2/3", page.Body);
+			page = site.Post(page, "admin", "FirmsPrimaryHQs_AllFirms_SelectedIDs", parent.ToString(), "ButtonCreateFirmNextStep", "x");
+			Assert.Contains("AssignHQsToFirm.aspx", page.Url.AbsolutePath);
+			page = site.Post(page, "admin", "AllHQs_AllFirms_SelectedIDs", sub.ToString(), "ButtonFinish", "x");
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			string body = WebUtility.HtmlDecode(page.Body);
+			Assert.Contains(name, body);
+			Assert.Contains("Husova 5", body);
+			Assert.Contains(parentName, body);
+			Assert.Contains(subName, body);
+
+			page = site.Post(page, "admin", Name(page, "ButtonEditFirm"), "x");
+			Assert.Contains("EditFirmDetail.aspx", page.Url.AbsolutePath);
+			page = site.Post(page, "admin", Name(page, "TextBoxPhone"), "+420 555 666 777", Name(page, "ButtonSave"), "x");
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			Assert.Contains("+420 555 666 777", WebUtility.HtmlDecode(page.Body));
+
+			page = site.Post(page, "admin", Name(page, "ButtonAddPersonsToHQ"), "x");
+			Assert.Contains("AssignPersonsToHQ.aspx", page.Url.AbsolutePath);
+			page = site.Post(page, "admin", "SLCPersonsList_AllPersons_SelectedIDs", person.ToString(), "__EVENTTARGET", "ButtonChoosePerson");
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			Assert.Contains(personName, WebUtility.HtmlDecode(page.Body));
+
+			page = site.Post(page, "admin", Name(page, "ButtonAddHQsToFirm"), "x");
+			Assert.Contains("AssignFirmsToFirm.aspx", page.Url.AbsolutePath);
+			page = site.Post(page, "admin", "AllHQs_AllFirms_SelectedIDs", linked.ToString(), "ButtonAssign", "x");
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			Assert.Contains(linkedName, WebUtility.HtmlDecode(page.Body));
+		}
+
+		// Item 2: the contact search (the CRM main window) finds firms and persons, each linked to its detail; the
+		// firms only when persons are left out.
+		[Fact]
+		public void TheContactSearchFindsFirmsAndPersons()
+		{
+			string name = Unique("Hledana");
+			Guid firm = NewFirm(name + " s.r.o."), person = NewPerson(name);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/AdvancedSearchContactsPage.aspx?ClearControlStateBeforLoad=true&tabid=2&highlightTabId=2", "admin");
+			WebSite.Page found = sites.Licensed.Post(page, "admin", "Search$TextBoxName", name, "Search$CheckBoxFirms", "on", "Search$CheckBoxPersons", "on", "Search$ButtonSearch", "x");
+			Assert.Contains("ShowFirmDetail.aspx?Id_Contact=" + firm, found.Body);
+			Assert.Contains("ShowPersonDetail.aspx?Id_Contact=" + person, found.Body);
+			found = sites.Licensed.Post(page, "admin", "Search$TextBoxName", name, "Search$CheckBoxFirms", "on", "Search$ButtonSearch", "x");
+			Assert.Contains("ShowFirmDetail.aspx?Id_Contact=" + firm, found.Body);
+			Assert.DoesNotContain(person.ToString(), found.Body);
 		}
 	}
 }

@@ -28,6 +28,11 @@ namespace ASPNetPortal
 			get { return Dorledex.Functions.GetHtmlCssLinkTag; }
 		}
 
+		public static string GetWebServiceURLRoot
+		{
+			get { return Dorledex.Functions.GetWebServiceURLRoot; }
+		}
+
 		public static string GetTabTitle(int tabId)
 		{
 			return Coral.Components.Functions.GetTabTitle(tabId);

@@ -2,6 +2,8 @@
 <%@ Register TagPrefix="crm" TagName="SLC" Src="~/Components/UserControls/SuperListingControl.ascx" %>
 <%@ Register TagPrefix="cc" Namespace="ASPNetPortal.Components.WebControls" Assembly="Dorledex" %>
 <%@ Register TagPrefix="cti" Namespace="CallCentrum.CTICaller" Assembly="Dorledex" %>
+<%@ Register TagPrefix="uc" TagName="AdvancedSearchContacts" Src="~/DesktopModules/Contacts/AdvancedSearchContacts.ascx" %>
+<uc:AdvancedSearchContacts id="AdvancedSearchContacts" runat="server" />
 <crm:SLC id="AllFirms" runat="server" DataKeyField="Id_Contact">
 	<Columns>
 		<cc:BoundColumn DataField="image" />
@@ -12,4 +14,4 @@
 		</asp:TemplateColumn>
 	</Columns>
 </crm:SLC>
-<cc:ImageButtonExtended id="NewFirm" runat="server" Visible="false" Text="CONTACTS_Firms_NewFirm" />
+<cc:ImageButtonExtended id="NewFirm" runat="server" Enabled="false" Text="CONTACTS_Firms_NewFirm" />

@@ -5,11 +5,22 @@ using Talteria.CRM.Contacts.Business;
 namespace ASPNetPortal.DesktopModules.Contacts
 {
 	/// <summary>
-	/// Page to create or edit a firm or centre (the wizard's first step). Only the ways to reach it
-	/// are here so far: its form, EditFirmDetailControl, is still missing.
+	/// Page to create or edit a firm or centre (the firm wizard's first step) with its form,
+	/// EditFirmDetailControl.
 	/// </summary>
 	public class EditFirmDetail : ASPNetPortal.Portal
 	{
+		protected EditFirmDetailControl EditFirmDetailControl;
+		protected System.Web.UI.WebControls.Label LabelStep;
+
+		protected override void OnPreRender(EventArgs e)
+		{
+			base.OnPreRender(e);
+			LabelStep.Text = _["CONTACTS_EditFirmDetail_Step"];
+			LabelStep.Visible = EditFirmDetailControl.EditedFirm == null && string.Compare(Request["Wizzard"], true.ToString(), true) == 0
+				&& Request["ContactType"] != ContactType.Center.Value.ToString();
+		}
+
 		public static void Redirect(PortalModuleControl control, Hashtable parameters)
 		{
 			control.Redirect(typeof(EditFirmDetail), parameters);

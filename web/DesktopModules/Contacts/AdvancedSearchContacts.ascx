@@ -1,0 +1,22 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="ASPNetPortal.DesktopModules.Contacts.AdvancedSearchContacts" %>
+<table class="Normal">
+	<tr>
+		<td><%= ASPNetPortal._.__["CONTACTS_AdvancedSearchContacts_Name"] %></td><td><asp:TextBox id="TextBoxName" runat="server" MaxLength="80" /></td>
+		<td><asp:CheckBox id="CheckBoxBySoundex" runat="server" /><%= ASPNetPortal._.__["CONTACTS_AdvancedSearchContacts_BySoundex"] %></td>
+	</tr>
+	<tr>
+		<td><%= ASPNetPortal._.__["CONTACTS_AdvancedSearchContacts_IC"] %></td><td><asp:TextBox id="TextBoxIC" runat="server" MaxLength="20" /></td>
+		<td><%= ASPNetPortal._.__["CONTACTS_AdvancedSearchContacts_City"] %> <asp:TextBox id="TextBoxCity" runat="server" MaxLength="50" /></td>
+	</tr>
+	<tr>
+		<td colspan="3">
+			<asp:CheckBox id="CheckBoxFirms" runat="server" Checked="true" /><%= ASPNetPortal._.__["CONTACTS_AdvancedSearchContacts_Firms"] %>
+			<asp:CheckBox id="CheckBoxPersons" runat="server" Checked="true" /><%= CheckBoxPersons.Visible ? ASPNetPortal._.__["CONTACTS_AdvancedSearchContacts_Persons"] : "" %>
+			<asp:CheckBox id="CheckBoxWithDeleted" runat="server" /><%= ASPNetPortal._.__["CONTACTS_AdvancedSearchContacts_WithDeleted"] %>
+		</td>
+	</tr>
+</table>
+<div class="Toolbar">
+	<asp:Button id="ButtonSearch" runat="server" CssClass="CommandButton" />
+	<asp:PlaceHolder id="ContentToolBar" runat="server" />
+</div>
