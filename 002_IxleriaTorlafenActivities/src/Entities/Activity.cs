@@ -30,6 +30,14 @@ namespace Ixleria.Torlafen.Activities.Entities
 		}
 
 		/// <summary>
+		/// The state a new task starts in (the percentage completed).
+		/// </summary>
+		public enum ActivityState
+		{
+			inprogress = 0
+		}
+
+		/// <summary>
 		/// The priorities of a task as the activity search offers them (the values of Task.Priorities).
 		/// </summary>
 		public enum Priority
