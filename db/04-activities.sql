@@ -32,6 +32,10 @@ INSERT INTO ACT_ActivityType (id_ActivityType, IconPath, Name, ActivityKind, IsS
 	(1, '/ico_meeting.gif', 'Schůzka', 0, 1),
 	(2, '/ico_phone.gif', 'Telefonát', 0, 0),
 	(3, '/ico_task.gif', 'Úkol', 1, 1),
+	(4, '/ico_meeting.gif', 'Školení', 0, 0),
+	(5, '/ico_phone.gif', 'Telefonní vzkaz', 0, 0),
+	(6, '/ico_phone.gif', 'Zavolat zpět', 1, 0),
+	(7, '/ico_task.gif', 'Plánovaná návštěva', 1, 0),
 	(1000, '/ico_task.gif', 'Úkol z Outlooku', 1, 0),
 	(1001, '/ico_meeting.gif', 'Událost z Outlooku', 0, 0),
 	(1002, '/ico_mail.gif', 'Přijatý e-mail', 0, 0),
@@ -525,25 +529,25 @@ DELIMITER //
 
 CREATE PROCEDURE proc_ACT_GetAllBusinessOpportunities()
 BEGIN
-	SELECT * FROM ACT_vBusinessOpportunity ORDER BY SuccessProbability DESC, id_BusinessOpportunity;
+	SELECT * FROM ACT_vBusinessOpportunity ORDER BY SuccessProbability DESC, id_BusinessOpportunity DESC;
 END //
 
 -- Open: in a phase that is neither won nor lost (State 2, 3) or in none.
 CREATE PROCEDURE proc_ACT_GetAllOpenBusinessOpportunities()
 BEGIN
 	SELECT b.* FROM ACT_vBusinessOpportunity b LEFT JOIN ACT_BusinessOpportunityPhase f ON f.id_BusinessOpportunityPhase = b.BusinessOpportunityPhaseId
-	WHERE IFNULL(f.State, 1) NOT IN (2, 3) ORDER BY b.SuccessProbability DESC, b.id_BusinessOpportunity;
+	WHERE IFNULL(f.State, 1) NOT IN (2, 3) ORDER BY b.SuccessProbability DESC, b.id_BusinessOpportunity DESC;
 END //
 
 CREATE PROCEDURE proc_ACT_GetAllBusinessOpportunitiesForUser(IdUser INT)
 BEGIN
-	SELECT * FROM ACT_vBusinessOpportunity WHERE AccountManagerId = IdUser ORDER BY SuccessProbability DESC, id_BusinessOpportunity;
+	SELECT * FROM ACT_vBusinessOpportunity WHERE AccountManagerId = IdUser ORDER BY SuccessProbability DESC, id_BusinessOpportunity DESC;
 END //
 
 CREATE PROCEDURE proc_ACT_GetOpenBusinessOpportunitiesForUser(IdUser INT)
 BEGIN
 	SELECT b.* FROM ACT_vBusinessOpportunity b LEFT JOIN ACT_BusinessOpportunityPhase f ON f.id_BusinessOpportunityPhase = b.BusinessOpportunityPhaseId
-	WHERE b.AccountManagerId = IdUser AND IFNULL(f.State, 1) NOT IN (2, 3) ORDER BY b.SuccessProbability DESC, b.id_BusinessOpportunity;
+	WHERE b.AccountManagerId = IdUser AND IFNULL(f.State, 1) NOT IN (2, 3) ORDER BY b.SuccessProbability DESC, b.id_BusinessOpportunity DESC;
 END //
 
 CREATE PROCEDURE proc_ACT_GetAllOpenBusinessOpportunitiesForCustomer(IDCustomer UUID)
@@ -601,6 +605,300 @@ END //
 CREATE PROCEDURE proc_ACT_GetQualityById(IdQuality INT)
 BEGIN
 	SELECT * FROM ACT_Quality WHERE id_Quality = IdQuality;
+END //
+
+DELIMITER ;
+
+-- The Activities tab (400, the CRM navigation's Activities button) with the activity and business
+-- opportunity lists, and the activities administration (410, the admin menu entry
+-- MenuActivitiesAdministration, administrators only) with the opportunity phases and links to the
+-- source and quality lists and the new activity type page.
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(400, 0, 400, 1, 'All Users;', 'All Users;', 'Admins;', 1, 1),
+	(410, 0, 410, 1, 'Admins;', 'Admins;', 'Admins;', 1, 1);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(400, 'cs-CZ', 'Aktivity', 'Aktivity', ''), (400, 'en-GB', 'Activities', 'Activities', ''),
+	(410, 'cs-CZ', 'Správa aktivit', 'Správa aktivit', ''), (410, 'en-GB', 'Activities administration', 'Activities administration', '');
+INSERT INTO ModuleDefinitions (ModuleDefID, PortalID, FriendlyName, DesktopSrc, AccessRoles, EditRoles, ManagingRoles) VALUES
+	(400, 0, 'Open tasks', '~/DesktopModules/Activities/AllOpenTasksForUser.ascx', 'All Users;', 'All Users;', 'Admins;'),
+	(401, 0, 'My business opportunities', '~/DesktopModules/Activities/AllBusinessOpportunitiesForCurrentUser.ascx', 'All Users;', 'All Users;', 'Admins;'),
+	(402, 0, 'Open business opportunities', '~/DesktopModules/Activities/AllOpenBusinessOpportunities.ascx', 'All Users;', 'All Users;', 'Admins;'),
+	(403, 0, 'All business opportunities', '~/DesktopModules/Activities/AllBusinessOpportunities.ascx', 'All Users;', 'All Users;', 'Admins;'),
+	(404, 0, 'Activity search', '~/DesktopModules/Activities/SearchActivityControl.ascx', 'All Users;', 'All Users;', 'Admins;'),
+	(405, 0, 'Training events', '~/DesktopModules/Activities/EventTrainingListControl.ascx', 'All Users;', 'All Users;', 'Admins;'),
+	(410, 0, 'Business opportunity phases', '~/DesktopModules/Activities/BusinessOpportunityPhaseList.ascx', 'Admins;', 'Admins;', 'Admins;');
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(400, 400, 400, 1, 'ContentPane', 'All Users;', 'All Users;', 'All Users;'),
+	(401, 400, 401, 2, 'ContentPane', 'All Users;', 'All Users;', 'All Users;'),
+	(402, 400, 402, 3, 'ContentPane', 'All Users;', 'All Users;', 'All Users;'),
+	(403, 400, 403, 4, 'ContentPane', 'All Users;', 'All Users;', 'All Users;'),
+	(404, 400, 404, 5, 'ContentPane', 'All Users;', 'All Users;', 'All Users;'),
+	(405, 400, 405, 6, 'ContentPane', 'All Users;', 'All Users;', 'All Users;'),
+	(410, 410, 410, 1, 'ContentPane', 'Admins;', 'Admins;', 'Admins;'),
+	(411, 410, 4, 2, 'ContentPane', 'Admins;', 'Admins;', 'Admins;');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(400, 'cs-CZ', 'Moje otevřené úkoly'), (400, 'en-GB', 'My open tasks'),
+	(401, 'cs-CZ', 'Moje obchodní příležitosti'), (401, 'en-GB', 'My business opportunities'),
+	(402, 'cs-CZ', 'Otevřené obchodní příležitosti'), (402, 'en-GB', 'Open business opportunities'),
+	(403, 'cs-CZ', 'Všechny obchodní příležitosti'), (403, 'en-GB', 'All business opportunities'),
+	(404, 'cs-CZ', 'Hledání aktivit'), (404, 'en-GB', 'Activity search'),
+	(405, 'cs-CZ', 'Školení'), (405, 'en-GB', 'Training events'),
+	(410, 'cs-CZ', 'Fáze obchodních příležitostí'), (410, 'en-GB', 'Business opportunity phases'),
+	(411, 'cs-CZ', 'Číselníky aktivit'), (411, 'en-GB', 'Activity lists');
+INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url, ViewOrder, Target, UserName, UserPassword, Culture) VALUES
+	(411, 'admin', NOW(3), 'Zdroje obchodních příležitostí', '', '~/DesktopModules/Activities/BusinessOpportunitySourceListEditorPage.aspx', 1, '', '', '', 'cs-CZ'),
+	(411, 'admin', NOW(3), 'Kvalita obchodních příležitostí', '', '~/DesktopModules/Activities/BusinessQualityList.aspx', 2, '', '', '', 'cs-CZ'),
+	(411, 'admin', NOW(3), 'Nový typ aktivity', '', '~/DesktopModules/Activities/EventTypeNew.aspx', 3, '', '', '', 'cs-CZ');
+
+-- Contact persons of activities (attendees of a training, persons assigned to an event or task).
+CREATE TABLE ACT_ActivityContactPerson (
+	IdActivity INT NOT NULL,
+	IdContactPerson UUID NOT NULL,
+	IdBusinessOpportunity INT NULL,
+	PRIMARY KEY (IdActivity, IdContactPerson)
+);
+
+DELIMITER //
+
+CREATE PROCEDURE proc_ACT_AddContactPersonToActivity(IdActivity INT, IdContactPerson UUID, IdBusinessOportunity INT)
+BEGIN
+	INSERT IGNORE INTO ACT_ActivityContactPerson (IdActivity, IdContactPerson, IdBusinessOpportunity) VALUES (IdActivity, IdContactPerson, IdBusinessOportunity);
+END //
+
+CREATE PROCEDURE proc_ACT_RemoveContactPersonFromActivity(IdActivity INT, IdContactPerson UUID)
+BEGIN
+	DELETE FROM ACT_ActivityContactPerson
+	WHERE ACT_ActivityContactPerson.IdActivity = IdActivity AND ACT_ActivityContactPerson.IdContactPerson = IdContactPerson;
+END //
+
+CREATE PROCEDURE proc_ACT_GetContactPersonsForActivity(IdActivity INT)
+BEGIN
+	SELECT c.* FROM vw_Contact c JOIN ACT_ActivityContactPerson p ON p.IdContactPerson = c.id_Contact
+	WHERE p.IdActivity = IdActivity ORDER BY c.Name;
+END //
+
+-- A cancelled opportunity's activities that are not done yet stop being active.
+CREATE PROCEDURE proc_ACT_DisableActivitiesAfterBOCancelation(IdBusinessOpportunity INT)
+BEGIN
+	UPDATE ACT_Activity SET IsActive = 0, LastModificationDate = NOW(3)
+	WHERE BusinessOpportunityId = IdBusinessOpportunity AND IsActive = 1
+		AND (ActivityKind = 0 AND IFNULL(FinishDate, StartDate) >= NOW() OR ActivityKind = 1 AND IFNULL(TaskPercentCompleted, 0) < 100);
+END //
+
+-- The activity search: every given criterion must hold; at most 200 rows, the latest first.
+CREATE PROCEDURE proc_ACT_GetActivitiesByFilter(Text VARCHAR(256), SearchInNote BOOLEAN, Location VARCHAR(512),
+	IdContact UUID, ActivityKind INT, IdActivityType INT, IdOwner INT, ProcessFrom DATETIME(3), ProcessTo DATETIME(3),
+	DeadlineFrom DATETIME(3), DeadlineTo DATETIME(3), CompleteFrom INT, CompleteTo INT, Priority INT, IdResource INT,
+	TrainingInternalNumber VARCHAR(50), IdPerson UUID, IdFirmPerson UUID, CreatedDateFrom DATETIME(3), CreatedDateTo DATETIME(3))
+BEGIN
+	SELECT a.* FROM ACT_vActivity a
+	WHERE (IFNULL(Text, '') = '' OR a.Text LIKE CONCAT('%', Text, '%')
+			OR IFNULL(SearchInNote, 0) = 1 AND (a.PublicNote LIKE CONCAT('%', Text, '%') OR a.PrivateNote LIKE CONCAT('%', Text, '%')))
+		AND (IFNULL(Location, '') = '' OR a.EventLocation LIKE CONCAT('%', Location, '%'))
+		AND (IdContact IS NULL OR a.CustomerId = IdContact OR a.ContactPersonId = IdContact)
+		AND (ActivityKind IS NULL OR a.ActivityKind = ActivityKind)
+		AND (IdActivityType IS NULL OR a.ActivityTypeId = IdActivityType)
+		AND (IdOwner IS NULL OR a.OwnerId = IdOwner)
+		AND (ProcessFrom IS NULL OR IFNULL(a.StartDate, a.FinishDate) >= ProcessFrom)
+		AND (ProcessTo IS NULL OR IFNULL(a.StartDate, a.FinishDate) < ProcessTo + INTERVAL 1 DAY)
+		AND (DeadlineFrom IS NULL OR a.FinishDate >= DeadlineFrom)
+		AND (DeadlineTo IS NULL OR a.FinishDate < DeadlineTo + INTERVAL 1 DAY)
+		AND (CompleteFrom IS NULL OR a.ActivityKind = 1 AND IFNULL(a.TaskPercentCompleted, 0) >= CompleteFrom)
+		AND (CompleteTo IS NULL OR a.ActivityKind = 1 AND IFNULL(a.TaskPercentCompleted, 0) <= CompleteTo)
+		AND (Priority IS NULL OR a.ActivityKind = 1 AND a.TaskPriority = Priority)
+		AND (IdResource IS NULL OR a.id_Resource = IdResource)
+		AND (IdPerson IS NULL OR a.ContactPersonId = IdPerson
+			OR EXISTS (SELECT 1 FROM ACT_ActivityContactPerson p WHERE p.IdActivity = a.id_Activity AND p.IdContactPerson = IdPerson))
+		AND (IdFirmPerson IS NULL OR a.CustomerId = IdFirmPerson)
+		AND (CreatedDateFrom IS NULL OR a.CreatedDate >= CreatedDateFrom)
+		AND (CreatedDateTo IS NULL OR a.CreatedDate < CreatedDateTo + INTERVAL 1 DAY)
+	ORDER BY IFNULL(a.StartDate, a.FinishDate) DESC, a.id_Activity DESC
+	LIMIT 200;
+END //
+
+-- Business opportunity phases: a new one for id -1, else the phase updated; delete.
+CREATE PROCEDURE proc_ACT_SaveBusinessOpportunityPhase(id_BusinessOpportunityPhase INT, Name VARCHAR(256), PhaseOrder SMALLINT,
+	AverageDuration SMALLINT, State INT, QuotaFactor DOUBLE, SuccessProbability TINYINT UNSIGNED, MaximumDuration SMALLINT,
+	IsActive BOOLEAN, HighlightColor VARCHAR(50))
+BEGIN
+	IF IFNULL(id_BusinessOpportunityPhase, -1) = -1 THEN
+		INSERT INTO ACT_BusinessOpportunityPhase (Name, PhaseOrder, AverageDuration, State, QuotaFactor, SuccessProbability,
+			MaximumDuration, IsActive, HighlightColor)
+		VALUES (Name, PhaseOrder, NULLIF(AverageDuration, -1), State, QuotaFactor, SuccessProbability, NULLIF(MaximumDuration, -1),
+			IsActive, HighlightColor);
+	ELSE
+		UPDATE ACT_BusinessOpportunityPhase p SET p.Name = Name, p.PhaseOrder = PhaseOrder, p.AverageDuration = NULLIF(AverageDuration, -1),
+			p.State = State, p.QuotaFactor = QuotaFactor, p.SuccessProbability = SuccessProbability,
+			p.MaximumDuration = NULLIF(MaximumDuration, -1), p.IsActive = IsActive, p.HighlightColor = HighlightColor
+		WHERE p.id_BusinessOpportunityPhase = id_BusinessOpportunityPhase;
+	END IF;
+END //
+
+CREATE PROCEDURE proc_ACT_DeleteBusinessOpportunityPhase(id_BusinessOpportunityPhase INT)
+BEGIN
+	DELETE FROM ACT_BusinessOpportunityPhase WHERE ACT_BusinessOpportunityPhase.id_BusinessOpportunityPhase = id_BusinessOpportunityPhase;
+END //
+
+-- Activity types: insert and update return the row; the type of an Outlook category is the
+-- active type of that name and kind.
+CREATE PROCEDURE proc_ACT_InsertActivityType(IconPath VARCHAR(1024), Name VARCHAR(256), Description VARCHAR(2048),
+	ActivityKind TINYINT UNSIGNED, CanModifyHistory BOOLEAN, ShowStartDate TINYINT UNSIGNED, CustomerRelation TINYINT UNSIGNED,
+	BusinessOpportunityRelation TINYINT UNSIGNED, ContactsRelation TINYINT UNSIGNED, IsActive BOOLEAN, IsStandard BOOLEAN,
+	FollowUpType TINYINT UNSIGNED, IdFollowUpActivityType INT, FollowUpText VARCHAR(2000), IsFollowUpActionRequired BOOLEAN,
+	FollowUpActionReminderTimeInMinutes INT, ExpectedDuration INT, id_Template INT, Price INT,
+	IsSpecializationRequired BOOLEAN, IsActivityResultRequired BOOLEAN)
+BEGIN
+	INSERT INTO ACT_ActivityType (IconPath, Name, Description, ActivityKind, CanModifyHistory, ShowStartDate, CustomerRelation,
+		BusinessOpportunityRelation, ContactsRelation, IsActive, IsStandard, FollowUpType, IdFollowUpActivityType, FollowUpText,
+		IsFollowUpActionRequired, FollowUpActionReminderTimeInMinutes, ExpectedDuration, id_Template, Price,
+		IsSpecializationRequired, IsActivityResultRequired)
+	VALUES (IconPath, Name, Description, ActivityKind, IFNULL(CanModifyHistory, 0), IFNULL(ShowStartDate, 1), IFNULL(CustomerRelation, 1),
+		IFNULL(BusinessOpportunityRelation, 1), IFNULL(ContactsRelation, 1), IFNULL(IsActive, 1), IFNULL(IsStandard, 0),
+		IFNULL(FollowUpType, 2), IdFollowUpActivityType, FollowUpText, IFNULL(IsFollowUpActionRequired, 0),
+		IFNULL(FollowUpActionReminderTimeInMinutes, 0), ExpectedDuration, id_Template, Price, IsSpecializationRequired,
+		IsActivityResultRequired);
+	SELECT * FROM ACT_ActivityType WHERE id_ActivityType = LAST_INSERT_ID();
+END //
+
+CREATE PROCEDURE proc_ACT_UpDateActivityType(IconPath VARCHAR(1024), Name VARCHAR(256), Description VARCHAR(2048),
+	ActivityKind TINYINT UNSIGNED, CanModifyHistory BOOLEAN, ShowStartDate TINYINT UNSIGNED, CustomerRelation TINYINT UNSIGNED,
+	BusinessOpportunityRelation TINYINT UNSIGNED, ContactsRelation TINYINT UNSIGNED, IsActive BOOLEAN, IsStandard BOOLEAN,
+	FollowUpType TINYINT UNSIGNED, IdFollowUpActivityType INT, FollowUpText VARCHAR(2000), IsFollowUpActionRequired BOOLEAN,
+	FollowUpActionReminderTimeInMinutes INT, ExpectedDuration INT, id_Template INT, Price INT,
+	IsSpecializationRequired BOOLEAN, IsActivityResultRequired BOOLEAN, ActivityTypeId INT)
+BEGIN
+	UPDATE ACT_ActivityType t SET t.IconPath = IconPath, t.Name = Name, t.Description = Description, t.ActivityKind = ActivityKind,
+		t.CanModifyHistory = IFNULL(CanModifyHistory, 0), t.ShowStartDate = IFNULL(ShowStartDate, 1),
+		t.CustomerRelation = IFNULL(CustomerRelation, 1), t.BusinessOpportunityRelation = IFNULL(BusinessOpportunityRelation, 1),
+		t.ContactsRelation = IFNULL(ContactsRelation, 1), t.IsActive = IFNULL(IsActive, 1), t.IsStandard = IFNULL(IsStandard, 0),
+		t.FollowUpType = IFNULL(FollowUpType, 2), t.IdFollowUpActivityType = IdFollowUpActivityType, t.FollowUpText = FollowUpText,
+		t.IsFollowUpActionRequired = IFNULL(IsFollowUpActionRequired, 0),
+		t.FollowUpActionReminderTimeInMinutes = IFNULL(FollowUpActionReminderTimeInMinutes, 0), t.ExpectedDuration = ExpectedDuration,
+		t.id_Template = id_Template, t.Price = Price, t.IsSpecializationRequired = IsSpecializationRequired,
+		t.IsActivityResultRequired = IsActivityResultRequired
+	WHERE t.id_ActivityType = ActivityTypeId;
+	SELECT * FROM ACT_ActivityType WHERE id_ActivityType = ActivityTypeId;
+END //
+
+CREATE PROCEDURE proc_ACT_DeleteActivityType(IdActivityType INT)
+BEGIN
+	DELETE FROM ACT_ActivityType WHERE id_ActivityType = IdActivityType;
+END //
+
+CREATE PROCEDURE proc_ACT_GetActivityTypeIdForCategory(Category VARCHAR(256), Kind INT)
+BEGIN
+	SELECT id_ActivityType FROM ACT_ActivityType WHERE Name = Category AND ActivityKind = Kind AND IsActive = 1
+	ORDER BY id_ActivityType LIMIT 1;
+END //
+
+-- The Outlook add-in's synchronisation: the owner's activities (with or without an external id)
+-- changed in the last MaxAge days, one by its external id, the recurrence pattern, the
+-- modification date Outlook saw, the e-mail document of an activity.
+CREATE PROCEDURE proc_ACT_GetAllEventsForSynchronization(IncludeWithExternalId BOOLEAN, MaxAge INT, Id_Owner INT)
+BEGIN
+	SELECT * FROM ACT_vActivity
+	WHERE ActivityKind = 0 AND OwnerId = Id_Owner AND IsActive = 1 AND (IncludeWithExternalId = 1 OR ExternalId IS NULL)
+		AND IFNULL(LastModificationDate, CreatedDate) >= NOW() - INTERVAL IFNULL(MaxAge, 36500) DAY
+	ORDER BY StartDate;
+END //
+
+CREATE PROCEDURE proc_ACT_GetAllTasksForSynchronization(IncludeWithExternalId BOOLEAN, MaxAge INT, Id_Owner INT)
+BEGIN
+	SELECT * FROM ACT_vActivity
+	WHERE ActivityKind = 1 AND OwnerId = Id_Owner AND IsActive = 1 AND (IncludeWithExternalId = 1 OR ExternalId IS NULL)
+		AND IFNULL(LastModificationDate, CreatedDate) >= NOW() - INTERVAL IFNULL(MaxAge, 36500) DAY
+	ORDER BY FinishDate;
+END //
+
+CREATE PROCEDURE proc_ACT_GetEventByExternalId(ExternalId VARCHAR(1000))
+BEGIN
+	SELECT * FROM ACT_vActivity a WHERE a.ActivityKind = 0 AND a.ExternalId = ExternalId;
+END //
+
+CREATE PROCEDURE proc_ACT_GetEventByExternalIdAndContactId(ExternalId VARCHAR(1000), IdContact UUID)
+BEGIN
+	SELECT * FROM ACT_vActivity a WHERE a.ActivityKind = 0 AND a.ExternalId = ExternalId
+		AND (a.CustomerId = IdContact OR a.ContactPersonId = IdContact);
+END //
+
+CREATE PROCEDURE proc_ACT_GetTaskByExternalId(ExternalId VARCHAR(1000))
+BEGIN
+	SELECT * FROM ACT_vActivity a WHERE a.ActivityKind = 1 AND a.ExternalId = ExternalId;
+END //
+
+CREATE PROCEDURE proc_ACT_UpdateRecurrencePattern(Id INT, REC_RecurrenceType INT, REC_DayOfWeekMask INT, REC_DayOfMonth INT,
+	REC_MonthOfYear INT, REC_Instance INT, REC_Interval INT, REC_NoEndDate BOOLEAN, REC_Regenerate BOOLEAN,
+	REC_PatternStart DATETIME(3), REC_PatternEnd DATETIME(3))
+BEGIN
+	UPDATE ACT_Activity a SET a.REC_RecurrenceType = REC_RecurrenceType, a.REC_DayOfWeekMask = REC_DayOfWeekMask,
+		a.REC_DayOfMonth = REC_DayOfMonth, a.REC_MonthOfYear = REC_MonthOfYear, a.REC_Instance = REC_Instance,
+		a.REC_Interval = REC_Interval, a.REC_NoEndDate = REC_NoEndDate, a.REC_Regenerate = REC_Regenerate,
+		a.REC_PatternStart = REC_PatternStart, a.REC_PatternEnd = REC_PatternEnd
+	WHERE a.id_Activity = Id;
+END //
+
+CREATE PROCEDURE proc_ACT_UpdateLastModificationDate(id INT, LastModificationDate DATETIME(3))
+BEGIN
+	UPDATE ACT_Activity a SET a.LastModificationDate = LastModificationDate WHERE a.id_Activity = id;
+END //
+
+CREATE PROCEDURE proc_ACT_GetIdDocumentEmailForActivity(Id INT)
+BEGIN
+	SELECT IFNULL(IdDocumentEmail, -1) FROM ACT_Activity WHERE id_Activity = Id;
+END //
+
+-- The calendar: the owner's events touching an interval (of the selected types, <Root><Item
+-- Id=".."/></Root>, when given; repeating ones whose pattern started before its end), the same
+-- for the calendar with or without the e-mail types (1002, 1003), the busy intervals, the
+-- working hours of a day (8 on working days), moving an event or a task, a conflict with
+-- another event of the owner.
+CREATE PROCEDURE proc_ACT_GetEventsForUserAndInterval(IdOwner INT, StartDate DATETIME(3), EndDate DATETIME(3), SelectedTypes LONGTEXT)
+BEGIN
+	SELECT * FROM ACT_vActivity a
+	WHERE a.ActivityKind = 0 AND a.OwnerId = IdOwner AND a.IsActive = 1
+		AND (a.IsRepeatingActivity = 1 AND a.StartDate < EndDate OR a.StartDate < EndDate AND IFNULL(a.FinishDate, a.StartDate) >= StartDate)
+		AND (SelectedTypes IS NULL OR LOCATE(CONCAT('Id="', a.ActivityTypeId, '"'), SelectedTypes) > 0)
+	ORDER BY a.StartDate;
+END //
+
+CREATE PROCEDURE proc_ACT_GetEventsForUserAndIntervalInCalendar(IdOwner INT, StartDate DATETIME(3), EndDate DATETIME(3), IncludeEmails BOOLEAN)
+BEGIN
+	SELECT * FROM ACT_vActivity a
+	WHERE a.ActivityKind = 0 AND a.OwnerId = IdOwner AND a.IsActive = 1
+		AND (a.IsRepeatingActivity = 1 AND a.StartDate < EndDate OR a.StartDate < EndDate AND IFNULL(a.FinishDate, a.StartDate) >= StartDate)
+		AND (IncludeEmails = 1 OR a.ActivityTypeId NOT IN (1002, 1003))
+	ORDER BY a.StartDate;
+END //
+
+CREATE PROCEDURE proc_ACT_GetDateIntervalsForUserInInterval(IdUser INT, DateFrom DATETIME(3), DateTo DATETIME(3))
+BEGIN
+	SELECT a.StartDate, a.FinishDate, a.EventDisplayType FROM ACT_Activity a
+	WHERE a.ActivityKind = 0 AND a.OwnerId = IdUser AND a.IsActive = 1 AND a.StartDate < DateTo AND IFNULL(a.FinishDate, a.StartDate) > DateFrom
+	ORDER BY a.StartDate;
+END //
+
+CREATE PROCEDURE proc_ACT_GetWorkingHoursForDay(Date DATETIME(3))
+BEGIN
+	SELECT IF(WEEKDAY(Date) < 5, 8, 0);
+END //
+
+CREATE PROCEDURE proc_ACT_MoveEvent(IdEvent INT, StartDate DATETIME(3), FinishDate DATETIME(3))
+BEGIN
+	UPDATE ACT_Activity a SET a.StartDate = StartDate, a.FinishDate = FinishDate, a.LastModificationDate = NOW(3)
+	WHERE a.id_Activity = IdEvent AND a.ActivityKind = 0;
+END //
+
+CREATE PROCEDURE proc_ACT_MoveTask(IdTask INT, FinishDate DATETIME(3))
+BEGIN
+	UPDATE ACT_Activity a SET a.FinishDate = FinishDate, a.LastModificationDate = NOW(3)
+	WHERE a.id_Activity = IdTask AND a.ActivityKind = 1;
+END //
+
+CREATE PROCEDURE proc_ACT_IsConflictInEventDateRange(StartDate DATETIME(3), FinishDate DATETIME(3), OwnerId INT, IdEvent INT)
+BEGIN
+	SELECT EXISTS (SELECT 1 FROM ACT_Activity a
+		WHERE a.ActivityKind = 0 AND a.OwnerId = OwnerId AND a.IsActive = 1 AND a.id_Activity <> IFNULL(IdEvent, -1)
+			AND a.StartDate < FinishDate AND a.FinishDate > StartDate);
 END //
 
 DELIMITER ;

@@ -1,7 +1,12 @@
 using System;
 using System.Collections;
+using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+using System.Text;
 using System.Reflection;
 using System.Security.Principal;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Talteria.CRM.Core.Services;
 using ASPNetPortal;
@@ -12,10 +17,18 @@ using Xunit;
 
 namespace Tests
 {
-	// Business opportunities (area 04) through their services, the SQL Server stand-in and MariaDB (db/04-activities.sql).
+	// Business opportunities (area 04): their services through the SQL Server stand-in and MariaDB
+	// (db/04-activities.sql), and their pages on the test host as the Activities tab (400) leads to them.
+	[Collection("web")]
 	public class BusinessOpportunityTests
 	{
 		public static readonly Guid Firm = new Guid("3b0c5e7a-0000-4000-8000-000000000001");
+		private readonly WebSites sites;
+
+		public BusinessOpportunityTests(WebSites sites)
+		{
+			this.sites = sites;
+		}
 
 		// the signed-in administrator of the seed, with his id where the portal keeps it after sign-in
 		public static int SignIn()
@@ -24,6 +37,50 @@ namespace Tests
 			Hashtable userIds = (Hashtable)typeof(PortalSecurity).GetField("UserIds", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 			userIds["admin"] = UserServices.GetUserByLoginName("admin").UserID;
 			return PortalSecurity.UserId;
+		}
+
+		// an open opportunity of the seeded firm that the administrator manages (the lists show the most
+		// probable first, the newest first among equals)
+		public static IBusinessOpportunity NewOpportunity(string name)
+		{
+			int user = SignIn();
+			return BusinessOpportunityServices.CreateBusinessOpportunity(new BusinessOpportunity(name, "Popis " + name, Firm, 1, 1,
+				100000m, 20000m, DateTime.Today.AddMonths(1), NullableDateTime.Null, 100, 1, user, 1, 1, 1, Guid.NewGuid()));
+		}
+
+		public static object Scalar(string sql, object value)
+		{
+			using (SqlConnection c = ASPNetPortal.Connections.Portal)
+			{
+				SqlCommand cmd = new SqlCommand(sql, c);
+				cmd.Parameters.AddWithValue("@p", value);
+				c.Open();
+				return cmd.ExecuteScalar();
+			}
+		}
+
+		// A SOAP call of a web method as the browser's web-service controls (ClientScripts/WebServiceControls.js)
+		// and the outside programs make it; the arguments are name/value pairs. Returns the response.
+		public static string Soap(WebSite site, string service, string ns, string method, params string[] args)
+		{
+			StringBuilder body = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><" + method + " xmlns=\"" + ns + "\">");
+			for (int i = 0; i + 1 < args.Length; i += 2)
+				body.Append("<" + args[i] + ">" + WebUtility.HtmlEncode(args[i + 1]) + "</" + args[i] + ">");
+			body.Append("</" + method + "></soap:Body></soap:Envelope>");
+			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(site.Root + "/" + service);
+			request.Method = "POST";
+			request.ContentType = "text/xml; charset=utf-8";
+			request.Headers["SOAPAction"] = "\"" + ns + method + "\"";
+			request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("admin:x"));
+			byte[] data = Encoding.UTF8.GetBytes(body.ToString());
+			using (Stream stream = request.GetRequestStream())
+				stream.Write(data, 0, data.Length);
+			HttpWebResponse response;
+			try { response = (HttpWebResponse)request.GetResponse(); }
+			catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
+			using (response)
+			using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+				return reader.ReadToEnd();
 		}
 
 		static bool Listed(IBusinessOpportunity[] list, int id)
@@ -35,8 +92,7 @@ namespace Tests
 		public void AnOpportunityIsListedAsOpenUntilItsPhaseIsWonAndItsHeaderValuesSave()
 		{
 			int user = SignIn();
-			IBusinessOpportunity bo = BusinessOpportunityServices.CreateBusinessOpportunity(new BusinessOpportunity("Dodávka CRM " + Guid.NewGuid().ToString("N"),
-				"", Firm, 1, 1, 100000m, 20000m, DateTime.Today.AddMonths(1), NullableDateTime.Null, 20, 1, user, 1, 1, 1, Guid.NewGuid()));
+			IBusinessOpportunity bo = NewOpportunity("Dodávka CRM " + Guid.NewGuid().ToString("N"));
 
 			Assert.True(Listed(BusinessOpportunityServices.ListAllBusinessOpportunities(), bo.PrimaryKey));
 			Assert.True(Listed(BusinessOpportunityServices.ListAllBusinessOpportunitiesForUser(user), bo.PrimaryKey));
@@ -52,6 +108,52 @@ namespace Tests
 			Assert.Equal(60, read.SuccessProbability);
 			Assert.Equal("Vysoká", read.QualityName);
 			Assert.False(Listed(BusinessOpportunityServices.ListAllOpenBusinessOpportunities(), bo.PrimaryKey));
+		}
+
+		[Fact]
+		public void TheActivitiesTabListsAnOpportunityMineOpenAndAllAndADoubleClickOpensItsDetail()
+		{
+			string name = "Nabídka pečiva " + Guid.NewGuid().ToString("N");
+			IBusinessOpportunity bo = NewOpportunity(name);
+
+			WebSite.Page tab = sites.Licensed.Get("ShowTabs.aspx?tabid=400", "admin");
+			Assert.Equal(200, tab.Status);
+			Assert.Equal(3, Regex.Matches(tab.Body, "title=\"" + name + "\"").Count);
+			Assert.Contains(name, sites.Licensed.Get("DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + Firm, "admin").Body);
+
+			Match row = Regex.Match(tab.Body, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;dbl:" + bo.PrimaryKey + "&#39;\\)");
+			WebSite.Page detail = sites.Licensed.Post(tab, "admin", "__EVENTTARGET", row.Groups[1].Value, "__EVENTARGUMENT", "dbl:" + bo.PrimaryKey);
+			Assert.Equal(200, detail.Status);
+			Assert.Contains("BusinessOpportunityDetail.aspx", detail.Url.ToString());
+			Assert.Contains("Popis " + name, System.Net.WebUtility.HtmlDecode(detail.Body));
+		}
+
+		[Fact]
+		public void AnOpportunityWithoutANameIsRefusedOneWithANameIsCreatedAndEditedAndItsHeaderSavesThroughTheService()
+		{
+			string name = "Servis pecí " + Guid.NewGuid().ToString("N");
+			WebSite.Page page = sites.Licensed.Get("DesktopModules/Activities/BusinessOpportunityEdit.aspx?idCustomer=" + Firm, "admin");
+			Assert.Equal(200, page.Status);
+			page = sites.Licensed.Post(page, "admin", "BOEdit$TextBoxName", "", "BOEdit$TextBoxDescription", name, "BOEdit$ButtonSave", "OK");
+			Assert.Contains("BusinessOpportunityEdit.aspx", page.Url.ToString());
+			Assert.Contains("Name", page.Body);
+			Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ACT_BusinessOpportunity WHERE Description = @p", name)));
+
+			page = sites.Licensed.Post(page, "admin", "BOEdit$TextBoxName", name, "BOEdit$TextBoxExpectedReceipts", "40000", "BOEdit$ButtonSave", "OK");
+			Match detail = Regex.Match(page.Url.ToString(), "BusinessOpportunityDetail.aspx\\?Id=(\\d+)");
+			Assert.True(detail.Success, page.Url.ToString());
+			string id = detail.Groups[1].Value;
+
+			page = sites.Licensed.Get("DesktopModules/Activities/BusinessOpportunityEdit.aspx?Id=" + id, "admin");
+			page = sites.Licensed.Post(page, "admin", "BOEdit$TextBoxName", name + " 2", "BOEdit$ButtonSave", "OK");
+			Assert.Equal(name + " 2", Scalar("SELECT Name FROM ACT_BusinessOpportunity WHERE id_BusinessOpportunity = @p", id));
+
+			Assert.Contains(">true<", Soap(sites.Licensed, "WebService/BussinessOpportunityService.asmx", "http://tempuri.org/", "SaveExpectedReceipts", "id", id, "text", "75000"));
+			Assert.Contains(">true<", Soap(sites.Licensed, "WebService/BussinessOpportunityService.asmx", "http://tempuri.org/", "SaveExpectedContractDate", "id", id, "text", "1.2.2027"));
+			Assert.Contains(">true<", Soap(sites.Licensed, "WebService/BussinessOpportunityService.asmx", "http://tempuri.org/", "SaveSuccessProbability", "id", id, "text", "80"));
+			Assert.Equal(75000m, Convert.ToDecimal(Scalar("SELECT ExpectedReceipts FROM ACT_BusinessOpportunity WHERE id_BusinessOpportunity = @p", id)));
+			Assert.Equal(new DateTime(2027, 2, 1), Convert.ToDateTime(Scalar("SELECT ExpectedContractDate FROM ACT_BusinessOpportunity WHERE id_BusinessOpportunity = @p", id)));
+			Assert.Equal(80, Convert.ToInt32(Scalar("SELECT SuccessProbability FROM ACT_BusinessOpportunity WHERE id_BusinessOpportunity = @p", id)));
 		}
 	}
 }

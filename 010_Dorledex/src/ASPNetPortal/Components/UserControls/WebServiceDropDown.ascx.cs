@@ -44,7 +44,9 @@ namespace ASPNetPortal.Components.UserControls
 		#region Implementovane vlastnosti
 		public DropDownList InnerDropDownWebService
 		{
-			get	{	return this.DropDownWebService;	}
+			// Mono's page parser reads this default property for the control's tag even when the tag
+			// holds no inner content, before the control's own list exists.
+			get	{	if (this.DropDownWebService == null) this.DropDownWebService = new DropDownList(); return this.DropDownWebService;	}
 		}
 
 		protected DropDownList DropDownWebService

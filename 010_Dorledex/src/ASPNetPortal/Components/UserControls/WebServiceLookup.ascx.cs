@@ -63,6 +63,11 @@ namespace ASPNetPortal.Components.UserControls
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
+			// The browser's lookup adds the found items to the list: a posted value that is not in
+			// the list the server sent is the one chosen.
+			string posted = IsPostBack ? Request.Form[DropDownListWSChooser.UniqueID] : null;
+			if (posted != null && posted.Length > 0 && DropDownListWSChooser.Items.FindByValue(posted) == null)
+				Value = posted;
 			if (UseNewDefaultListItem && (DropDownListWSChooser.Items.Count == 0 || DropDownListWSChooser.Items[0].Value.Length > 0))
 				DropDownListWSChooser.Items.Insert(0, new ListItem(Translator.ReturnLocString("COMPONENTS_WebServiceLookup_DefaultItem"), string.Empty));
 		}

@@ -155,6 +155,12 @@ namespace ASPNetPortal.DesktopModules.Activities
 			if (Request["GoBackUrl"] != null) GoBack();
 		}
 
+		/// <summary>Contact persons are added to a saved event on the assigning page, which comes back here.</summary>
+		private void ButtonAddPersonsToActivity_Click(object sender, EventArgs e)
+		{
+			AssignPersonsToActivity.Redirect(this, MyEventId);
+		}
+
 		protected override void OnPreRender(EventArgs e)
 		{
 			ButtonSave.Enabled = editable;
@@ -165,6 +171,8 @@ namespace ASPNetPortal.DesktopModules.Activities
 		{
 			this.Load += new EventHandler(this.Page_Load);
 			ButtonSave.Click += new EventHandler(this.ButtonSave_Click);
+			if (ButtonAddPersonsToActivity != null)
+				ButtonAddPersonsToActivity.Click += new EventHandler(this.ButtonAddPersonsToActivity_Click);
 			base.OnInit(e);
 		}
 	}

@@ -107,7 +107,6 @@ namespace Dorledex.DesktopModules.Activities
 
         private void InitializeComponent()
         {
-            this.Load += new System.EventHandler(this.Page_Load);
             this.btnNewTraining.Click += new System.Web.UI.ImageClickEventHandler(this.btnNewTraining_ServerClick);
             this.btnEditTraining.Click += new System.Web.UI.ImageClickEventHandler(this.btnEditTraining_ServerClick);
             this.btnDelTraining.Click += new System.Web.UI.ImageClickEventHandler(this.btnDelTraining_ServerClick);

@@ -174,7 +174,7 @@ namespace Dorledex.DesktopModules.Activities
         {
             get
             {
-                NullableInt idActivityKind = null;
+                NullableInt idActivityKind = NullableInt.Null;
                 if (this.DropDownListActivityKind.SelectedValue != "3")
                     idActivityKind = int.Parse(this.DropDownListActivityKind.SelectedValue);
 

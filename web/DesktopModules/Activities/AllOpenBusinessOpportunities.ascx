@@ -1,0 +1,3 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="Ixleria.Torlafen.Activities.Web.AllOpenBusinessOpportunities" %>
+<%@ Register TagPrefix="act" TagName="BOList" Src="~/DesktopModules/Activities/ListBusinessOpportunity.ascx" %>
+<act:BOList id="BOList" runat="server" />

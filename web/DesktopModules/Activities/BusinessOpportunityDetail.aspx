@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Ixleria.Torlafen.Activities.Web.BusinessOpportunityDetailx" %>
+<%@ Register TagPrefix="portal" TagName="Layout" Src="~/DesktopLayout.ascx" %>
+<%@ Register TagPrefix="act" TagName="BODetail" Src="~/DesktopModules/Activities/BusinessOpportunityDetail.ascx" %>
+<html>
+<head>
+	<title>CRM</title>
+	<link rel="stylesheet" type="text/css" href="../../Style/PortalCss.css" />
+</head>
+<body>
+<form id="Form1" method="post" runat="server">
+	<portal:Layout id="DesktopLayout" runat="server" />
+	<act:BODetail id="BODetail" runat="server" />
+</form>
+</body>
+</html>
