@@ -1,14 +1,15 @@
 namespace Dorledex.Components
 {
 	using System.Web.UI;
+	using System.Web.UI.WebControls;
 
 	public partial class Functions
 	{
 		/// <summary>
 		/// Puts the controls (e.g. a module's function panel) into the container (e.g. the
-		/// OtherFunctions of a listing), each once. An empty control takes a moved control's place
-		/// in its parent, so that the parent's children keep the indexes by which their view state
-		/// is saved and loaded back (callers move the panel after the view state is loaded).
+		/// OtherFunctions of a listing), each once. An empty place holder keeps each moved control's
+		/// place among its former siblings, so that a page moving them after its view state was loaded
+		/// (in Load) finds the view state of the siblings, and of the moved control, where it left it.
 		/// </summary>
 		public static void AddControlsToChildControlsCollection(Control container, params Control[] controls)
 		{
@@ -16,7 +17,11 @@ namespace Dorledex.Components
 				if (!container.Controls.Contains(control))
 				{
 					if (control.Parent != null)
-						control.Parent.Controls.AddAt(control.Parent.Controls.IndexOf(control), new Control());
+					{
+						PlaceHolder place = new PlaceHolder();
+						place.ID = control.ID + "_Place";
+						control.Parent.Controls.AddAt(control.Parent.Controls.IndexOf(control), place);
+					}
 					container.Controls.Add(control);
 				}
 		}
