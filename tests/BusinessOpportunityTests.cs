@@ -118,6 +118,7 @@ namespace Tests
 
 			WebSite.Page tab = sites.Licensed.Get("ShowTabs.aspx?tabid=400", "admin");
 			Assert.Equal(200, tab.Status);
+			Assert.False(tab.Body.Contains("Exception: "), Regex.Match(tab.Body, "Exception: [^<]*").Value);
 			Assert.Equal(3, Regex.Matches(tab.Body, "title=\"" + name + "\"").Count);
 			Assert.Contains(name, sites.Licensed.Get("DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + Firm, "admin").Body);
 

@@ -498,8 +498,9 @@ namespace Dorledex.DesktopModules.Activities
                     } 
                     else 
                     {
-                        DateTime start = act.StartDate.GetDateTime;
-                        DateTime finish = act.FinishDate.GetDateTime;
+                        // an event may have only one of its dates
+                        DateTime start = act.StartDate.IsNull ? act.FinishDate.GetDateTime : act.StartDate.GetDateTime;
+                        DateTime finish = act.FinishDate.IsNull ? start : act.FinishDate.GetDateTime;
 
                         if(start.Year == finish.Year && start.Month == finish.Month && start.Day == finish.Day)
                             result = start.ToString("d.M.yyyy") + "&nbsp;"
