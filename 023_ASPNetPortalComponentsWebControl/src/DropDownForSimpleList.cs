@@ -8,6 +8,7 @@ using Ixleria.Core.Customization.Lists;
 namespace ASPNetPortal.Components.WebControls
 {
 	using System;
+	using ListItem = System.Web.UI.WebControls.ListItem;
 
 	[ToolboxData("<{0}:DropDownForSimpleList runat=\"server\"> </{0}:DropDownForSimpleList>")]
 	public class DropDownForSimpleList : System.Web.UI.WebControls.DropDownList
