@@ -4,11 +4,11 @@ using System.Web.UI.WebControls;
 
 using Ixleria.Core.Customization;
 using Ixleria.Core.Customization.Lists;
+using ListItem = System.Web.UI.WebControls.ListItem;
 
 namespace ASPNetPortal.Components.WebControls
 {
 	using System;
-	using ListItem = System.Web.UI.WebControls.ListItem;
 
 	[ToolboxData("<{0}:DropDownForSimpleList runat=\"server\"> </{0}:DropDownForSimpleList>")]
 	public class DropDownForSimpleList : System.Web.UI.WebControls.DropDownList
