@@ -617,12 +617,14 @@ END //
 DELIMITER ;
 
 -- The contact search (ContactsDB.GetContactsForAdvancedSearch): name (or its sound), IČ, city, firms
--- and/or persons, deleted too; the excluded contacts come as <Root><Item Id_Contact="..."/></Root>.
--- The licence picks the procedure (automotive, pharma, SPSS); each searches the same way here.
+-- and/or persons, deleted too; the excluded contacts come as <Root><Item Id_Contact="..."/></Root>;
+-- the user-field search's condition (UserFieldXML) picks the contacts proc_UF_FindExternalIds
+-- (db/11-customization.sql) finds. The licence picks the procedure (automotive, pharma, SPSS); each searches the same way here.
 DELIMITER //
 CREATE PROCEDURE proc_CON_GetContactsForAdvancedSearch(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
-	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT)
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, UserFieldXML LONGTEXT)
 BEGIN
+	CALL proc_UF_FindExternalIds(UserFieldXML);
 	SELECT * FROM vw_Contact v
 	WHERE ((IncludeHQs AND v.ContactType <> 1) OR (IncludePersons AND v.ContactType = 1))
 		AND (WithDeleted OR v.DeletedDate IS NULL)
@@ -631,31 +633,32 @@ BEGIN
 		AND (IFNULL(IC, '') = '' OR v.ICO LIKE CONCAT(IC, '%'))
 		AND (IFNULL(City, '') = '' OR v.City LIKE CONCAT(City, '%'))
 		AND (ExcludedContacts IS NULL OR LOCATE(CONCAT('"', v.id_Contact, '"'), ExcludedContacts) = 0)
+		AND (IFNULL(UserFieldXML, '') = '' OR v.id_Contact IN (SELECT f.ExternalId FROM tmp_UF_Found f))
 	ORDER BY v.Name
 	LIMIT 1000;
 END //
 
 CREATE PROCEDURE proc_AUTOMOTIVE_GetContactsForAdvancedSearch(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
-	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT)
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, UserFieldXML LONGTEXT)
 BEGIN
-	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`);
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`, UserFieldXML);
 END //
 
 CREATE PROCEDURE proc_PHARMA_GetContactsForAdvancedSearch(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
-	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT)
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, UserFieldXML LONGTEXT)
 BEGIN
-	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`);
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`, UserFieldXML);
 END //
 
 CREATE PROCEDURE proc_PHARMA_GetContactsForAdvancedSearchTargeting(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
-	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, Id_Owner INT)
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, Id_Owner INT, UserFieldXML LONGTEXT)
 BEGIN
-	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`);
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`, UserFieldXML);
 END //
 
 CREATE PROCEDURE proc_CON_GetContactsForAdvancedSearchSPSS(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
-	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT)
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, UserFieldXML LONGTEXT)
 BEGIN
-	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`);
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`, UserFieldXML);
 END //
 DELIMITER ;

@@ -174,6 +174,22 @@ BEGIN
 		ORDER BY g.GroupOrderBy, c.OrderBy;
 END //
 
+-- The entities whose user fields meet the condition of the user-field search (UserFieldXML, built
+-- by UserFieldsLoaderControl.GetXMLFromUserFields: a condition over UserField's columns as SQL
+-- Server writes it), into the temporary table tmp_UF_Found that the contact search reads.
+CREATE PROCEDURE proc_UF_FindExternalIds(UserFieldXML LONGTEXT)
+BEGIN
+	CREATE TEMPORARY TABLE IF NOT EXISTS tmp_UF_Found (ExternalId VARCHAR(50) PRIMARY KEY);
+	DELETE FROM tmp_UF_Found;
+	IF IFNULL(UserFieldXML, '') <> '' THEN
+		SET @uf_sql = CONCAT('INSERT IGNORE INTO tmp_UF_Found SELECT u.ExternalId FROM UserField u WHERE ',
+			REPLACE(REPLACE(UserFieldXML, 'isnull(', 'IFNULL('), ' AS nvarchar(', ' AS CHAR('));
+		PREPARE uf_statement FROM @uf_sql;
+		EXECUTE uf_statement;
+		DEALLOCATE PREPARE uf_statement;
+	END IF;
+END //
+
 -- The expected receipt of a business opportunity (ExternalId = its id).
 CREATE PROCEDURE proc_UF_GetExpectedReceipt(ExternalId VARCHAR(50))
 BEGIN

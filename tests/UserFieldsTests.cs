@@ -90,6 +90,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheContactSearchFindsTheFirmsByTheirUserFields()
+		{
+			string name = "Hledana " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Guid big = NewFirm(name + " velka"), small = NewFirm(name + " mala");
+			CustomizationTests.Sql("INSERT INTO UserField (ExternalId, ExternalType, Velikost, UserField2) VALUES (@p0, 3, '3', 'True')", big.ToString());
+			CustomizationTests.Sql("INSERT INTO UserField (ExternalId, ExternalType, Velikost, UserField2) VALUES (@p0, 3, '1', 'False')", small.ToString());
+
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/AdvancedSearchContactsPage.aspx?ClearControlStateBeforLoad=true&tabid=2&highlightTabId=2", "admin");
+			WebSite.Page found = sites.Licensed.Post(page, "admin", "Search$TextBoxName", name, "Search$CheckBoxFirms", "on", Editor(page, "Velikost"), "3", "Search$ButtonSearch", "x");
+			Assert.Contains("ShowFirmDetail.aspx?Id_Contact=" + big, found.Body);
+			Assert.DoesNotContain(small.ToString(), found.Body);
+			found = sites.Licensed.Post(page, "admin", "Search$TextBoxName", name, "Search$CheckBoxFirms", "on", Editor(page, "UserField2"), "on", "Search$ButtonSearch", "x");
+			Assert.Contains("ShowFirmDetail.aspx?Id_Contact=" + big, found.Body);
+			Assert.DoesNotContain(small.ToString(), found.Body);
+			found = sites.Licensed.Post(page, "admin", "Search$TextBoxName", name, "Search$CheckBoxFirms", "on", "Search$ButtonSearch", "x");
+			Assert.Contains(small.ToString(), found.Body);
+		}
+
+		[Fact]
 		public void AMandatoryUserFieldLeftEmptyIsRefusedAsItsSwitchSays()
 		{
 			Guid firm = NewFirm("Firma " + Guid.NewGuid().ToString("N").Substring(0, 8));

@@ -1,4 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="false" Inherits="ASPNetPortal.DesktopModules.Contacts.AdvancedSearchContacts" %>
+<%@ Register TagPrefix="uc" TagName="UserFieldsLoaderControl" Src="~/DesktopModules/Customization/UserFieldsLoaderControl.ascx" %>
 <table class="Normal">
 	<tr>
 		<td><%= ASPNetPortal._.__["CONTACTS_AdvancedSearchContacts_Name"] %></td><td><asp:TextBox id="TextBoxName" runat="server" MaxLength="80" /></td>
@@ -16,6 +17,7 @@
 		</td>
 	</tr>
 </table>
+<uc:UserFieldsLoaderControl id="UserFieldsLoader" runat="server" />
 <div class="Toolbar">
 	<asp:Button id="ButtonSearch" runat="server" CssClass="CommandButton" />
 	<asp:PlaceHolder id="ContentToolBar" runat="server" />

@@ -7,8 +7,9 @@ namespace ASPNetPortal.DesktopModules.Contacts
 	using NullableDateTime = Ixleria.Torlafen.Contacts.Support.NullableDateTime;
 
 	/// <summary>
-	/// The contact search form (name, or its sound; IČ; city; firms and/or persons; deleted too) over
-	/// the advanced search of ContactsDB. ContentToolBar holds the host's own buttons beside Search.
+	/// The contact search form (name, or its sound; IČ; city; firms and/or persons; deleted too; the
+	/// user fields, through the user-field loader in Search mode) over the advanced search of
+	/// ContactsDB. ContentToolBar holds the host's own buttons beside Search.
 	/// </summary>
 	public class AdvancedSearchContacts : System.Web.UI.UserControl
 	{
@@ -20,6 +21,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 		protected CheckBox CheckBoxPersons;
 		protected CheckBox CheckBoxWithDeleted;
 		protected Button ButtonSearch;
+		protected Dorledex.DesktopModules.Customization.UserFieldsLoaderControl UserFieldsLoader;
 		public PlaceHolder ContentToolBar;
 
 		/// <summary>Raised when Search is clicked.</summary>
@@ -44,7 +46,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 			return ContactsDB.GetContactsForAdvancedSearch(TextBoxName.Text, CheckBoxFirms.Checked, PersonsSearched && CheckBoxPersons.Checked,
 				null, null, null, null, NullableDateTime.Null, null, TextBoxCity.Text, null, null, excludedIds, CheckBoxWithDeleted.Checked,
 				TextBoxIC.Text, CheckBoxBySoundex.Checked, null, null, null, null, null, null, null, null, null, null, null, false, 0,
-				null, null, null, null, null, null, null, null, null, null, NullableDateTime.Null, NullableDateTime.Null);
+				null, null, null, null, null, null, null, null, null, UserFieldsLoader.GetXMLFromUserFields(), NullableDateTime.Null, NullableDateTime.Null);
 		}
 
 		override protected void OnInit(EventArgs e)
@@ -52,6 +54,8 @@ namespace ASPNetPortal.DesktopModules.Contacts
 			ButtonSearch.Click += new EventHandler(ButtonSearch_Click);
 			ButtonSearch.Text = ASPNetPortal._.__["CONTACTS_AdvancedSearchContacts_Search"];
 			base.OnInit(e);
+			UserFieldsLoader.DisplayMode = Dorledex.DesktopModules.Customization.DisplayMode.Search;
+			UserFieldsLoader.GetUserFields(null, Ixleria.Core.ExternalTypes.NoExternalType);
 		}
 
 		private void ButtonSearch_Click(object sender, EventArgs e)
