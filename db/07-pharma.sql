@@ -609,6 +609,115 @@ END //
 
 DELIMITER ;
 
+-- A representative's yearly amounts of visits at his disposal per potential type (1 PCT, 2 the high
+-- product) and his yearly plans per potential (the persons' categories, PersonCategory).
+CREATE TABLE PHARMA_TargetingYearAvailable (
+	id_Representant INT NOT NULL,
+	Year INT NOT NULL,
+	PotentialType INT NOT NULL,
+	Available INT NOT NULL,
+	PRIMARY KEY (id_Representant, Year, PotentialType)
+);
+
+CREATE TABLE PHARMA_TargetingYear (
+	id_Representant INT NOT NULL,
+	Year INT NOT NULL,
+	PotentialType INT NOT NULL,
+	id_Potential VARCHAR(2) NOT NULL,
+	Plan INT NOT NULL,
+	PRIMARY KEY (id_Representant, Year, PotentialType, id_Potential)
+);
+
+DELIMITER //
+
+-- The quarter plans per specialization (PCT rows, then the high product's, their names prefixed),
+-- the row of doctors without a specialization (NullRowId), per product the sums, the year's amount
+-- available and what is left free of it after each quarter.
+CREATE PROCEDURE proc_PHARMA_GetTargetingQuarterExtended(userID INT, Year INT, NullRowId INT, NullRowDesc VARCHAR(50),
+	PCT_SumRowId INT, Kep_SumRowId INT, SumRowDesc VARCHAR(50), PCT_AvailRowId INT, Kep_AvailRowId INT, AvailRowDesc VARCHAR(50),
+	PCT_FreeRowId INT, Kep_FreeRowId INT, FreeRowDesc VARCHAR(50), PCTPlanPrefix VARCHAR(20), KeppraPlanPrefix VARCHAR(20))
+BEGIN
+	DECLARE availPCT INT DEFAULT 0;
+	DECLARE availKep INT DEFAULT 0;
+	SELECT COALESCE(MAX(IF(a.PotentialType = 1, a.Available, NULL)), 0), COALESCE(MAX(IF(a.PotentialType = 2, a.Available, NULL)), 0)
+		INTO availPCT, availKep FROM PHARMA_TargetingYearAvailable a WHERE a.id_Representant = userID AND a.Year = Year;
+	DROP TEMPORARY TABLE IF EXISTS PHARMA_QuarterRows;
+	CREATE TEMPORARY TABLE PHARMA_QuarterRows (Ord INT AUTO_INCREMENT PRIMARY KEY, PotentialType INT, id_Specialization INT, Specialization VARCHAR(200),
+		PlanQuarter1 INT, PlanQuarter2 INT, PlanQuarter3 INT, PlanQuarter4 INT);
+	INSERT INTO PHARMA_QuarterRows (PotentialType, id_Specialization, Specialization, PlanQuarter1, PlanQuarter2, PlanQuarter3, PlanQuarter4)
+		SELECT t.PotentialType, s.id_Specialization,
+			CONCAT(IF(t.PotentialType = 1, PCTPlanPrefix, KeppraPlanPrefix), ' ', s.Name),
+			COALESCE(q.PlanQuarter1, 0), COALESCE(q.PlanQuarter2, 0), COALESCE(q.PlanQuarter3, 0), COALESCE(q.PlanQuarter4, 0)
+		FROM (SELECT id_Specialization, Name FROM PHARMA_Specialization WHERE IsActive = 1
+			UNION ALL SELECT NullRowId, NullRowDesc) s
+		CROSS JOIN (SELECT 1 AS PotentialType UNION ALL SELECT 2) t
+		LEFT JOIN PHARMA_TargetingQuarter q ON q.id_Representant = userID AND q.Year = Year
+			AND q.id_Specialization = s.id_Specialization AND q.PotentialType = t.PotentialType
+		ORDER BY s.id_Specialization = NullRowId, s.Name, t.PotentialType;
+	SELECT r.id_Specialization, r.Specialization, r.PlanQuarter1, r.PlanQuarter2, r.PlanQuarter3, r.PlanQuarter4, r.Ord
+		FROM PHARMA_QuarterRows r
+	UNION ALL
+	SELECT IF(t.PotentialType = 1, PCT_SumRowId, Kep_SumRowId), CONCAT(IF(t.PotentialType = 1, PCTPlanPrefix, KeppraPlanPrefix), ' ', SumRowDesc),
+		COALESCE(SUM(r.PlanQuarter1), 0), COALESCE(SUM(r.PlanQuarter2), 0), COALESCE(SUM(r.PlanQuarter3), 0), COALESCE(SUM(r.PlanQuarter4), 0), 1000 + t.PotentialType
+		FROM (SELECT 1 AS PotentialType UNION ALL SELECT 2) t LEFT JOIN PHARMA_QuarterRows r ON r.PotentialType = t.PotentialType
+		GROUP BY t.PotentialType
+	UNION ALL
+	SELECT IF(t.PotentialType = 1, PCT_AvailRowId, Kep_AvailRowId), CONCAT(IF(t.PotentialType = 1, PCTPlanPrefix, KeppraPlanPrefix), ' ', AvailRowDesc),
+		t.Available, t.Available, t.Available, t.Available, 1010 + t.PotentialType
+		FROM (SELECT 1 AS PotentialType, availPCT AS Available UNION ALL SELECT 2, availKep) t
+	UNION ALL
+	SELECT IF(t.PotentialType = 1, PCT_FreeRowId, Kep_FreeRowId), CONCAT(IF(t.PotentialType = 1, PCTPlanPrefix, KeppraPlanPrefix), ' ', FreeRowDesc),
+		t.Available - COALESCE(SUM(r.PlanQuarter1), 0),
+		t.Available - COALESCE(SUM(r.PlanQuarter1 + r.PlanQuarter2), 0),
+		t.Available - COALESCE(SUM(r.PlanQuarter1 + r.PlanQuarter2 + r.PlanQuarter3), 0),
+		t.Available - COALESCE(SUM(r.PlanQuarter1 + r.PlanQuarter2 + r.PlanQuarter3 + r.PlanQuarter4), 0), 1020 + t.PotentialType
+		FROM (SELECT 1 AS PotentialType, availPCT AS Available UNION ALL SELECT 2, availKep) t
+		LEFT JOIN PHARMA_QuarterRows r ON r.PotentialType = t.PotentialType GROUP BY t.PotentialType, t.Available
+	ORDER BY 7;
+	DROP TEMPORARY TABLE PHARMA_QuarterRows;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetTargetingYearAvailable(id_Representant INT, Year INT, PotentialType INT)
+BEGIN
+	SELECT COALESCE(MAX(a.Available), 0) FROM PHARMA_TargetingYearAvailable a
+		WHERE a.id_Representant = id_Representant AND a.Year = Year AND a.PotentialType = PotentialType;
+END //
+
+CREATE PROCEDURE proc_PHARMA_SaveTargetingYearAvailable(id_Representant INT, Year INT, PotentialType INT, Available INT)
+BEGIN
+	REPLACE INTO PHARMA_TargetingYearAvailable VALUES (id_Representant, Year, PotentialType, Available);
+END //
+
+CREATE PROCEDURE proc_PHARMA_SaveTargetingYear(id_Representant INT, Year INT, PotentialType INT, id_Potential VARCHAR(2), Plan INT)
+BEGIN
+	REPLACE INTO PHARMA_TargetingYear VALUES (id_Representant, Year, PotentialType, id_Potential, Plan);
+END //
+
+-- The yearly plans per potential (active person categories).
+CREATE PROCEDURE proc_PHARMA_GetTargetingYear(id_Representant INT, Year INT, PotentialType INT)
+BEGIN
+	SELECT c.value AS id_Potential, c.Description AS Potential, COALESCE(y.Plan, 0) AS Plan FROM PersonCategory c
+		LEFT JOIN PHARMA_TargetingYear y ON y.id_Representant = id_Representant AND y.Year = Year AND y.PotentialType = PotentialType
+			AND y.id_Potential = c.value
+		WHERE c.IsActive = 1 ORDER BY c.value;
+END //
+
+-- As proc_PHARMA_GetTargetingYear, with the row of persons without a category (NullRowId) and the sum.
+CREATE PROCEDURE proc_PHARMA_GetTargetingYearExtended(userID INT, Year INT, PotentialType INT, NullRowId VARCHAR(2),
+	NullRowDesc VARCHAR(50), SumRowId VARCHAR(20), SumRowDesc VARCHAR(50))
+BEGIN
+	SELECT p.id_Potential, p.Potential, COALESCE(y.Plan, 0) AS Plan FROM
+		(SELECT c.value AS id_Potential, c.Description AS Potential, 0 AS Ord FROM PersonCategory c WHERE c.IsActive = 1
+		 UNION ALL SELECT NullRowId, NullRowDesc, 1) p
+		LEFT JOIN PHARMA_TargetingYear y ON y.id_Representant = userID AND y.Year = Year AND y.PotentialType = PotentialType
+			AND y.id_Potential = p.id_Potential
+	UNION ALL
+	SELECT SumRowId, SumRowDesc, COALESCE(SUM(y.Plan), 0) FROM PHARMA_TargetingYear y
+		WHERE y.id_Representant = userID AND y.Year = Year AND y.PotentialType = PotentialType;
+END //
+
+DELIMITER ;
+
 -- A representative (PortalSecurity.EnumRoles.Representant_PHARMA: the role "Reprezentant", made on
 -- the roles page), working in the subsystems of the administrator.
 INSERT INTO Users (Name, Email, IsActive, InternalEmail, CreatedDate) VALUES ('Jana Horáková', 'reprezentant', 1, 'reprezentant@localhost', NOW(3));

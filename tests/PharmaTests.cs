@@ -110,6 +110,45 @@ namespace Tests
 			}
 		}
 
+		// Job 1: from the doctor's monthly plan the representative opens his quarter and year
+		// targeting; the quarter plan of a specialization, the year's amount available and a year plan
+		// per potential are saved, the sums and what is left free shown; the quarter plan is the target
+		// of the doctor's monthly plan. Others only read it.
+		[Fact]
+		public void TheRepresentantsQuarterAndYearTargetingIsSavedAndTargetsTheMonthlyPlan()
+		{
+			AddRepresentantRole();
+			try
+			{
+				Guid doctor = Guid.NewGuid();
+				Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, 'Černý Ota', 'Ota', 'Černý', NOW())", doctor);
+				Scalar("INSERT INTO PHARMA_DoctorSpecialization (id_Doctor, id_Specialization, IsMain) VALUES (@p0, 3, 1)", doctor);
+				string url = "/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + doctor + "&tabid=2";
+				WebSite.Page month = sites.Licensed.Get(url, Rep);
+				WebSite.Page page = sites.Licensed.Get(WebUtility.HtmlDecode(Regex.Match(month.Body, "href=\"([^\"]*TargetingQuarter.aspx)\"").Groups[1].Value), Rep);
+				Assert.DoesNotContain("Targeting$ButtonSave", sites.Licensed.Get("/DesktopModules/Pharma/TargetingQuarter.aspx", "admin").Body);
+
+				// next year's rows: Neurologie, Pediatrie, Praktický lékař (PCT, then the high product's), none
+				string next = (DateTime.Now.Year + 1).ToString();
+				page = sites.Licensed.Post(page, Rep, "Targeting$DropDownListYear", next, "Targeting$ButtonShow", "Zobrazit");
+				page = sites.Licensed.Post(page, Rep, "Targeting$DropDownListYear", next, "Targeting$dgQuarter$ctl03$TextBoxQ1", "30", "Targeting$dgQuarter$ctl03$TextBoxQ2", "20",
+					"Targeting$TextBoxAvailablePCT", "100", Name(page, "dgYearPCT$ctl01$TextBoxPlan"), "40", "Targeting$ButtonSave", "Uložit");
+				Assert.Equal("30/20", Scalar("SELECT CONCAT(PlanQuarter1, '/', PlanQuarter2) FROM PHARMA_TargetingQuarter WHERE id_Representant = @p0 AND id_Specialization = 3 AND Year = @p1", RepId, next));
+				Assert.Equal(40, Convert.ToInt32(Scalar("SELECT Plan FROM PHARMA_TargetingYear WHERE id_Representant = @p0 AND PotentialType = 1 AND id_Potential = 'K'", RepId)));
+				string text = Text(page);
+				Assert.Matches("PCT Suma</td><td>\\s*<span>30</span></td><td>\\s*<span>20</span>", text);
+				Assert.Matches("PCT Volné</td><td>\\s*<span>70</span></td><td>\\s*<span>50</span>", text);
+				Assert.Contains("value=\"100\"", page.Body);
+
+				month = sites.Licensed.Post(month, Rep, "Detail$TargetingControl$DropDownListYear", next, "Detail$TargetingControl$btnSearch", "Zobrazit");
+				Assert.Contains("id=\"Detail_TargetingControl_LabelPlanPCT1\">30<", month.Body);
+			}
+			finally
+			{
+				RemoveRepresentantRole();
+			}
+		}
+
 		// Job 2 and 3: the researches entry of the CRM menu leads to tab 710; a contract is created,
 		// edited (a nameless one is refused) and deleted there.
 		[Fact]

@@ -25,16 +25,19 @@ namespace Pharma.Entities
 
 		public int Id_Representant;
 		public int Year;
-		public int Id_Specialization;
-		public string Specialization;
+		private int id_Specialization;
+		private string specialization;
 		public int[] PlanQuarter = new int[4];
+
+		public int Id_Specialization { get { return id_Specialization; } }
+		public string Specialization { get { return specialization; } }
 
 		public TargetingQuarter(DataRow row, int id_Representant, int year)
 		{
 			Id_Representant = id_Representant;
 			Year = year;
-			Id_Specialization = Convert.ToInt32(row["id_Specialization"]);
-			Specialization = Convert.ToString(row["Specialization"]);
+			id_Specialization = Convert.ToInt32(row["id_Specialization"]);
+			specialization = Convert.ToString(row["Specialization"]);
 			for (int i = 0; i < 4; i++)
 				PlanQuarter[i] = row["PlanQuarter" + (i + 1)] == DBNull.Value ? 0 : Convert.ToInt32(row["PlanQuarter" + (i + 1)]);
 		}

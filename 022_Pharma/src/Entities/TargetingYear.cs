@@ -9,16 +9,20 @@ namespace Pharma.Entities
 	/// </summary>
 	public class TargetingYear
 	{
-		public string Id_Potential;
-		public string Potential;
-		public int Plan;
+		private string id_Potential;
+		private string potential;
+		private int plan;
 
 		public TargetingYear(DataRow row)
 		{
-			Id_Potential = Convert.ToString(row["id_Potential"]);
-			Potential = Convert.ToString(row["Potential"]);
-			Plan = row["Plan"] == DBNull.Value ? 0 : Convert.ToInt32(row["Plan"]);
+			id_Potential = Convert.ToString(row["id_Potential"]);
+			potential = Convert.ToString(row["Potential"]);
+			plan = row["Plan"] == DBNull.Value ? 0 : Convert.ToInt32(row["Plan"]);
 		}
+
+		public string Id_Potential { get { return id_Potential; } }
+		public string Potential { get { return potential; } }
+		public int Plan { get { return plan; } }
 
 		public static TargetingYear[] DataToInstances(DataTable table)
 		{

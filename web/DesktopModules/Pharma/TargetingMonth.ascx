@@ -2,6 +2,7 @@
 <table class="Normal">
 	<tr><td><asp:DropDownList id="DropDownListYear" runat="server" /> <asp:Button id="btnSearch" runat="server" CssClass="CommandButton" CausesValidation="false" /></td></tr>
 	<tr><td><asp:Label id="LabelUserIsNotRepresentant" runat="server" CssClass="NormalRed" /></td></tr>
+	<tr><td><a href="<%= ResolveUrl("~/DesktopModules/Pharma/TargetingQuarter.aspx") %>" class="CommandButton"><%= _["PHARMA_TargetingMonthControl_QuarterTargeting"] %></a></td></tr>
 </table>
 <table class="Normal">
 	<tr><td></td><td>Q1</td><td>Q2</td><td>Q3</td><td>Q4</td><td></td></tr>
