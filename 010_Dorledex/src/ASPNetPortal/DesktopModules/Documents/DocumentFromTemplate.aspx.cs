@@ -9,7 +9,12 @@ namespace ASPNetPortal.DesktopModules.Documents
 
 		public static void CompleteRedirectWithItemId(PortalModuleControl control, int folderId, int projectId, int documentTypeId, int itemId)
 		{
-			EditDocs.CompleteRedirectWithItemId(control, folderId, projectId, documentTypeId, itemId, typeof(DocumentFromTemplate));
+			EditDocs.Redirect(control, folderId, projectId, documentTypeId, Dorledex.DesktopModules.Documents.BaseDocs.OldItemIdReq, itemId, typeof(DocumentFromTemplate));
+		}
+
+		public static void RedirectWithActivity(PortalModuleControl control, string activityId)
+		{
+			control.Redirect(typeof(DocumentFromTemplate), EditDocs.ActivityIdReq, activityId);
 		}
 
 		public static void RedirectWithBO(PortalModuleControl control, string boId)
