@@ -121,7 +121,17 @@ INSERT INTO RPT_Report (id_Report, ReportName, Path, Note, IsActive, CreatedByUs
 	(1702, 'Obchodní příležitosti a aktivity na mapě', '~/DesktopModules/Campaigns/Reports/RegionBusinessOpportunitiesAndActivities.ascx', '', 1, 'admin', NOW(3)),
 	(1703, 'Nové obchodní příležitosti', '~/DesktopModules/Campaigns/Reports/RegionNewBusinessOpportunity.ascx', '', 1, 'admin', NOW(3)),
 	(1704, 'Přehled regionů', '~/DesktopModules/Campaigns/Reports/RegionOverview.ascx', '', 1, 'admin', NOW(3)),
-	(1705, 'Prodeje po regionech', '~/DesktopModules/Campaigns/Reports/RegionSales.ascx', '', 1, 'admin', NOW(3));
+	(1705, 'Prodeje po regionech', '~/DesktopModules/Campaigns/Reports/RegionSales.ascx', '', 1, 'admin', NOW(3)),
+	(1706, 'Případy call centra na mapě', '~/DesktopModules/Campaigns/ShowCallCenterReport.aspx', '', 1, 'admin', NOW(3));
+
+-- The call centre's cases per district as the call-centre page reads them from the database SPRINXAPP (beside crm):
+-- the opportunities of each district (MRDistrict the map's district, CRMDistrict the contacts' territory).
+CREATE DATABASE IF NOT EXISTS SPRINXAPP;
+CREATE OR REPLACE VIEW SPRINXAPP.view_CallCentreCases AS
+	SELECT COUNT(*) AS BOCount, d.id_District AS MRDistrict, te.id_Territory AS CRMDistrict
+	FROM crm.ACT_BusinessOpportunity b JOIN crm.Contact c ON c.id_Contact = b.CustomerId
+	LEFT JOIN crm.Territory te ON te.id_Territory = c.id_Territory LEFT JOIN crm.REGION_District d ON d.DistrictName = te.Name
+	GROUP BY d.id_District, te.id_Territory;
 
 -- Tab 1700 "Reporty" of every user: the pipeline, the line graph and the activities modules, and a link to the report list.
 INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES

@@ -87,6 +87,21 @@ namespace Tests
 			Assert.Equal("image/png", Picture(report).ContentType);
 		}
 
+		// Area 05 job 15: the call centre's cases counted on the map of the districts, a picture of the map server.
+		[Fact]
+		public void TheCallCentreCasesAreCountedOnTheMap()
+		{
+			Sql("INSERT INTO ACT_BusinessOpportunity (Name, CustomerId, ExpectedReceipts, CreatedDate) VALUES ('Reklamace', '3b0c5e7a-0000-4000-8000-000000000001', 0, NOW(3))");
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Campaigns/Reports/ShowReport.aspx?IdReport=1706", "admin");
+			Assert.EndsWith("/DesktopModules/Campaigns/ShowCallCenterReport.aspx", page.Url.AbsolutePath);
+			string picture = Regex.Match(page.Body, "<img id=\"image\" src=\"([^\"]+)\"").Groups[1].Value;
+			using (WebClient map = new WebClient())
+			{
+				map.DownloadData(picture);
+				Assert.Equal("image/png", map.ResponseHeaders["Content-Type"]);
+			}
+		}
+
 		// Area 02 job 23: the map picture of a rendering context reaches the browser through MapProxy.aspx.
 		[Fact]
 		public void TheMapProxyHandsTheServersPictureOn()

@@ -11,6 +11,8 @@ namespace SqlServerStub
     public static class SqlRewriter
     {
         static readonly Regex Dbo = new Regex(@"(\[dbo\]|\bdbo)\s*\.\s*(?=[\[\w])", RegexOptions.IgnoreCase);
+        // database..object: the object in the database's default schema
+        static readonly Regex DefaultSchema = new Regex(@"(?<=[\]\w])\s*\.\s*\.\s*(?=[\[\w])");
         static readonly Regex GetDate = new Regex(@"\bGETDATE\s*\(\s*\)", RegexOptions.IgnoreCase);
         static readonly Regex IsNull = new Regex(@"\bISNULL\s*\(", RegexOptions.IgnoreCase);
         static readonly Regex ConvertCall = new Regex(@"\bCONVERT\s*\(\s*(?<type>n?varchar|n?char|n?text|int|bigint|smallint|bit|uniqueidentifier|datetime|date|decimal|money|float)\s*(\(\s*(?<len>\d+|max)\s*(,\s*\d+\s*)?\))?\s*,", RegexOptions.IgnoreCase);
@@ -59,6 +61,7 @@ namespace SqlServerStub
         {
             sql = SetOption.Replace(sql, " ");
             sql = Dbo.Replace(sql, "");
+            sql = DefaultSchema.Replace(sql, ".");
             sql = GetDate.Replace(sql, "NOW(3)");
             sql = IsNull.Replace(sql, "IFNULL(");
             sql = RewriteConvert(sql);
