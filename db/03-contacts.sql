@@ -659,3 +659,25 @@ BEGIN
 	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`);
 END //
 DELIMITER ;
+
+-- Merging two contacts (MergeContactsPage): the records of the deleted (right) contact pass to the
+-- changed (left) one: its persons and firms, the contacts under it, its activities, business
+-- opportunities, documents and software products; the right one is then deleted.
+DELIMITER //
+CREATE PROCEDURE sp_AssignRecordsToFirm(idDeletedContact UUID, idChangedContact UUID)
+BEGIN
+	INSERT IGNORE INTO ContactRelation (id_Person, id_HQ, IsActive, Note, Position, Phone, Fax, Email, MobilePhone)
+		SELECT r.id_Person, idChangedContact, r.IsActive, r.Note, r.Position, r.Phone, r.Fax, r.Email, r.MobilePhone
+		FROM ContactRelation r WHERE r.id_HQ = idDeletedContact AND r.id_Person <> idChangedContact;
+	INSERT IGNORE INTO ContactRelation (id_Person, id_HQ, IsActive, Note, Position, Phone, Fax, Email, MobilePhone)
+		SELECT idChangedContact, r.id_HQ, r.IsActive, r.Note, r.Position, r.Phone, r.Fax, r.Email, r.MobilePhone
+		FROM ContactRelation r WHERE r.id_Person = idDeletedContact AND r.id_HQ <> idChangedContact;
+	DELETE FROM ContactRelation WHERE id_HQ = idDeletedContact OR id_Person = idDeletedContact;
+	UPDATE Contact c SET c.id_PrimaryHQ = idChangedContact WHERE c.id_PrimaryHQ = idDeletedContact AND c.id_Contact <> idChangedContact;
+	UPDATE ACT_Activity a SET a.CustomerId = idChangedContact WHERE a.CustomerId = idDeletedContact;
+	UPDATE ACT_BusinessOpportunity b SET b.CustomerId = idChangedContact WHERE b.CustomerId = idDeletedContact;
+	UPDATE Documents d SET d.ContactID = idChangedContact WHERE d.ContactID = idDeletedContact;
+	UPDATE IGNORE SW_ContactForProduct p SET p.Id_Contact = idChangedContact WHERE p.Id_Contact = idDeletedContact;
+	UPDATE Contact c SET c.DeletedBy = c.OwnerName, c.DeletedDate = NOW(3) WHERE c.id_Contact = idDeletedContact;
+END //
+DELIMITER ;

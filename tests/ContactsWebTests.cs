@@ -211,5 +211,37 @@ namespace Tests
 			Assert.Contains("ShowFirmDetail.aspx?Id_Contact=" + firm, found.Body);
 			Assert.DoesNotContain(person.ToString(), found.Body);
 		}
+	
+
+		// jobs 9, 10: merging two firms: the right one is picked in the contact list of the modal dialog frame, and
+		// its persons pass to the left one, which the merge then shows.
+		[Fact]
+		public void MergingTwoFirmsMovesTheRightOnesPersonsToTheLeftOne()
+		{
+			string leftName = Unique("Leva"), rightName = Unique("Prava"), personName = Unique("Slučovaná");
+			Guid left = NewFirm(leftName), right = NewFirm(rightName), person = NewPerson(personName);
+			ContactServices.AssignPersonsToHQ(new IBasicPerson[] { ContactServices.GetBasicPersonById(person) }, ContactServices.GetHeadquartersById(right));
+			WebSite site = sites.Licensed;
+
+			WebSite.Page dialog = site.Get("/DesktopModules/Contacts/ModalDialog.aspx?FrameTitle=Select&FrameURL=MergeContactsPageContactList.aspx", "admin");
+			Assert.Contains("src=\"MergeContactsPageContactList.aspx\"", dialog.Body);
+			WebSite.Page list = site.Get("/DesktopModules/Contacts/MergeContactsPageContactList.aspx", "admin");
+			Assert.Contains("onclick=\"Assign();\"", list.Body);
+			list = site.Post(list, "admin", "AllFirmsList$AdvancedSearchContacts$TextBoxName", rightName, "AllFirmsList$AdvancedSearchContacts$CheckBoxFirms", "on",
+				"AllFirmsList$AdvancedSearchContacts$ButtonSearch", "x");
+			Assert.Contains(right.ToString(), list.Body);
+			Assert.DoesNotContain(left.ToString(), list.Body);
+
+			WebSite.Page page = site.Get("/DesktopModules/Contacts/MergeContactsPage.aspx?Id_Contact=" + left, "admin");
+			Assert.Contains("ModalDialog.aspx?FrameTitle=Select&FrameURL=MergeContactsPageContactList.aspx", page.Body);
+			page = site.Post(page, "admin", "contactRight$hfChoosedContact", right.ToString(), "__EVENTTARGET", "contactRight$btnAssign");
+			Assert.Contains(rightName, WebUtility.HtmlDecode(page.Body));
+			page = site.Post(page, "admin", "MergeContactsButton", "x");
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			string body = WebUtility.HtmlDecode(page.Body);
+			Assert.Contains(leftName, body);
+			Assert.Contains(personName, body);
+			Assert.True(ContactServices.GetBasicContactByPrimaryKey(right).IsDeleted);
+		}
 	}
 }

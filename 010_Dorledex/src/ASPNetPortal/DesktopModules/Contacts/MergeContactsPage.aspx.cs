@@ -42,7 +42,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 			{
                 // The cast throws if the returned contact does not implement
                 // IBasicContactWithName.
-                IBasicContactWithName primary = (IBasicContactWithName)Contacts.GetContactById(new Guid(id));
+                IBasicContactWithName primary = (IBasicContactWithName)Ixleria.Torlafen.Contacts.Services.Contacts.GetContactById(new Guid(id));
 				contactLeft.Contact = primary;
 				contactLeft.DynamicBehavior = false;
 			}

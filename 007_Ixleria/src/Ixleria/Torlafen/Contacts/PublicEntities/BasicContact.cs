@@ -30,6 +30,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 		protected DateTime createdDate;
 		protected string modifiedBy;
 		protected NullableDateTime modifiedDate;
+		protected IAddress address;
 
 		protected BasicContact()
 		{
@@ -64,6 +65,9 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 			if (Field(row, "CreatedDate") != null) this.createdDate = Convert.ToDateTime(Field(row, "CreatedDate"));
 			this.modifiedBy = ToText(Field(row, "ModifiedBy"));
 			if (Field(row, "ModifiedDate") != null) this.modifiedDate = new NullableDateTime(Convert.ToDateTime(Field(row, "ModifiedDate")));
+			NullableGuid idAddress = ToNullableGuid(Field(row, "id_PrimaryAddress"));
+			this.address = new Address(idAddress.IsNull ? Guid.Empty : idAddress.ToGuid(), ToText(Field(row, "ZIPCode")), ToText(Field(row, "City")),
+				ToText(Field(row, "Country")), ToNullableGuid(Field(row, "id_Country")), null, ToText(Field(row, "Street")));
 		}
 
 		#region Row reading
@@ -102,6 +106,12 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 		public Guid Id_Contact
 		{
 			get { return id_Contact; }
+		}
+
+		/// <summary>The primary address (as the contact row holds it); its fields are empty when there is none.</summary>
+		public virtual IAddress Address
+		{
+			get { return address; }
 		}
 
 		public NullableGuid Id_PrimaryHQ

@@ -21,6 +21,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 		IPhone Fax { get; set; }
 		IEmail Email { get; }
 		IWWW WWW { get; }
+		IAddress Address { get; }
 		int TerritoryId { get; set; }
 		string OwnerName { get; }
 		DateTime CreatedDate { get; }

@@ -111,7 +111,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
         /// <summary>
         /// The person's business address (the office one), shown as the firm address.
         /// </summary>
-        public IAddress Address
+        public override IAddress Address
         {
             get { return this.officeAddress; }
         }
