@@ -681,3 +681,49 @@ BEGIN
 	UPDATE Contact c SET c.DeletedBy = c.OwnerName, c.DeletedDate = NOW(3) WHERE c.id_Contact = idDeletedContact;
 END //
 DELIMITER ;
+
+-- Departments and divisions of contacts (lists edited on AdminContactDepartment/Division.aspx).
+CREATE TABLE CON_ContactDepartment (
+	id_Item INT AUTO_INCREMENT PRIMARY KEY,
+	Value VARCHAR(512) NOT NULL,
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+CREATE TABLE CON_ContactDivision (
+	id_Item INT AUTO_INCREMENT PRIMARY KEY,
+	Value VARCHAR(512) NOT NULL,
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+INSERT INTO CON_ContactDepartment (Value, IsActive) VALUES ('Nákup', 1), ('Obchod', 1), ('Účtárna', 1);
+INSERT INTO CON_ContactDivision (Value, IsActive) VALUES ('Praha', 1), ('Morava', 1);
+
+-- The contacts administration (FirmsNavigation's MenuFirmsAdministration, admins): countries, firm
+-- categories, and links to the person categories, the contact departments and divisions and the
+-- merging of two firms.
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(310, 0, 310, 1, 'Admins;', 'Admins;', 'Admins;', 1, 1);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(310, 'cs-CZ', 'Správa kontaktů', 'Správa kontaktů', ''), (310, 'en-GB', 'Contacts administration', 'Contacts administration', '');
+INSERT INTO ModuleDefinitions (ModuleDefID, PortalID, FriendlyName, DesktopSrc, AccessRoles, EditRoles, ManagingRoles) VALUES
+	(310, 0, 'Countries', '~/DesktopModules/Contacts/AdminCountriesListControl.ascx', 'Admins;', 'Admins;', 'Admins;'),
+	(311, 0, 'Firm categories', '~/DesktopModules/Contacts/FirmCategoryListControl.ascx', 'Admins;', 'Admins;', 'Admins;');
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(310, 310, 310, 1, 'ContentPane', 'Admins;', 'Admins;', 'Admins;'),
+	(311, 310, 311, 2, 'ContentPane', 'Admins;', 'Admins;', 'Admins;'),
+	(312, 310, 4, 3, 'ContentPane', 'Admins;', 'Admins;', 'Admins;');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(310, 'cs-CZ', 'Země'), (310, 'en-GB', 'Countries'),
+	(311, 'cs-CZ', 'Kategorie firem'), (311, 'en-GB', 'Firm categories'),
+	(312, 'cs-CZ', 'Další číselníky kontaktů'), (312, 'en-GB', 'More contact lists');
+INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url, ViewOrder, Target, UserName, UserPassword, Culture) VALUES
+	(312, 'admin', NOW(3), 'Nová kategorie osob', '', '~/DesktopModules/Contacts/EditPersonCategory.aspx', 1, '_self', '', '', 'cs-CZ'),
+	(312, 'admin', NOW(3), 'Kategorie osob R – Rozhoduje', '', '~/DesktopModules/Contacts/EditPersonCategory.aspx?Code=R', 2, '_self', '', '', 'cs-CZ'),
+	(312, 'admin', NOW(3), 'Kategorie osob K – Kontakt', '', '~/DesktopModules/Contacts/EditPersonCategory.aspx?Code=K', 3, '_self', '', '', 'cs-CZ'),
+	(312, 'admin', NOW(3), 'Oddělení kontaktů', '', '~/DesktopModules/Contacts/AdminContactDepartment.aspx', 4, '_self', '', '', 'cs-CZ'),
+	(312, 'admin', NOW(3), 'Divize kontaktů', '', '~/DesktopModules/Contacts/AdminContactDivision.aspx', 5, '_self', '', '', 'cs-CZ'),
+	(312, 'admin', NOW(3), 'Sloučení dvou firem', '', '~/DesktopModules/Contacts/MergeContactsPage.aspx', 6, '_self', '', '', 'cs-CZ'),
+	(312, 'admin', NOW(3), 'New person category', '', '~/DesktopModules/Contacts/EditPersonCategory.aspx', 1, '_self', '', '', 'en-GB'),
+	(312, 'admin', NOW(3), 'Person category R', '', '~/DesktopModules/Contacts/EditPersonCategory.aspx?Code=R', 2, '_self', '', '', 'en-GB'),
+	(312, 'admin', NOW(3), 'Person category K', '', '~/DesktopModules/Contacts/EditPersonCategory.aspx?Code=K', 3, '_self', '', '', 'en-GB'),
+	(312, 'admin', NOW(3), 'Contact departments', '', '~/DesktopModules/Contacts/AdminContactDepartment.aspx', 4, '_self', '', '', 'en-GB'),
+	(312, 'admin', NOW(3), 'Contact divisions', '', '~/DesktopModules/Contacts/AdminContactDivision.aspx', 5, '_self', '', '', 'en-GB'),
+	(312, 'admin', NOW(3), 'Merging two firms', '', '~/DesktopModules/Contacts/MergeContactsPage.aspx', 6, '_self', '', '', 'en-GB');

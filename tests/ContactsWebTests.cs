@@ -10,6 +10,7 @@ using Ixleria.Torlafen.Contacts.PublicEntities;
 using Ixleria.Torlafen.Contacts.Support;
 using Xunit;
 using ContactServices = Ixleria.Torlafen.Contacts.Services.Contacts;
+using CountryServices = Ixleria.Torlafen.Contacts.Services.CountryServices;
 
 namespace Tests
 {
@@ -242,6 +243,107 @@ namespace Tests
 			Assert.Contains(leftName, body);
 			Assert.Contains(personName, body);
 			Assert.True(ContactServices.GetBasicContactByPrimaryKey(right).IsDeleted);
+		}
+	
+
+		// The contacts administration tab (FirmsNavigation's MenuFirmsAdministration).
+		private WebSite.Page AdminTab()
+		{
+			return sites.Licensed.Get("/ShowTabs.aspx?tabid=310", "admin");
+		}
+
+		// The name of the module that holds the listing of the given id (its posted names begin with it).
+		private static string Module(WebSite.Page page, string listing)
+		{
+			string selected = Name(page, "_" + listing + "_SelectedIDs");
+			return selected.Substring(0, selected.Length - listing.Length - "__SelectedIDs".Length);
+		}
+
+		// A click on the image button whose name ends with id.
+		private WebSite.Page Click(WebSite.Page page, string id, params string[] nameValues)
+		{
+			string button = Name(page, id);
+			string[] all = new string[nameValues.Length + 4];
+			nameValues.CopyTo(all, 0);
+			all[nameValues.Length] = button + ".x";
+			all[nameValues.Length + 1] = "1";
+			all[nameValues.Length + 2] = button + ".y";
+			all[nameValues.Length + 3] = "1";
+			return sites.Licensed.Post(page, "admin", all);
+		}
+
+		// job 12: countries admin: list, new (an ISO code that exists is refused), edit, delete.
+		[Fact]
+		public void TheCountriesAdminCreatesEditsAndDeletesACountry()
+		{
+			string code = "Q" + Guid.NewGuid().ToString("N").Substring(0, 2).ToUpper(), name = Unique("Zeme");
+			WebSite.Page tab = AdminTab();
+			Assert.Contains("Slovensko", tab.Body);
+			WebSite.Page edit = Click(tab, Module(tab, "SLCCountries") + "$NewItem");
+			Assert.Contains("AdminCountriesEdit.aspx", edit.Url.AbsolutePath);
+			WebSite.Page refused = sites.Licensed.Post(edit, "admin", Name(edit, "LabelEditCode$TextBox1"), "CZE", Name(edit, "TextBoxCountryName"), name, Name(edit, "btnSave"), "x");
+			Assert.Contains("Země s tímto kódem už existuje.", refused.Body);
+			sites.Licensed.Post(edit, "admin", Name(edit, "LabelEditCode$TextBox1"), code, Name(edit, "TextBoxCountryName"), name,
+				Name(edit, "CheckBoxIsActive"), "on", Name(edit, "btnSave"), "x");
+			Guid id = CountryServices.GetCountryByISOCODE(code).CountryId;
+			tab = AdminTab();
+			Assert.Contains(name, tab.Body);
+
+			edit = Click(tab, "SLCCountries$EditItem", Name(tab, "SLCCountries_SelectedIDs"), id.ToString());
+			Assert.Contains("value=\"" + name + "\"", edit.Body);
+			sites.Licensed.Post(edit, "admin", Name(edit, "TextBoxCountryName"), name + " nová", Name(edit, "btnSave"), "x");
+			Assert.Equal(name + " nová", CountryServices.GetCountryById(id).CountryName);
+
+			tab = AdminTab();
+			Click(tab, "SLCCountries$DeleteItem", Name(tab, "SLCCountries_SelectedIDs"), id.ToString());
+			Assert.Null(CountryServices.GetCountryById(id));
+			Assert.DoesNotContain(name, AdminTab().Body);
+		}
+
+		// job 13: firm categories (list, new, delete) on the tab; person categories (create, edit, delete) through its links.
+		[Fact]
+		public void TheCategoriesAdminEditsFirmAndPersonCategories()
+		{
+			WebSite.Page tab = AdminTab();
+			Assert.Contains("Klíčový zákazník", tab.Body);
+			WebSite.Page edit = Click(tab, Module(tab, "FirmCategories") + "$NewItem");
+			Assert.Contains("EditFirmCategory.aspx", edit.Url.AbsolutePath);
+			sites.Licensed.Post(edit, "admin", Name(edit, "LabelEditCode$TextBox1"), "T", Name(edit, "TextBoxDescription"), "Testovací firmy",
+				Name(edit, "CheckBoxIsActive"), "on", Name(edit, "btnSave"), "x");
+			tab = AdminTab();
+			Assert.Contains("Testovací firmy", tab.Body);
+			Click(tab, "FirmCategories$DeleteItem", Name(tab, "FirmCategories_SelectedIDs"), "T");
+			Assert.Null(global::Contacts.services.FirmCategoryServices.GetFirmCategoryByCode("T"));
+
+			Assert.Contains("href=\"DesktopModules/Contacts/EditPersonCategory.aspx\"", tab.Body);
+			edit = sites.Licensed.Get("/DesktopModules/Contacts/EditPersonCategory.aspx", "admin");
+			sites.Licensed.Post(edit, "admin", Name(edit, "LabelEditCode$TextBox1"), "P", Name(edit, "TextBoxDescription"), "Partner",
+				Name(edit, "ColorHidden"), "Green", Name(edit, "CheckBoxIsActive"), "on", Name(edit, "btnSaveClose"), "x");
+			Assert.Equal("Partner", global::Contacts.services.PersonCategoryServices.GetPersonCategoryByCode("P").Description);
+			edit = sites.Licensed.Get("/DesktopModules/Contacts/EditPersonCategory.aspx?Code=P", "admin");
+			Assert.Contains("value=\"Partner\"", edit.Body);
+			sites.Licensed.Post(edit, "admin", Name(edit, "TextBoxDescription"), "Obchodní partner", Name(edit, "btnSaveClose"), "x");
+			Assert.Equal("Obchodní partner", global::Contacts.services.PersonCategoryServices.GetPersonCategoryByCode("P").Description);
+			edit = sites.Licensed.Get("/DesktopModules/Contacts/EditPersonCategory.aspx?Code=P", "admin");
+			sites.Licensed.Post(edit, "admin", Name(edit, "btnDelete"), "x");
+			Assert.Null(global::Contacts.services.PersonCategoryServices.GetPersonCategoryByCode("P"));
+		}
+
+		// job 14: the lists of contact departments and divisions, linked from the tab, take a new item.
+		[Fact]
+		public void TheContactDepartmentAndDivisionListsTakeANewItem()
+		{
+			WebSite.Page tab = AdminTab();
+			Assert.Contains("href=\"DesktopModules/Contacts/AdminContactDepartment.aspx\"", tab.Body);
+			Assert.Contains("href=\"DesktopModules/Contacts/AdminContactDivision.aspx\"", tab.Body);
+			Assert.Contains("Morava", sites.Licensed.Get("/DesktopModules/Contacts/AdminContactDivision.aspx", "admin").Body);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/AdminContactDepartment.aspx", "admin");
+			Assert.Contains("Nákup", page.Body);
+			string department = Unique("Marketing");
+			page = sites.Licensed.Post(page, "admin", Name(page, "ItemEditor$TextBoxValue"), department, Name(page, "ItemEditor$CheckBoxIsActive"), "on",
+				Name(page, "ItemEditor$ButtonSave"), "x");
+			Assert.Contains(department, page.Body);
+			Assert.Contains(department, sites.Licensed.Get("/DesktopModules/Contacts/AdminContactDepartment.aspx", "admin").Body);
 		}
 	}
 }

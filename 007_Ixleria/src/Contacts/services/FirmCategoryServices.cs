@@ -18,9 +18,27 @@ namespace Contacts.services
 			return row == null ? null : new FirmCategory(row);
 		}
 
-		public static DataTable GetAllFirmCategories()
+		public static FirmCategory[] GetAllFirmCategories()
 		{
-			return FirmCategoryDataLayer.GetAllFirmCategories();
+			return FirmCategory.GetObjectsFromDataTable(FirmCategoryDataLayer.GetAllFirmCategories());
+		}
+
+		public static void CreateFirmCategory(FirmCategory category)
+		{
+			FirmCategoryDataLayer.CreateFirmCategory(category);
+		}
+
+		/// <summary>
+		/// oldCode names the row changed, so the code itself can change.
+		/// </summary>
+		public static void UpdateFirmCategory(FirmCategory category, string oldCode)
+		{
+			FirmCategoryDataLayer.UpdateFirmCategory(category, oldCode);
+		}
+
+		public static bool FirmCategoryExists(string code)
+		{
+			return FirmCategoryDataLayer.FirmCategoryExists(code);
 		}
 
 		public static void DeleteFirmCategory(string code)
