@@ -115,6 +115,98 @@ END //
 
 DELIMITER ;
 
+-- Pharma map reports (area 07): the bricks are the districts; the IMS market data of the products per brick and
+-- month; a representative's visit is an event of his at a contact (the doctor, else the customer).
+CREATE OR REPLACE VIEW view_PHARMA_District AS
+	SELECT id_District AS Id_Brick, DistrictName AS Name, CentralLatitude, CentralLongitude FROM REGION_District;
+
+CREATE TABLE PHARMA_IMSProduct (
+	id_Product INT PRIMARY KEY,
+	Product VARCHAR(100) NOT NULL
+);
+
+INSERT INTO PHARMA_IMSProduct (id_Product, Product) VALUES (1, 'Keppra'), (2, 'Cetirizin');
+
+CREATE TABLE PHARMA_IMSRegional (
+	id_Brick INT NOT NULL,
+	YearMonth INT NOT NULL,
+	id_Product INT NOT NULL,
+	ValueTotal DECIMAL(19,4) NOT NULL,
+	PRIMARY KEY (id_Brick, YearMonth, id_Product)
+);
+
+-- the market data of this month and the last one
+INSERT INTO PHARMA_IMSRegional (id_Brick, YearMonth, id_Product, ValueTotal)
+	SELECT d.id_District, YEAR(m.d) * 100 + MONTH(m.d), p.id_Product, 1000 * (d.id_District - 1700) + 100 * p.id_Product
+	FROM REGION_District d JOIN PHARMA_IMSProduct p JOIN (SELECT NOW() AS d UNION SELECT NOW() - INTERVAL 1 MONTH) m
+	WHERE d.id_District BETWEEN 1701 AND 1706;
+
+CREATE OR REPLACE VIEW view_PHARMA_IMSRegional_YearMonth AS SELECT DISTINCT YearMonth FROM PHARMA_IMSRegional;
+CREATE OR REPLACE VIEW view_PHARMA_IMSRegional_Product AS SELECT id_Product, Product FROM PHARMA_IMSProduct;
+
+CREATE OR REPLACE VIEW view_PHARMA_Visit AS
+	SELECT a.id_Activity, a.OwnerId, a.StartDate, c.id_Contact, c.Name, c.id_Territory, c.Latitude, c.Longitude
+	FROM ACT_Activity a JOIN Contact c ON c.id_Contact = COALESCE(a.ContactPersonId, a.CustomerId)
+	WHERE a.ActivityKind = 0 AND a.StartDate IS NOT NULL;
+
+DELIMITER //
+
+-- The value of a product (all when NULL) per brick: of a month, or summed over the months from .. to.
+CREATE PROCEDURE proc_PHARMA_GetIMSRegional(IN YearMonth INT, IN YearMonthFrom INT, IN YearMonthTo INT, IN id_Product INT)
+BEGIN
+	SELECT r.id_Brick, SUM(r.ValueTotal) AS ValueTotal FROM PHARMA_IMSRegional r
+	WHERE (YearMonth IS NULL OR r.YearMonth = YearMonth) AND (YearMonthFrom IS NULL OR r.YearMonth >= YearMonthFrom)
+		AND (YearMonthTo IS NULL OR r.YearMonth <= YearMonthTo) AND (id_Product IS NULL OR r.id_Product = id_Product)
+	GROUP BY r.id_Brick;
+END //
+
+-- The years with visits, and this one.
+CREATE PROCEDURE proc_MRPT_GetYears()
+BEGIN
+	SELECT YEAR(NOW(3)) AS Year UNION SELECT DISTINCT YEAR(v.StartDate) FROM view_PHARMA_Visit v ORDER BY Year DESC;
+END //
+
+-- The visits of a month per brick, of a representative (all when NULL).
+CREATE PROCEDURE proc_MRPT_GetPharmaData(IN Year INT, IN Month INT, IN id_Reprezentanat INT)
+BEGIN
+	SELECT d.id_District AS id_Brick, COUNT(*) AS ValueTotal
+	FROM view_PHARMA_Visit v JOIN Territory te ON te.id_Territory = v.id_Territory JOIN REGION_District d ON d.DistrictName = te.Name
+	WHERE YEAR(v.StartDate) = Year AND MONTH(v.StartDate) = Month AND (id_Reprezentanat IS NULL OR v.OwnerId = id_Reprezentanat)
+	GROUP BY d.id_District;
+END //
+
+-- The visited contacts of a brick in a month with their places (as 'N 50°05.123', 'E 014°25.123') and each
+-- representative's number of visits there, the rows of a contact together.
+CREATE PROCEDURE proc_MRPT_GetPharmaDataForBrick(IN id_Brick INT, IN Year INT, IN Month INT, IN id_Reprezentanat INT)
+BEGIN
+	SELECT v.Name AS ContactPersonName, v.id_Contact AS Id_ContactPerson, u.Name, COUNT(*) AS ValueTotal,
+		CONCAT(IF(v.Latitude < 0, 'S', 'N'), ' ', LPAD(FLOOR(ABS(v.Latitude)), 2, '0'), '°', LPAD(FLOOR(MOD(ABS(v.Latitude) * 60, 60)), 2, '0'),
+			'.', LPAD(FLOOR(MOD(ABS(v.Latitude) * 60000, 1000)), 3, '0')) AS Latitude,
+		CONCAT(IF(v.Longitude < 0, 'W', 'E'), ' ', LPAD(FLOOR(ABS(v.Longitude)), 3, '0'), '°', LPAD(FLOOR(MOD(ABS(v.Longitude) * 60, 60)), 2, '0'),
+			'.', LPAD(FLOOR(MOD(ABS(v.Longitude) * 60000, 1000)), 3, '0')) AS Longitude
+	FROM view_PHARMA_Visit v JOIN Users u ON u.UserID = v.OwnerId
+	JOIN Territory te ON te.id_Territory = v.id_Territory JOIN REGION_District d ON d.DistrictName = te.Name
+	WHERE d.id_District = id_Brick AND YEAR(v.StartDate) = Year AND MONTH(v.StartDate) = Month
+		AND (id_Reprezentanat IS NULL OR v.OwnerId = id_Reprezentanat) AND v.Latitude IS NOT NULL AND v.Longitude IS NOT NULL
+	GROUP BY v.id_Contact, v.Name, u.UserID, u.Name, v.Latitude, v.Longitude
+	ORDER BY v.id_Contact, u.Name;
+END //
+
+-- The places visited between two times (by a user, all when NULL) in the order of the first visit, with the
+-- number of the visits and the sales to them then.
+CREATE PROCEDURE proc_PHARMA_GetSalesAndVisits(IN `From` DATETIME(3), IN `To` DATETIME(3), IN UserID INT)
+BEGIN
+	SELECT v.Latitude, v.Longitude, COUNT(*) AS SumVisits,
+		(SELECT IFNULL(SUM(s.Total), 0) FROM PHARMA_Sale s WHERE s.ContactId = v.id_Contact
+			AND (`From` IS NULL OR s.SaleDate >= `From`) AND (`To` IS NULL OR s.SaleDate < `To`)) AS SumSales
+	FROM view_PHARMA_Visit v
+	WHERE (`From` IS NULL OR v.StartDate >= `From`) AND (`To` IS NULL OR v.StartDate < `To`) AND (UserID IS NULL OR v.OwnerId = UserID)
+	GROUP BY v.id_Contact, v.Latitude, v.Longitude
+	ORDER BY MIN(v.StartDate);
+END //
+
+DELIMITER ;
+
 -- The report list (ShowReport.aspx): the map reports.
 INSERT INTO RPT_Report (id_Report, ReportName, Path, Note, IsActive, CreatedByUser, Created) VALUES
 	(1701, 'Obchodní příležitosti po regionech', '~/DesktopModules/Campaigns/Reports/RegionBusinessOpportunity.ascx', '', 1, 'admin', NOW(3)),
@@ -122,7 +214,13 @@ INSERT INTO RPT_Report (id_Report, ReportName, Path, Note, IsActive, CreatedByUs
 	(1703, 'Nové obchodní příležitosti', '~/DesktopModules/Campaigns/Reports/RegionNewBusinessOpportunity.ascx', '', 1, 'admin', NOW(3)),
 	(1704, 'Přehled regionů', '~/DesktopModules/Campaigns/Reports/RegionOverview.ascx', '', 1, 'admin', NOW(3)),
 	(1705, 'Prodeje po regionech', '~/DesktopModules/Campaigns/Reports/RegionSales.ascx', '', 1, 'admin', NOW(3)),
-	(1706, 'Případy call centra na mapě', '~/DesktopModules/Campaigns/ShowCallCenterReport.aspx', '', 1, 'admin', NOW(3));
+	(1706, 'Případy call centra na mapě', '~/DesktopModules/Campaigns/ShowCallCenterReport.aspx', '', 1, 'admin', NOW(3)),
+	(1707, 'Podíl na trhu po briccích (IMS)', '~/DesktopModules/Campaigns/Reports/Pharma/MarketShare.ascx', '', 1, 'admin', NOW(3)),
+	(1708, 'Prodeje po briccích', '~/DesktopModules/Campaigns/Reports/Pharma/RegionSales.ascx', '', 1, 'admin', NOW(3)),
+	(1709, 'Návštěvy po briccích', '~/DesktopModules/Campaigns/Reports/Pharma/RegionVisits.ascx', '', 1, 'admin', NOW(3)),
+	(1710, 'Návštěvy a prodeje bricku', '~/DesktopModules/Campaigns/Reports/Pharma/RegionVisits.ascx', '', 1, 'admin', NOW(3)),
+	(1711, 'Denní trasa reprezentanta', '~/DesktopModules/Campaigns/Reports/Pharma/TravelingSalesman.ascx', '', 1, 'admin', NOW(3)),
+	(1712, 'Návštěvy a prodeje po místech', '~/DesktopModules/Campaigns/Reports/Pharma/VisitCompare.ascx', '', 1, 'admin', NOW(3));
 
 -- The call centre's cases per district as the call-centre page reads them from the database SPRINXAPP (beside crm):
 -- the opportunities of each district (MRDistrict the map's district, CRMDistrict the contacts' territory).

@@ -102,6 +102,76 @@ namespace Tests
 			}
 		}
 
+		static string AdminId
+		{
+			get { return System.Convert.ToString(Sql("SELECT UserID FROM Users WHERE Email = 'admin'")); }
+		}
+
+		// A visit of the administrator today at the seeded firm (Praha), the administrator a representative.
+		static void Visit()
+		{
+			Sql("INSERT INTO ACT_Activity (ActivityKind, Text, StartDate, ActivityTypeId, OwnerId, CustomerId, CreatedDate) "
+				+ "VALUES (0, 'Návštěva', NOW(3), 1, " + AdminId + ", '3b0c5e7a-0000-4000-8000-000000000001', NOW(3))");
+			Sql("INSERT IGNORE INTO UserRoles (UserID, RoleID) VALUES (" + AdminId + ", 1010)");
+		}
+
+		// Area 07 job 15: the IMS sales of this month per brick (db/17-reports.sql seeds them).
+		[Fact]
+		public void TheMarketShareShowsTheBricksSales()
+		{
+			WebSite.Page report = Run(1707, "btnSubmit", "Zobrazit");
+			Assert.Contains("<td>Brick</td><td>Praha</td>", report.Body.Replace("\\/", "/"));
+			Assert.Equal("image/png", Picture(report).ContentType);
+		}
+
+		// Area 07 job 16: the bricks' sales of a month, and a brick's detail.
+		[Fact]
+		public void TheRegionalSalesShowTheBricksAndABrick()
+		{
+			WebSite.Page report = Run(1708, "ddlMonth", System.DateTime.Now.Month.ToString(), "btnShow", "Zobrazit");
+			Assert.Contains("<td>Prodej</td><td>", report.Body.Replace("\\/", "/"));
+			Assert.Equal("image/png", Picture(report).ContentType);
+
+			WebSite.Page brick = sites.Licensed.Get("/DesktopModules/Campaigns/Reports/ShowReport.aspx?IdReport=1708&IdBrick=1701", "admin");
+			Assert.Contains("<b><span id=\"Report_ctl00_lblBrickText\">Praha</span></b>", brick.Body);
+			Assert.Equal("image/png", Picture(brick).ContentType);
+		}
+
+		// Area 07 job 17: the visits of a month per brick; a brick opens its visits and the pharmacies' sales
+		// (the InfoPharm file of the site).
+		[Fact]
+		public void TheVisitsPerBrickOpenTheBricksVisitsAndPharmacySales()
+		{
+			Visit();
+			System.DateTime now = System.DateTime.Now;
+			System.IO.File.WriteAllText(System.IO.Path.Combine(sites.Licensed.Folder, "InfoPharm.csv"),
+				"SUKL;Produkt;Lekarna;Nazev;;;;Obdobi;;;;;;;Obrat;Lat;Long;Souradnice\n"
+				+ "0012345;Keppra 500;L001;Lékárna U Anděla;;;;" + now.ToString("yyyyMM") + ";;;;;;;2500;N 50°05.100;E 014°25.200;1\n");
+			WebSite.Page report = Run(1709, "ddlMonth", now.Month.ToString(), "btnShow", "Zobrazit");
+			string link = Regex.Match(report.Body.Replace("&amp;", "&"), "href=\"([^\"]*ShowReport.aspx\\?IdReport=1710&IdBrick=1701[^\"]*)\"").Groups[1].Value;
+			Assert.NotEqual("", link);
+
+			string brick = WebUtility.HtmlDecode(sites.Licensed.Get(link, "admin").Body);
+			Assert.Contains("Pekárna Novák s.r.o.", brick);
+			Assert.Contains("Lékárna U Anděla", brick);
+			Assert.Equal("image/png", Picture(sites.Licensed.Get(link, "admin")).ContentType);
+		}
+
+		// Area 07 jobs 18 and 19: a representative's route of the day, and the visits against the sales per place.
+		[Fact]
+		public void TheRouteOfADayAndTheVisitsAgainstTheSalesShowOnTheMap()
+		{
+			Visit();
+			Sql("INSERT INTO PHARMA_Sale (ContactId, ProductName, SaleDate, Count, Total) VALUES ('3b0c5e7a-0000-4000-8000-000000000001', 'Keppra', NOW(3), 2, 700)");
+			WebSite.Page route = Run(1711, "ddlRepresentative", AdminId, "btnSubmit", "Zobrazit");
+			Assert.DoesNotContain("Pro zadaný výběr nejsou žádná data.", route.Body);
+			Assert.Equal("image/png", Picture(route).ContentType);
+
+			WebSite.Page compare = Run(1712, "btnSubmit", "Zobrazit");
+			Assert.Contains("Počet návštěv", WebUtility.HtmlDecode(compare.Body));
+			Assert.Equal("image/png", Picture(compare).ContentType);
+		}
+
 		// Area 02 job 23: the map picture of a rendering context reaches the browser through MapProxy.aspx.
 		[Fact]
 		public void TheMapProxyHandsTheServersPictureOn()

@@ -16,6 +16,12 @@ namespace Tests
 		public readonly string Root;
 		private readonly Process server;
 		private readonly string copy;
+
+		// The folder the site is served from (the test host's copy of web/).
+		public string Folder
+		{
+			get { return copy; }
+		}
 		private readonly CookieContainer cookies = new CookieContainer();
 
 		// licensed: the test host of tests/host.sh (a copy of web/ with the tests' licence module);

@@ -33,6 +33,7 @@ namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports
 			}
 			ReportName.Text = report.Name;
 			Control control = LoadControl(report.Path);
+			control.ID = "Report";
 			if (control is TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.VMLReport)
 				((TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.VMLReport)control).Report = report;
 			ReportHolder.Controls.Add(control);

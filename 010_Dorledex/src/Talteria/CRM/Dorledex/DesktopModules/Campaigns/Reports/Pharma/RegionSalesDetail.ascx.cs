@@ -103,6 +103,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 
 			GeoPolygonRefByID poly = new GeoPolygonRefByID();
 			poly.ID = this.m_BrickId;
+			fixColor.PolygonIDs = new GeoPolygonRefByID[] { poly };
 
 			obj.AddFixColorRegionIds(
 				id,

@@ -59,9 +59,10 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 			DataTable table = new DataTable();
 			table.Columns.Add("Month", typeof(int));
 
-			for(int i = 1; i <= ((YearMonths)years[int.Parse(ddlYear.SelectedItem.Value)]).Months.Count; i++)
+			ArrayList months = ((YearMonths)years[int.Parse(ddlYear.SelectedItem.Value)]).Months;
+			for(int i = 1; i <= months.Count; i++)
 			{
-				table.Rows.Add(new object[] { i });
+				table.Rows.Add(new object[] { months[months.Count - i] });
 			}
 
 			ddlMonth.DataSource = table;

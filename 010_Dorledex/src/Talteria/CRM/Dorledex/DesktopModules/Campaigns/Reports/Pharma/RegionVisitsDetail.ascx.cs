@@ -197,7 +197,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 						poly.ID = id_Brick;
 						// The link keeps the raw selected values, so with "ALL" IdOwner carries
 						// the text "ALL" rather than a number.
-						poly.HyperLink = String.Format("{0}?IdReport={1}&IdBrick={2}&IdOwner={3}&Year={4}&Month={5}", Page.Request.Url.GetLeftPart(UriPartial.Authority), ConfigurationSettings.AppSettings["RegionVisitsAndSalesReportID"], id_Brick, ddlReprezentants.SelectedValue, ddlYear.SelectedValue, ddlMonth.SelectedValue);
+						poly.HyperLink = String.Format("{0}?IdReport={1}&IdBrick={2}&IdOwner={3}&Year={4}&Month={5}", Page.Request.Url.GetLeftPart(UriPartial.Path), ConfigurationSettings.AppSettings["RegionVisitsAndSalesReportID"], id_Brick, ddlReprezentants.SelectedValue, ddlYear.SelectedValue, ddlMonth.SelectedValue);
 						GeoValueRegion region = new GeoValueRegion();
 						region.Value = cnt;
 						region.PolygonIDs = new GeoPolygonRefByID[]{poly};
