@@ -28,6 +28,15 @@ namespace Ojb.Net.Facade.Po
 			this.primaryKey = new object[] { primaryKey };
 		}
 
+		/// <summary>A composite key, its int parts joined by "-" (e.g. "3-7").</summary>
+		protected EditableObject(string compositeKey)
+		{
+			string[] parts = compositeKey.Split('-');
+			this.primaryKey = new object[parts.Length];
+			for (int i = 0; i < parts.Length; i++)
+				this.primaryKey[i] = int.Parse(parts[i]);
+		}
+
 		public object[] PrimaryKey
 		{
 			get { return primaryKey; }
