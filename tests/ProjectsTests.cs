@@ -62,16 +62,18 @@ namespace Tests
 			string mine = sites.Licensed.Get(Regex.Match(menu, "_MenuSEP\"><a href=\"([^\"]*)\"").Groups[1].Value, "admin").Body;
 			Assert.Contains("ProjectDetail.aspx?id_Project=" + own.IdProject + "&amp;", mine);
 			Assert.DoesNotContain(other.Name, mine);
-			string all = sites.Licensed.Get(Regex.Match(menu, "_MenuSEPAdministration\"><a href=\"([^\"]*)\"").Groups[1].Value, "admin").Body;
+			string allUrl = Regex.Match(menu, "_MenuSEPAdministration\"><a href=\"([^\"]*)\"").Groups[1].Value;
+			string all = sites.Licensed.Get(allUrl, "admin").Body;
 			Assert.Contains(own.Name, all);
 			Assert.Contains(other.Name, all);
+			Assert.EndsWith("/Admin/AccessDenied.aspx", sites.Licensed.Get(allUrl, "nobody").Url.AbsolutePath);
 		}
 
 		// The seeded firm of db/03-contacts.sql.
 		private static readonly Guid Firm = new Guid("3b0c5e7a-0000-4000-8000-000000000001");
 
 		// A project as the won business opportunity's phase change makes it
-		// (BusinessOpportunityPhaseChangedControl.CreateProject), by the signed-in administrator.
+		// (BusinessOpportunityPhaseChangedControl.CreateProject), signed in as the administrator.
 		internal static IProject CreateProject(Guid firm, string name, bool active, int businessman)
 		{
 			Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("admin"), new string[0]);
@@ -108,6 +110,11 @@ namespace Tests
 			Assert.Equal("admin@localhost", offered.BusinessmanEmail);
 			Assert.Equal("Kantýna", ProjectsServices.GetProjectById(open.IdProject).Name);
 			Assert.Null(ProjectsServices.GetProjectById(-1));
+
+			// a project closed later is no longer offered
+			open.IsActive = false;
+			open.Persist();
+			Assert.Empty(ProjectsServices.GetAllOpenProjectsForFirm(firm));
 		}
 	}
 }
