@@ -718,6 +718,106 @@ END //
 
 DELIMITER ;
 
+-- Promotional material the representatives hand out (TrackAmount: its pieces are counted), their
+-- stock of it and the movements of the stock (at a visit, id_Activity, or without one).
+CREATE TABLE PHARMA_RegisteredMaterial (
+	id_Material UUID PRIMARY KEY,
+	Name VARCHAR(200) NOT NULL,
+	IsActive BOOLEAN NOT NULL DEFAULT 1,
+	TrackAmount BOOLEAN NOT NULL DEFAULT 1
+);
+
+CREATE TABLE PHARMA_Stock (
+	id_StockItem UUID PRIMARY KEY DEFAULT UUID(),
+	id_User INT NOT NULL,
+	id_Material UUID NOT NULL,
+	ActualAmount INT NOT NULL DEFAULT 0,
+	UNIQUE KEY (id_User, id_Material)
+);
+
+CREATE TABLE PHARMA_StockMovement (
+	id_StockMovement UUID PRIMARY KEY,
+	id_User INT NOT NULL,
+	id_Material UUID NOT NULL,
+	id_Activity INT NULL,
+	ItemsCount INT NOT NULL,
+	MovementDate DATETIME(3) NOT NULL
+);
+
+INSERT INTO PHARMA_RegisteredMaterial (id_Material, Name, TrackAmount) VALUES
+	('7c0a1e00-0000-4000-8000-000000000001', 'Leták Nutridrink', 1),
+	('7c0a1e00-0000-4000-8000-000000000002', 'Vzorek Nutridrink', 1),
+	('7c0a1e00-0000-4000-8000-000000000003', 'Propiska', 0);
+
+DELIMITER //
+
+-- UserIds: the users' keys separated by commas.
+CREATE PROCEDURE proc_PHARMA_GetStockForUsers(UserIds VARCHAR(4000))
+BEGIN
+	SELECT s.id_StockItem, s.id_User, u.Name AS UserName, s.id_Material, m.Name, s.ActualAmount
+		FROM PHARMA_Stock s JOIN PHARMA_RegisteredMaterial m ON m.id_Material = s.id_Material JOIN Users u ON u.UserID = s.id_User
+		WHERE FIND_IN_SET(s.id_User, UserIds) > 0 ORDER BY u.Name, m.Name;
+END //
+
+-- The active materials with the user's pieces of each (0 for those he has none of).
+CREATE PROCEDURE proc_PHARMA_GetStockForUserOnEvent(id_User INT)
+BEGIN
+	SELECT m.id_Material, m.Name, m.TrackAmount, COALESCE(s.ActualAmount, 0) AS ActualAmount
+		FROM PHARMA_RegisteredMaterial m LEFT JOIN PHARMA_Stock s ON s.id_Material = m.id_Material AND s.id_User = id_User
+		WHERE m.IsActive = 1 ORDER BY m.Name;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetStockItemByID(id_StockItem UUID)
+BEGIN
+	SELECT s.id_StockItem, s.id_User, s.id_Material, m.Name, s.ActualAmount
+		FROM PHARMA_Stock s JOIN PHARMA_RegisteredMaterial m ON m.id_Material = s.id_Material WHERE s.id_StockItem = id_StockItem;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetMaterialNotInUsersStock(id_User INT, IsActive BOOLEAN)
+BEGIN
+	SELECT m.id_Material, m.Name, m.IsActive, m.TrackAmount FROM PHARMA_RegisteredMaterial m
+		WHERE (IsActive IS NULL OR m.IsActive = IsActive)
+			AND NOT EXISTS (SELECT 1 FROM PHARMA_Stock s WHERE s.id_Material = m.id_Material AND s.id_User = id_User)
+		ORDER BY m.Name;
+END //
+
+CREATE PROCEDURE proc_PHARMA_ChangeUsersStock(id_User INT, id_Material UUID, ItemsCount INT)
+BEGIN
+	INSERT INTO PHARMA_Stock (id_User, id_Material, ActualAmount) VALUES (id_User, id_Material, ItemsCount)
+		ON DUPLICATE KEY UPDATE ActualAmount = ActualAmount + ItemsCount;
+END //
+
+CREATE PROCEDURE proc_PHARMA_SaveStockMovement(id_StockMovement UUID, id_User INT, id_Material UUID, id_Activity INT,
+	ItemsCount INT, MovementDate DATETIME(3))
+BEGIN
+	INSERT INTO PHARMA_StockMovement VALUES (id_StockMovement, id_User, id_Material, id_Activity, ItemsCount, MovementDate);
+END //
+
+CREATE PROCEDURE proc_PHARMA_RemoveStockMovement(id_StockMovement UUID)
+BEGIN
+	DELETE FROM PHARMA_StockMovement WHERE PHARMA_StockMovement.id_StockMovement = id_StockMovement;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetRegisteredMaterial(IsActive BOOLEAN, TrackAmount BOOLEAN)
+BEGIN
+	SELECT m.id_Material, m.Name, m.IsActive, m.TrackAmount FROM PHARMA_RegisteredMaterial m
+		WHERE (IsActive IS NULL OR m.IsActive = IsActive) AND (TrackAmount IS NULL OR m.TrackAmount = TrackAmount) ORDER BY m.Name;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetMaterialByPrimaryKey(id_Material UUID)
+BEGIN
+	SELECT m.id_Material, m.Name, m.IsActive, m.TrackAmount FROM PHARMA_RegisteredMaterial m WHERE m.id_Material = id_Material;
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetStockMovementsForEvent(id_Activity INT)
+BEGIN
+	SELECT v.id_StockMovement, v.id_User, v.id_Activity, v.ItemsCount, v.MovementDate, m.id_Material, m.Name, m.IsActive, m.TrackAmount
+		FROM PHARMA_StockMovement v JOIN PHARMA_RegisteredMaterial m ON m.id_Material = v.id_Material
+		WHERE v.id_Activity = id_Activity ORDER BY v.MovementDate;
+END //
+
+DELIMITER ;
+
 -- A representative (PortalSecurity.EnumRoles.Representant_PHARMA: the role "Reprezentant", made on
 -- the roles page), working in the subsystems of the administrator.
 INSERT INTO Users (Name, Email, IsActive, InternalEmail, CreatedDate) VALUES ('Jana Horáková', 'reprezentant', 1, 'reprezentant@localhost', NOW(3));
@@ -731,10 +831,13 @@ INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
 	(710, 'cs-CZ', 'Průzkumy', 'Průzkumy', ''), (710, 'en-GB', 'Researches', 'Researches', '');
 INSERT INTO ModuleDefinitions (ModuleDefID, PortalID, FriendlyName, DesktopSrc, AccessRoles, EditRoles, ManagingRoles) VALUES
 	(700, 0, 'Research contracts', '~/DesktopModules/Pharma/ResearchContractListControl.ascx', 'All Users;', 'Admins;', 'Admins;'),
-	(701, 0, 'Researches', '~/DesktopModules/Pharma/ResearchListControl.ascx', 'All Users;', 'Admins;', 'Admins;');
+	(701, 0, 'Researches', '~/DesktopModules/Pharma/ResearchListControl.ascx', 'All Users;', 'Admins;', 'Admins;'),
+	(702, 0, 'Promotional material stock', '~/DesktopModules/Pharma/PromoStockControl.ascx', 'All Users;', 'Admins;', 'Admins;');
 INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
 	(701, 710, 701, 1, 'ContentPane', 'All Users;', 'Admins;', 'All Users;'),
-	(700, 710, 700, 2, 'ContentPane', 'All Users;', 'Admins;', 'All Users;');
+	(700, 710, 700, 2, 'ContentPane', 'All Users;', 'Admins;', 'All Users;'),
+	(702, 710, 702, 3, 'ContentPane', 'All Users;', 'Admins;', 'All Users;');
 INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 	(701, 'cs-CZ', 'Průzkumy'), (701, 'en-GB', 'Researches'),
-	(700, 'cs-CZ', 'Smlouvy průzkumů'), (700, 'en-GB', 'Research contracts');
+	(700, 'cs-CZ', 'Smlouvy průzkumů'), (700, 'en-GB', 'Research contracts'),
+	(702, 'cs-CZ', 'Propagační materiál'), (702, 'en-GB', 'Promotional material');

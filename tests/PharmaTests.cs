@@ -241,6 +241,37 @@ namespace Tests
 			}
 		}
 
+		// Job 8 (promo stock): the representative takes leaflets in and hands some out on tab 710; he
+		// cannot hand out more than he has; pens are not counted, only their movement recorded. The
+		// administrator sees the representatives' stock.
+		[Fact]
+		public void TheRepresentantsPromoStockChangesWithItsMovementsAndNotBelowZero()
+		{
+			AddRepresentantRole();
+			try
+			{
+				string leaflet = "7c0a1e00-0000-4000-8000-000000000001", pen = "7c0a1e00-0000-4000-8000-000000000003";
+				WebSite.Page page = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", Rep);
+				string material = Name(page, "DropDownListMaterial"), count = Name(page, "TextBoxCount"), move = Name(page, "ButtonMove");
+				page = sites.Licensed.Post(page, Rep, material, leaflet, count, "10", move, "Přijmout");
+				page = sites.Licensed.Post(page, Rep, material, leaflet, count, "-4", move, "Přijmout");
+				Assert.Contains("<td>Jana Horáková</td><td>Leták Nutridrink</td><td>6</td>", Text(page));
+				page = sites.Licensed.Post(page, Rep, material, leaflet, count, "-7", move, "Přijmout");
+				Assert.Contains("Tolik kusů na skladě nemáte.", Text(page));
+				page = sites.Licensed.Post(page, Rep, material, pen, count, "-3", move, "Přijmout");
+				Assert.Equal(6, Convert.ToInt32(Scalar("SELECT ActualAmount FROM PHARMA_Stock WHERE id_User = @p0 AND id_Material = @p1", RepId, leaflet)));
+				Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM PHARMA_Stock WHERE id_User = @p0 AND id_Material = @p1", RepId, pen)));
+				Assert.Equal("10,-4,-3", Scalar("SELECT GROUP_CONCAT(ItemsCount ORDER BY MovementDate) FROM PHARMA_StockMovement WHERE id_User = @p0", RepId));
+				WebSite.Page admin = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", "admin");
+				Assert.Contains("<td>Jana Horáková</td><td>Leták Nutridrink</td><td>6</td>", Text(admin));
+				Assert.DoesNotContain("ButtonMove", admin.Body);
+			}
+			finally
+			{
+				RemoveRepresentantRole();
+			}
+		}
+
 		// Job 6: the administrator erases a person's personal data from the person detail; the
 		// button is his only.
 		[Fact]
