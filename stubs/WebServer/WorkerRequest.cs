@@ -86,6 +86,7 @@ namespace WebServer
 		private readonly ArrayList headers = new ArrayList();
 		private readonly MemoryStream output = new MemoryStream();
 		private bool ended;
+		private string filePath, pathInfo = "";
 
 		public WorkerRequest(Exchange exchange)
 		{
@@ -94,6 +95,15 @@ namespace WebServer
 			// a folder is served by its default page, as xsp4 does
 			if (data.Path.EndsWith("/") && File.Exists(MapPath(GetUriPath() + "Default.aspx")))
 				data.Path += "Default.aspx";
+			// a path that goes on past a file (Service.asmx/Method) hands the rest on as the path info, as IIS does
+			filePath = GetUriPath();
+			for (int slash = filePath.IndexOf('/', 1); slash > 0; slash = filePath.IndexOf('/', slash + 1))
+				if (File.Exists(MapPath(filePath.Substring(0, slash))))
+				{
+					pathInfo = filePath.Substring(slash);
+					filePath = filePath.Substring(0, slash);
+					break;
+				}
 		}
 
 		public override string GetUriPath() { return HttpUtility.UrlDecode(data.Path); }
@@ -109,9 +119,9 @@ namespace WebServer
 		public override string GetServerName() { return data.LocalAddress; }
 		public override string GetAppPath() { return HttpRuntime.AppDomainAppVirtualPath; }
 		public override string GetAppPathTranslated() { return HttpRuntime.AppDomainAppPath; }
-		public override string GetFilePath() { return GetUriPath(); }
+		public override string GetFilePath() { return filePath; }
 		public override string GetFilePathTranslated() { return MapPath(GetFilePath()); }
-		public override string GetPathInfo() { return ""; }
+		public override string GetPathInfo() { return pathInfo; }
 
 		// Paths are matched without regard to case where the exact one is missing, as IIS on Windows does (the code
 		// lower-cases image URLs).
