@@ -193,7 +193,7 @@ BEGIN
 END //
 
 -- The places visited between two times (by a user, all when NULL) in the order of the first visit, with the
--- number of the visits and the sales to them then.
+-- number of the visits and the sales to them then; a place on the map only.
 CREATE PROCEDURE proc_PHARMA_GetSalesAndVisits(IN `From` DATETIME(3), IN `To` DATETIME(3), IN UserID INT)
 BEGIN
 	SELECT v.Latitude, v.Longitude, COUNT(*) AS SumVisits,
@@ -201,6 +201,7 @@ BEGIN
 			AND (`From` IS NULL OR s.SaleDate >= `From`) AND (`To` IS NULL OR s.SaleDate < `To`)) AS SumSales
 	FROM view_PHARMA_Visit v
 	WHERE (`From` IS NULL OR v.StartDate >= `From`) AND (`To` IS NULL OR v.StartDate < `To`) AND (UserID IS NULL OR v.OwnerId = UserID)
+		AND v.Latitude IS NOT NULL AND v.Longitude IS NOT NULL
 	GROUP BY v.id_Contact, v.Latitude, v.Longitude
 	ORDER BY MIN(v.StartDate);
 END //
