@@ -103,15 +103,6 @@ CREATE TABLE PERM_EntityPermission (
 	PRIMARY KEY (IdUser, EntityType, IdEntity)
 );
 
--- The activity columns that Activity, Event and Task read, with the display names.
-CREATE VIEW ACT_vActivity AS
-SELECT a.*, o.Name AS OwnerName, c.Name AS CreatedByName, t.Name AS ActivityTypeName,
-	CAST(NULL AS CHAR(256)) AS BusinessOpportunityName, CAST(NULL AS CHAR(256)) AS CustomerName,
-	CAST(NULL AS CHAR(256)) AS ContactPersonName
-FROM ACT_Activity a
-	LEFT JOIN Users o ON o.UserID = a.OwnerId
-	LEFT JOIN Users c ON c.UserID = a.CreatedBy
-	LEFT JOIN ACT_ActivityType t ON t.id_ActivityType = a.ActivityTypeId;
 
 DELIMITER //
 
@@ -290,9 +281,11 @@ CREATE TABLE ACT_BusinessArea (
 	IsActive BOOLEAN NOT NULL DEFAULT 1
 );
 
+-- Sources and qualities are simple lists (id_Item, Value, IsActive) that the list editor of the
+-- administration edits.
 CREATE TABLE ACT_BusinessSource (
-	id_BusinessSource INT AUTO_INCREMENT PRIMARY KEY,
-	Name VARCHAR(256) NOT NULL,
+	id_Item INT AUTO_INCREMENT PRIMARY KEY,
+	Value VARCHAR(256) NOT NULL,
 	IsActive BOOLEAN NOT NULL DEFAULT 1
 );
 
@@ -303,8 +296,8 @@ CREATE TABLE ACT_Product (
 );
 
 CREATE TABLE ACT_Quality (
-	id_Quality INT AUTO_INCREMENT PRIMARY KEY,
-	Name VARCHAR(256) NOT NULL,
+	id_Item INT AUTO_INCREMENT PRIMARY KEY,
+	Value VARCHAR(256) NOT NULL,
 	IsActive BOOLEAN NOT NULL DEFAULT 1
 );
 
@@ -315,20 +308,32 @@ CREATE TABLE ACT_BusinessOpportunityCancelationReason (
 
 INSERT INTO ACT_BusinessGoal (id_BusinessGoal, Name) VALUES (1, 'Nový zákazník'), (2, 'Rozšíření dodávky');
 INSERT INTO ACT_BusinessArea (id_BusinessArea, Name) VALUES (1, 'Software'), (2, 'Služby');
-INSERT INTO ACT_BusinessSource (id_BusinessSource, Name) VALUES (1, 'Doporučení'), (2, 'Web');
+INSERT INTO ACT_BusinessSource (id_Item, Value) VALUES (1, 'Doporučení'), (2, 'Web');
 INSERT INTO ACT_Product (id_Product, Name) VALUES (1, 'CRM'), (2, 'Školení');
-INSERT INTO ACT_Quality (id_Quality, Name) VALUES (1, 'Vysoká'), (2, 'Nízká');
+INSERT INTO ACT_Quality (id_Item, Value) VALUES (1, 'Vysoká'), (2, 'Nízká');
 INSERT INTO ACT_BusinessOpportunityCancelationReason (id_item, Value) VALUES (1, 'Cena'), (2, 'Konkurence');
+
+-- The activity columns that Activity, Event and Task read, with the display names.
+CREATE VIEW ACT_vActivity AS
+SELECT a.*, o.Name AS OwnerName, c.Name AS CreatedByName, t.Name AS ActivityTypeName,
+	b.Name AS BusinessOpportunityName, k.Name AS CustomerName, p.Name AS ContactPersonName
+FROM ACT_Activity a
+	LEFT JOIN Users o ON o.UserID = a.OwnerId
+	LEFT JOIN Users c ON c.UserID = a.CreatedBy
+	LEFT JOIN ACT_ActivityType t ON t.id_ActivityType = a.ActivityTypeId
+	LEFT JOIN ACT_BusinessOpportunity b ON b.id_BusinessOpportunity = a.BusinessOpportunityId
+	LEFT JOIN Contact k ON k.id_Contact = a.CustomerId
+	LEFT JOIN Contact p ON p.id_Contact = a.ContactPersonId;
 
 CREATE VIEW ACT_vBusinessOpportunity AS
 SELECT b.*, k.Name AS CustomerName, k.ContactType AS CustomerType, p.Name AS ContactPersonName,
-	q.Name AS QualityName, r.Value AS CancelationMainReasonText,
+	q.Value AS QualityName, r.Value AS CancelationMainReasonText,
 	a.Name AS AccountManagerName, c.Name AS CreatorName, m.Name AS ModifiedByName,
 	(SELECT MAX(x.StartDate) FROM ACT_Activity x WHERE x.BusinessOpportunityId = b.id_BusinessOpportunity) AS LastBOActivityDate
 FROM ACT_BusinessOpportunity b
 	LEFT JOIN Contact k ON k.id_Contact = b.CustomerId
 	LEFT JOIN Contact p ON p.id_Contact = b.ContactPersonId
-	LEFT JOIN ACT_Quality q ON q.id_Quality = b.Quality
+	LEFT JOIN ACT_Quality q ON q.id_Item = b.Quality
 	LEFT JOIN ACT_BusinessOpportunityCancelationReason r ON r.id_item = b.CancelationReasonId
 	LEFT JOIN Users a ON a.UserID = b.AccountManagerId
 	LEFT JOIN Users c ON c.UserID = b.CreatorId
@@ -583,12 +588,12 @@ END //
 
 CREATE PROCEDURE proc_ACT_GetAllBusinessSources()
 BEGIN
-	SELECT * FROM ACT_BusinessSource ORDER BY Name;
+	SELECT id_Item AS id_BusinessSource, Value AS Name, IsActive FROM ACT_BusinessSource ORDER BY Value;
 END //
 
 CREATE PROCEDURE proc_ACT_CreateSource(Name VARCHAR(256), OUT Id INT)
 BEGIN
-	INSERT INTO ACT_BusinessSource (Name) VALUES (Name);
+	INSERT INTO ACT_BusinessSource (Value) VALUES (Name);
 	SET Id = LAST_INSERT_ID();
 END //
 
@@ -599,12 +604,12 @@ END //
 
 CREATE PROCEDURE proc_ACT_GetAllQuality()
 BEGIN
-	SELECT * FROM ACT_Quality WHERE IsActive = 1 ORDER BY id_Quality;
+	SELECT id_Item AS id_Quality, Value AS Name, IsActive FROM ACT_Quality WHERE IsActive = 1 ORDER BY id_Item;
 END //
 
 CREATE PROCEDURE proc_ACT_GetQualityById(IdQuality INT)
 BEGIN
-	SELECT * FROM ACT_Quality WHERE id_Quality = IdQuality;
+	SELECT id_Item AS id_Quality, Value AS Name, IsActive FROM ACT_Quality WHERE id_Item = IdQuality;
 END //
 
 DELIMITER ;
@@ -902,3 +907,7 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- The telephony feature (FeatureType.CTI): the firm's phone is a call link for a user whose CTI
+-- client reported itself installed (CTICaller.asmx).
+INSERT INTO Features (Id_Feature, IsEnabled) VALUES (24, 1);

@@ -70,7 +70,7 @@ namespace Tests
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(site.Root + "/" + service);
 			request.Method = "POST";
 			request.ContentType = "text/xml; charset=utf-8";
-			request.Headers["SOAPAction"] = "\"" + ns + method + "\"";
+			request.Headers["SOAPAction"] = "\"" + ns + (ns.EndsWith("/") ? "" : "/") + method + "\"";
 			request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("admin:x"));
 			byte[] data = Encoding.UTF8.GetBytes(body.ToString());
 			using (Stream stream = request.GetRequestStream())
@@ -155,6 +155,108 @@ namespace Tests
 			Assert.Equal(75000m, Convert.ToDecimal(Scalar("SELECT ExpectedReceipts FROM ACT_BusinessOpportunity WHERE id_BusinessOpportunity = @p", id)));
 			Assert.Equal(new DateTime(2027, 2, 1), Convert.ToDateTime(Scalar("SELECT ExpectedContractDate FROM ACT_BusinessOpportunity WHERE id_BusinessOpportunity = @p", id)));
 			Assert.Equal(80, Convert.ToInt32(Scalar("SELECT SuccessProbability FROM ACT_BusinessOpportunity WHERE id_BusinessOpportunity = @p", id)));
+		}
+
+		// a task of the opportunity's firm and the opportunity, owned by the administrator
+		public static ITask NewTask(string text, int opportunityId)
+		{
+			int owner = SignIn();
+			ITask task = new Ixleria.Torlafen.Activities.Entities.Task(owner, text, "", null, 3, opportunityId,
+				new NullableGuid(Firm), NullableGuid.Null, NullableDateTime.Null, new NullableDateTime(DateTime.Today.AddDays(3)),
+				0, NullableDateTime.Null, NullableDateTime.Null, NullableDateTime.Null, Ixleria.Torlafen.Activities.Entities.Task.Priorities.Medium);
+			return TaskServices.CreateTask(task);
+		}
+
+		// the mails the SMTP sink took since the time that hold the text
+		public static string[] Mails(DateTime since, string text)
+		{
+			System.Collections.Generic.List<string> mails = new System.Collections.Generic.List<string>();
+			foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../run/mail/new")))
+				if (File.GetLastWriteTime(file) >= since && File.ReadAllText(file).Contains(text))
+					mails.Add(File.ReadAllText(file));
+			return mails.ToArray();
+		}
+
+		[Fact]
+		public void TheDetailShowsItsActivitiesDocumentsVehicleOffersAndTheContractTabWithTheHeader()
+		{
+			string name = "Rozvoz " + Guid.NewGuid().ToString("N");
+			IBusinessOpportunity bo = NewOpportunity(name);
+			NewTask("Poslat ceník " + name, bo.PrimaryKey);
+
+			WebSite.Page page = sites.Licensed.Get("DesktopModules/Activities/BusinessOpportunityDetail.aspx?Id=" + bo.PrimaryKey, "admin");
+			Assert.Equal(200, page.Status);
+			string body = System.Net.WebUtility.HtmlDecode(page.Body);
+			Assert.Contains("Poslat ceník " + name, body);
+			Assert.Contains("BODetail_DocsForBO_myDataGrid", page.Body);
+			// the test licence holds no Kriticky_Zpusob_Obchodovani subsystem: no vehicle offers
+			Assert.DoesNotContain("id=\"BODetail_MpVehicleOffers\"", page.Body);
+			Assert.DoesNotContain("id=\"BODetail_page4\"", page.Body);
+			// the custom tab of BOCustomControlPath/BOCustomControlTabName: the contract detail under the opportunity's header
+			Assert.Contains("Zakázka", body);
+			Assert.Contains("class=\"BOContent\"", page.Body);
+			Assert.Matches("WebServiceTextBoxExpectedReceipts_TextBoxWebService\"[^>]*SaveExpectedReceipts", page.Body);
+		}
+
+		[Fact]
+		public void APhaseChangeStoresTheCancellationAndStopsTheActivitiesAndAWonOpportunityGetsAMailedProject()
+		{
+			DateTime start = DateTime.Now.AddSeconds(-1);
+			string name = "Pekárna projekt " + Guid.NewGuid().ToString("N");
+			IBusinessOpportunity bo = NewOpportunity(name);
+			ITask task = NewTask("Dojednat " + name, bo.PrimaryKey);
+			string id = bo.PrimaryKey.ToString();
+
+			// the header's phase list stores the lost phase, then opens the window of the change
+			Assert.Contains(">true<", Soap(sites.Licensed, "WebService/BussinessOpportunityService.asmx", "http://tempuri.org/", "SaveInternalPhase", "id", id, "value", "3", "text", "Prohraná"));
+			WebSite.Page page = sites.Licensed.Get("DesktopModules/Activities/BusinessOpportunityPhaseChanged.aspx?id_BusinessOpportunity=" + id, "admin");
+			page = sites.Licensed.Post(page, "admin", "PhaseChanged$Reason", "2", "PhaseChanged$Description", "Levnější nabídka",
+				"PhaseChanged$CheckBoxCancelActivities", "on", "PhaseChanged$CheckBoxCreateTask", "on",
+				"PhaseChanged$TextAreaControlTaskText", "Ozvat se za rok " + name, "PhaseChanged$ButtonSave", "Uložit");
+			Assert.Contains("window.close", page.Body);
+			Assert.Equal(2, Convert.ToInt32(Scalar("SELECT CancelationReasonId FROM ACT_BusinessOpportunity WHERE id_BusinessOpportunity = @p", id)));
+			Assert.Equal("Levnější nabídka", Scalar("SELECT CancelationReasonText FROM ACT_BusinessOpportunity WHERE id_BusinessOpportunity = @p", id));
+			Assert.False(Convert.ToBoolean(Scalar("SELECT IsActive FROM ACT_Activity WHERE id_Activity = @p", task.PrimaryKey)));
+			Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ACT_Activity WHERE ActivityKind = 1 AND IsActive = 1 AND Text = @p", "Ozvat se za rok " + name)));
+
+			// won: a project of the opportunity, and the mail to the accounting maintenance
+			Assert.Contains(">true<", Soap(sites.Licensed, "WebService/BussinessOpportunityService.asmx", "http://tempuri.org/", "SaveInternalPhase", "id", id, "value", "2", "text", "Vyhraná"));
+			page = sites.Licensed.Get("DesktopModules/Activities/BusinessOpportunityPhaseChanged.aspx?id_BusinessOpportunity=" + id, "admin");
+			page = sites.Licensed.Post(page, "admin", "PhaseChanged$CheckBoxCreateProject", "on", "PhaseChanged$NameLabelEdit$TextBox1", name,
+				"PhaseChanged$BudgetLabelEdit$TextBox1", "90000", "PhaseChanged$ButtonSave", "Uložit");
+			Assert.Contains("window.close", page.Body);
+			Assert.Equal(name, Scalar("SELECT nazev FROM dorledex0_sep_projekt WHERE idObchodniPripad = @p", id));
+			string[] mails = Mails(start, name);
+			Assert.Single(mails);
+			Assert.Contains("To: <abra@localhost>", mails[0]);
+		}
+
+		[Fact]
+		public void APhaseIsCreatedEditedAndDeletedAndASourceIsAddedOnTheAdministrationPages()
+		{
+			string phase = "Fáze " + Guid.NewGuid().ToString("N").Substring(0, 10);
+			WebSite.Page admin = sites.Licensed.Get("ShowTabs.aspx?tabid=410", "admin");
+			Assert.Contains("EditBOPhaseForm.aspx", admin.Body);
+			WebSite.Page page = sites.Licensed.Get("DesktopModules/Activities/EditBOPhaseForm.aspx", "admin");
+			sites.Licensed.Post(page, "admin", "EditBOPhaseControl$BOPhaseNameLabelEdit$TextBox1", phase, "EditBOPhaseControl$BOPhaseQFLabelEdit$TextBox1", "0,3",
+				"EditBOPhaseControl$BOPhaseSuccessProbLabelEdit$TextBox1", "30", "EditBOPhaseControl$PhaseStateDDList", "1", "EditBOPhaseControl$btnSaveClose", "OK");
+			object phaseId = Scalar("SELECT id_BusinessOpportunityPhase FROM ACT_BusinessOpportunityPhase WHERE Name = @p", phase);
+			Assert.NotNull(phaseId);
+			Assert.Contains(phase, System.Net.WebUtility.HtmlDecode(sites.Licensed.Get("ShowTabs.aspx?tabid=410", "admin").Body));
+
+			page = sites.Licensed.Get("DesktopModules/Activities/EditBOPhaseForm.aspx?iid=" + phaseId, "admin");
+			sites.Licensed.Post(page, "admin", "EditBOPhaseControl$BOPhaseSuccessProbLabelEdit$TextBox1", "40", "EditBOPhaseControl$btnSaveClose", "OK");
+			Assert.Equal(40, Convert.ToInt32(Scalar("SELECT SuccessProbability FROM ACT_BusinessOpportunityPhase WHERE id_BusinessOpportunityPhase = @p", phaseId)));
+			page = sites.Licensed.Get("DesktopModules/Activities/EditBOPhaseForm.aspx?iid=" + phaseId, "admin");
+			sites.Licensed.Post(page, "admin", "EditBOPhaseControl$btnDelete", "X");
+			Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ACT_BusinessOpportunityPhase WHERE id_BusinessOpportunityPhase = @p", phaseId)));
+
+			string source = "Veletrh " + Guid.NewGuid().ToString("N").Substring(0, 10);
+			page = sites.Licensed.Get("DesktopModules/Activities/BusinessOpportunitySourceListEditorPage.aspx", "admin");
+			page = sites.Licensed.Post(page, "admin", "BusinessOpportunitySourceListEditor$ListEditor$ItemEditor$TextBoxValue", source,
+				"BusinessOpportunitySourceListEditor$ListEditor$ItemEditor$CheckBoxIsActive", "on", "BusinessOpportunitySourceListEditor$ListEditor$ItemEditor$ButtonSave", "OK");
+			Assert.Contains(source, System.Net.WebUtility.HtmlDecode(page.Body));
+			Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ACT_BusinessSource WHERE Value = @p AND IsActive = 1", source)));
 		}
 	}
 }

@@ -3,7 +3,7 @@ using System;
 namespace Ixleria.Torlafen.Activities.Shared
 {
 	/// <summary>
-	/// Time spans of the calendar views; each ends at the midnight that follows it.
+	/// Time spans of the calendar views.
 	/// </summary>
 	public class DateTimeIntervals
 	{
@@ -17,13 +17,14 @@ namespace Ixleria.Torlafen.Activities.Shared
 		}
 
 		/// <summary>
-		/// The week (Monday to Sunday) of the date: from Monday's midnight to the next Monday's.
+		/// The week (Monday to Sunday) of the date: from Monday's midnight to Sunday's last moment
+		/// (the week's callers expand repeated events up to it, the day's caller cuts its own end).
 		/// </summary>
 		public static void GetTimeIntervalForWeek(DateTime date, out DateTime dateFrom, out DateTime dateTo)
 		{
 			int daysFromMonday = ((int)date.DayOfWeek + 6) % 7;
 			dateFrom = date.Date.AddDays(-daysFromMonday);
-			dateTo = dateFrom.AddDays(7);
+			dateTo = dateFrom.AddDays(7).AddMilliseconds(-1);
 		}
 	}
 }

@@ -1,2 +1,2 @@
 <%@ Control Language="C#" AutoEventWireup="false" Inherits="ASPNetPortal.Components.UserControls.WebServiceDropDown" %>
-<asp:DropDownList id="DropDownWebService" runat="server" CssClass="NormalTextBox" /><br id="HtmlBrNewLine" runat="server" /><asp:Label id="LabelErrorMessage" runat="server" CssClass="NormalRed" /><div id="DivBehaviorForWebService" runat="server" />
+<br id="HtmlBrNewLine" runat="server" /><asp:Label id="LabelErrorMessage" runat="server" CssClass="NormalRed" /><div id="DivBehaviorForWebService" runat="server" />

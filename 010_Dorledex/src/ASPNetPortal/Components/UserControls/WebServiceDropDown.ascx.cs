@@ -44,9 +44,18 @@ namespace ASPNetPortal.Components.UserControls
 		#region Implementovane vlastnosti
 		public DropDownList InnerDropDownWebService
 		{
-			// Mono's page parser reads this default property for the control's tag even when the tag
-			// holds no inner content, before the control's own list exists.
-			get	{	if (this.DropDownWebService == null) this.DropDownWebService = new DropDownList(); return this.DropDownWebService;	}
+			// The list is made on first use, as the first of the control's children (the page parser
+			// reads this default property for the control's tag before the control's markup is built).
+			get
+			{
+				if (this.DropDownWebService == null)
+				{
+					this.DropDownWebService = new DropDownList();
+					this.DropDownWebService.ID = "DropDownWebService";
+					this.Controls.AddAt(0, this.DropDownWebService);
+				}
+				return this.DropDownWebService;
+			}
 		}
 
 		protected DropDownList DropDownWebService

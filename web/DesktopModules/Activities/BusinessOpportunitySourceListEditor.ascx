@@ -1,0 +1,3 @@
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="Dorledex.DesktopModules.Activities.BusinessOpportunitySourceListEditor" %>
+<%@ Register TagPrefix="uc" TagName="ListEditor" Src="~/DesktopModules/Customization/ListEditor.ascx" %>
+<uc:ListEditor id="ListEditor" runat="server" TableName="ACT_BusinessSource" />
