@@ -191,6 +191,174 @@ namespace Tests
 			Assert.Contains("Schválená", mails[0]);
 		}
 
+		// Area 08 job 10: the firm's Omega invoicing tab lists its one-off and its periodical requests,
+		// each list with its own button to a new request of its kind.
+		[Fact]
+		public void TheOmegaInvoicingTabListsTheOneOffAndThePeriodicalRequestsAndOpensANewOne()
+		{
+			string text = "Omega " + Guid.NewGuid().ToString("N");
+			Sql("INSERT INTO OMEGA_Invoicing (IdFirm, Description, DateOfExposition, DateOfTaxFilling, IdInvoicingType, IdCurrency, IdApplicant, Periodical, PeriodicalIsActive) "
+				+ "VALUES (@p0, @p1, '2026-01-05', '2026-01-05', 1, 1, 1, 0, 0), (@p0, @p2, '2026-01-05', '2026-01-05', 1, 1, 1, 1, 1)", new Guid(Firm), text + " one-off", text + " periodical");
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + Firm + "&tabid=2&FirmBookmarkID=15", "admin");
+			string tab = Text(page);
+			Assert.Contains(text + " one-off 05.01.2026", tab);
+			Assert.Contains(text + " periodical ano", tab);
+			Assert.True(tab.IndexOf(text + " one-off") < tab.IndexOf("Periodicky od"));
+			Assert.True(tab.IndexOf(text + " periodical") > tab.IndexOf("Periodicky od"));
+
+			page = sites.Licensed.Post(page, "admin", "Detail$OmegaInvoicingList$InvoicingListPeriodical$InvoicingList$ImageButtonNewInvoicing.x", "1",
+				"Detail$OmegaInvoicingList$InvoicingListPeriodical$InvoicingList$ImageButtonNewInvoicing.y", "1");
+			Assert.EndsWith("/DesktopModules/Omega/OmegaCreateInvoicing.aspx", page.Url.AbsolutePath);
+			Assert.Equal("?IdFirm=" + Firm + "&Periodical=True", page.Url.Query);
+			Assert.Contains("Vytvoření nové fakturace", page.Body);
+		}
+
+		// Area 08 job 9: a new Omega request with two items, posted as the page posts its item rows,
+		// is stored with its items and mailed to the accounting.
+		[Fact]
+		public void AnOmegaRequestWithTwoItemsIsStoredAndMailedToTheAccounting()
+		{
+			DateTime start = DateTime.Now.AddSeconds(-1);
+			string text = "Omega request " + Guid.NewGuid().ToString("N");
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Omega/OmegaCreateInvoicing.aspx?IdFirm=" + Firm + "&Periodical=False", "admin");
+			Assert.Equal(200, page.Status);
+			page = Submit(page, "OmegaCreateInvoicingControl1$LabelEditDescription$TextBox1", text,
+				"OmegaCreateInvoicingControl1$DaySelectorDateOfExposition$txtDate$TextBox1", "10.12.2026",
+				"OmegaCreateInvoicingControl1$DaySelectorDateOfTaxFilling$txtDate$TextBox1", "10.12.2026",
+				"Item_Description_0", "Licence", "Item_Amount_0", "2", "Item_UnitPrice_0", "1500",
+				"Item_IsActive_1", "true", "Item_Description_1", "Školení", "Item_Amount_1", "3", "Item_UnitPrice_1", "400",
+				"OmegaCreateInvoicingControl1$ButtonSave", "Uložit");
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			object id = Sql("SELECT Id FROM OMEGA_Invoicing WHERE Description = @p0 AND Periodical = 0", text);
+			Assert.NotNull(id);
+			Assert.Equal("Licence 3000|Školení 1200", Sql("SELECT GROUP_CONCAT(CONCAT(Description, ' ', ROUND(Amount * UnitPrice)) ORDER BY Id SEPARATOR '|') FROM OMEGA_InvoicingItem WHERE IdInvoicing = @p0", id));
+			string[] mails = Mails(start, "Licence");
+			Assert.Single(mails);
+			Assert.Contains("To: fakturace@localhost", mails[0]);
+		}
+
+		// A firm of its own for a test that totals the firm's invoices.
+		static Guid NewFirm(string name)
+		{
+			Guid firm = Guid.NewGuid();
+			Sql("INSERT INTO Contact (id_Contact, ContactType, Name, BusinessName, OwnerName, CreatedDate) VALUES (@p0, 0, @p1, @p1, 'Administrator', NOW(3))", firm, name);
+			return firm;
+		}
+
+		// Area 08 job 11: the firm's Omega invoices tab totals all, the outstanding (unpaid or partly
+		// paid) and the overdue invoices of the chosen dates.
+		[Fact]
+		public void TheOmegaInvoicesTabTotalsAllOutstandingAndOverdueInvoicesOfTheDates()
+		{
+			int partner = new Random().Next(100000, 999999);
+			Guid firm = NewFirm("Omega " + partner);
+			Sql("UPDATE Contact SET OmegaId = @p1 WHERE id_Contact = @p0", firm, partner);
+			Sql("INSERT INTO OMEGA_Invoice (Id, IdPartner, Number, DateOfExposition, DueDate, Amount, ToBePaid) VALUES "
+				+ "(@p0 * 10 + 1, @p0, 'O-1', '2025-03-01', '2025-03-15', 1000, 0), (@p0 * 10 + 2, @p0, 'O-2', '2025-05-01', '2025-05-15', 2000, 2000), "
+				+ "(@p0 * 10 + 3, @p0, 'O-3', @p1, @p2, 4000, 1500)", partner, DateTime.Today, DateTime.Today.AddDays(14));
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + firm + "&tabid=2&FirmBookmarkID=14", "admin");
+			Assert.Contains("Všechny faktury 3 7 000,00 Neuhrazené 2 3 500,00 Po splatnosti 1 2 000,00", Text(page));
+
+			page = Submit(page, "Detail$OmegaSentInvoices$InvoiceSearchCriteriaControl$DaySelectorFrom$txtDate$TextBox1", "1.4.2025",
+				"Detail$OmegaSentInvoices$InvoiceSearchCriteriaControl$DaySelectorTo$txtDate$TextBox1", "30.6.2025",
+				"Detail$OmegaSentInvoices$InvoiceSearchCriteriaControl$ButtonSearch", "»");
+			Assert.Contains("Všechny faktury 1 2 000,00 Neuhrazené 1 2 000,00 Po splatnosti 1 2 000,00", Text(page));
+		}
+
+		// A firm of its own that is the ABRA firm of the number, with the ABRA invoices given
+		// (incoming, number, date, amount, ...).
+		static Guid AbraFirm(int number, params object[] invoices)
+		{
+			Guid firm = NewFirm("ABRA " + number);
+			Sql("UPDATE Contact SET ImportedId = @p1 WHERE id_Contact = @p0", firm, number);
+			Sql("INSERT INTO ABRA_Contact (ImportedID, Type, Kod, Name) VALUES (@p0, 0, @p1, @p2)", number, "K" + number, "ABRA " + number);
+			for (int i = 0; i < invoices.Length; i += 4)
+				Sql("INSERT INTO ABRA_Invoice (ImportedID, Type, Incoming, Number, Text, Datuct, DZO_Date, Amount, Center) VALUES (@p0, 0, @p1, @p2, @p2, @p3, @p3, @p4, 'C1')",
+					number, invoices[i], invoices[i + 1], invoices[i + 2], invoices[i + 3]);
+			return firm;
+		}
+
+		// Area 08 job 6: the firm detail totals the invoices ABRA issued to the firm, this year's and all.
+		[Fact]
+		public void TheFirmDetailTotalsTheAbraInvoicesOfThisYearAndAll()
+		{
+			int number = new Random().Next(100000, 999999);
+			Guid firm = AbraFirm(number, false, "FV-1", DateTime.Today, 1000m, false, "FV-2", DateTime.Today.AddYears(-1), 500m, true, "FP-1", DateTime.Today, 300m);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + firm + "&tabid=2", "admin");
+			Assert.Contains("ABRA letos 1 000,00 ABRA celkem 1 500,00", Text(page));
+		}
+
+		// Area 08 job 7: the firm's issued and received ABRA invoices tabs list this year's invoices of
+		// their direction, other dates when chosen.
+		[Fact]
+		public void TheAbraInvoicesTabsListTheIssuedAndTheReceivedInvoicesOfTheDates()
+		{
+			int number = new Random().Next(100000, 999999);
+			string year = DateTime.Today.Year.ToString();
+			Guid firm = AbraFirm(number, false, "FV-" + number + "-1", DateTime.Today, 1000m, false, "FV-" + number + "-2", new DateTime(2020, 6, 1), 500m, true, "FP-" + number + "-1", DateTime.Today, 300m);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + firm + "&tabid=2&FirmBookmarkID=11", "admin");
+			string tab = Text(page);
+			Assert.Contains("FV-" + number + "-1 ABRA " + number, tab);
+			Assert.DoesNotContain("FV-" + number + "-2", tab);
+			Assert.DoesNotContain("FP-" + number + "-1", tab);
+
+			page = Submit(page, "Detail$IssuedInvoices$InvoiceSearchCriteriaControl$DaySelectorFrom$txtDate$TextBox1", "1.1.2020",
+				"Detail$IssuedInvoices$InvoiceSearchCriteriaControl$DaySelectorTo$txtDate$TextBox1", "31.12.2020",
+				"Detail$IssuedInvoices$InvoiceSearchCriteriaControl$ButtonSearch", "»");
+			tab = Text(page);
+			Assert.Contains("FV-" + number + "-2 ABRA " + number, tab);
+			Assert.DoesNotContain("FV-" + number + "-1", tab);
+
+			page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + firm + "&tabid=2&FirmBookmarkID=12", "admin");
+			tab = Text(page);
+			Assert.Contains("FP-" + number + "-1 ABRA " + number, tab);
+			Assert.DoesNotContain("FV-" + number, tab);
+		}
+
+		// A Money S3 invoice of the firm: issued or received, its number, issue date, amount, VAT and
+		// what is left to pay (paid when nothing is).
+		static void MoneyS3Invoice(Guid firm, bool incoming, string number, DateTime issued, decimal amount, decimal vat, decimal toBePaid)
+		{
+			Sql("INSERT INTO INV_Invoice (id_Contact, Incoming, Number, Description, DatumVystaveni, DatumSplatnosti, DatumUhrady, Amount, DPH, ToBePaid) "
+				+ "VALUES (@p0, @p1, @p2, @p2, @p3, @p3, @p4, @p5, @p6, @p7)", firm, incoming, number, issued, toBePaid == 0 ? (object)issued : DBNull.Value, amount, vat, toBePaid);
+		}
+
+		// Area 08 job 12: the firm detail totals the firm's issued Money S3 invoices (with VAT), the
+		// total per year in its tooltip, and what is still to be paid.
+		[Fact]
+		public void TheFirmDetailTotalsTheMoneyS3InvoicesPerYearAndTheOutstanding()
+		{
+			Guid firm = NewFirm("Money S3 " + Guid.NewGuid().ToString("N"));
+			MoneyS3Invoice(firm, false, "S-" + firm.ToString("N").Substring(0, 8) + "-1", new DateTime(2025, 3, 1), 1000m, 210m, 1210m);
+			MoneyS3Invoice(firm, false, "S-" + firm.ToString("N").Substring(0, 8) + "-2", new DateTime(2026, 3, 1), 500m, 105m, 0m);
+			MoneyS3Invoice(firm, true, "S-" + firm.ToString("N").Substring(0, 8) + "-3", new DateTime(2026, 3, 1), 700m, 147m, 847m);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + firm + "&tabid=2", "admin");
+			string body = System.Text.RegularExpressions.Regex.Replace(System.Net.WebUtility.HtmlDecode(page.Body), "\\s", " ");
+			Assert.Matches("id=\"Detail_SentInvoicingAllAmount\" onmouseover=\"EnterContent\\( '<table><tr><td nowrap>Rok 2026:&nbsp;</td><td nowrap align=\"right\"><b>605,00</b></td></tr>"
+				+ "<tr><td nowrap>Rok 2025:&nbsp;</td><td nowrap align=\"right\"><b>1 210,00</b></td></tr></table>' \\); Activate\\(\\);\" onmouseout=\"deActivate\\(\\);\">1 815,00</span>", body);
+			Assert.Contains("id=\"Detail_SentInvoicingOutstandingAmount\">1 210,00</span>", body);
+		}
+
+		// Area 08 job 13: the firm's Money S3 tabs list its received and issued invoices and its
+		// received and sent orders, each only its own.
+		[Fact]
+		public void TheMoneyS3TabsListTheFirmsInvoicesOrdersAndCourses()
+		{
+			string code = Guid.NewGuid().ToString("N").Substring(0, 8);
+			Guid firm = NewFirm("Money S3 " + code);
+			MoneyS3Invoice(firm, true, "FP-" + code, new DateTime(2026, 2, 1), 700m, 147m, 847m);
+			MoneyS3Invoice(firm, false, "FV-" + code, new DateTime(2026, 2, 2), 500m, 105m, 605m);
+			Sql("INSERT INTO INV_Order (id_Contact, Number, Description, CreatedDateInMoney, Price, IsIncoming) VALUES (@p0, @p1, @p1, '2026-02-03', 100, 1), (@p0, @p2, @p2, '2026-02-04', 200, 0)",
+				firm, "OP-" + code, "OV-" + code);
+			string[] tabs = new string[] { "FP-", "FV-", "OP-", "OV-" };
+			for (int bookmark = 7; bookmark <= 10; bookmark++)
+			{
+				string tab = Text(sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + firm + "&tabid=2&FirmBookmarkID=" + bookmark, "admin"));
+				foreach (string prefix in tabs)
+					Assert.Equal(prefix == tabs[bookmark - 7], tab.Contains(prefix + code));
+			}
+		}
+
 		// Area 08 jobs 3, 4, 5: the Abra tab of the CRM navigation lists the periodical requests (an
 		// inactive one marked), the one-off requests without a number and the internal ones; a
 		// double-click on an internal one opens its mail preview in a new window.
