@@ -82,11 +82,16 @@ namespace Tests
 			// an empty Money S3 partner code gets one made up
 			Assert.Matches("^CRM-" + DateTime.Now.ToString("yyyyMMdd") + "-[0-9a-f]{7}$", (string)CustomizationTests.Sql("SELECT KodPartnOsoba FROM UserField WHERE ExternalId = @p0 AND ExternalType = 1", person.ToString()));
 
-			object bo = CustomizationTests.Sql("INSERT INTO ACT_BusinessOpportunity (Name, CustomerId, CreatedDate) VALUES ('Dodávka', @p0, NOW()); SELECT LAST_INSERT_ID()", firm);
-			edit = sites.Licensed.Get("/DesktopModules/Customization/EditUserFields.aspx?ExternalType=4&ExternalId=" + bo, "admin");
-			Assert.True(edit.Body.IndexOf("Riziko zak&#225;zky") < edit.Body.IndexOf("Smlouva podeps&#225;na"));
-			sites.Licensed.Post(edit, "admin", Editor(edit, "Riziko"), "2", "ButtonSave", "Uložit");
-			Assert.Equal("2", CustomizationTests.Sql("SELECT Riziko FROM UserField WHERE ExternalId = @p0 AND ExternalType = 4", bo.ToString()));
+			string bo = BusinessOpportunityTests.NewOpportunity("Dodávka " + name).PrimaryId;
+			CustomizationTests.Sql("INSERT INTO UserField (ExternalId, ExternalType, Riziko) VALUES (@p0, 4, '3')", bo);
+			detail = sites.Licensed.Get("/DesktopModules/Activities/BusinessOpportunityDetail.aspx?Id=" + bo, "admin");
+			Assert.StartsWith("Vysoké", Field(detail, "Riziko"));
+			Assert.Equal("", Field(detail, "Smlouva"));
+			edit = FollowEditLink(detail);
+			saved = sites.Licensed.Post(edit, "admin", Editor(edit, "Riziko"), "2", Editor(edit, "Smlouva"), "on", "ButtonSave", "Uložit");
+			Assert.Contains("BusinessOpportunityDetail.aspx", saved.Url.AbsolutePath);
+			Assert.StartsWith("Střední", Field(saved, "Riziko"));
+			Assert.Equal("Ano", Field(saved, "Smlouva"));
 		}
 
 		[Fact]

@@ -99,6 +99,8 @@ namespace Tests
 			{
 				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
 				request.AllowAutoRedirect = false;
+				// the first page of a fresh site compiles the site's markup folders, which can take longer than the default 100 s
+				request.Timeout = 300000;
 				request.CookieContainer = cookies;
 				request.UserAgent = UserAgent;
 				if (user != null)
