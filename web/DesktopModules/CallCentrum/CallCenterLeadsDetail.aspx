@@ -15,7 +15,7 @@
 		<tr><td><asp:Label id="LabelAddress" runat="server" /></td></tr>
 		<tr><td><asp:Label id="LabelPhone" runat="server" /> <asp:Label id="LabelEmail" runat="server" /></td></tr>
 		<tr><td><asp:Label id="LabelComment" runat="server" /></td></tr>
-		<tr><td><asp:Label id="LabelAnswers" runat="server" /></td></tr>
+		<tr><td><asp:Literal id="LiteralAnswers" runat="server" /></td></tr>
 	</table>
 </form>
 </body>

@@ -42,7 +42,7 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
 	}
 
 	/// <summary>
-	/// A lead (CCIDCampaignContact): the contact, the operator's comment and the answers of the
+	/// A lead (CCIDCampaignContact, or IDCampaignContact back from its processing): the contact, the operator's comment and the answers of the
 	/// campaign's form, with the way on to turning it into a firm or person.
 	/// </summary>
 	public class CallCenterLeadsDetail : Dorledex.Portal
@@ -53,7 +53,7 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
 		protected Label LabelPhone;
 		protected Label LabelEmail;
 		protected Label LabelComment;
-		protected Label LabelAnswers;
+		protected Literal LiteralAnswers;
 		protected HyperLink LinkProcess;
 		protected HyperLink LinkLeads;
 
@@ -65,14 +65,14 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
 		protected override void OnPreRender(EventArgs e)
 		{
 			base.OnPreRender(e);
-			ContactInCampaign lead = ContactInCampaignServices.GetContactInCampaignById(Convert.ToInt32(Request["CCIDCampaignContact"]));
+			ContactInCampaign lead = ContactInCampaignServices.GetContactInCampaignById(Convert.ToInt32(Request["CCIDCampaignContact"] != null ? Request["CCIDCampaignContact"] : Request["IDCampaignContact"]));
 			Contact contact = lead.Contact;
-			LabelName.Text = System.Web.HttpUtility.HtmlEncode((contact.DegreeBefore + " " + contact.FirstName + " " + contact.LastName + " " + contact.DegreeAfter).Trim());
-			LabelCompany.Text = System.Web.HttpUtility.HtmlEncode(contact.Company);
-			LabelAddress.Text = System.Web.HttpUtility.HtmlEncode((contact.Street + " " + contact.NumberDesc + ", " + contact.ZIP + " " + contact.City).Trim());
-			LabelPhone.Text = System.Web.HttpUtility.HtmlEncode(contact.PhoneNumber.Length > 0 ? contact.PhoneNumber : contact.Mobile);
-			LabelEmail.Text = System.Web.HttpUtility.HtmlEncode(contact.Email);
-			LabelComment.Text = System.Web.HttpUtility.HtmlEncode(lead.OperatorComment);
+			LabelName.Text = (contact.DegreeBefore + " " + contact.FirstName + " " + contact.LastName + " " + contact.DegreeAfter).Trim();
+			LabelCompany.Text = contact.Company;
+			LabelAddress.Text = (contact.Street + " " + contact.NumberDesc + ", " + contact.ZIP + " " + contact.City).Trim();
+			LabelPhone.Text = contact.PhoneNumber.Length > 0 ? contact.PhoneNumber : contact.Mobile;
+			LabelEmail.Text = contact.Email;
+			LabelComment.Text = lead.OperatorComment;
 
 			System.Text.StringBuilder answers = new System.Text.StringBuilder();
 			FormQuestion[] questions = FormQuestionServices.GetNonEmptyQuestionsForCampaign(lead.IdCampaign);
@@ -83,7 +83,7 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
 						answers.Append(System.Web.HttpUtility.HtmlEncode(question.QuestText + ": "
 							+ (response.RespBoolean.IsNull ? "" : _[response.RespBoolean.ToBoolean() ? "DEFAULT_Yes" : "DEFAULT_No"] + " ")
 							+ (response.RespNumeric.IsNull ? "" : response.RespNumeric.ToInt() + " ") + response.RespText)).Append("<br />");
-			LabelAnswers.Text = answers.ToString();
+			LiteralAnswers.Text = answers.ToString();
 
 			LinkProcess.Text = _["CALLCENTRUM_CallCenterLeadsDetail_Process"];
 			LinkProcess.NavigateUrl = GetRedirectURL(typeof(CallCenterContactProcessing), "CCCampaignContactID", lead.Id.ToString(),

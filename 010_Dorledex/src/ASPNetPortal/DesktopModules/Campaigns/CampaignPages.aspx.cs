@@ -132,12 +132,12 @@ namespace ASPNetPortal.DesktopModules.Campaigns
 		protected override void OnPreRender(EventArgs e)
 		{
 			base.OnPreRender(e);
-			LabelName.Text = System.Web.HttpUtility.HtmlEncode(contact.Name);
-			LabelPerson.Text = System.Web.HttpUtility.HtmlEncode((contact.TitleBefore + " " + contact.FirstName + " " + contact.LastName + " " + contact.TitleAfter).Trim());
-			LabelAddress.Text = System.Web.HttpUtility.HtmlEncode((contact.Street + ", " + contact.ZIPCode + " " + contact.City + ", " + contact.Country).Trim(' ', ','));
-			LabelPhone.Text = System.Web.HttpUtility.HtmlEncode(contact.Phone);
-			LabelEmail.Text = System.Web.HttpUtility.HtmlEncode(contact.Email);
-			LabelNote.Text = System.Web.HttpUtility.HtmlEncode(contact.CampaignNote);
+			LabelName.Text = contact.Name;
+			LabelPerson.Text = (contact.TitleBefore + " " + contact.FirstName + " " + contact.LastName + " " + contact.TitleAfter).Trim();
+			LabelAddress.Text = (contact.Street + ", " + contact.ZIPCode + " " + contact.City + ", " + contact.Country).Trim(' ', ',');
+			LabelPhone.Text = contact.Phone;
+			LabelEmail.Text = contact.Email;
+			LabelNote.Text = contact.CampaignNote;
 			ButtonSaveState.Text = _["DEFAULT_Save"];
 			ButtonPrevious.Text = _["CAMPAIGNS_CampaignContactDetail_Previous"];
 			ButtonNext.Text = _["CAMPAIGNS_CampaignContactDetail_Next"];
