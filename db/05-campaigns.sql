@@ -726,12 +726,13 @@ CREATE TABLE CAM_ContactsForCampaign (
 	Id UUID NOT NULL PRIMARY KEY
 );
 
--- The CRM contacts as a campaign import reads them (the dependencies browser's source).
+-- The CRM contacts as a campaign import reads them (the dependencies browser's source; Type 1 is a
+-- person, whose campaign contact takes the name of its primary firm, PrimaryHQName).
 CREATE VIEW view_CON_Contacts AS
-	SELECT c.id_Contact, c.ContactType, c.Name, c.Street, c.City, co.Name AS Country, c.ICO, c.DIC, c.ZIPCode,
-		c.Title AS TitleBefore, c.TitleAfter, c.FirstName, c.LastName, IFNULL(c.Phone, c.OfficePhone) AS Phone, c.MobilePhone, c.Fax,
-		IFNULL(c.Email, c.OfficeEmail) AS Email, c.Note
-	FROM Contact c LEFT JOIN Country co ON co.id_Country = c.id_Country
+	SELECT c.id_Contact, c.ContactType AS Type, c.Name, hq.Name AS PrimaryHQName, c.Street, c.City, co.Name AS Country, c.ICO, c.DIC,
+		c.ZIPCode, c.Title AS TitleBefore, c.TitleAfter, c.FirstName, c.LastName, IFNULL(c.Phone, c.OfficePhone) AS Phone, c.MobilePhone,
+		c.Fax, IFNULL(c.Email, c.OfficeEmail) AS Email, c.Note
+	FROM Contact c LEFT JOIN Contact hq ON hq.id_Contact = c.id_PrimaryHQ LEFT JOIN Country co ON co.id_Country = c.id_Country
 	WHERE c.DeletedDate IS NULL;
 
 DELIMITER //
@@ -1049,11 +1050,11 @@ DELIMITER ;
 -- item (Id), or found by a text (Key). A person is linked to a firm as its primary firm or through
 -- ContactRelation; an activity and an opportunity to their customer and contact person.
 CREATE VIEW view_DEP_Firm AS
-	SELECT c.id_Contact AS Id, c.Name, c.ICO, c.City, c.Phone FROM Contact c WHERE c.ContactType <> 0 AND c.DeletedDate IS NULL;
+	SELECT c.id_Contact AS Id, c.Name, c.ICO, c.City, c.Phone FROM Contact c WHERE c.ContactType IN (0, 2) AND c.DeletedDate IS NULL;
 CREATE VIEW view_DEP_Person AS
 	SELECT c.id_Contact AS Id, c.Name, hq.Name AS FirmName, IFNULL(c.Phone, IFNULL(c.OfficePhone, c.MobilePhone)) AS Phone,
 		IFNULL(c.Email, c.OfficeEmail) AS Email, c.id_PrimaryHQ
-	FROM Contact c LEFT JOIN Contact hq ON hq.id_Contact = c.id_PrimaryHQ WHERE c.ContactType = 0 AND c.DeletedDate IS NULL;
+	FROM Contact c LEFT JOIN Contact hq ON hq.id_Contact = c.id_PrimaryHQ WHERE c.ContactType = 1 AND c.DeletedDate IS NULL;
 CREATE VIEW view_DEP_PersonInFirm AS
 	SELECT c.id_Contact AS id_Person, c.id_PrimaryHQ AS id_Firm FROM Contact c WHERE c.id_PrimaryHQ IS NOT NULL
 	UNION SELECT r.id_Person, r.id_HQ FROM ContactRelation r;

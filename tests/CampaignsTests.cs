@@ -1,5 +1,8 @@
 using System;
 using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
 using ASPNetPortal.Components.Campaigns.Entities;
 using ASPNetPortal.Components.Campaigns.Services;
@@ -7,8 +10,8 @@ using Xunit;
 
 namespace Tests
 {
-	// Campaigns (area 05, jobs 1-5 and 11): the campaign list on tab 500, a campaign's contacts, their
-	// processing into firms and persons, the state list editor and the export of a list, through the test host.
+	// Campaigns (area 05, jobs 1-5, 11 and 16): the campaign list on tab 500, a campaign's contacts, their
+	// processing into firms and persons, the state list editor, the export of a list and the dependencies browser, through the test host.
 	[Collection("web")]
 	public class CampaignsTests
 	{
@@ -173,6 +176,64 @@ namespace Tests
 			string view = Regex.Match(odc.Body, "USR_" + name + "_\\d+").Value;
 			Assert.NotEqual("", view);
 			Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM " + view)));
+		}
+
+		// calls a method of a web service of the site over SOAP as the signed-in user; the answer's body
+		internal static string Soap(WebSite site, string service, string method, string parameters, string user)
+		{
+			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(site.Root + "/WebService/" + service);
+			request.Method = "POST";
+			request.ContentType = "text/xml; charset=utf-8";
+			request.Headers["SOAPAction"] = "\"http://tempuri.org/" + method + "\"";
+			request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":x"));
+			byte[] data = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\">"
+				+ "<soap:Body><" + method + " xmlns=\"http://tempuri.org/\">" + parameters + "</" + method + "></soap:Body></soap:Envelope>");
+			using (Stream stream = request.GetRequestStream())
+				stream.Write(data, 0, data.Length);
+			HttpWebResponse response;
+			try { response = (HttpWebResponse)request.GetResponse(); }
+			catch (WebException e) when (e.Response != null) { response = (HttpWebResponse)e.Response; }
+			using (response)
+			using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+				return reader.ReadToEnd();
+		}
+
+		private static string Filter(string entity, string operation, string clickOn, string param)
+		{
+			return "<DataFilter><EntityType>" + entity + "</EntityType><Operation>" + operation + "</Operation><ClickOn>" + clickOn + "</ClickOn><Param>"
+				+ param + "</Param><From>0</From><FuncName /><SearchKey /><NotInit>false</NotInit></DataFilter>";
+		}
+
+		[Fact]
+		public void TheDependenciesBrowserFindsLinkedItemsKeepsItsViewAndFillsACampaign()
+		{
+			string firm = "Sigma " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Guid firmId = Guid.NewGuid(), personId = Guid.NewGuid();
+			Sql("INSERT INTO Contact (id_Contact, ContactType, Name, City, CreatedDate) VALUES (@p0, 0, @p1, 'Kladno', NOW(3))", firmId.ToString(), firm);
+			Sql("INSERT INTO Contact (id_Contact, ContactType, id_PrimaryHQ, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, @p1, 'Tichý Karel', 'Karel', 'Tichý', NOW(3))",
+				personId.ToString(), firmId.ToString());
+			Sql("INSERT INTO ACT_Activity (ActivityKind, Text, ActivityTypeId, OwnerId, CustomerId, StartDate, CreatedDate) SELECT 0, 'Schůzka v Kladně', 1, UserID, @p0, NOW(3), NOW(3) FROM Users WHERE Email = 'admin'",
+				firmId.ToString());
+
+			Assert.Contains("<Name>" + firm + "</Name>", Soap(sites.Licensed, "Dependencies.asmx", "SearchFirms", "<key>" + Uri.EscapeDataString(firm) + "</key><start>0</start>", "admin"));
+			Assert.Contains("<Name>Tichý Karel</Name>", Soap(sites.Licensed, "Dependencies.asmx", "GetPersonsForFirm", "<id>" + firmId + "</id><start>0</start>", "admin"));
+			Assert.Contains("<Text>Schůzka v Kladně</Text>", Soap(sites.Licensed, "Dependencies.asmx", "GetActivitiesForPerson", "<id>" + firmId + "</id><start>0</start>", "admin"));
+
+			string filters = "<filter>" + Filter("firms", "SearchBind", "", firm) + Filter("persons", "ItemClick", "firms", firmId.ToString())
+				+ Filter("activities", "ItemClick", "firms", firmId.ToString()) + Filter("businessOpportunities", "ItemClick", "firms", firmId.ToString()) + "</filter>";
+			Soap(sites.Licensed, "Dependencies.asmx", "SaveState", filters, "admin");
+			int campaign = NewCampaign("Závislosti " + Guid.NewGuid().ToString("N").Substring(0, 8));
+			WebSite.Page page = sites.Licensed.Get("DesktopModules/Campaigns/Dependencies.aspx?CampaignID=" + campaign, "admin");
+			Assert.Contains("'persons','ItemClick','firms','" + firmId + "'", page.Body);
+
+			string export = Regex.Match(Soap(sites.Licensed, "Dependencies.asmx", "ExportData", filters, "admin"), "<ExportDataResult>([^<]*)<").Groups[1].Value;
+			Assert.Contains("Schůzka v Kladně", sites.Licensed.Get(export.TrimStart('/'), "admin").Body);
+
+			Soap(sites.Licensed, "Dependencies.asmx", "CreateCampaign", filters, "admin");
+			page = sites.Licensed.Post(page, "admin", Field(page, "ButtonImport"), "x");
+			Assert.Contains("CampaignContactsList.aspx", page.Url.ToString());
+			Assert.Equal(firmId.ToString(), Sql("SELECT SystemId FROM CAM_Contact WHERE id_Campaign = @p0 AND Name = @p1 AND LastName IS NULL", campaign, firm).ToString());
+			Assert.Equal("Tichý", Sql("SELECT LastName FROM CAM_Contact WHERE id_Campaign = @p0 AND SystemId = @p1", campaign, personId.ToString()));
 		}
 	}
 }

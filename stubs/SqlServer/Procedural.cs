@@ -117,14 +117,14 @@ namespace SqlServerStub
 
         // the statements of the batch: a statement begins with one of the Starts words outside strings and
         // brackets, except the SELECT of INSERT ... SELECT and CREATE VIEW ... AS SELECT, the SET of an
-        // UPDATE and the IF of DROP ... IF EXISTS
+        // UPDATE, the IF of DROP ... IF EXISTS and the ELSE and END of a CASE
         static List<string> Split(string sql)
         {
             List<string> statements = new List<string>();
             StringBuilder current = new StringBuilder();
             string first = "", previous = "";
             bool quoted = false, selectGoesOn = false;
-            int depth = 0;
+            int depth = 0, cases = 0;
             for (int i = 0; i < sql.Length; i++)
             {
                 char c = sql[i];
@@ -140,7 +140,10 @@ namespace SqlServerStub
                 }
                 string word = Regex.Match(sql.Substring(i), @"^\w+").Value;
                 string upper = word.ToUpperInvariant();
-                bool start = Array.IndexOf(Starts, upper) >= 0
+                if (upper == "CASE") cases++;
+                bool inCase = cases > 0 && (upper == "ELSE" || upper == "END");
+                if (upper == "END" && cases > 0) cases--;
+                bool start = Array.IndexOf(Starts, upper) >= 0 && !inCase
                     && !(upper == "SELECT" && selectGoesOn) && !(upper == "SET" && first == "UPDATE") && !(upper == "IF" && (first == "DROP" || first == "CREATE"));
                 if (start)
                 {

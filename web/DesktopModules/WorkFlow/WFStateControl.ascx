@@ -9,11 +9,11 @@
 </div>
 <div id="Content" runat="server">
 <table class="Normal" cellpadding="3">
-	<tr><td><%= _["WF_StateControl_Template"] %></td><td><asp:Label id="LabelTemplate" runat="server" /></td></tr>
-	<tr><td><%= _["WF_StateControl_Document"] %></td><td><asp:HyperLink id="LinkOriginalDocument" runat="server" /></td></tr>
-	<tr><td><%= _["WF_StateControl_State"] %></td><td><asp:Label id="LabelState" runat="server" /></td></tr>
-	<tr><td><%= _["WF_StateControl_Started"] %></td><td><asp:Label id="LabelStarted" runat="server" /></td></tr>
-	<tr><td><%= _["WF_StateControl_Deadline"] %></td><td><asp:Label id="LabelDeadline" runat="server" /></td></tr>
+	<tr><td>Šablona</td><td><asp:Label id="LabelTemplate" runat="server" /></td></tr>
+	<tr><td>Dokument</td><td><asp:HyperLink id="LinkOriginalDocument" runat="server" /></td></tr>
+	<tr><td>Stav</td><td><asp:Label id="LabelState" runat="server" /></td></tr>
+	<tr><td>Spuštěno</td><td><asp:Label id="LabelStarted" runat="server" /></td></tr>
+	<tr><td>Termín</td><td><asp:Label id="LabelDeadline" runat="server" /></td></tr>
 </table>
 <cc:Panel id="FunctionPanel" runat="server"><asp:LinkButton id="btnOmit" runat="server" CssClass="CommandButton">Vynechat</asp:LinkButton></cc:Panel>
 <crm:SLC id="slcStatesList" runat="server" DataKeyField="IdPrimaryKey" MaximumOfSelectedItems="1">

@@ -69,32 +69,56 @@ namespace ASPNetPortal.Components.WorkFlow.Entities
 	/// </summary>
 	public class WFProcUser
 	{
-		public int IdPrimaryKey;
-		public int IdProc;
-		public int UserOrder;
-		public int IdUser;
-		public string UserName;
-		public WFProcUserState State;
-		public int DaysToFinish;
-		public DateTime PlannedEndDate;
-		public DateTime ActualEndDate;
-		public bool AckTaskReq, AckTaskDone, ModDocReq, ModDocDone;
+		private int idPrimaryKey, idProc, userOrder, idUser, daysToFinish;
+		private string userName;
+		private WFProcUserState state;
+		private DateTime plannedEndDate, actualEndDate;
+		private bool ackTaskReq, ackTaskDone, modDocReq, modDocDone;
+
+		public int IdPrimaryKey { get { return idPrimaryKey; } }
+		public int IdProc { get { return idProc; } }
+		public int UserOrder { get { return userOrder; } }
+		public int IdUser { get { return idUser; } }
+		public string UserName { get { return userName; } }
+		public int DaysToFinish { get { return daysToFinish; } }
+		public bool AckTaskReq { get { return ackTaskReq; } }
+		public bool AckTaskDone { get { return ackTaskDone; } }
+		public bool ModDocReq { get { return modDocReq; } }
+		public bool ModDocDone { get { return modDocDone; } }
+
+		public WFProcUserState State
+		{
+			get { return state; }
+			set { state = value; }
+		}
+
+		public DateTime PlannedEndDate
+		{
+			get { return plannedEndDate; }
+			set { plannedEndDate = value; }
+		}
+
+		public DateTime ActualEndDate
+		{
+			get { return actualEndDate; }
+			set { actualEndDate = value; }
+		}
 
 		public WFProcUser(DataRow row)
 		{
-			IdPrimaryKey = Convert.ToInt32(row["id_ProcUser"]);
-			IdProc = Convert.ToInt32(row["id_Proc"]);
-			UserOrder = Convert.ToInt32(row["UserOrder"]);
-			IdUser = Convert.ToInt32(row["IdUser"]);
-			UserName = row["UserName"].ToString();
-			State = (WFProcUserState)Convert.ToInt32(row["State"]);
-			DaysToFinish = Convert.ToInt32(row["DaysToFinish"]);
-			PlannedEndDate = row["PlannedEndDate"] == DBNull.Value ? DateTime.MaxValue : Convert.ToDateTime(row["PlannedEndDate"]);
-			ActualEndDate = row["ActualEndDate"] == DBNull.Value ? DateTime.MaxValue : Convert.ToDateTime(row["ActualEndDate"]);
-			AckTaskReq = Convert.ToBoolean(row["AckTaskReq"]);
-			AckTaskDone = Convert.ToBoolean(row["AckTaskDone"]);
-			ModDocReq = Convert.ToBoolean(row["ModDocReq"]);
-			ModDocDone = Convert.ToBoolean(row["ModDocDone"]);
+			idPrimaryKey = Convert.ToInt32(row["id_ProcUser"]);
+			idProc = Convert.ToInt32(row["id_Proc"]);
+			userOrder = Convert.ToInt32(row["UserOrder"]);
+			idUser = Convert.ToInt32(row["IdUser"]);
+			userName = row["UserName"].ToString();
+			state = (WFProcUserState)Convert.ToInt32(row["State"]);
+			daysToFinish = Convert.ToInt32(row["DaysToFinish"]);
+			plannedEndDate = row["PlannedEndDate"] == DBNull.Value ? DateTime.MaxValue : Convert.ToDateTime(row["PlannedEndDate"]);
+			actualEndDate = row["ActualEndDate"] == DBNull.Value ? DateTime.MaxValue : Convert.ToDateTime(row["ActualEndDate"]);
+			ackTaskReq = Convert.ToBoolean(row["AckTaskReq"]);
+			ackTaskDone = Convert.ToBoolean(row["AckTaskDone"]);
+			modDocReq = Convert.ToBoolean(row["ModDocReq"]);
+			modDocDone = Convert.ToBoolean(row["ModDocDone"]);
 		}
 
 		public static WFProcUser[] InstancesFromTable(DataTable table)
