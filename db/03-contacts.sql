@@ -484,14 +484,6 @@ BEGIN
 	SELECT Name, Text, ToolTip, Width, URL, BindImmediately FROM CustomTab ORDER BY TabOrder, Name;
 END //
 
--- The firm's invoices sent from ABRA (its ABRA firm is its ImportedId): this year's and all.
-CREATE PROCEDURE proc_ABRA_GetInvoiceSumTotal(id_contact UUID)
-BEGIN
-	SELECT IFNULL(SUM(CASE WHEN YEAR(i.Datuct) = YEAR(NOW()) THEN i.Amount END), 0) AS SumYearTotal, IFNULL(SUM(i.Amount), 0) AS SumTotal
-	FROM Contact c JOIN ABRA_Invoice i ON i.ImportedID = c.ImportedId AND i.Type = c.ContactType
-	WHERE c.id_Contact = id_contact AND i.Incoming = 0;
-END //
-
 -- Products of a contact (its own or linked to it), of a person, or one product.
 CREATE PROCEDURE proc_SW_GetProducts(Id_Contact UUID, Id_Person UUID, Id_Product INT)
 BEGIN
@@ -621,5 +613,52 @@ END //
 CREATE PROCEDURE proc_CON_DeletePersonCategory(Code VARCHAR(1))
 BEGIN
 	DELETE FROM PersonCategory WHERE value = Code;
+END //
+DELIMITER ;
+
+-- The contact search (ContactsDB.GetContactsForAdvancedSearch): name (or its sound), IČ, city, firms
+-- and/or persons, deleted too; the excluded contacts come as <Root><Item Id_Contact="..."/></Root>;
+-- the user-field search's condition (UserFieldXML) picks the contacts proc_UF_FindExternalIds
+-- (db/11-customization.sql) finds. The licence picks the procedure (automotive, pharma, SPSS); each searches the same way here.
+DELIMITER //
+CREATE PROCEDURE proc_CON_GetContactsForAdvancedSearch(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, UserFieldXML LONGTEXT)
+BEGIN
+	CALL proc_UF_FindExternalIds(UserFieldXML);
+	SELECT * FROM vw_Contact v
+	WHERE ((IncludeHQs AND v.ContactType <> 1) OR (IncludePersons AND v.ContactType = 1))
+		AND (WithDeleted OR v.DeletedDate IS NULL)
+		AND (IFNULL(ContactName, '') = '' OR (IFNULL(BySoundex, 0) AND SOUNDEX(v.Name) = SOUNDEX(ContactName))
+			OR (NOT IFNULL(BySoundex, 0) AND v.Name LIKE CONCAT('%', ContactName, '%')))
+		AND (IFNULL(IC, '') = '' OR v.ICO LIKE CONCAT(IC, '%'))
+		AND (IFNULL(City, '') = '' OR v.City LIKE CONCAT(City, '%'))
+		AND (ExcludedContacts IS NULL OR LOCATE(CONCAT('"', v.id_Contact, '"'), ExcludedContacts) = 0)
+		AND (IFNULL(UserFieldXML, '') = '' OR v.id_Contact IN (SELECT f.ExternalId FROM tmp_UF_Found f))
+	ORDER BY v.Name
+	LIMIT 1000;
+END //
+
+CREATE PROCEDURE proc_AUTOMOTIVE_GetContactsForAdvancedSearch(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, UserFieldXML LONGTEXT)
+BEGIN
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`, UserFieldXML);
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetContactsForAdvancedSearch(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, UserFieldXML LONGTEXT)
+BEGIN
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`, UserFieldXML);
+END //
+
+CREATE PROCEDURE proc_PHARMA_GetContactsForAdvancedSearchTargeting(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, Id_Owner INT, UserFieldXML LONGTEXT)
+BEGIN
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`, UserFieldXML);
+END //
+
+CREATE PROCEDURE proc_CON_GetContactsForAdvancedSearchSPSS(ContactName VARCHAR(80), BySoundex BOOLEAN, IncludeHQs BOOLEAN,
+	IncludePersons BOOLEAN, WithDeleted BOOLEAN, IC VARCHAR(20), City VARCHAR(50), ExcludedContacts LONGTEXT, `RowCount` INT, UserFieldXML LONGTEXT)
+BEGIN
+	CALL proc_CON_GetContactsForAdvancedSearch(ContactName, BySoundex, IncludeHQs, IncludePersons, WithDeleted, IC, City, ExcludedContacts, `RowCount`, UserFieldXML);
 END //
 DELIMITER ;
