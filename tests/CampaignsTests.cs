@@ -10,8 +10,8 @@ using Xunit;
 
 namespace Tests
 {
-	// Campaigns (area 05, jobs 1-5, 11 and 16): the campaign list on tab 500, a campaign's contacts, their
-	// processing into firms and persons, the state list editor, the export of a list and the dependencies browser, through the test host.
+	// Campaigns (area 05, jobs 1-6, 11 and 16): the campaign list on tab 500, a campaign's contacts, their
+	// processing into firms and persons, the state list editor, the report-definition lookup fields, the export of a list and the dependencies browser, through the test host.
 	[Collection("web")]
 	public class CampaignsTests
 	{
@@ -234,6 +234,33 @@ namespace Tests
 			Assert.Contains("CampaignContactsList.aspx", page.Url.ToString());
 			Assert.Equal(firmId.ToString(), Sql("SELECT SystemId FROM CAM_Contact WHERE id_Campaign = @p0 AND Name = @p1 AND LastName IS NULL", campaign, firm).ToString());
 			Assert.Equal("Tichý", Sql("SELECT LastName FROM CAM_Contact WHERE id_Campaign = @p0 AND SystemId = @p1", campaign, personId.ToString()));
+		}
+
+		[Fact]
+		public void AUserFieldPicksAPersonAndAFirmThroughTheLookup()
+		{
+			// user fields of a firm: a person (ReportDefinitionWSLookUpControl) and a firm (…Firms)
+			Sql("ALTER TABLE UserField ADD COLUMN IF NOT EXISTS Zastupce VARCHAR(50) NULL, ADD COLUMN IF NOT EXISTS Dodavatel VARCHAR(50) NULL");
+			Sql("INSERT IGNORE INTO UF_Column (ColumnName, ExternalType, FieldName, EditorPath, Group_Id, OrderBy) VALUES "
+				+ "('Zastupce', 3, 'Zástupce', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionWSLookUpControl.ascx', 2, 10), "
+				+ "('Dodavatel', 3, 'Dodavatel', '~/DesktopModules/Campaigns/ReportDefinitionControls/ReportDefinitionWSLookUpControlFirms.ascx', 2, 11)");
+			Guid firm = Guid.NewGuid(), supplier = Guid.NewGuid(), person = Guid.NewGuid();
+			string supplierName = "Kappa " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Sql("INSERT INTO Contact (id_Contact, ContactType, Name, CreatedDate) VALUES (@p0, 0, 'Lambda s.r.o.', NOW(3)), (@p1, 0, @p2, NOW(3))",
+				firm.ToString(), supplier.ToString(), supplierName);
+			Sql("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, 'Bílá Jana', 'Jana', 'Bílá', NOW(3))", person.ToString());
+
+			string url = "DesktopModules/Customization/EditUserFields.aspx?ExternalType=3&ExternalId=" + firm;
+			WebSite.Page page = sites.Licensed.Get(url, "admin");
+			sites.Licensed.Post(page, "admin", Field(page, "WebServiceLookupPersons$DropDownListWSChooser"), person.ToString(),
+				Field(page, "WebServiceLookupFirms$DropDownListWSChooser"), supplier.ToString(), Field(page, "ButtonSave"), "x");
+			Assert.Equal(person.ToString(), Sql("SELECT Zastupce FROM UserField WHERE ExternalId = @p0", firm.ToString()));
+			Assert.Equal(supplier.ToString(), Sql("SELECT Dodavatel FROM UserField WHERE ExternalId = @p0", firm.ToString()));
+
+			page = sites.Licensed.Get(url, "admin");
+			string body = WebUtility.HtmlDecode(page.Body);
+			Assert.Contains("value=\"" + person + "\">Bílá Jana</option>", body);
+			Assert.Contains("value=\"" + supplier + "\">" + supplierName + "</option>", body);
 		}
 	}
 }

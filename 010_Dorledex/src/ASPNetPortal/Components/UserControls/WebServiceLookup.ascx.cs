@@ -23,7 +23,7 @@ namespace ASPNetPortal.Components.UserControls
 
 		public bool IsDefaultItemSelected
 		{
-			get { return DropDownListWSChooser.SelectedItem == null || (UseNewDefaultListItem && DropDownListWSChooser.SelectedIndex == 0); }
+			get { return DropDownListWSChooser.SelectedItem == null || (UseNewDefaultListItem && DropDownListWSChooser.SelectedIndex == 0 && DropDownListWSChooser.SelectedValue.Length == 0); }
 		}
 
 		/// <summary>The value of the chosen item; setting a value not in the list adds it.</summary>
