@@ -282,5 +282,26 @@ namespace Tests
 			Assert.Equal(id + " " + Firm, Scalar("SELECT CONCAT(ActivityID, ' ', ContactID) FROM Documents WHERE FileFriendlyName = @p", title));
 			Assert.Contains(title, Text(sites.Licensed.Get("/DesktopModules/Activities/EditTask.aspx?IdTask=" + id, "admin")));
 		}
+
+		// Job 3: the documents tab of a firm's business opportunity files a new document with the
+		// opportunity and the firm (EditFirmDocsControl's preset) and lists it.
+		[Fact]
+		public void TheDocumentsOfAnOpportunityAreFiledWithItAndItsFirm()
+		{
+			string name = "Dodávky " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Activities/BusinessOpportunityEdit.aspx?idCustomer=" + Firm, "admin");
+			sites.Licensed.Post(page, "admin", "BOEdit$TextBoxName", name, "BOEdit$ButtonSave", "OK");
+			string id = Scalar("SELECT id_BusinessOpportunity FROM ACT_BusinessOpportunity WHERE Name = @p", name);
+
+			string title = "Nabídka " + name;
+			page = sites.Licensed.Get("/DesktopModules/Activities/BusinessOpportunityDetail.aspx?Id=" + id, "admin");
+			string list = Regex.Match(page.Body, "name=\"([^\"]*DocsForBO)\\$NewDoc\"").Groups[1].Value;
+			page = sites.Licensed.Post(page, "admin", list + "$NewDoc.x", "1", list + "$NewDoc.y", "1");
+			Assert.Contains("BOID=" + id, page.Url.Query);
+			Assert.Contains("ContactId=" + Firm, page.Url.Query);
+			File(page, "DocumentForm$", title, "nabidka.txt:nabídka");
+			Assert.Equal(id + " " + Firm, Scalar("SELECT CONCAT(BOID, ' ', ContactID) FROM Documents WHERE FileFriendlyName = @p", title));
+			Assert.Contains(title, Text(sites.Licensed.Get("/DesktopModules/Activities/BusinessOpportunityDetail.aspx?Id=" + id, "admin")));
+		}
 	}
 }
