@@ -730,3 +730,41 @@ INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url
 	(312, 'admin', NOW(3), 'Contact departments', '', '~/DesktopModules/Contacts/AdminContactDepartment.aspx', 4, '_self', '', '', 'en-GB'),
 	(312, 'admin', NOW(3), 'Contact divisions', '', '~/DesktopModules/Contacts/AdminContactDivision.aspx', 5, '_self', '', '', 'en-GB'),
 	(312, 'admin', NOW(3), 'Merging two firms', '', '~/DesktopModules/Contacts/MergeContactsPage.aspx', 6, '_self', '', '', 'en-GB');
+
+-- Academic titles before (Position 0) and after (1) a name (LookUpTable.GetAllTitlesBefore/After) and
+-- a person's titles (TitlesServices.InsertTitleForPerson: position and order among that position's).
+CREATE TABLE CON_Title (
+	id_Title UUID PRIMARY KEY,
+	Title VARCHAR(50) NOT NULL,
+	Position INT NOT NULL
+);
+INSERT INTO CON_Title (id_Title, Title, Position) VALUES
+	('6f1c2a10-0000-4000-8000-000000000501', 'MUDr.', 0), ('6f1c2a10-0000-4000-8000-000000000502', 'Ing.', 0),
+	('6f1c2a10-0000-4000-8000-000000000503', 'Mgr.', 0), ('6f1c2a10-0000-4000-8000-000000000504', 'PharmDr.', 0),
+	('6f1c2a10-0000-4000-8000-000000000505', 'Ph.D.', 1), ('6f1c2a10-0000-4000-8000-000000000506', 'CSc.', 1);
+CREATE TABLE CON_ContactTitle (
+	id_Contact UUID NOT NULL,
+	id_Title UUID NOT NULL,
+	TitlePosition INT NOT NULL,
+	TitleOrder INT NOT NULL,
+	PRIMARY KEY (id_Contact, id_Title)
+);
+
+DELIMITER //
+
+CREATE PROCEDURE proc_CON_GetTitlesBefore()
+BEGIN
+	SELECT id_Title, Title FROM CON_Title WHERE Position = 0 ORDER BY Title;
+END //
+
+CREATE PROCEDURE proc_CON_GetTitlesAfter()
+BEGIN
+	SELECT id_Title, Title FROM CON_Title WHERE Position = 1 ORDER BY Title;
+END //
+
+CREATE PROCEDURE proc_CON_InsertTitleForContact(IdContact UUID, IdTitle UUID, TitlePosition INT, TitleOrder INT)
+BEGIN
+	INSERT INTO CON_ContactTitle (id_Contact, id_Title, TitlePosition, TitleOrder) VALUES (IdContact, IdTitle, TitlePosition, TitleOrder);
+END //
+
+DELIMITER ;

@@ -841,3 +841,42 @@ INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 	(701, 'cs-CZ', 'Průzkumy'), (701, 'en-GB', 'Researches'),
 	(700, 'cs-CZ', 'Smlouvy průzkumů'), (700, 'en-GB', 'Research contracts'),
 	(702, 'cs-CZ', 'Propagační materiál'), (702, 'en-GB', 'Promotional material');
+
+-- The info-line / web requests import (Pharma.Services.ContactEventServices): each run recorded;
+-- an event of a request row added (proc_PHARMA_InsertEvent: created on the request's date, which
+-- the import compares to find requests already recorded). The import's own SQL sets the event's
+-- firm and modifier as id_Customer / id_ModifiedBy: those names are kept beside the activities'
+-- CustomerId / IdModifiedBy, which a trigger sets from them.
+CREATE TABLE PHARMA_ContactEventImport (
+	id_Import UUID PRIMARY KEY,
+	ImportDate DATETIME(3) NOT NULL,
+	UserId INT NOT NULL
+);
+
+ALTER TABLE ACT_Activity ADD COLUMN id_Customer UUID NULL, ADD COLUMN id_ModifiedBy INT NULL;
+
+DELIMITER //
+
+CREATE TRIGGER trg_ACT_Activity_PharmaNames BEFORE UPDATE ON ACT_Activity FOR EACH ROW
+BEGIN
+	IF NOT (NEW.id_Customer <=> OLD.id_Customer) THEN SET NEW.CustomerId = NEW.id_Customer; END IF;
+	IF NOT (NEW.id_ModifiedBy <=> OLD.id_ModifiedBy) THEN SET NEW.IdModifiedBy = NEW.id_ModifiedBy; END IF;
+END //
+
+CREATE PROCEDURE proc_PHARMA_InsertEvent(idPerson UUID, eventType INT, eventText VARCHAR(256), eventDate DATETIME(3),
+	percent INT, idOwner INT, repeating BOOLEAN, private BOOLEAN)
+BEGIN
+	INSERT INTO ACT_Activity (ActivityKind, Text, StartDate, FinishDate, ActivityTypeId, OwnerId, IsPrivate, IsRepeatingActivity,
+		ContactPersonId, CreatedBy, CreatedDate, TaskPercentCompleted)
+	VALUES (0, eventText, eventDate, eventDate, eventType, idOwner, private, repeating, idPerson, idOwner, eventDate, percent);
+	SELECT LAST_INSERT_ID() AS id_Activity;
+END //
+
+DELIMITER ;
+
+INSERT INTO ModuleDefinitions (ModuleDefID, PortalID, FriendlyName, DesktopSrc, AccessRoles, EditRoles, ManagingRoles) VALUES
+	(703, 0, 'Info-line requests import', '~/DesktopModules/Pharma/ContactEventImportControl.ascx', 'Admins;', 'Admins;', 'Admins;');
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(703, 710, 703, 4, 'ContentPane', 'Admins;', 'Admins;', 'Admins;');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(703, 'cs-CZ', 'Import požadavků z infolinky a webu'), (703, 'en-GB', 'Info-line and web requests import');

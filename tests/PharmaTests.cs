@@ -272,6 +272,36 @@ namespace Tests
 			}
 		}
 
+		// Job 7: the administrator uploads an Excel sheet of info-line / web requests on tab 710: the
+		// firms and persons of its rows are found or created and the requests added as their events;
+		// the same sheet again is refused, as its requests are recorded already.
+		[Fact]
+		public void AnInfoLineSheetImportCreatesItsFirmsPersonsAndEventsOnce()
+		{
+			string sheet = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../InfoLineRequests.xls"));
+			WebSite.Page page = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", "admin");
+			string file = Name(page, "FileImport"), import = Name(page, "ButtonImport");
+			page = sites.Licensed.Post(page, "admin", "@@" + file, sheet, import, "Importovat");
+			Assert.Contains("Požadavky byly importovány.", Text(page));
+			object hospital = Scalar("SELECT id_Contact FROM Contact WHERE Name = 'Nemocnice Infolinka'");
+			Assert.Equal("1", Scalar("SELECT COUNT(*) FROM Contact WHERE Name = 'Nemocnice Infolinka'").ToString());
+			Assert.Equal("F-701", Scalar("SELECT ExternalId FROM Contact WHERE id_Contact = @p0", hospital));
+			object jana = Scalar("SELECT id_Contact FROM Contact WHERE LastName = 'Infolinková'");
+			Assert.Equal("MUDr.", Scalar("SELECT t.Title FROM CON_ContactTitle ct JOIN CON_Title t ON t.id_Title = ct.id_Title WHERE ct.id_Contact = @p0", jana));
+			Assert.Equal("True|2;", Scalar("SELECT CONCAT(PharmaPersNewsletter, '|', PharmaPersSubResource) FROM UserField WHERE ExternalType = 1 AND ExternalId = @p0", jana.ToString()));
+			Assert.Equal("leták Fortimel|2026-11-02 10:15:00.000|100", Scalar("SELECT CONCAT(a.Text, '|', a.CreatedDate, '|', a.TaskPercentCompleted) FROM ACT_Activity a " +
+				"WHERE a.ContactPersonId = @p0 AND a.CustomerId = @p1", jana, hospital));
+			Assert.Equal("IL-7001", Scalar("SELECT ExternalId FROM Contact WHERE LastName = 'Webový'"));
+			Assert.Equal("PEG brožura", Scalar("SELECT a.Text FROM ACT_Activity a JOIN Contact c ON c.id_Contact = a.ContactPersonId WHERE c.LastName = 'Webový' AND a.CustomerId = @p0", hospital));
+			Assert.Equal("vzorek Nutridrink", Scalar("SELECT a.Text FROM ACT_Activity a JOIN Contact c ON c.id_Contact = a.CustomerId WHERE c.Name = 'Lékárna Infolinka' AND a.ContactPersonId IS NULL"));
+			Assert.Equal("1", Scalar("SELECT COUNT(*) FROM PHARMA_ContactEventImport").ToString());
+
+			page = sites.Licensed.Post(page, "admin", "@@" + file, sheet, import, "Importovat");
+			Assert.Contains("tento požadavek už v CRM je: Firma Lékárna Infolinka, datum", Text(page));
+			Assert.Equal("1", Scalar("SELECT COUNT(*) FROM Contact WHERE LastName = 'Infolinková'").ToString());
+			Assert.Equal("1", Scalar("SELECT COUNT(*) FROM PHARMA_ContactEventImport").ToString());
+		}
+
 		// Job 6: the administrator erases a person's personal data from the person detail; the
 		// button is his only.
 		[Fact]

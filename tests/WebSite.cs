@@ -80,10 +80,10 @@ namespace Tests
 
 		// POSTs the page's form back with its hidden fields (view state) and the given name/value pairs (these win
 		// over hidden fields of the same name). A name "@field" uploads a file: its value is "filename:content",
-		// and the form goes as multipart/form-data.
+		// and the form goes as multipart/form-data; a name "@@field" uploads the file (binary) at the path given as its value.
 		public Page Post(Page page, string user, params string[] nameValues)
 		{
-			StringBuilder form = new StringBuilder();
+			MemoryStream form = new MemoryStream();
 			string boundary = Array.Exists(nameValues, delegate(string n) { return n.StartsWith("@"); }) ? "----crm" + Guid.NewGuid().ToString("N") : null;
 			foreach (Match input in Regex.Matches(page.Body, "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
 				if (Array.IndexOf(nameValues, Attribute(input.Value, "name")) % 2 != 0)
@@ -91,15 +91,15 @@ namespace Tests
 			for (int i = 0; i + 1 < nameValues.Length; i += 2)
 				Add(form, boundary, nameValues[i], nameValues[i + 1]);
 			if (boundary != null)
-				form.Append("--").Append(boundary).Append("--\r\n");
+				Write(form, "--" + boundary + "--\r\n");
 			string action = WebUtility.HtmlDecode(Attribute(Regex.Match(page.Body, "<form[^>]*>", RegexOptions.IgnoreCase).Value, "action"));
-			return Send(new Uri(page.Url, action), user, form.ToString(), boundary == null ? "application/x-www-form-urlencoded" : "multipart/form-data; boundary=" + boundary);
+			return Send(new Uri(page.Url, action), user, form.ToArray(), boundary == null ? "application/x-www-form-urlencoded" : "multipart/form-data; boundary=" + boundary);
 		}
 
 		// The User-Agent header sent (null: none); the portal shows IE-only parts (HTML editor, IFrame) to IE 6+.
 		public string UserAgent;
 
-		private Page Send(Uri url, string user, string form, string contentType)
+		private Page Send(Uri url, string user, byte[] form, string contentType)
 		{
 			for (int hop = 0; ; hop++)
 			{
@@ -113,11 +113,10 @@ namespace Tests
 					request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":x"));
 				if (form != null)
 				{
-					byte[] data = Encoding.UTF8.GetBytes(form);
 					request.Method = "POST";
 					request.ContentType = contentType;
 					using (Stream stream = request.GetRequestStream())
-						stream.Write(data, 0, data.Length);
+						stream.Write(form, 0, form.Length);
 				}
 				HttpWebResponse response;
 				try { response = (HttpWebResponse)request.GetResponse(); }
@@ -145,23 +144,41 @@ namespace Tests
 			return m.Success ? m.Groups[1].Value : "";
 		}
 
-		private static void Add(StringBuilder form, string boundary, string name, string value)
+		private static void Write(MemoryStream form, string text)
+		{
+			byte[] data = Encoding.UTF8.GetBytes(text);
+			form.Write(data, 0, data.Length);
+		}
+
+		private static void Add(MemoryStream form, string boundary, string name, string value)
 		{
 			if (boundary != null)
 			{
-				form.Append("--").Append(boundary).Append("\r\nContent-Disposition: form-data; name=\"").Append(name.TrimStart('@')).Append('"');
-				if (name.StartsWith("@"))
+				StringBuilder part = new StringBuilder();
+				part.Append("--").Append(boundary).Append("\r\nContent-Disposition: form-data; name=\"").Append(name.TrimStart('@')).Append('"');
+				byte[] content = null;
+				if (name.StartsWith("@@"))
+				{
+					part.Append("; filename=\"").Append(Path.GetFileName(value)).Append("\"\r\nContent-Type: application/octet-stream");
+					content = File.ReadAllBytes(value);
+				}
+				else if (name.StartsWith("@"))
 				{
 					int colon = value.IndexOf(':');
-					form.Append("; filename=\"").Append(value.Substring(0, colon)).Append("\"\r\nContent-Type: application/octet-stream");
+					part.Append("; filename=\"").Append(value.Substring(0, colon)).Append("\"\r\nContent-Type: application/octet-stream");
 					value = value.Substring(colon + 1);
 				}
-				form.Append("\r\n\r\n").Append(value).Append("\r\n");
+				Write(form, part.Append("\r\n\r\n").ToString());
+				if (content != null)
+					form.Write(content, 0, content.Length);
+				else
+					Write(form, value);
+				Write(form, "\r\n");
 				return;
 			}
 			if (form.Length > 0)
-				form.Append('&');
-			form.Append(WebUtility.UrlEncode(name)).Append('=').Append(WebUtility.UrlEncode(value));
+				Write(form, "&");
+			Write(form, WebUtility.UrlEncode(name) + "=" + WebUtility.UrlEncode(value));
 		}
 	}
 

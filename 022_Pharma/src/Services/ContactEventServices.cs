@@ -517,8 +517,6 @@ namespace Pharma.Services
 							for (int i = 0; i < eventList.Length; i++)
 								if (eventList[i].CreatedDate.Equals(eventDate) && eventList[i].ActivityTypeId == eventType)
 								{
-									// The firm message also shows the person's name, not the firm
-									// name.
 									message = string.Format("{0} {1} {2}, {3} {4}, {5} {6}"
 											, _["PHARMA_ContactEventServices_PersonLabel"]
 											, pFirstName
@@ -538,10 +536,9 @@ namespace Pharma.Services
 							for (int i = 0; i < eventList.Length; i++)
 								if (eventList[i].CreatedDate.Equals(eventDate) && eventList[i].ActivityTypeId == eventType)
 								{
-									message = string.Format("{0} {1} {2}, {3} {4}, {5} {6}"
+									message = string.Format("{0} {1}, {2} {3}, {4} {5}"
 											, _["PHARMA_ContactEventServices_FirmLabel"]
-											, pFirstName
-											, pLastName
+											, fName
 											, _["PHARMA_ContactEventServices_DateLabel"]
 											, eventDate.ToString()
 											, _["PHARMA_ContactEventServices_TextLabel"]
