@@ -286,7 +286,7 @@ namespace Tests
 			object hospital = Scalar("SELECT id_Contact FROM Contact WHERE Name = 'Nemocnice Infolinka'");
 			Assert.Equal("1", Scalar("SELECT COUNT(*) FROM Contact WHERE Name = 'Nemocnice Infolinka'").ToString());
 			Assert.Equal("F-701", Scalar("SELECT ExternalId FROM Contact WHERE id_Contact = @p0", hospital));
-			object jana = Scalar("SELECT id_Contact FROM Contact WHERE LastName = 'Infolinková'");
+			object jana = Scalar("SELECT id_Contact FROM Contact WHERE LastName = 'Vlčková'");
 			Assert.Equal("MUDr.", Scalar("SELECT t.Title FROM CON_ContactTitle ct JOIN CON_Title t ON t.id_Title = ct.id_Title WHERE ct.id_Contact = @p0", jana));
 			Assert.Equal("True|2;", Scalar("SELECT CONCAT(PharmaPersNewsletter, '|', PharmaPersSubResource) FROM UserField WHERE ExternalType = 1 AND ExternalId = @p0", jana.ToString()));
 			Assert.Equal("leták Fortimel|2026-11-02 10:15:00.000|100", Scalar("SELECT CONCAT(a.Text, '|', a.CreatedDate, '|', a.TaskPercentCompleted) FROM ACT_Activity a " +
@@ -298,7 +298,7 @@ namespace Tests
 
 			page = sites.Licensed.Post(page, "admin", "@@" + file, sheet, import, "Importovat");
 			Assert.Contains("tento požadavek už v CRM je: Firma Lékárna Infolinka, datum", Text(page));
-			Assert.Equal("1", Scalar("SELECT COUNT(*) FROM Contact WHERE LastName = 'Infolinková'").ToString());
+			Assert.Equal("1", Scalar("SELECT COUNT(*) FROM Contact WHERE LastName = 'Vlčková'").ToString());
 			Assert.Equal("1", Scalar("SELECT COUNT(*) FROM PHARMA_ContactEventImport").ToString());
 		}
 
