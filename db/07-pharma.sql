@@ -880,3 +880,51 @@ INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, Author
 	(703, 710, 703, 4, 'ContentPane', 'Admins;', 'Admins;', 'Admins;');
 INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 	(703, 'cs-CZ', 'Import požadavků z infolinky a webu'), (703, 'en-GB', 'Info-line and web requests import');
+
+-- A visit's pharma part (the event editor's VisitPharmaControl): the visit's result (ACT_Activity's
+-- id_ActivityResult, one of the result types), the shares (percent) in which the drugs (the
+-- activities' products) were promoted, and the promotional material handed out at it (stock
+-- movements with the visit's id_Activity).
+CREATE TABLE PHARMA_EventResultType (
+	id_ActivityResult INT PRIMARY KEY,
+	Name VARCHAR(100) NOT NULL,
+	IsActive BOOLEAN NOT NULL DEFAULT 1
+);
+INSERT INTO PHARMA_EventResultType (id_ActivityResult, Name, IsActive) VALUES
+	(701, 'Lékař předepíše', 1), (702, 'Lékař zvažuje', 1), (703, 'Lékař nemá zájem', 1), (704, 'Nezastižen', 0);
+
+CREATE TABLE PHARMA_ActivityDrugPromotion (
+	id_PromotedDrug UUID PRIMARY KEY DEFAULT UUID(),
+	id_Activity INT NOT NULL,
+	id_Drug INT NOT NULL,
+	Percentage INT NOT NULL
+);
+
+DELIMITER //
+
+CREATE PROCEDURE proc_PHARMA_GetEventResultTypes(IsActive BOOLEAN)
+BEGIN
+	SELECT r.id_ActivityResult, r.Name, r.IsActive FROM PHARMA_EventResultType r
+		WHERE IsActive IS NULL OR r.IsActive = IsActive ORDER BY r.id_ActivityResult;
+END //
+
+CREATE PROCEDURE proc_PHARMA_ListActivityDrugPromotion(idActivity INT)
+BEGIN
+	SELECT p.id_PromotedDrug, p.id_Activity, p.id_Drug, p.Percentage FROM PHARMA_ActivityDrugPromotion p
+		WHERE p.id_Activity = idActivity ORDER BY p.id_Drug;
+END //
+
+-- DrugPromotionKeys: <Root><Item percentage="40" drugId="7"/>...</Root>, or NULL for none.
+CREATE PROCEDURE proc_PHARMA_SaveActivityDrugPromotion(idActivity INT, DrugPromotionKeys LONGTEXT)
+BEGIN
+	DECLARE i INT DEFAULT 1;
+	DELETE FROM PHARMA_ActivityDrugPromotion WHERE id_Activity = idActivity;
+	WHILE DrugPromotionKeys IS NOT NULL AND i <= ExtractValue(DrugPromotionKeys, 'count(/Root/Item)') DO
+		INSERT INTO PHARMA_ActivityDrugPromotion (id_Activity, id_Drug, Percentage) VALUES (idActivity,
+			ExtractValue(DrugPromotionKeys, CONCAT('/Root/Item[', i, ']/@drugId')),
+			ExtractValue(DrugPromotionKeys, CONCAT('/Root/Item[', i, ']/@percentage')));
+		SET i = i + 1;
+	END WHILE;
+END //
+
+DELIMITER ;

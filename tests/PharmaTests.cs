@@ -302,6 +302,36 @@ namespace Tests
 			Assert.Equal("1", Scalar("SELECT COUNT(*) FROM PHARMA_ContactEventImport").ToString());
 		}
 
+		// Job 8 at a visit (the event editor of a saved event, pharma part): its result, the shares of
+		// the drugs promoted and the material handed out from the user's stock (not more than he has)
+		// are saved, and shown again.
+		[Fact]
+		public void AVisitsResultDrugSharesAndMaterialHandedOutAreSaved()
+		{
+			string sample = "7c0a1e00-0000-4000-8000-000000000002";
+			int admin = Convert.ToInt32(Scalar("SELECT UserID FROM Users WHERE Email = 'admin'"));
+			string subject = Unique("Návštěva");
+			Scalar("INSERT INTO PHARMA_Stock (id_User, id_Material, ActualAmount) VALUES (@p0, @p1, 5)", admin, sample);
+			Scalar("INSERT INTO ACT_Activity (ActivityKind, Text, ActivityTypeId, OwnerId, StartDate, FinishDate, CreatedDate) VALUES (0, @p0, 1, @p1, NOW(3) + INTERVAL 1 DAY, NOW(3) + INTERVAL 1 DAY, NOW(3))", subject, admin);
+			object visit = Scalar("SELECT id_Activity FROM ACT_Activity WHERE Text = @p0", subject);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Activities/EditEvent.aspx?idEvent=" + visit, "admin");
+			string drug = Regex.Match(page.Body, "name=\"([^\"]+)\\$HiddenDrug\"[^>]*value=\"2\"").Groups[1].Value;
+			string material = Regex.Match(page.Body, "name=\"([^\"]+)\\$HiddenMaterial\"[^>]*value=\"" + sample + "\"").Groups[1].Value;
+			Assert.NotEqual("", drug);
+			page = sites.Licensed.Post(page, "admin", Name(page, "DropDownListResult"), "701", drug + "$TextBoxPercentage", "60",
+				material + "$TextBoxHandedOut", "2", Name(page, "ButtonSavePharma"), "Uložit návštěvu");
+			Assert.Equal(701, Convert.ToInt32(Scalar("SELECT id_ActivityResult FROM ACT_Activity WHERE id_Activity = @p0", visit)));
+			Assert.Equal("2:60", Scalar("SELECT GROUP_CONCAT(CONCAT(id_Drug, ':', Percentage)) FROM PHARMA_ActivityDrugPromotion WHERE id_Activity = @p0", visit));
+			Assert.Equal(3, Convert.ToInt32(Scalar("SELECT ActualAmount FROM PHARMA_Stock WHERE id_User = @p0 AND id_Material = @p1", admin, sample)));
+			Assert.Contains("Vzorek Nutridrink: -2", Text(page));
+			page = sites.Licensed.Post(page, "admin", material + "$TextBoxHandedOut", "4", Name(page, "ButtonSavePharma"), "Uložit návštěvu");
+			Assert.Contains("Tolik kusů na skladě nemáte.", Text(page));
+			Assert.Equal(3, Convert.ToInt32(Scalar("SELECT ActualAmount FROM PHARMA_Stock WHERE id_User = @p0 AND id_Material = @p1", admin, sample)));
+			page = sites.Licensed.Get("/DesktopModules/Activities/EditEvent.aspx?idEvent=" + visit, "admin");
+			Assert.Matches("<option selected=\"selected\" value=\"701\">", page.Body);
+			Assert.Matches("value=\"60\"[^>]*name=\"" + Regex.Escape(drug) + "\\$TextBoxPercentage\"", page.Body);
+		}
+
 		// Job 6: the administrator erases a person's personal data from the person detail; the
 		// button is his only.
 		[Fact]
