@@ -730,3 +730,73 @@ INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url
 	(312, 'admin', NOW(3), 'Contact departments', '', '~/DesktopModules/Contacts/AdminContactDepartment.aspx', 4, '_self', '', '', 'en-GB'),
 	(312, 'admin', NOW(3), 'Contact divisions', '', '~/DesktopModules/Contacts/AdminContactDivision.aspx', 5, '_self', '', '', 'en-GB'),
 	(312, 'admin', NOW(3), 'Merging two firms', '', '~/DesktopModules/Contacts/MergeContactsPage.aspx', 6, '_self', '', '', 'en-GB');
+
+-- Name lookups of the contact web services: firms and the persons in them ("firm|person"), any
+-- contacts, persons with their primary firm.
+DELIMITER //
+CREATE PROCEDURE proc_CON_GetContactsByName(Name VARCHAR(80))
+BEGIN
+	SELECT c.id_Contact AS Id_Contact, CAST(NULL AS CHAR(36)) AS IdPerson, c.Name
+	FROM Contact c WHERE c.ContactType <> 1 AND c.DeletedDate IS NULL AND c.Name LIKE CONCAT(Name, '%')
+	UNION ALL
+	SELECT hq.id_Contact, p.id_Contact, CONCAT(p.Name, ' (', hq.Name, ')')
+	FROM Contact p JOIN ContactRelation r ON r.id_Person = p.id_Contact JOIN Contact hq ON hq.id_Contact = r.id_HQ
+	WHERE p.ContactType = 1 AND p.DeletedDate IS NULL AND hq.DeletedDate IS NULL AND p.Name LIKE CONCAT(Name, '%')
+	ORDER BY 3;
+END //
+
+CREATE PROCEDURE proc_CON_GetContactsByNameV2(Name VARCHAR(80))
+BEGIN
+	SELECT c.id_Contact, c.Name FROM Contact c WHERE c.DeletedDate IS NULL AND c.Name LIKE CONCAT(Name, '%') ORDER BY c.Name;
+END //
+
+CREATE PROCEDURE proc_CON_GetContactsByNameV2Top(Name VARCHAR(80))
+BEGIN
+	SELECT c.id_Contact, c.Name FROM Contact c WHERE c.DeletedDate IS NULL AND c.Name LIKE CONCAT(Name, '%') ORDER BY c.Name LIMIT 20;
+END //
+
+CREATE PROCEDURE proc_CON_GetPersonsByName(Name VARCHAR(80))
+BEGIN
+	SELECT p.id_Contact AS Id_Contact, p.id_PrimaryHQ AS Id_PrimaryHQ, p.Name
+	FROM Contact p WHERE p.ContactType = 1 AND p.DeletedDate IS NULL AND p.Name LIKE CONCAT(Name, '%') ORDER BY p.Name;
+END //
+DELIMITER ;
+
+-- Academic titles before and after a name (the lists a person form fills through Other.FillListBox).
+CREATE TABLE CON_Title (
+	id_Title UUID PRIMARY KEY,
+	Title VARCHAR(100) NOT NULL,
+	TitlePosition TINYINT NOT NULL
+);
+INSERT INTO CON_Title (id_Title, Title, TitlePosition) VALUES
+	(UUID(), 'Bc.', 1), (UUID(), 'Ing.', 1), (UUID(), 'Mgr.', 1), (UUID(), 'MUDr.', 1), (UUID(), 'JUDr.', 1), (UUID(), 'PhDr.', 1),
+	(UUID(), 'Ph.D.', 2), (UUID(), 'CSc.', 2), (UUID(), 'MBA', 2);
+
+-- Patterns that contact properties' values must match in the browser (Other.SetValidator).
+CREATE TABLE CON_RegularExpression (
+	PropertyName VARCHAR(50) PRIMARY KEY,
+	`RegExp` VARCHAR(500) NOT NULL,
+	ErrorMessage VARCHAR(500) NOT NULL
+);
+INSERT INTO CON_RegularExpression (PropertyName, `RegExp`, ErrorMessage) VALUES
+	('email', '^[^@\\s]+@[^@\\s]+\\.[^@\\s]+$', 'E-mail není platný.'),
+	('phone', '^\\+?[0-9 ()/-]*$', 'Telefon smí obsahovat jen číslice, mezery a znaky + ( ) / -.'),
+	('zipcode', '^[0-9]{3} ?[0-9]{2}$', 'PSČ má tvar 123 45.'),
+	('ico', '^[0-9]{8}$', 'IČ má 8 číslic.');
+
+DELIMITER //
+CREATE PROCEDURE proc_CON_GetTitlesBefore()
+BEGIN
+	SELECT id_Title, Title FROM CON_Title WHERE TitlePosition = 1 ORDER BY Title;
+END //
+
+CREATE PROCEDURE proc_CON_GetTitlesAfter()
+BEGIN
+	SELECT id_Title, Title FROM CON_Title WHERE TitlePosition = 2 ORDER BY Title;
+END //
+
+CREATE PROCEDURE proc_CON_GetRegularExpression(PropertyName VARCHAR(50))
+BEGIN
+	SELECT r.`RegExp`, r.ErrorMessage FROM CON_RegularExpression r WHERE r.PropertyName = PropertyName;
+END //
+DELIMITER ;

@@ -345,5 +345,115 @@ namespace Tests
 			Assert.Contains(department, page.Body);
 			Assert.Contains(department, sites.Licensed.Get("/DesktopModules/Contacts/AdminContactDepartment.aspx", "admin").Body);
 		}
+	
+
+		// The strings of a SOAP answer (its string elements, in order).
+		private static string[] Strings(XmlElement answer)
+		{
+			XmlNodeList nodes = answer.GetElementsByTagName("string");
+			string[] result = new string[nodes.Count];
+			for (int i = 0; i < nodes.Count; i++)
+				result[i] = nodes[i].InnerText;
+			return result;
+		}
+
+		// job 18: the person web service creates a person in a firm, finds it and edits it (values come URL-encoded, as the
+		// browser's forms send them).
+		[Fact]
+		public void ThePersonsServiceCreatesFindsAndEditsAPerson()
+		{
+			Guid firm = NewFirm(Unique("Firma osob"));
+			string last = Unique("Služba");
+			string[] created = Strings(Soap("/WebServices/Contacts/Persons.asmx", "CreatePerson", "idPrimaryHQ", firm.ToString(), "sex", "2",
+				"firstName", "Alena", "lastName", last, "officePhone", "%2B420 777 888 999", "officePhoneIsPrimary", "true",
+				"officeEmail", "alena@sluzba.example", "officeEmailIsPrimary", "true", "firmAddressStreet", "Nová 3", "firmAddressZIP", "301 00", "firmAddressCity", "Plzeň"));
+			Assert.Equal("", created[0]);
+			Guid id = new Guid(created[1]);
+			Assert.Equal("false", Soap("/WebServices/Contacts/Persons.asmx", "IsPersonNotCreated", "FirstName", "Alena", "LastName", last).InnerText);
+			Assert.Equal("true", Soap("/WebServices/Contacts/Persons.asmx", "IsPersonNotCreated", "FirstName", "Alena", "LastName", last + "x").InnerText);
+			Assert.Contains(id + "|" + firm, Strings(Soap("/WebServices/Contacts/Persons.asmx", "GetSpecialPersonsByName", "text", last)));
+
+			Soap("/WebServices/Contacts/Persons.asmx", "EditPerson", "idContact", id.ToString(), "sex", "2", "firstName", "Alena", "lastName", last + " Nová",
+				"mobilePhone", "%2B420 600 100 200", "mobilePhoneIsPrimary", "true", "officeEmail", "alena@sluzba.example", "officePhone", "%2B420 777 888 999",
+				"firmAddressStreet", "Nová 3", "firmAddressZIP", "301 00", "firmAddressCity", "Plzeň");
+			IPerson person = ContactServices.GetPersonById(id);
+			Assert.Equal(last + " Nová", person.LastName);
+			Assert.Equal("+420 600 100 200", person.MobilePhone.Number);
+			Assert.Equal("+420 600 100 200", person.Phone.Number);
+			Assert.Equal("Plzeň", person.OfficeAddress.City);
+			Assert.Equal("", Soap("/WebServices/Contacts/Persons.asmx", "GetPersonIdByNames", "FirstName", "Alena", "LastName", last).InnerText);
+		}
+
+		// job 19: the firm web service creates firms (the browser form's, the sync program's, with a forced id), finds and
+		// edits them.
+		[Fact]
+		public void TheFirmsServiceCreatesFindsAndEditsFirms()
+		{
+			string name = Unique("Sluzba firma");
+			XmlElement created = Soap("/WebServices/Contacts/Firms.asmx", "CreateFirm", "firmName", name, "firmCategory", "B", "firmPhone", "%2B420 111 000 111",
+				"firmICO", "11223344", "firmAddressStreet", "Dlouhá 7", "firmAddressZIP", "110 00", "firmAddressCity", "Praha", "sameAddress", "true");
+			Assert.Equal("", created.InnerText);
+			string[] found = Strings(Soap("/WebServices/Contacts/Firms.asmx", "GetFirmsByName", "text", name));
+			Assert.Equal(name, found[1]);
+			Guid id = new Guid(found[0]);
+			Assert.Equal("", Soap("/WebServices/Contacts/Firms.asmx", "EditFirm", "idContact", id.ToString(), "firmName", name, "firmCategory", "B",
+				"firmPhone", "%2B420 222 000 222", "firmAddressStreet", "Dlouhá 7", "firmAddressZIP", "110 00", "firmAddressCity", "Praha", "sameAddress", "true").InnerText);
+			Assert.Equal("+420 222 000 222", ContactServices.GetFirmById(id).Phone.Number);
+
+			string synced = Unique("Sync firma");
+			Guid forced = Guid.NewGuid();
+			Assert.Equal(forced.ToString(), Soap("/WebServices/Contacts/Firms.asmx", "CreateFirmWithID", "firmId", forced.ToString(), "name", synced,
+				"city", "Brno", "street", "Husova 1", "ZIPCode", "602 00", "profit", "0", "clientType", "65").InnerText);
+			Assert.Equal(synced, ContactServices.GetFirmById(forced).Name);
+			Assert.Equal("true", Soap("/WebServices/Contacts/Firms.asmx", "EditFirm2", "firmId", forced.ToString(), "name", synced, "phone", "%2B420 333 000 333",
+				"profit", "0", "clientType", "65").InnerText);
+			Assert.Equal("+420 333 000 333", ContactServices.GetFirmById(forced).Phone.Number);
+			Guid second = new Guid(Soap("/WebServices/Contacts/Firms.asmx", "CreateFirm2", "name", synced + " 2", "profit", "0", "clientType", "65").InnerText);
+			Assert.Equal(synced + " 2", ContactServices.GetFirmById(second).Name);
+		}
+
+		// jobs 20, 21: the contact lookups (a firm and its persons, any contact, by name) and a centre created under a firm.
+		[Fact]
+		public void TheContactLookupsFindContactsAndACentreIsCreated()
+		{
+			string name = Unique("Lookup");
+			Guid firm = NewFirm(name), person = NewPerson(name + " osoba");
+			ContactServices.AssignPersonsToHQ(new IBasicPerson[] { ContactServices.GetBasicPersonById(person) }, ContactServices.GetHeadquartersById(firm));
+			Assert.Contains(firm + "|" + person, Strings(Soap("/WebService/Contacts.asmx", "GetSpecialContactsByName", "text", name)));
+			Assert.Contains(firm.ToString(), Strings(Soap("/WebService/Contacts.asmx", "GetSpecialContactsByNameV2", "text", name)));
+			Assert.Equal(firm.ToString(), Soap("/WebService/Contacts.asmx", "GetContactIdByName", "Name", name).InnerText);
+			Assert.Equal("false", Soap("/WebService/Contacts.asmx", "IsContactNotCreated", "Name", name).InnerText);
+			Assert.Equal("true", Soap("/WebService/Contacts.asmx", "IsContactNotCreated", "Name", name + " jiná").InnerText);
+
+			string center = Unique("Stredisko");
+			Soap("/WebService/Centers.asmx", "CreateCenter", "firmName", center, "idPrimaryHQ", firm.ToString(), "firmPhone", "%2B420 444 000 444",
+				"firmAddressStreet", "Krátká 2", "firmAddressZIP", "602 00", "firmAddressCity", "Brno");
+			IBasicCenter[] centers = ContactServices.GetHeadquartersById(firm).Centers;
+			Assert.Single(centers);
+			Assert.Equal(center, centers[0].Name);
+		}
+
+		// jobs 23, 24: the firm service of the outside program (its own namespace) and the list filler found by reflection.
+		[Fact]
+		public void TheMefistoServiceCreatesAndEditsAFirmAndTheListFillerFindsItsSource()
+		{
+			const string ns = "http://www.crm-vendor.example/WebServices/Mefisto";
+			string name = Unique("Mefisto");
+			Guid forced = Guid.NewGuid();
+			Assert.Equal(forced.ToString(), SoapNs("/WebService/wsMefisto.asmx", ns, "CreateFirmForMefistoWithID", "firmId", forced.ToString(), "name", name,
+				"street", "Husova 9", "ZIPCode", "602 00", "city", "Brno", "profit", "0", "clientType", "65").InnerText);
+			Guid other = new Guid(SoapNs("/WebService/wsMefisto.asmx", ns, "CreateFirmForMefisto", "name", name + " 2", "profit", "0", "clientType", "65").InnerText);
+			Assert.Equal(name + " 2", ContactServices.GetFirmById(other).Name);
+			Assert.Equal("true", SoapNs("/WebService/wsMefisto.asmx", ns, "EditFirmForMefisto", "firmId", forced.ToString(), "phone", "%2B420 555 000 555",
+				"street", "Husova 10", "ZIPCode", "602 00", "city", "Brno", "profit", "0", "clientType", "65").InnerText);
+			IFirm firm = ContactServices.GetFirmById(forced);
+			Assert.Equal("+420 555 000 555", firm.Phone.Number);
+			Assert.Equal("Husova 10", firm.ResidencyAddress.Street);
+
+			string[] titles = Strings(Soap("/WebService/Other.asmx", "FillListBox", "methodName", "GetAllTitlesBefore", "sourceClass", "Ixleria.Torlafen.Contacts.Services.LookUpTable"));
+			Assert.Contains("Ing.", titles[1].Split('|'));
+			Assert.Equal(titles[0].Split('|').Length, titles[1].Split('|').Length);
+			Assert.Contains("@", Strings(Soap("/WebService/Other.asmx", "SetValidator", "propName", "Email"))[0]);
+		}
 	}
 }

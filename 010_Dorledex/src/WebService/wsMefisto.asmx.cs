@@ -130,7 +130,7 @@ namespace WebService
 					addressToCreate = new NewAddress(ZIPCode, city, string.Empty, NullableGuid.Null, string.Empty, street);
 				}
 
-				Guid newFirmID = Contacts.CreateContact(ASPNetPortal.Connections.Portal, null, firmToCreate, null, addressToCreate,
+				Guid newFirmID = Ixleria.Torlafen.Contacts.Services.Contacts.CreateContact(ASPNetPortal.Connections.Portal, null, firmToCreate, null, addressToCreate,
 					Address.Type.Mailing, -1, new NullableGuid(firmId), true);
 				if (newFirmID != firmId)
 				{
@@ -177,7 +177,7 @@ namespace WebService
 					addressToCreate = new NewAddress(ZIPCode, city, string.Empty, NullableGuid.Null, string.Empty, street);
 				}
 
-				Guid newFirmID = Contacts.CreateContact(firmToCreate, null, addressToCreate,
+				Guid newFirmID = Ixleria.Torlafen.Contacts.Services.Contacts.CreateContact(firmToCreate, null, addressToCreate,
 					Address.Type.Mailing, -1, true);
 				clientMefistosAlias = StringFunctions.DecodeAndTrimStringDatas(clientMefistosAlias);
 				return newFirmID;
@@ -208,7 +208,7 @@ namespace WebService
 		{
 			try
 			{
-				IFirm firmToEdit = (IFirm) Contacts.GetContactById(firmId);
+				IFirm firmToEdit = (IFirm) Ixleria.Torlafen.Contacts.Services.Contacts.GetContactById(firmId);
 				if (firmToEdit == null)
 				{
 					throw new Exception("Required contact not found!");
@@ -275,7 +275,7 @@ namespace WebService
 				}
 				try
 				{
-					Contacts.UpdateContact(firmToEdit, null, addressToUpdate,
+					Ixleria.Torlafen.Contacts.Services.Contacts.UpdateContact(firmToEdit, null, addressToUpdate,
 						Address.Type.Mailing, true);
 				}
 				catch
@@ -358,7 +358,7 @@ namespace WebService
 		{
 			try
 			{
-				Type t = Type.GetType(sourceClass+",Portal", true);
+				Type t = Type.GetType(sourceClass+",Dorledex", true);
 
 				MethodInfo sourceMethod = t.GetMethod(methodName,
 					System.Reflection.BindingFlags.Public | 

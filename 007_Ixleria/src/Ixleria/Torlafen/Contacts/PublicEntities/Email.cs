@@ -28,7 +28,11 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 			Personal = Home,
 			// spellings of the call-centre lead processing
 			office = Office,
-			home = Home
+			home = Home,
+			// spellings of the person web service
+			Unchanged = Unspecified,
+			OfficeEmail = Office,
+			HomeEmail = Home
 			}
 		
 		protected string address;

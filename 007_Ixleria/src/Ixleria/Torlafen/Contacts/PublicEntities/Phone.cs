@@ -21,7 +21,12 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
           // spellings of the call-centre lead processing
           office = Office,
           mobile = Mobile,
-          home = Home
+          home = Home,
+          // spellings of the person web service
+          Unchanged = Unspecified,
+          OfficePhone = Office,
+          MobilePhone = Mobile,
+          HomePhone = Home
       }
         
       public enum PhonePropertiesMaxLength

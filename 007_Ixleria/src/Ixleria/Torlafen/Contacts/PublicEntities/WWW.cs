@@ -57,7 +57,11 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
             Office,
             Personal,
             // spelling of the person pages
-            None = Unspecified
+            None = Unspecified,
+            // spellings of the person web service
+            Unchanged = Unspecified,
+            OfficeWWW = Office,
+            PersonalWWW = Personal
         }
         
         public enum WWWPropertiesMaxLength

@@ -209,7 +209,7 @@ namespace Ixleria.Torlafen.Contacts.Services
 				AddTextCondition(parts, "FirstName", ((IBasicPersonSearchExample)example).FirstName, searchType);
 				AddTextCondition(parts, "LastName", ((IBasicPersonSearchExample)example).LastName, searchType);
 			}
-			string join = (searchType == Search.Type.And || searchType == Search.Type.ExactMatch) ? " AND " : " OR ";
+			string join = (searchType == Search.Type.And || searchType == Search.Type.Exact || searchType == Search.Type.ExactMatch) ? " AND " : " OR ";
 			string condition = parts.Count == 0 ? "1 = 1" : "(" + String.Join(join, (string[])parts.ToArray(typeof(string))) + ")";
 			if (example.IsDeleted != null && !example.IsDeleted.IsNull)
 				condition += " AND IsDeleted = " + (example.IsDeleted._Bool ? "1" : "0");
@@ -305,6 +305,14 @@ namespace Ixleria.Torlafen.Contacts.Services
 		/// Creates the contact on the caller's connection and transaction; forcedId, when given, is
 		/// the id of the new contact.
 		/// </summary>
+		/// <summary>
+		/// The person web service's form: the kind of the contact comes with the new contact itself.
+		/// </summary>
+		public static Guid CreateContact(INewContact newContact, IAddress officeAddress, IAddress secondAddress, Address.Type primaryAddressType, Contact.ContactTypes contactType, bool checkDuplicity)
+		{
+			return CreateContact(newContact, officeAddress, secondAddress, primaryAddressType, -1, checkDuplicity);
+		}
+
 		public static Guid CreateContact(SqlConnection conn, SqlTransaction tra, INewContact newContact, IAddress officeAddress, IAddress secondAddress, Address.Type primaryAddressType, int moduleId, NullableGuid forcedId, bool checkDuplicity)
 		{
 			if (checkDuplicity)
