@@ -537,7 +537,8 @@ INSERT INTO PersonCategory (value, Description, Color, IsActive) VALUES ('R', 'R
 DELIMITER //
 CREATE PROCEDURE proc_CON_ListLocationByZIPCode(ZIPCodeSearchFilter VARCHAR(20))
 BEGIN
-	SELECT City, ZIPCode, CountryId FROM Location WHERE ZIPCode LIKE ZIPCodeSearchFilter ORDER BY ZIPCode, City;
+	-- typed with or without the space ("110 00", "11000")
+	SELECT City, ZIPCode, CountryId FROM Location WHERE REPLACE(ZIPCode, ' ', '') LIKE REPLACE(ZIPCodeSearchFilter, ' ', '') ORDER BY ZIPCode, City;
 END //
 
 CREATE PROCEDURE proc_CON_ListLocationByCity(CitySearchFilter VARCHAR(200))
@@ -798,5 +799,26 @@ END //
 CREATE PROCEDURE proc_CON_GetRegularExpression(PropertyName VARCHAR(50))
 BEGIN
 	SELECT r.`RegExp`, r.ErrorMessage FROM CON_RegularExpression r WHERE r.PropertyName = PropertyName;
+END //
+DELIMITER ;
+
+-- Print-outs (PrintSettings.aspx): named searches of contacts, their example as XML.
+CREATE TABLE CON_PrintOut (
+	id_PrintOut UUID PRIMARY KEY,
+	Name VARCHAR(100) NOT NULL,
+	SearchCriteria LONGTEXT NOT NULL,
+	SearchOperator VARCHAR(10) NOT NULL DEFAULT 'AND',
+	`Order` INT NOT NULL DEFAULT 0,
+	IsPrivate BOOLEAN NOT NULL DEFAULT 0
+);
+INSERT INTO CON_PrintOut (id_PrintOut, Name, SearchCriteria, SearchOperator, `Order`, IsPrivate) VALUES
+	('3b0c5e7a-0000-4000-8000-000000000310', 'Pekárny', '<?xml version="1.0" encoding="utf-16"?><BasicFirmSearchExample xmlns:xsd="http://www.w3.org/2001/XMLSchema" xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance"><Name>Pekárna</Name><OmegaId>0</OmegaId></BasicFirmSearchExample>', 'AND', 1, 0);
+INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url, ViewOrder, Target, UserName, UserPassword, Culture) VALUES
+	(312, 'admin', NOW(3), 'Tisk: Pekárny', '', '~/DesktopModules/Contacts/PrintSettings.aspx?printOut=False&printOutId=3b0c5e7a-0000-4000-8000-000000000310', 7, '_blank', '', '', 'cs-CZ'),
+	(312, 'admin', NOW(3), 'Print: bakeries', '', '~/DesktopModules/Contacts/PrintSettings.aspx?printOut=False&printOutId=3b0c5e7a-0000-4000-8000-000000000310', 7, '_blank', '', '', 'en-GB');
+DELIMITER //
+CREATE PROCEDURE proc_CON_GetPrintOutById(id_PrintOut UUID)
+BEGIN
+	SELECT p.Name, p.id_PrintOut, p.SearchCriteria, p.SearchOperator, p.`Order`, p.IsPrivate FROM CON_PrintOut p WHERE p.id_PrintOut = id_PrintOut;
 END //
 DELIMITER ;

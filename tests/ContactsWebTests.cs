@@ -57,6 +57,14 @@ namespace Tests
 			return m.Groups[1].Value;
 		}
 
+		// The page a script of the page opens (window.open('url', ...)), relative to the page.
+		private WebSite.Page Opened(WebSite.Page page)
+		{
+			Match open = Regex.Match(page.Body, "window.open\\('([^']*)'");
+			Assert.True(open.Success, "nothing opened by " + page.Url);
+			return sites.Licensed.Get(new Uri(page.Url, open.Groups[1].Value).PathAndQuery, "admin");
+		}
+
 		// A SOAP 1.1 call of a web method (namespace http://tempuri.org/ unless given), signed in as admin; the
 		// answer's body element.
 		private XmlElement Soap(string path, string method, params string[] nameValues)
@@ -454,6 +462,67 @@ namespace Tests
 			Assert.Contains("Ing.", titles[1].Split('|'));
 			Assert.Equal(titles[0].Split('|').Length, titles[1].Split('|').Length);
 			Assert.Contains("@", Strings(Soap("/WebService/Other.asmx", "SetValidator", "propName", "Email"))[0]);
+		}
+	
+
+		// job 11: the print settings of a print-out (linked from the administration tab) open the list, the records, the
+		// labels (from the position chosen) and the envelopes of its contacts.
+		[Fact]
+		public void ThePrintSettingsOpenEachPrintPageWithTheContacts()
+		{
+			WebSite.Page tab = AdminTab();
+			Match link = Regex.Match(tab.Body, "href=\"(DesktopModules/Contacts/PrintSettings.aspx[^\"]*)\"");
+			Assert.True(link.Success);
+			WebSite.Page settings = sites.Licensed.Get("/" + WebUtility.HtmlDecode(link.Groups[1].Value), "admin");
+
+			WebSite.Page list = Opened(sites.Licensed.Post(settings, "admin", "Kind", "ListRadio", "PreviewButton", "x"));
+			Assert.Contains("PrintList.aspx", list.Url.AbsolutePath);
+			Assert.Contains("Pekárna Novák s.r.o.", WebUtility.HtmlDecode(list.Body));
+			Assert.Contains("Dlouhá 12, 110 00 Praha", WebUtility.HtmlDecode(list.Body));
+
+			WebSite.Page records = Opened(sites.Licensed.Post(settings, "admin", "Kind", "RecordsRadio", "infoFirm", "on", "persons", "on", "PreviewButton", "x"));
+			Assert.Contains("PrintRecords.aspx", records.Url.AbsolutePath);
+			Assert.Contains("Dodává pečivo do kantýny.", WebUtility.HtmlDecode(records.Body));
+			Assert.Contains("Novák Jan", WebUtility.HtmlDecode(records.Body));
+
+			WebSite.Page labels = Opened(sites.Licensed.Post(settings, "admin", "Kind", "LabelRadio", "LabelOption", "LabelOptionA", "LabelPositionA", "3", "PreviewButton", "x"));
+			Assert.Contains("PrintLabel.aspx", labels.Url.AbsolutePath);
+			Assert.Equal(2, Regex.Matches(labels.Body, "<div class=\"Label\"></div>").Count);
+			Assert.Contains("Pekárna Novák s.r.o.", WebUtility.HtmlDecode(labels.Body));
+
+			WebSite.Page envelopes = Opened(sites.Licensed.Post(settings, "admin", "Kind", "RadioEnvelope", "EnvelopeType", "EnvelopeTypeB", "PreviewButton", "x"));
+			Assert.Contains("PrintEnvelope.aspx", envelopes.Url.AbsolutePath);
+			Assert.Contains("variant=b", envelopes.Url.Query);
+			Assert.Contains("110 00 Praha", envelopes.Body);
+		}
+	
+
+		// job 15: the address input of the firm editor and the city input of the contact search: the browser's ZIP to town
+		// and town to ZIP lookups (the service called as their script calls it, the ZIP without its space), the town
+		// picker in the modal dialog frame; the search by the town entered.
+		[Fact]
+		public void TheAddressAndCityInputsLookTownsUpAndPickThem()
+		{
+			WebSite.Page editor = sites.Licensed.Get("/DesktopModules/Contacts/EditFirmDetail.aspx?ContactType=0&Wizzard=True", "admin");
+			Assert.Contains("useService('" + sites.Licensed.Root + "/WebService/CityZipCode.asmx?WSDL'", editor.Body);
+			Assert.Contains("EditFirmDetailControl_OfficeAddress_GetCityOrZipCode(this,true);OnBlurEvaluationFunction", WebUtility.HtmlDecode(editor.Body));
+			Assert.Contains("onblur=\"EditFirmDetailControl_OfficeAddress_GetCityOrZipCode(this,false)\"", editor.Body);
+			Assert.Contains("/DesktopModules/Contacts/ModalDialog.aspx?FrameTitle=", editor.Body);
+			Assert.Contains("ZipCodeModalDialog.aspx%3fClientIDCity%3dEditFirmDetailControl_OfficeAddress_City", editor.Body);
+
+			Assert.StartsWith("Praha 1110 00", Soap("/WebService/CityZipCode.asmx", "ListLocationForZIPCode", "zipCodePart", "11000").InnerText);
+			Assert.StartsWith("Brno602 00", Soap("/WebService/CityZipCode.asmx", "ListLocationForCity", "cityPart", "Brno").InnerText);
+
+			WebSite.Page picker = sites.Licensed.Get("/DesktopModules/Contacts/ZipCodeModalDialog.aspx?ClientIDCity=City&ClientIDZipCode=ZipCode&ClientIDCountry=Country&filter=11000&GetCity=true", "admin");
+			Assert.Contains("Choose('Praha 1', '110 00', '6f1c2a10-0000-4000-8000-000000000203')", WebUtility.HtmlDecode(picker.Body));
+			picker = sites.Licensed.Post(picker, "admin", "TextBoxFilter", "Plz", "ButtonFind", "x");
+			Assert.Contains("Choose('Plzeň', '301 00'", WebUtility.HtmlDecode(picker.Body));
+			Assert.DoesNotContain("Praha 1", picker.Body);
+
+			WebSite.Page search = sites.Licensed.Get("/DesktopModules/Contacts/AdvancedSearchContactsPage.aspx", "admin");
+			Assert.Contains("onblur=\"Search_CityInput_GetCityOrZipCode(this,false)\"", search.Body);
+			search = sites.Licensed.Post(search, "admin", "Search$CityInput$ZipCode", "110 00", "Search$CityInput$City", "Praha", "Search$CheckBoxFirms", "on", "Search$ButtonSearch", "x");
+			Assert.Contains("ShowFirmDetail.aspx?Id_Contact=3b0c5e7a-0000-4000-8000-000000000001", search.Body);
 		}
 	}
 }

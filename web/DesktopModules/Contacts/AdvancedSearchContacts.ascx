@@ -1,4 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="false" Inherits="ASPNetPortal.DesktopModules.Contacts.AdvancedSearchContacts" %>
+<%@ Register TagPrefix="uc" TagName="CityInput" Src="~/DesktopModules/Contacts/CityInputControl.ascx" %>
 <%@ Register TagPrefix="uc" TagName="UserFieldsLoaderControl" Src="~/DesktopModules/Customization/UserFieldsLoaderControl.ascx" %>
 <table class="Normal">
 	<tr>
@@ -7,7 +8,7 @@
 	</tr>
 	<tr>
 		<td><%= ASPNetPortal._.__["CONTACTS_AdvancedSearchContacts_IC"] %></td><td><asp:TextBox id="TextBoxIC" runat="server" MaxLength="20" /></td>
-		<td><%= ASPNetPortal._.__["CONTACTS_AdvancedSearchContacts_City"] %> <asp:TextBox id="TextBoxCity" runat="server" MaxLength="50" /></td>
+		<td><uc:CityInput id="CityInput" runat="server" /></td>
 	</tr>
 	<tr>
 		<td colspan="3">

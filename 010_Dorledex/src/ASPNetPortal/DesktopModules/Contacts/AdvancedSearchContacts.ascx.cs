@@ -15,7 +15,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 	{
 		protected TextBox TextBoxName;
 		protected TextBox TextBoxIC;
-		protected TextBox TextBoxCity;
+		protected Dorledex.DesktopModules.Contacts.CityInputControl CityInput;
 		protected CheckBox CheckBoxBySoundex;
 		protected CheckBox CheckBoxFirms;
 		protected CheckBox CheckBoxPersons;
@@ -44,7 +44,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 		public DataTable Find(Guid[] excludedIds)
 		{
 			return ContactsDB.GetContactsForAdvancedSearch(TextBoxName.Text, CheckBoxFirms.Checked, PersonsSearched && CheckBoxPersons.Checked,
-				null, null, null, null, NullableDateTime.Null, null, TextBoxCity.Text, null, null, excludedIds, CheckBoxWithDeleted.Checked,
+				null, null, null, null, NullableDateTime.Null, null, CityInput.City.Text, null, null, excludedIds, CheckBoxWithDeleted.Checked,
 				TextBoxIC.Text, CheckBoxBySoundex.Checked, null, null, null, null, null, null, null, null, null, null, null, false, 0,
 				null, null, null, null, null, null, null, null, null, UserFieldsLoader.GetXMLFromUserFields(), NullableDateTime.Null, NullableDateTime.Null);
 		}

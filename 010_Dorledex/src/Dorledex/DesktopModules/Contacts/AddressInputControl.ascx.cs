@@ -434,7 +434,8 @@ namespace Dorledex.DesktopModules.Contacts
         }
         else
         {
-          ZipCode.Attributes.Add("onblur",ClientID+"_GetCityOrZipCode(this,true)");
+          // the ZIP code validator writes the onblur of the box: the lookup goes before its check
+          ValidationControlZIPCode.BeforeOnBlur = ClientID+"_GetCityOrZipCode(this,true);";
           City.Attributes.Add("onblur",ClientID+"_GetCityOrZipCode(this,false)");
         }
       } 

@@ -211,7 +211,8 @@ namespace Dorledex.DesktopModules.Contacts
 				ScriptForWebServicesGenerated = true;
 			}
 			//*** 002b: Setting events fo server validator and clientside
-			ZipCode.Attributes.Add ("onblur",this.ClientID + "_GetCityOrZipCode(this,true)"); ; // GetCity
+			// the ZIP code validator writes the onblur of the box: the lookup goes before its check
+			ValidationControlZIPCode.BeforeOnBlur = this.ClientID + "_GetCityOrZipCode(this,true);"; // GetCity
 			City.Attributes.Add ("onblur",this.ClientID + "_GetCityOrZipCode(this,false)");
 
 
