@@ -424,7 +424,7 @@ namespace Tests
 		[Fact]
 		public void TheContactLookupsFindContactsAndACentreIsCreated()
 		{
-			string name = Unique("Lookup");
+			string name = Unique("Vyhledani");
 			Guid firm = NewFirm(name), person = NewPerson(name + " osoba");
 			ContactServices.AssignPersonsToHQ(new IBasicPerson[] { ContactServices.GetBasicPersonById(person) }, ContactServices.GetHeadquartersById(firm));
 			Assert.Contains(firm + "|" + person, Strings(Soap("/WebService/Contacts.asmx", "GetSpecialContactsByName", "text", name)));
