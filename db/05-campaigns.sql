@@ -245,12 +245,12 @@ BEGIN
 	SELECT * FROM CC_Campaign c WHERE IFNULL(WithClosed, 0) = 1 OR c.IsClosed = 0 ORDER BY c.Name;
 END //
 
--- campaigns in which the operator has contacts (WithClosed NULL: closed ones too)
+-- campaigns in which the operator has contacts, or contacts given to nobody (WithClosed NULL: closed ones too)
 CREATE PROCEDURE proc_CC_GetCampaignsForUser(IdOperator INT, WithClosed BOOLEAN)
 BEGIN
 	SELECT * FROM CC_Campaign c
 	WHERE (WithClosed IS NULL OR WithClosed = 1 OR c.IsClosed = 0)
-		AND EXISTS (SELECT 1 FROM CC_ContactInCampaign cc WHERE cc.IdCampaign = c.Id AND cc.IdOperator = IdOperator)
+		AND EXISTS (SELECT 1 FROM CC_ContactInCampaign cc WHERE cc.IdCampaign = c.Id AND IFNULL(cc.IdOperator, IdOperator) = IdOperator)
 	ORDER BY c.Name;
 END //
 
@@ -471,18 +471,19 @@ CREATE VIEW view_CC_ContactInCampaign AS
 
 DELIMITER //
 
--- ContactInCampaignDataLayer: the contacts an operator steps through (open: not called yet or called
--- without a result; call-back: by the call-back time; validation: of every operator)
+-- ContactInCampaignDataLayer: the contacts an operator steps through, those given to the operator and
+-- those given to nobody yet (open: not called yet or called without a result; call-back: by the
+-- call-back time; validation: of every operator)
 CREATE PROCEDURE proc_CC_GetOpenContactInCampaign(IdCampaign INT, IdUser INT)
 BEGIN
 	SELECT * FROM view_CC_ContactInCampaign v
-	WHERE v.IdCampaign = IdCampaign AND v.IdProcessedBy = IdUser AND v.IdContactStatus IN (0, 1) ORDER BY v.Id;
+	WHERE v.IdCampaign = IdCampaign AND IFNULL(v.IdProcessedBy, IdUser) = IdUser AND v.IdContactStatus IN (0, 1) ORDER BY v.Id;
 END //
 
 CREATE PROCEDURE proc_CC_GetBackCallContactInCampaign(IdCampaign INT, IdUser INT)
 BEGIN
 	SELECT * FROM view_CC_ContactInCampaign v
-	WHERE v.IdCampaign = IdCampaign AND v.IdProcessedBy = IdUser AND v.IdContactStatus = 2 ORDER BY v.BackCall, v.Id;
+	WHERE v.IdCampaign = IdCampaign AND IFNULL(v.IdProcessedBy, IdUser) = IdUser AND v.IdContactStatus = 2 ORDER BY v.BackCall, v.Id;
 END //
 
 CREATE PROCEDURE proc_CC_GetContactInCampaignForValidation(IdCampaign INT, IdUser INT)
@@ -492,17 +493,17 @@ END //
 
 CREATE PROCEDURE proc_CC_GetAllContactInCampaign(IdCampaign INT, IdUser INT)
 BEGIN
-	SELECT * FROM view_CC_ContactInCampaign v WHERE v.IdCampaign = IdCampaign AND v.IdProcessedBy = IdUser ORDER BY v.Id;
+	SELECT * FROM view_CC_ContactInCampaign v WHERE v.IdCampaign = IdCampaign AND IFNULL(v.IdProcessedBy, IdUser) = IdUser ORDER BY v.Id;
 END //
 
 CREATE PROCEDURE proc_CC_GetNumberOfContactsInCampaign(IdCampaign INT, IdUser INT)
 BEGIN
-	SELECT COUNT(*) FROM CC_ContactInCampaign cc WHERE cc.IdCampaign = IdCampaign AND cc.IdOperator = IdUser;
+	SELECT COUNT(*) FROM CC_ContactInCampaign cc WHERE cc.IdCampaign = IdCampaign AND IFNULL(cc.IdOperator, IdUser) = IdUser;
 END //
 
 CREATE PROCEDURE proc_CC_GetNumberOfOpenContactsInCampaign(IdCampaign INT, IdUser INT)
 BEGIN
-	SELECT COUNT(*) FROM CC_ContactInCampaign cc WHERE cc.IdCampaign = IdCampaign AND cc.IdOperator = IdUser AND cc.IdContactStatus IN (0, 1);
+	SELECT COUNT(*) FROM CC_ContactInCampaign cc WHERE cc.IdCampaign = IdCampaign AND IFNULL(cc.IdOperator, IdUser) = IdUser AND cc.IdContactStatus IN (0, 1);
 END //
 
 CREATE PROCEDURE proc_CC_GetContactInCampaignById(Id INT)
@@ -1361,13 +1362,13 @@ INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 	(520, 'cs-CZ', 'Správa call centra'), (520, 'en-GB', 'Call centre administration'),
 	(530, 'cs-CZ', 'Workflow'), (530, 'en-GB', 'Workflow');
 INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url, ViewOrder, Target, UserName, UserPassword, Culture) VALUES
-	(520, 'admin', NOW(3), 'Zájemci', '', 'DesktopModules/CallCentrum/CallCenterLeadsList.aspx', 1, '_self', '', '', 'cs-CZ'),
-	(520, 'admin', NOW(3), 'Hledání kontaktu', '', 'DesktopModules/CallCentrum/ContactSearch.aspx', 2, '_self', '', '', 'cs-CZ'),
-	(520, 'admin', NOW(3), 'Ověření čísel', '', 'DesktopModules/CallCentrum/ProcessCampaign.aspx?Validation=True', 3, '_self', '', '', 'cs-CZ'),
-	(520, 'admin', NOW(3), 'Leads', '', 'DesktopModules/CallCentrum/CallCenterLeadsList.aspx', 1, '_self', '', '', 'en-GB'),
-	(520, 'admin', NOW(3), 'Contact search', '', 'DesktopModules/CallCentrum/ContactSearch.aspx', 2, '_self', '', '', 'en-GB'),
-	(520, 'admin', NOW(3), 'Number validation', '', 'DesktopModules/CallCentrum/ProcessCampaign.aspx?Validation=True', 3, '_self', '', '', 'en-GB'),
-	(530, 'admin', NOW(3), 'Procesy', '', 'DesktopModules/WorkFlow/WFList.aspx', 1, '_self', '', '', 'cs-CZ'),
-	(530, 'admin', NOW(3), 'Šablony', '', 'DesktopModules/WorkFlow/WFTemplateList.aspx', 2, '_self', '', '', 'cs-CZ'),
-	(530, 'admin', NOW(3), 'Processes', '', 'DesktopModules/WorkFlow/WFList.aspx', 1, '_self', '', '', 'en-GB'),
-	(530, 'admin', NOW(3), 'Templates', '', 'DesktopModules/WorkFlow/WFTemplateList.aspx', 2, '_self', '', '', 'en-GB');
+	(520, 'admin', NOW(3), 'Zájemci', '', '~/DesktopModules/CallCentrum/CallCenterLeadsList.aspx', 1, '_self', '', '', 'cs-CZ'),
+	(520, 'admin', NOW(3), 'Hledání kontaktu', '', '~/DesktopModules/CallCentrum/ContactSearch.aspx', 2, '_self', '', '', 'cs-CZ'),
+	(520, 'admin', NOW(3), 'Ověření čísel', '', '~/DesktopModules/CallCentrum/ProcessCampaign.aspx?Validation=True', 3, '_self', '', '', 'cs-CZ'),
+	(520, 'admin', NOW(3), 'Leads', '', '~/DesktopModules/CallCentrum/CallCenterLeadsList.aspx', 1, '_self', '', '', 'en-GB'),
+	(520, 'admin', NOW(3), 'Contact search', '', '~/DesktopModules/CallCentrum/ContactSearch.aspx', 2, '_self', '', '', 'en-GB'),
+	(520, 'admin', NOW(3), 'Number validation', '', '~/DesktopModules/CallCentrum/ProcessCampaign.aspx?Validation=True', 3, '_self', '', '', 'en-GB'),
+	(530, 'admin', NOW(3), 'Procesy', '', '~/DesktopModules/WorkFlow/WFList.aspx', 1, '_self', '', '', 'cs-CZ'),
+	(530, 'admin', NOW(3), 'Šablony', '', '~/DesktopModules/WorkFlow/WFTemplateList.aspx', 2, '_self', '', '', 'cs-CZ'),
+	(530, 'admin', NOW(3), 'Processes', '', '~/DesktopModules/WorkFlow/WFList.aspx', 1, '_self', '', '', 'en-GB'),
+	(530, 'admin', NOW(3), 'Templates', '', '~/DesktopModules/WorkFlow/WFTemplateList.aspx', 2, '_self', '', '', 'en-GB');

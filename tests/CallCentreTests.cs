@@ -43,6 +43,7 @@ namespace Tests
 			int question = Convert.ToInt32(Sql("SELECT Id FROM CC_FormQuestion WHERE IdCampaign = @p0", campaign));
 			int admin = Convert.ToInt32(Sql("SELECT UserID FROM Users WHERE Email = 'admin'"));
 
+			Assert.Contains("DropDownListCampaign", sites.Licensed.Get("ShowTabs.aspx?tabid=510", "admin").Body);
 			WebSite.Page page = sites.Licensed.Get("DesktopModules/CallCentrum/ProcessCampaign.aspx?IdCampaign=" + campaign + "&IdOperator=" + admin, "admin");
 			Assert.Contains(lastName, page.Body);
 			string phone = CampaignsTests.Field(page, "$ImageButtonPhoneNumber");
@@ -70,6 +71,7 @@ namespace Tests
 			Sql("UPDATE CC_ContactInCampaign SET IdContactStatus = 4 WHERE Id = @p0", id);
 			Sql("INSERT INTO CC_Response (IdContInCamp, IdQuestion, RespBoolean, RespText, EvalQuestion) VALUES (@p0, @p1, 1, '', 'do konce měsíce')", id, question);
 
+			Assert.Contains("href=\"DesktopModules/CallCentrum/CallCenterLeadsList.aspx\"", sites.Licensed.Get("ShowTabs.aspx?tabid=520", "admin").Body);
 			WebSite.Page leads = sites.Licensed.Get("DesktopModules/CallCentrum/CallCenterLeadsList.aspx", "admin");
 			Assert.Contains(company, leads.Body);
 			string detailUrl = Regex.Match(leads.Body, "href=\"([^\"]*CallCenterLeadsDetail.aspx[^\"]*CCIDCampaignContact=" + id + "[^\"]*)\"").Groups[1].Value;

@@ -38,6 +38,7 @@ namespace Tests
 			Sql("INSERT INTO Roles (PortalID, RoleName) SELECT 0, 'WFAdmins' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Roles WHERE RoleName = 'WFAdmins')");
 			Sql("INSERT INTO Users (Name, Email, IsActive, CreatedDate) SELECT 'Správce workflow', 'wfspravce', 1, NOW(3) FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM Users WHERE Email = 'wfspravce')");
 			Sql("INSERT IGNORE INTO UserRoles (UserID, RoleID) SELECT u.UserID, r.RoleID FROM Users u, Roles r WHERE u.Email = 'wfspravce' AND r.RoleName IN ('WFAdmins', 'Admins')");
+			Sql("INSERT IGNORE INTO UserSubsystems (UserID, SubsystemId) SELECT UserID, 'portal' FROM Users WHERE Email = 'wfspravce'");
 			int admin = Convert.ToInt32(Sql("SELECT UserID FROM Users WHERE Email = 'admin'"));
 			string template = "Schválení " + Guid.NewGuid().ToString("N").Substring(0, 8);
 			Sql("INSERT INTO WF_Template (Name, FlowOrdered) VALUES (@p0, 1)", template);
@@ -56,6 +57,7 @@ namespace Tests
 			CampaignsTests.Soap(sites.Licensed, "WebService1.asmx", "RunWFEngine", "", "admin");
 			Assert.Equal(2, State(process));
 
+			Assert.Contains("href=\"DesktopModules/WorkFlow/WFList.aspx\"", sites.Licensed.Get("ShowTabs.aspx?tabid=530", "wfspravce").Body);
 			WebSite.Page list = sites.Licensed.Get("DesktopModules/WorkFlow/WFList.aspx", "wfspravce");
 			Assert.Contains("WFState.aspx?Process=" + process, list.Body);
 			WebSite.Page page = sites.Licensed.Get("DesktopModules/WorkFlow/WFState.aspx?Process=" + process, "wfspravce");
