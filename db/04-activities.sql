@@ -823,7 +823,8 @@ END //
 CREATE PROCEDURE proc_ACT_GetEventByExternalIdAndContactId(ExternalId VARCHAR(1000), IdContact UUID)
 BEGIN
 	SELECT * FROM ACT_vActivity a WHERE a.ActivityKind = 0 AND a.ExternalId = ExternalId
-		AND (a.CustomerId = IdContact OR a.ContactPersonId = IdContact);
+		AND (a.CustomerId = IdContact OR a.ContactPersonId = IdContact
+			OR EXISTS (SELECT 1 FROM ACT_ActivityContactPerson p WHERE p.IdActivity = a.id_Activity AND p.IdContactPerson = IdContact));
 END //
 
 CREATE PROCEDURE proc_ACT_GetTaskByExternalId(ExternalId VARCHAR(1000))

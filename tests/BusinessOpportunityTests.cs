@@ -63,16 +63,23 @@ namespace Tests
 		// and the outside programs make it; the arguments are name/value pairs. Returns the response.
 		public static string Soap(WebSite site, string service, string ns, string method, params string[] args)
 		{
-			StringBuilder body = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><" + method + " xmlns=\"" + ns + "\">");
+			StringBuilder xml = new StringBuilder();
 			for (int i = 0; i + 1 < args.Length; i += 2)
-				body.Append("<" + args[i] + ">" + WebUtility.HtmlEncode(args[i + 1]) + "</" + args[i] + ">");
-			body.Append("</" + method + "></soap:Body></soap:Envelope>");
+				xml.Append("<" + args[i] + ">" + WebUtility.HtmlEncode(args[i + 1]) + "</" + args[i] + ">");
+			return SoapXml(site, service, ns, method, xml.ToString());
+		}
+
+		// The same with the arguments as XML.
+		public static string SoapXml(WebSite site, string service, string ns, string method, string arguments)
+		{
+			string body = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><"
+				+ method + " xmlns=\"" + ns + "\">" + arguments + "</" + method + "></soap:Body></soap:Envelope>";
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(site.Root + "/" + service);
 			request.Method = "POST";
 			request.ContentType = "text/xml; charset=utf-8";
 			request.Headers["SOAPAction"] = "\"" + ns + (ns.EndsWith("/") ? "" : "/") + method + "\"";
 			request.Headers["Authorization"] = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("admin:x"));
-			byte[] data = Encoding.UTF8.GetBytes(body.ToString());
+			byte[] data = Encoding.UTF8.GetBytes(body);
 			using (Stream stream = request.GetRequestStream())
 				stream.Write(data, 0, data.Length);
 			HttpWebResponse response;

@@ -446,14 +446,15 @@ namespace Ixleria.Torlafen.Activities.Entities
 
 		/// <summary>
 		/// The recurrence of the activity; a repeatable activity without a stored pattern gets one
-		/// from its repetition type.
+		/// from its repetition type, any other an empty one (no recurrence, as the Outlook add-in
+		/// stores it for each event it creates).
 		/// </summary>
 		public RecurrencePattern RecurrencePattern
 		{
 			get
 			{
-				if (this.recurrencePattern == null && this is IRepeatable)
-					this.recurrencePattern = RecurrencePattern.FromRepeatable((IRepeatable)this);
+				if (this.recurrencePattern == null)
+					this.recurrencePattern = this is IRepeatable ? RecurrencePattern.FromRepeatable((IRepeatable)this) : new RecurrencePattern();
 				return this.recurrencePattern;
 			}
 			set { this.recurrencePattern = value; }

@@ -19,6 +19,8 @@ namespace ASPNetPortal.DesktopModules.Activities
     using Ixleria.Torlafen.Contacts.Services;
     using ASPNetPortal.Components;
     using Contacts;
+    using DateTimeFunctions = Ixleria.Torlafen.Activities.Shared.DateTimeFunctions;
+    using PortalSecurity = ASPNetPortal.PortalSecurity;
 
     /// <summary>
     ///		Form for recording a received phone call message.

@@ -1,4 +1,7 @@
 using System;
+using System.Xml;
+using System.Xml.Schema;
+using System.Xml.Serialization;
 
 namespace Ixleria.Torlafen.Contacts.Support
 {
@@ -6,7 +9,7 @@ namespace Ixleria.Torlafen.Contacts.Support
 	/// Date and time that may be missing (a database NULL).
 	/// </summary>
 	[Serializable]
-	public class NullableDateTime : NullableValue
+	public class NullableDateTime : NullableValue, IXmlSerializable
 	{
 		/// <summary>
 		/// No date
@@ -14,6 +17,29 @@ namespace Ixleria.Torlafen.Contacts.Support
 		public static readonly NullableDateTime Null = new NullableDateTime((string)null);
 
 		public NullableDateTime(DateTime value) : base(value) { }
+
+		/// <summary>
+		/// No date, for the XML serializer of the web services (an element with the date as its text,
+		/// empty for none)
+		/// </summary>
+		public NullableDateTime() : base(null) { }
+
+		XmlSchema IXmlSerializable.GetSchema()
+		{
+			return null;
+		}
+
+		void IXmlSerializable.ReadXml(XmlReader reader)
+		{
+			string text = reader.ReadElementString();
+			value = text.Length == 0 ? null : (object)XmlConvert.ToDateTime(text, XmlDateTimeSerializationMode.RoundtripKind);
+		}
+
+		void IXmlSerializable.WriteXml(XmlWriter writer)
+		{
+			if (!IsNull)
+				writer.WriteString(XmlConvert.ToString((DateTime)value, XmlDateTimeSerializationMode.RoundtripKind));
+		}
 
 		/// <summary>
 		/// Parses the text as a date in the current culture; null or empty text gives no date

@@ -4,7 +4,7 @@ namespace Ixleria.Torlafen.Contacts.Support
 {
 	/// <summary>
 	/// Common part of the nullable wrappers: a value or nothing (a database NULL). The value never
-	/// changes after construction. Two wrappers are equal when their values are equal; a null
+	/// changes after construction (an XML-serialized one gets it as it is read). Two wrappers are equal when their values are equal; a null
 	/// reference counts as a wrapper without value.
 	/// </summary>
 	[Serializable]
@@ -13,7 +13,7 @@ namespace Ixleria.Torlafen.Contacts.Support
 		/// <summary>
 		/// The wrapped value, null when there is none
 		/// </summary>
-		protected readonly object value;
+		protected object value;
 
 		protected NullableValue(object value)
 		{

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="TALTERIA.CRM.Dorledex.WebService.CRM4Outlook" %>
