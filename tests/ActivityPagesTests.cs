@@ -137,6 +137,41 @@ namespace Tests
 		}
 
 		[Fact]
+		public void APhoneMessageMailsTheColleagueSavesAnEventAndATaskAndCreatesTheNewCaller()
+		{
+			string message = "Zavolejte kvůli dodávce " + Guid.NewGuid().ToString("N");
+			string caller = "Volajici" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			WebSite.Page page = sites.Licensed.Get("DesktopModules/Activities/PhoneCallMessage.aspx", "admin");
+			string colleague = Regex.Match(page.Body, "value=\"(novak@localhost\\|\\d+)\"").Groups[1].Value;
+			Assert.NotEqual("", colleague);
+			string[] form = new string[] { "ContactChooserDropDownList", colleague, "WebServiceLookupFirms$DropDownListWSChooser", BusinessOpportunityTests.Firm.ToString(),
+				"NewPerson$TextBoxPersonLastName", caller, "NewPerson$TextBoxPersonFirstName", "Petr", "NewPerson$TextBoxPersonPhone", "+420 601 234 567",
+				"CallAcceptedDayCalendar$txtDate$TextBox1", DateTime.Today.AddDays(-1).ToString("d.M.yyyy"), "CallAcceptedHourLabelEdit$TextBox1", "25:10", "lbPriority", "1",
+				"RepeatCallCheckBox", "on", "RepeatCallWhenCalendar$txtDate$TextBox1", "14.1.2027", "RepeatCallWhenHoursLabelEdit$TextBox1", "10:30",
+				"MessageContentLabelEdit$TextBox1", message, "MessageDetailsTextArea", "Objednávka na únor", "SaveButton", "OK" };
+			DateTime start = DateTime.Now.AddSeconds(-1);
+
+			// (the call was taken yesterday: the event lasts until the message is recorded)
+			// an hour past 23 is refused: no event is saved
+			sites.Licensed.Post(page, "admin", form);
+			Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ACT_Activity WHERE Text LIKE @p", "%" + message)));
+
+			// a new caller, created as a person
+			form[3] = "new";
+			form[Array.IndexOf(form, "25:10")] = "9:15";
+			sites.Licensed.Post(page, "admin", form);
+			string[] mails = BusinessOpportunityTests.Mails(start, "novak@localhost");
+			Assert.Contains(mails, delegate(string mail) { return mail.Contains("14.1.2027") && mail.Contains(caller); });
+			object person = Scalar("SELECT id_Contact FROM Contact WHERE LastName = @p AND ContactType = 1", caller);
+			Assert.NotNull(person);
+			Assert.Equal(person.ToString(), Scalar("SELECT ContactPersonId FROM ACT_Activity WHERE ActivityTypeId = 5 AND Text LIKE @p", "%" + message).ToString());
+			Assert.Equal(DateTime.Today.AddDays(-1).AddHours(9).AddMinutes(15), Convert.ToDateTime(Scalar("SELECT StartDate FROM ACT_Activity WHERE ActivityTypeId = 5 AND Text LIKE @p", "%" + message)));
+			int novak = UserServices.GetUserByLoginName("novak").UserID;
+			Assert.Equal(novak, Convert.ToInt32(Scalar("SELECT OwnerId FROM ACT_Activity WHERE ActivityTypeId = 6 AND Text = @p", message)));
+			Assert.Equal(new DateTime(2027, 1, 14, 10, 30, 0), Convert.ToDateTime(Scalar("SELECT FinishDate FROM ACT_Activity WHERE ActivityTypeId = 6 AND Text = @p", message)));
+		}
+
+		[Fact]
 		public void ThePdaPageShowsATaskAndTheToDoWindowListsTheOpenTasks()
 		{
 			int owner = BusinessOpportunityTests.SignIn();
