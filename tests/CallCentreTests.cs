@@ -63,6 +63,63 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AnOperatorStepsThroughOpenCallBackAndValidationContacts()
+		{
+			string key = Guid.NewGuid().ToString("N").Substring(0, 6);
+			string campaignName = "Obvolání " + key;
+			Sql("INSERT INTO CC_Campaign (Name, LookFor, Created) VALUES (@p0, 1, NOW(3))", campaignName);
+			int campaign = Convert.ToInt32(Sql("SELECT Id FROM CC_Campaign WHERE Name = @p0", campaignName));
+			int admin = Convert.ToInt32(Sql("SELECT UserID FROM Users WHERE Email = 'admin'"));
+			// open, open, to call back (the day it was asked for is past), to validate
+			string[] names = { "Adamec" + key, "Benes" + key, "Cibulka" + key, "Dolezal" + key };
+			int[] states = { 0, 0, 2, 3 };
+			int[] ids = new int[4];
+			for (int i = 0; i < 4; i++)
+			{
+				Sql("INSERT INTO CC_Contact (LastName, City, PhoneNumber) VALUES (@p0, 'Jihlava', '+420 567 000 111')", names[i]);
+				Sql("INSERT INTO CC_ContactInCampaign (IdCampaign, IdContact, IdContactStatus, IdOperator, BackCall) SELECT @p0, MAX(Id), @p1, @p2, @p3 FROM CC_Contact",
+					campaign, states[i], admin, states[i] == 2 ? (object)new DateTime(2020, 1, 1) : DBNull.Value);
+				ids[i] = Convert.ToInt32(Sql("SELECT MAX(Id) FROM CC_ContactInCampaign WHERE IdCampaign = @p0", campaign));
+			}
+			string url = "DesktopModules/CallCentrum/ProcessCampaign.aspx?IdCampaign=" + campaign + "&IdOperator=" + admin;
+
+			// the open contacts, one after the other
+			WebSite.Page page = sites.Licensed.Get(url, "admin");
+			Assert.Contains(names[0], page.Body);
+			Assert.Contains("2/4", page.Body);
+			page = sites.Licensed.Post(page, "admin", CampaignsTests.Field(page, "$ButtonNext"), "x");
+			Assert.Contains(names[1], page.Body);
+			page = sites.Licensed.Post(page, "admin", CampaignsTests.Field(page, "$ButtonPrevious"), "x");
+			Assert.Contains(names[0], page.Body);
+
+			// the first one asks to be called back: the call ends so, with the time
+			string phone = CampaignsTests.Field(page, "$ImageButtonPhoneNumber");
+			page = sites.Licensed.Post(page, "admin", phone + ".x", "1", phone + ".y", "1");
+			page = sites.Licensed.Post(page, "admin", CampaignsTests.Field(page, "$TextBoxBackCallDateTime"), "2030-01-15 10:00",
+				CampaignsTests.Field(page, "$ButtonBackCall"), "x");
+			Assert.Contains(names[1], page.Body);
+			Assert.Equal((int)CallCentrum.Entities.EContactStatus.BackCall, Convert.ToInt32(Sql("SELECT IdContactStatus FROM CC_ContactInCampaign WHERE Id = @p0", ids[0])));
+			Assert.Equal(new DateTime(2030, 1, 15, 10, 0, 0), Convert.ToDateTime(Sql("SELECT BackCall FROM CC_ContactInCampaign WHERE Id = @p0", ids[0])));
+			Assert.Equal((int)CallCentrum.Entities.EStatusCallHistory.CallEndBackCall,
+				Convert.ToInt32(Sql("SELECT IdStatusCH FROM CC_CallHistory WHERE IdContactInCampaign = @p0", ids[0])));
+
+			// the contacts to call back, the earliest first
+			page = sites.Licensed.Get(url + "&ShowBackCall=True", "admin");
+			Assert.Contains(names[2], page.Body);
+			page = sites.Licensed.Post(page, "admin", CampaignsTests.Field(page, "$CheckBoxShowBackCall"), "on", CampaignsTests.Field(page, "$ButtonNext"), "x");
+			Assert.Contains(names[0], page.Body);
+
+			// the contact to validate gets the number found
+			page = sites.Licensed.Get(url + "&Validation=True", "admin");
+			Assert.Contains(names[3], page.Body);
+			page = sites.Licensed.Post(page, "admin", CampaignsTests.Field(page, "$TextBoxValidNumber"), "+420 604 555 666",
+				CampaignsTests.Field(page, "$ButtonValidNumberSave"), "x");
+			Assert.Equal("+420 604 555 666", Sql("SELECT k.ValidNumber FROM CC_Contact k JOIN CC_ContactInCampaign c ON c.IdContact = k.Id WHERE c.Id = @p0", ids[3]));
+			Assert.Equal("+420 604 555 666", Sql("SELECT LookForNumber FROM CC_ValidNumber WHERE IdContactInCampaign = @p0", ids[3]));
+			Assert.Equal((int)CallCentrum.Entities.EContactStatus.Called, Convert.ToInt32(Sql("SELECT IdContactStatus FROM CC_ContactInCampaign WHERE Id = @p0", ids[3])));
+		}
+
+		[Fact]
 		public void ALeadBecomesAFirmWithAPersonAndAnOpportunityDescribedByTheAnswers()
 		{
 			string company = "Omega " + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -89,7 +89,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ContactsOfACampaignAreFilteredExcludedAndOpened()
+		public void ContactsOfACampaignAreFilteredExcludedIncludedAndOpened()
 		{
 			int id = NewCampaign("Podzim " + Guid.NewGuid().ToString("N").Substring(0, 8),
 				"Alfa s.r.o.", "Novák", "1", "Beta a.s.", "Malá", "2", "Gama s.r.o.", "Dvořák", "4");
@@ -111,6 +111,9 @@ namespace Tests
 			list = sites.Licensed.Post(list, "admin", selection, alfa.ToString(), "__EVENTTARGET", Target(list, "$LinkButtonExclude"));
 			Assert.False(Convert.ToBoolean(Sql("SELECT IsIncluded FROM CAM_Contact WHERE id_Contact = @p0", alfa)));
 			Assert.Contains("delete2.gif", list.Body);
+			// and taken back in
+			list = sites.Licensed.Post(list, "admin", selection, alfa.ToString(), "__EVENTTARGET", Target(list, "$LinkbuttonInclude"));
+			Assert.True(Convert.ToBoolean(Sql("SELECT IsIncluded FROM CAM_Contact WHERE id_Contact = @p0", alfa)));
 
 			// a mass activity for the chosen contacts
 			WebSite.Page activity = sites.Licensed.Post(list, "admin", selection, alfa.ToString(), Field(list, "$CreateMassActivity"), "x");
@@ -154,6 +157,27 @@ namespace Tests
 			Assert.Contains("Id=" + opportunity, page.Url.ToString());
 			Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM ACT_Activity WHERE ActivityKind = 1 AND Text = 'Poslat nabídku' AND BusinessOpportunityId = @p0", opportunity)));
 			Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM ACT_Activity WHERE ActivityKind = 0 AND CustomerId = @p0 AND Text LIKE @p1", firmId, "%'" + campaign + "'")));
+		}
+
+		[Fact]
+		public void ACampaignContactFoundAmongTheFirmsIsLinkedToThatFirm()
+		{
+			string firm = "Zeta " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Guid firmId = Guid.NewGuid();
+			Sql("INSERT INTO Contact (id_Contact, ContactType, Name, City, CreatedDate) VALUES (@p0, 0, @p1, 'Tábor', NOW(3))", firmId.ToString(), firm);
+			string campaign = "Obnova " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = NewCampaign(campaign, firm, "Černý", "1");
+			int contact = ContactId(id, firm);
+
+			WebSite.Page page = sites.Licensed.Get("DesktopModules/Campaigns/ContactProcessing.aspx?CampaignContactID=" + contact + "&CampaignID=" + id + "&ContactState=0&IsIncludedParam=-1", "admin");
+			Assert.Contains(firmId.ToString(), page.Body);
+			page = sites.Licensed.Post(page, "admin", Field(page, "DuplFirms_AllFirms_SelectedIDs"), firmId.ToString(), Field(page, "$SaveAsType"), "1", Field(page, "$btnSave"), "x");
+
+			Assert.Equal(firmId.ToString(), Sql("SELECT SystemId FROM CAM_Contact WHERE id_Contact = @p0", contact).ToString());
+			Assert.Contains("ShowFirmDetail", page.Url.ToString());
+			Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM Contact WHERE Name = @p0", firm)));
+			Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM Contact WHERE id_PrimaryHQ = @p0", firmId.ToString())));
+			Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM ACT_Activity WHERE ActivityKind = 0 AND CustomerId = @p0 AND Text LIKE @p1", firmId.ToString(), "%'" + campaign + "'")));
 		}
 
 		[Fact]
