@@ -537,7 +537,8 @@ INSERT INTO PersonCategory (value, Description, Color, IsActive) VALUES ('R', 'R
 DELIMITER //
 CREATE PROCEDURE proc_CON_ListLocationByZIPCode(ZIPCodeSearchFilter VARCHAR(20))
 BEGIN
-	SELECT City, ZIPCode, CountryId FROM Location WHERE ZIPCode LIKE ZIPCodeSearchFilter ORDER BY ZIPCode, City;
+	-- typed with or without the space ("110 00", "11000")
+	SELECT City, ZIPCode, CountryId FROM Location WHERE REPLACE(ZIPCode, ' ', '') LIKE REPLACE(ZIPCodeSearchFilter, ' ', '') ORDER BY ZIPCode, City;
 END //
 
 CREATE PROCEDURE proc_CON_ListLocationByCity(CitySearchFilter VARCHAR(200))
@@ -731,17 +732,99 @@ INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url
 	(312, 'admin', NOW(3), 'Contact divisions', '', '~/DesktopModules/Contacts/AdminContactDivision.aspx', 5, '_self', '', '', 'en-GB'),
 	(312, 'admin', NOW(3), 'Merging two firms', '', '~/DesktopModules/Contacts/MergeContactsPage.aspx', 6, '_self', '', '', 'en-GB');
 
--- Academic titles before (Position 0) and after (1) a name (LookUpTable.GetAllTitlesBefore/After) and
--- a person's titles (TitlesServices.InsertTitleForPerson: position and order among that position's).
+-- Name lookups of the contact web services: firms and the persons in them ("firm|person"), any
+-- contacts, persons with their primary firm.
+DELIMITER //
+CREATE PROCEDURE proc_CON_GetContactsByName(Name VARCHAR(80))
+BEGIN
+	SELECT c.id_Contact AS Id_Contact, CAST(NULL AS CHAR(36)) AS IdPerson, c.Name
+	FROM Contact c WHERE c.ContactType <> 1 AND c.DeletedDate IS NULL AND c.Name LIKE CONCAT(Name, '%')
+	UNION ALL
+	SELECT hq.id_Contact, p.id_Contact, CONCAT(p.Name, ' (', hq.Name, ')')
+	FROM Contact p JOIN ContactRelation r ON r.id_Person = p.id_Contact JOIN Contact hq ON hq.id_Contact = r.id_HQ
+	WHERE p.ContactType = 1 AND p.DeletedDate IS NULL AND hq.DeletedDate IS NULL AND p.Name LIKE CONCAT(Name, '%')
+	ORDER BY 3;
+END //
+
+CREATE PROCEDURE proc_CON_GetContactsByNameV2(Name VARCHAR(80))
+BEGIN
+	SELECT c.id_Contact, c.Name FROM Contact c WHERE c.DeletedDate IS NULL AND c.Name LIKE CONCAT(Name, '%') ORDER BY c.Name;
+END //
+
+CREATE PROCEDURE proc_CON_GetContactsByNameV2Top(Name VARCHAR(80))
+BEGIN
+	SELECT c.id_Contact, c.Name FROM Contact c WHERE c.DeletedDate IS NULL AND c.Name LIKE CONCAT(Name, '%') ORDER BY c.Name LIMIT 20;
+END //
+
+CREATE PROCEDURE proc_CON_GetPersonsByName(Name VARCHAR(80))
+BEGIN
+	SELECT p.id_Contact AS Id_Contact, p.id_PrimaryHQ AS Id_PrimaryHQ, p.Name
+	FROM Contact p WHERE p.ContactType = 1 AND p.DeletedDate IS NULL AND p.Name LIKE CONCAT(Name, '%') ORDER BY p.Name;
+END //
+DELIMITER ;
+
+-- Academic titles before and after a name (the lists a person form fills through Other.FillListBox).
 CREATE TABLE CON_Title (
 	id_Title UUID PRIMARY KEY,
-	Title VARCHAR(50) NOT NULL,
-	Position INT NOT NULL
+	Title VARCHAR(100) NOT NULL,
+	TitlePosition TINYINT NOT NULL
 );
-INSERT INTO CON_Title (id_Title, Title, Position) VALUES
-	('6f1c2a10-0000-4000-8000-000000000501', 'MUDr.', 0), ('6f1c2a10-0000-4000-8000-000000000502', 'Ing.', 0),
-	('6f1c2a10-0000-4000-8000-000000000503', 'Mgr.', 0), ('6f1c2a10-0000-4000-8000-000000000504', 'PharmDr.', 0),
-	('6f1c2a10-0000-4000-8000-000000000505', 'Ph.D.', 1), ('6f1c2a10-0000-4000-8000-000000000506', 'CSc.', 1);
+INSERT INTO CON_Title (id_Title, Title, TitlePosition) VALUES
+	(UUID(), 'Bc.', 1), (UUID(), 'Ing.', 1), (UUID(), 'Mgr.', 1), (UUID(), 'MUDr.', 1), (UUID(), 'JUDr.', 1), (UUID(), 'PhDr.', 1),
+	(UUID(), 'Ph.D.', 2), (UUID(), 'CSc.', 2), (UUID(), 'MBA', 2);
+
+-- Patterns that contact properties' values must match in the browser (Other.SetValidator).
+CREATE TABLE CON_RegularExpression (
+	PropertyName VARCHAR(50) PRIMARY KEY,
+	`RegExp` VARCHAR(500) NOT NULL,
+	ErrorMessage VARCHAR(500) NOT NULL
+);
+INSERT INTO CON_RegularExpression (PropertyName, `RegExp`, ErrorMessage) VALUES
+	('email', '^[^@\\s]+@[^@\\s]+\\.[^@\\s]+$', 'E-mail není platný.'),
+	('phone', '^\\+?[0-9 ()/-]*$', 'Telefon smí obsahovat jen číslice, mezery a znaky + ( ) / -.'),
+	('zipcode', '^[0-9]{3} ?[0-9]{2}$', 'PSČ má tvar 123 45.'),
+	('ico', '^[0-9]{8}$', 'IČ má 8 číslic.');
+
+DELIMITER //
+CREATE PROCEDURE proc_CON_GetTitlesBefore()
+BEGIN
+	SELECT id_Title, Title FROM CON_Title WHERE TitlePosition = 1 ORDER BY Title;
+END //
+
+CREATE PROCEDURE proc_CON_GetTitlesAfter()
+BEGIN
+	SELECT id_Title, Title FROM CON_Title WHERE TitlePosition = 2 ORDER BY Title;
+END //
+
+CREATE PROCEDURE proc_CON_GetRegularExpression(PropertyName VARCHAR(50))
+BEGIN
+	SELECT r.`RegExp`, r.ErrorMessage FROM CON_RegularExpression r WHERE r.PropertyName = PropertyName;
+END //
+DELIMITER ;
+
+-- Print-outs (PrintSettings.aspx): named searches of contacts, their example as XML.
+CREATE TABLE CON_PrintOut (
+	id_PrintOut UUID PRIMARY KEY,
+	Name VARCHAR(100) NOT NULL,
+	SearchCriteria LONGTEXT NOT NULL,
+	SearchOperator VARCHAR(10) NOT NULL DEFAULT 'AND',
+	`Order` INT NOT NULL DEFAULT 0,
+	IsPrivate BOOLEAN NOT NULL DEFAULT 0
+);
+INSERT INTO CON_PrintOut (id_PrintOut, Name, SearchCriteria, SearchOperator, `Order`, IsPrivate) VALUES
+	('3b0c5e7a-0000-4000-8000-000000000310', 'Pekárny', '<?xml version="1.0" encoding="utf-16"?><BasicFirmSearchExample xmlns:xsd="http://www.w3.org/2001/XMLSchema" xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance"><Name>Pekárna</Name><OmegaId>0</OmegaId></BasicFirmSearchExample>', 'AND', 1, 0);
+INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url, ViewOrder, Target, UserName, UserPassword, Culture) VALUES
+	(312, 'admin', NOW(3), 'Tisk: Pekárny', '', '~/DesktopModules/Contacts/PrintSettings.aspx?printOut=False&printOutId=3b0c5e7a-0000-4000-8000-000000000310', 7, '_blank', '', '', 'cs-CZ'),
+	(312, 'admin', NOW(3), 'Print: bakeries', '', '~/DesktopModules/Contacts/PrintSettings.aspx?printOut=False&printOutId=3b0c5e7a-0000-4000-8000-000000000310', 7, '_blank', '', '', 'en-GB');
+DELIMITER //
+CREATE PROCEDURE proc_CON_GetPrintOutById(id_PrintOut UUID)
+BEGIN
+	SELECT p.Name, p.id_PrintOut, p.SearchCriteria, p.SearchOperator, p.`Order`, p.IsPrivate FROM CON_PrintOut p WHERE p.id_PrintOut = id_PrintOut;
+END //
+DELIMITER ;
+
+-- A person's titles (TitlesServices.InsertTitleForPerson: the title, its position, its order among
+-- that position's).
 CREATE TABLE CON_ContactTitle (
 	id_Contact UUID NOT NULL,
 	id_Title UUID NOT NULL,
@@ -751,16 +834,6 @@ CREATE TABLE CON_ContactTitle (
 );
 
 DELIMITER //
-
-CREATE PROCEDURE proc_CON_GetTitlesBefore()
-BEGIN
-	SELECT id_Title, Title FROM CON_Title WHERE Position = 0 ORDER BY Title;
-END //
-
-CREATE PROCEDURE proc_CON_GetTitlesAfter()
-BEGIN
-	SELECT id_Title, Title FROM CON_Title WHERE Position = 1 ORDER BY Title;
-END //
 
 CREATE PROCEDURE proc_CON_InsertTitleForContact(IdContact UUID, IdTitle UUID, TitlePosition INT, TitleOrder INT)
 BEGIN
