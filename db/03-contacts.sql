@@ -822,3 +822,82 @@ BEGIN
 	SELECT p.Name, p.id_PrintOut, p.SearchCriteria, p.SearchOperator, p.`Order`, p.IsPrivate FROM CON_PrintOut p WHERE p.id_PrintOut = id_PrintOut;
 END //
 DELIMITER ;
+
+-- The contact utility (014, Utility.exe): duplicate firms found by IČO and/or business name, one row per
+-- firm to merge away: column 0 that firm (source), column 1 the firm of its group that is kept (target),
+-- the oldest one (Newest: the newest); Stripped compares IČO without spaces (the "cs" switch).
+DELIMITER //
+CREATE PROCEDURE proc_CON_SearchDuplicity(ByIco BOOLEAN, ByBN BOOLEAN, Stripped BOOLEAN, Newest BOOLEAN)
+BEGIN
+	SELECT s.id_Contact AS IdSourceContact, t.id_Contact AS IdTargetContact
+	FROM Contact s JOIN Contact t ON t.id_Contact <> s.id_Contact
+	WHERE s.ContactType = 0 AND t.ContactType = 0 AND s.DeletedDate IS NULL AND t.DeletedDate IS NULL
+		AND (NOT ByIco OR (IFNULL(s.ICO, '') <> '' AND IF(Stripped, REPLACE(s.ICO, ' ', ''), s.ICO) = IF(Stripped, REPLACE(t.ICO, ' ', ''), t.ICO)))
+		AND (NOT ByBN OR (IFNULL(s.BusinessName, '') <> '' AND s.BusinessName = t.BusinessName))
+		AND NOT EXISTS (SELECT 1 FROM Contact o WHERE o.ContactType = 0 AND o.DeletedDate IS NULL AND o.id_Contact <> t.id_Contact
+			AND (NOT ByIco OR IF(Stripped, REPLACE(o.ICO, ' ', ''), o.ICO) = IF(Stripped, REPLACE(t.ICO, ' ', ''), t.ICO))
+			AND (NOT ByBN OR o.BusinessName = t.BusinessName)
+			AND (IF(Newest, o.CreatedDate > t.CreatedDate, o.CreatedDate < t.CreatedDate)
+				OR (o.CreatedDate = t.CreatedDate AND o.id_Contact < t.id_Contact)));
+END //
+CREATE PROCEDURE proc_CON_SearchDuplicityByICOauto() BEGIN CALL proc_CON_SearchDuplicity(1, 0, 0, 0); END //
+CREATE PROCEDURE proc_CON_SearchDuplicityByICOautoCS() BEGIN CALL proc_CON_SearchDuplicity(1, 0, 1, 0); END //
+CREATE PROCEDURE proc_CON_SearchDuplicityByICOBN() BEGIN CALL proc_CON_SearchDuplicity(1, 1, 0, 0); END //
+CREATE PROCEDURE proc_CON_SearchDuplicityByICOBNoldest() BEGIN CALL proc_CON_SearchDuplicity(1, 1, 0, 0); END //
+CREATE PROCEDURE proc_CON_SearchDuplicityByICOBNnewest() BEGIN CALL proc_CON_SearchDuplicity(1, 1, 0, 1); END //
+CREATE PROCEDURE proc_CON_SearchDuplicityByBNauto() BEGIN CALL proc_CON_SearchDuplicity(0, 1, 0, 0); END //
+
+-- the source's records pass to the target, which is kept; the source is deleted (as on MergeContactsPage)
+CREATE PROCEDURE proc_CON_MergeContacts(idSourceContact UUID, idTargetContact UUID)
+BEGIN
+	CALL sp_AssignRecordsToFirm(idSourceContact, idTargetContact);
+END //
+DELIMITER ;
+
+-- The auto-categories of the utility's plugins (updateautocategory): a category per plugin class
+-- (Id "Namespace.Type,File.dll") and the contacts it marks.
+CREATE TABLE UTL_AutoCategory (
+	Id VARCHAR(250) NOT NULL PRIMARY KEY,
+	Color VARCHAR(50) NULL,
+	Name VARCHAR(50) NULL,
+	Description VARCHAR(500) NULL
+);
+CREATE TABLE UTL_AutoCategoryCRM (
+	IdContact UUID NOT NULL,
+	IdCategory VARCHAR(250) NOT NULL,
+	PRIMARY KEY (IdContact, IdCategory)
+);
+DELIMITER //
+CREATE PROCEDURE proc_UTL_GetAutoCategoryForContact(Id UUID)
+BEGIN
+	SELECT a.Id, a.Color, a.Name, a.Description FROM UTL_AutoCategory a
+	JOIN UTL_AutoCategoryCRM c ON c.IdCategory = a.Id WHERE c.IdContact = Id ORDER BY a.Name;
+END //
+CREATE PROCEDURE proc_UTL_CreateAutoCategory(Id VARCHAR(250), Color VARCHAR(50), Name VARCHAR(50), Description VARCHAR(500))
+BEGIN
+	REPLACE INTO UTL_AutoCategory (Id, Color, Name, Description) VALUES (Id, Color, Name, Description);
+END //
+CREATE PROCEDURE proc_UTL_SetAutoCategory(IdContact UUID, IdCategory VARCHAR(250))
+BEGIN
+	INSERT IGNORE INTO UTL_AutoCategoryCRM (IdContact, IdCategory) VALUES (IdContact, IdCategory);
+END //
+CREATE PROCEDURE proc_UTL_DeleteAllAutoCategory(Id VARCHAR(250))
+BEGIN
+	DELETE FROM UTL_AutoCategoryCRM WHERE IdCategory = Id;
+END //
+DELIMITER ;
+
+-- The jubilee window (ShowJubilee.aspx): the persons whose birthday anniversary (Jubilee, Years reached)
+-- falls from From to To.
+DELIMITER //
+CREATE PROCEDURE proc_CON_GetContactsJubilee(`From` DATETIME(3), `To` DATETIME(3))
+BEGIN
+	SELECT j.id_Contact AS Id_Contact, j.Name, j.Born, j.Jubilee, TIMESTAMPDIFF(YEAR, j.Born, j.Jubilee) AS Years
+	FROM (SELECT c.id_Contact, c.Name, DATE(c.Born) AS Born,
+			DATE(c.Born) + INTERVAL (TIMESTAMPDIFF(YEAR, DATE(c.Born), DATE(`From`))
+				+ IF(DATE(c.Born) + INTERVAL TIMESTAMPDIFF(YEAR, DATE(c.Born), DATE(`From`)) YEAR < DATE(`From`), 1, 0)) YEAR AS Jubilee
+		FROM Contact c WHERE c.ContactType = 1 AND c.DeletedDate IS NULL AND c.Born IS NOT NULL) j
+	WHERE j.Jubilee <= `To`
+	ORDER BY j.Jubilee, j.Name;
+END //
+DELIMITER ;

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -523,6 +524,110 @@ namespace Tests
 			Assert.Contains("onblur=\"Search_CityInput_GetCityOrZipCode(this,false)\"", search.Body);
 			search = sites.Licensed.Post(search, "admin", "Search$CityInput$ZipCode", "110 00", "Search$CityInput$City", "Praha", "Search$CheckBoxFirms", "on", "Search$ButtonSearch", "x");
 			Assert.Contains("ShowFirmDetail.aspx?Id_Contact=3b0c5e7a-0000-4000-8000-000000000001", search.Body);
+		}
+
+		// job 16: the small firm edit, the firm editor page with the small form in place of the full one.
+		[Fact]
+		public void TheSmallFirmEditChangesAFirm()
+		{
+			string name = Unique("Mala firma");
+			Guid firm = NewFirm(name);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/EditFirmDetailSmall.aspx?IdContact=" + firm, "admin");
+			Assert.Contains(name, WebUtility.HtmlDecode(page.Body));
+			page = sites.Licensed.Post(page, "admin", Name(page, "TextBoxICO"), "11223344", Name(page, "ButtonSave"), "x");
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			IHeadQuarters stored = ContactServices.GetHeadquartersById(firm);
+			Assert.Equal("11223344", stored.ICO);
+			Assert.Equal("Husova 5", stored.OfficeAddress.Street);
+		}
+
+		// job 17: the public catalogue order: a firm with its person, the user-field codes of both and the business
+		// opportunity "Objednávka katalogu" from a source typed in beside the "another source" choice.
+		[Fact]
+		public void TheCatalogueOrderStoresAFirmItsPersonAndABusinessOpportunity()
+		{
+			string firmName = Unique("Katalog"), last = Unique("Objednatel"), source = Unique("Veletrh");
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/NewCustomer.aspx", "admin");
+			page = sites.Licensed.Post(page, "admin", "TextBoxFirm", firmName, "TextBoxFirstName", "Jana", "TextBoxLastName", last,
+				"TextBoxStreet", "Dlouhá 1", "TextBoxCity", "Brno", "TextBoxZipCode", "602 00", "TextBoxPhone", "+420 600 100 200",
+				"TextBoxEmail", "jana@example.cz", "DropDownListSource", "300", "TextBoxNewSource", source, "TextBoxNote", "Prosím katalog",
+				"ButtonSend", "x");
+			Assert.Contains("LabelThanks", page.Body);
+			Assert.DoesNotContain("TextBoxFirm", page.Body);
+			object firm = BusinessOpportunityTests.Scalar("SELECT id_Contact FROM Contact WHERE Name = @p AND ContactType = 0", firmName);
+			Assert.NotNull(firm);
+			string id = firm.ToString();
+			Assert.StartsWith("CRM-" + DateTime.Now.ToString("yyyyMMdd") + "-", (string)BusinessOpportunityTests.Scalar(
+				"SELECT UserField3 FROM UserField WHERE ExternalType = 3 AND UserField2 = 'True' AND FirmCategory = 'I;' AND ExternalId = @p", id));
+			Assert.StartsWith("CRM-", (string)BusinessOpportunityTests.Scalar("SELECT u.UserField4 FROM UserField u JOIN Contact c ON c.id_Contact = u.ExternalId "
+				+ "WHERE u.ExternalType = 1 AND c.ContactType = 1 AND c.id_PrimaryHQ = @p", id));
+			Assert.Equal(source, BusinessOpportunityTests.Scalar("SELECT s.Value FROM ACT_BusinessOpportunity b JOIN ACT_BusinessSource s ON s.id_Item = b.OpportunitySourceId "
+				+ "WHERE b.Name = 'Objednávka katalogu' AND b.Description = 'Prosím katalog' AND b.CustomerId = @p", id));
+		}
+
+		// The contact utility by its command line, in the given working folder; its exit code and what it printed.
+		static int RunUtility(string folder, out string output, params string[] args)
+		{
+			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Utility.exe");
+			ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args));
+			info.WorkingDirectory = folder;
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
+			using (Process process = Process.Start(info))
+			{
+				output = process.StandardOutput.ReadToEnd();
+				process.WaitForExit();
+				return process.ExitCode;
+			}
+		}
+
+		// job 26: the merge console tool: a SQL file's procedure is created (createproc); then the licence read (no key
+		// is stored: the key's decryption fails) stops the run, as it stops the merge of two firms of one IČO before
+		// anything is merged.
+		[Fact]
+		public void TheMergeToolRunsSqlFilesAndStopsAtTheLicenceBeforeMerging()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "utility" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			string procedure = "proc_utl_test" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			File.WriteAllText(Path.Combine(folder, "proc.sql"), "CREATE PROCEDURE " + procedure + "() SELECT 1");
+			string output;
+			Assert.Equal(1, RunUtility(folder, out output, "createproc", "proc.sql"));
+			Assert.Equal(1, Convert.ToInt32(BusinessOpportunityTests.Scalar("SELECT COUNT(*) FROM information_schema.ROUTINES WHERE ROUTINE_NAME = @p", procedure)));
+			string refusal = output;
+			Assert.NotEqual("", refusal.Trim());
+
+			string name = Unique("Duplicitni");
+			NewFirm(name);
+			NewFirm(name);
+			BusinessOpportunityTests.Scalar("UPDATE Contact SET ICO = '99887766' WHERE Name = @p", name);
+			Assert.Equal(1, RunUtility(folder, out output, "merge", "/p1:ic"));
+			Assert.Equal(refusal, output);
+			Assert.Equal(2, Convert.ToInt32(BusinessOpportunityTests.Scalar("SELECT COUNT(*) FROM Contact WHERE DeletedDate IS NULL AND Name = @p", name)));
+			// the runs' logs stop where the licence's customer would be written
+			string[] logs = Directory.GetFiles(folder, "CCRM_*.log");
+			Assert.NotEmpty(logs);
+			string log = "";
+			foreach (string file in logs)
+				log += File.ReadAllText(file, Encoding.Unicode);
+			Assert.Contains("merge /p1:ic", log);
+			Assert.DoesNotContain("Zakazník", log);
+			Assert.Empty(Directory.GetFiles(folder, "FCRM_*.csv"));
+		}
+
+		// Item 2: the jubilee window that the portal opens for an administrator lists a person whose 50th birthday is
+		// in two days; shown, it welcomes the session, so the pages no longer open it.
+		[Fact]
+		public void TheJubileeWindowListsAComingJubileeAndWelcomesTheSession()
+		{
+			string last = Unique("Jubilant");
+			Guid person = NewPerson(last);
+			BusinessOpportunityTests.Scalar("UPDATE Contact SET Born = CURDATE() - INTERVAL 50 YEAR + INTERVAL 2 DAY WHERE id_Contact = @p", person.ToString());
+			Assert.Contains("/DesktopModules/Contacts/ShowJubilee.aspx", sites.Licensed.Get("/DesktopModules/Contacts/AdvancedSearchContactsPage.aspx", "admin").Body);
+			WebSite.Page jubilees = sites.Licensed.Get("/DesktopModules/Contacts/ShowJubilee.aspx", "admin");
+			string body = WebUtility.HtmlDecode(jubilees.Body);
+			Assert.Matches("ShowPersonDetail.aspx\\?Id_Contact=" + person + "\" target=\"_blank\">" + Regex.Escape(last) + "[^<]*</a></td>\\s*<td>[^<]*</td>\\s*<td>50</td>", body);
+			Assert.DoesNotContain("/DesktopModules/Contacts/ShowJubilee.aspx", sites.Licensed.Get("/DesktopModules/Contacts/AdvancedSearchContactsPage.aspx", "admin").Body);
 		}
 	}
 }

@@ -106,8 +106,7 @@ namespace Utility.Services
         }
 
         /// <summary>
-        /// Parameters are matched by substring, so any argument containing "nm" turns on
-        /// report-only mode without merging.
+        /// Merges the duplicates found by the criterion /p1 (variant /p2); "nm" only reports them.
         /// </summary>
         public static void MergeContacts(string[] args, string DateFileName)
         {
@@ -131,7 +130,7 @@ namespace Utility.Services
                 if (arg.ToLower().IndexOf(".txt") >= 0 || arg.ToLower().IndexOf(".sql") >= 0) filename = arg.ToLower();
                 // Exact match only, unlike the other switches: "/cs" or "cs" but not "/cs:x".
                 if (arg.ToLower().Replace("/", "").ToLower() == "cs") CiselnaRada = true;
-                if (arg.ToLower().Replace("/", "").ToLower().IndexOf("nm") >= 0) NoMerge = true;
+                if (arg.ToLower().Replace("/", "").ToLower() == "nm") NoMerge = true;
                 sendParams += arg + " ";
             }
 
@@ -241,12 +240,11 @@ namespace Utility.Services
         }
 
         /// <summary>
-        /// Uses a 12-hour clock without AM/PM, so runs at 01:00 and 13:00 get the same name, e.g.
-        /// "240105_010000".
+        /// Date and time of the run (24-hour clock), e.g. "240105_130000".
         /// </summary>
         public static string GetFCRMlogName()
         {
-            return DateTime.Now.ToString("yyMMdd_hhmmss");
+            return DateTime.Now.ToString("yyMMdd_HHmmss");
         }
     }
 
