@@ -921,3 +921,77 @@ INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 	(800, 'cs-CZ', 'Pravidelná fakturace'), (800, 'en-GB', 'Periodical invoicing'),
 	(801, 'cs-CZ', 'Fakturace bez čísla faktury'), (801, 'en-GB', 'Invoicing without an invoice number'),
 	(802, 'cs-CZ', 'Interní fakturace'), (802, 'en-GB', 'Internal invoicing');
+
+-- Money S3's code tables as the CRM keeps them (020 TableItemDataLayer): the address keys (with the
+-- colour and whether a firm's keys show in its semaphore) and the activities that a contact's
+-- user fields list (UFAddressKeyFirm, UFAddressKeyPerson, UFActivityFirm: keys separated by ';').
+CREATE TABLE CIGLER_AddressKey (
+	id_Item INT AUTO_INCREMENT PRIMARY KEY,
+	value VARCHAR(50) NOT NULL UNIQUE,
+	Description VARCHAR(200) NULL,
+	Color VARCHAR(50) NULL,
+	DisplayInSemaphore BOOLEAN NOT NULL DEFAULT 0
+);
+CREATE TABLE CIGLER_Activity (
+	id_Item INT AUTO_INCREMENT PRIMARY KEY,
+	value VARCHAR(50) NOT NULL UNIQUE,
+	Description VARCHAR(200) NULL
+);
+INSERT INTO CIGLER_AddressKey (value, Description, Color, DisplayInSemaphore) VALUES ('VIP', 'Významný zákazník', 'red', 1), ('OBCHOD', 'Obchodní partner', NULL, 0);
+INSERT INTO CIGLER_Activity (value, Description) VALUES ('VYROBA', 'Výroba'), ('SLUZBY', 'Služby');
+INSERT INTO KeptTables (TableName, IsConfig) VALUES ('CIGLER_AddressKey', 1), ('CIGLER_Activity', 1);
+
+DELIMITER //
+
+CREATE PROCEDURE proc_CIGLER_GetAddressKeys()
+BEGIN
+	SELECT k.id_Item, k.value, k.Description, k.Color, k.DisplayInSemaphore FROM CIGLER_AddressKey k ORDER BY k.value;
+END //
+
+CREATE PROCEDURE proc_CIGLER_GetActivities()
+BEGIN
+	SELECT a.id_Item, a.value, a.Description, CAST(NULL AS CHAR(50)) AS Color, FALSE AS DisplayInSemaphore FROM CIGLER_Activity a ORDER BY a.value;
+END //
+
+CREATE PROCEDURE proc_CIGLER_AddAddressKey(`Key` VARCHAR(50), Description VARCHAR(200))
+BEGIN
+	INSERT INTO CIGLER_AddressKey (value, Description) VALUES (`Key`, Description);
+END //
+
+CREATE PROCEDURE proc_CIGLER_AddActivity(`Key` VARCHAR(50), Description VARCHAR(200))
+BEGIN
+	INSERT INTO CIGLER_Activity (value, Description) VALUES (`Key`, Description);
+END //
+
+CREATE PROCEDURE proc_CIGLER_UpdateAddressKey(`Key` VARCHAR(50), Description VARCHAR(200))
+BEGIN
+	UPDATE CIGLER_AddressKey k SET k.Description = Description WHERE k.value = `Key`;
+END //
+
+CREATE PROCEDURE proc_CIGLER_UpdateActivity(`Key` VARCHAR(50), Description VARCHAR(200))
+BEGIN
+	UPDATE CIGLER_Activity a SET a.Description = Description WHERE a.value = `Key`;
+END //
+
+CREATE PROCEDURE proc_CIGLER_UpdateAdKeyColor(Id INT, Color VARCHAR(50), DisplayInSemaphore BOOLEAN)
+BEGIN
+	UPDATE CIGLER_AddressKey k SET k.Color = Color, k.DisplayInSemaphore = IFNULL(DisplayInSemaphore, 0) WHERE k.id_Item = Id;
+END //
+
+DELIMITER ;
+
+-- The Money S3 tab (810: the CRM navigation's MenuMoneyS3, shown when Money S3 is licensed; not in
+-- the portal's tab strip) with Money S3's code tables of address keys and activities.
+INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
+	(810, 0, 810, 1, 'All Users;', 'Admins;', 'Admins;', 0, 1);
+INSERT INTO TabNames (TabID, CultureName, TabName, Title1, Title2) VALUES
+	(810, 'cs-CZ', 'Money S3', 'Money S3', ''), (810, 'en-GB', 'Money S3', 'Money S3', '');
+INSERT INTO ModuleDefinitions (ModuleDefID, PortalID, FriendlyName, DesktopSrc, AccessRoles, EditRoles, ManagingRoles) VALUES
+	(810, 0, 'Money S3 code table', '~/DesktopModules/MoneyS3/TableItemsControl.ascx', 'All Users;', 'Admins;', 'Admins;');
+INSERT INTO Modules (ModuleID, TabID, ModuleDefID, ModuleOrder, PaneName, AuthorizedAccessRoles, AuthorizedEditRoles, AuthorizedRoles) VALUES
+	(810, 810, 810, 1, 'ContentPane', 'All Users;', 'Admins;', 'All Users;'),
+	(811, 810, 810, 2, 'ContentPane', 'All Users;', 'Admins;', 'All Users;');
+INSERT INTO ModuleSettings (ModuleID, SettingName, SettingValue) VALUES (810, 'TypeOfTableItem', 'AddressKey'), (811, 'TypeOfTableItem', 'Activity');
+INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
+	(810, 'cs-CZ', 'Adresní klíče'), (810, 'en-GB', 'Address keys'),
+	(811, 'cs-CZ', 'Činnosti'), (811, 'en-GB', 'Activities');

@@ -359,6 +359,34 @@ namespace Tests
 			}
 		}
 
+		// Area 08 job 15: the Money S3 tab of the CRM navigation lists Money S3's address keys (with
+		// their colour) and activities; a new address key is added with its colour and semaphore, an
+		// activity's description changed. A contact is given address keys (its user field) and its
+		// partner code is read from its user field.
+		[Fact]
+		public void TheMoneyS3TabKeepsTheAddressKeysAndActivitiesThatContactsAreGiven()
+		{
+			string code = "K" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			WebSite.Page page = sites.Licensed.Get("/ShowTabs.aspx?tabid=810", "admin");
+			string tab = Text(page);
+			Assert.Contains("Adresní klíče", tab);
+			Assert.Contains("VIP Významný zákazník red True", tab);
+			Assert.Contains("VYROBA Výroba", tab);
+
+			System.Text.RegularExpressions.Match key = System.Text.RegularExpressions.Regex.Match(page.Body, "name=\"([^\"]*)\\$TextBoxKey\"");
+			string module = key.Groups[1].Value;
+			page = Submit(page, module + "$TextBoxKey", code, module + "$TextBoxDescription", "Nový klíč", module + "$TextBoxColor", "green",
+				module + "$CheckBoxDisplayInSemaphore", "on", module + "$ButtonAdd", "+");
+			Assert.Contains(code + " Nový klíč green True", Text(page));
+			Assert.Equal("green|1", Sql("SELECT CONCAT(Color, '|', DisplayInSemaphore) FROM CIGLER_AddressKey WHERE value = @p0", code));
+
+			Guid firm = NewFirm("Money S3 " + code);
+			Sql("INSERT INTO UserField (ExternalId, ExternalType, KodPartn) VALUES (@p0, 3, @p1)", firm.ToString(), "P-" + code);
+			Dorledex.MoneyS3.DataLayer.TableItemDataLayer.UpdateTableItemInContact(firm, "VIP;" + code, Dorledex.MoneyS3.Entities.TypeOfTableItem.AddressKey, Ixleria.Core.ExternalTypes.Firma);
+			Assert.Equal("VIP;" + code, Sql("SELECT AdrKlice FROM UserField WHERE ExternalId = @p0", firm.ToString()));
+			Assert.Equal("P-" + code, Dorledex.MoneyS3.Services.MoneyS3Services.GetKodPartnByContactId(firm, "KodPartn"));
+		}
+
 		// Area 08 jobs 3, 4, 5: the Abra tab of the CRM navigation lists the periodical requests (an
 		// inactive one marked), the one-off requests without a number and the internal ones; a
 		// double-click on an internal one opens its mail preview in a new window.

@@ -218,6 +218,7 @@ namespace ExportService
                     log.Debug(string.Format(Translator.GetTranslation("ExportService_RunExport_Text3"), Con.ConnectionString));
                     Con.Open();
                     log.Debug(Translator.GetTranslation("ExportService_RunExport_Text4"));
+                    Con.Close();
 
                     IHeadQuarters[] HQs = null;
                     // When RunContact is false, nothing is exported for the year and the importer
@@ -740,7 +741,9 @@ namespace ExportService
                             if (person.Email != null)
                                 subItem.EMail = person.Email.Address;
 
-                        subItem.Pozn = person.Note;
+                        // The note of the relation is likewise preferred to the person's own note.
+                        if (subItem.Pozn == null || subItem.Pozn.Length == 0)
+                            subItem.Pozn = person.Note;
                         subItem.Jednatel = person.IsAgent;
                         subItem.JednatelSpecified = true;
                         subItem.Jmeno = person.FirstName;

@@ -279,7 +279,7 @@ namespace Talteria.CRM.Invoicing.Entities
             Number=f.Doklad;
             DatumVystaveni=f.Vystaveno;
             DatumSplatnosti=f.Splatno;
-            DatumUhrady=new NullableDateTime(f.Uhrazeno);
+            DatumUhrady=f.UhrazenoSpecified ? new NullableDateTime(f.Uhrazeno) : NullableDateTime.Null;
             Amount=GetBaseAmount(f.SouhrnDPH);
             DPH=GetRateAmount(f.SouhrnDPH);
             ToBePaid=f.Proplatit;
