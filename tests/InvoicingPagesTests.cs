@@ -157,6 +157,29 @@ namespace Tests
 			Assert.Contains("To: fakturace@localhost", mails[0]);
 		}
 
+		// Area 08 job 1, editing: a periodical request opened from the firm's invoicing tab is
+		// editable (its project and periodicity fixed); its new cycle is stored, its items kept. The
+		// cycles' captions follow their values (5 months is "každých 5 měsíců").
+		[Fact]
+		public void APeriodicalRequestOpenedFromTheFirmsTabIsEditedWithItsItemsKept()
+		{
+			string text = "Podpora " + Guid.NewGuid().ToString("N");
+			int project = Project("Podpora " + text);
+			int request = PeriodicalRequest(text, DateTime.Today.AddMonths(1));
+			Sql("UPDATE INV_Invoicing SET ProjectID = @p1 WHERE Id = @p0", request, project);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + Firm + "&tabid=2&FirmBookmarkID=13", "admin");
+			page = DoubleClick(page, request);
+			Assert.EndsWith("/DesktopModules/ABRA/CreateInvoice.aspx", page.Url.AbsolutePath);
+			Assert.Contains("<option value=\"5\">každých 5 měsíců</option>", System.Net.WebUtility.HtmlDecode(page.Body));
+			Assert.Matches("<select [^>]*name=\"DropDownListProjects\"[^>]* disabled=", page.Body);
+
+			page = Submit(page, "DropDownListInvoiceCycle", "5", "TextBoxTextOfCycle", text + " upraveno", "ButtonSaveInvoice", "Náhled");
+			page = Submit(page, "ButtonSaveInvoice", "Uložit a odeslat");
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			Assert.Equal("5|" + text + " upraveno|1", Sql("SELECT CONCAT(Cycle, '|', Text, '|', Active) FROM INV_Invoicing WHERE Id = @p0", request));
+			Assert.Equal(text, Sql("SELECT ItemText FROM INV_InvoicingItem WHERE InvoiceID = @p0", request));
+		}
+
 		// Area 08 job 2: the mail preview of a request (its firm found from the request) links to the
 		// view that gives it its number; saving the number mails the requester. An internal request's
 		// view changes its state, which mails the requester too.
