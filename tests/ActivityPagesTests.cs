@@ -48,6 +48,9 @@ namespace Tests
 			page = sites.Licensed.Post(page, "admin", "EditEventTrainingControl$ButtonAddPersonsToActivity", "x");
 			Assert.Contains("AssignPersonsToActivity.aspx", page.Url.ToString());
 			Assert.Contains("ActivityId=" + id + "&", page.Url.ToString());
+			// the list holds every person (other tests add some): searched for the seeded one
+			page = sites.Licensed.Post(page, "admin", "SLCPersonsList$AllPersons$TextBoxSearchCriterias", "Novák Jan",
+				"SLCPersonsList$AllPersons$ImageButtonExtendedSearch.x", "1", "SLCPersonsList$AllPersons$ImageButtonExtendedSearch.y", "1");
 			Match person = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]+)&#39;,&#39;dbl:(3b0c5e7a-0000-4000-8000-000000000002)&#39;\\)");
 			Assert.True(person.Success);
 			sites.Licensed.Post(page, "admin", "__EVENTTARGET", person.Groups[1].Value, "__EVENTARGUMENT", "dbl:" + person.Groups[2].Value);
