@@ -496,7 +496,7 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 
                 if ((table == null) || (table.Rows.Count == 0))
                 {
-                    throw new EventNotFoundException(updatedTaskData.PrimaryKey);
+                    throw new TaskNotFoundException(updatedTaskData.PrimaryKey);
                 }
 
                 return (table.Rows[0]);
