@@ -57,6 +57,14 @@ namespace Tests
 			return m.Groups[1].Value;
 		}
 
+		// The page a script of the page opens (window.open('url', ...)), relative to the page.
+		private WebSite.Page Opened(WebSite.Page page)
+		{
+			Match open = Regex.Match(page.Body, "window.open\\('([^']*)'");
+			Assert.True(open.Success, "nothing opened by " + page.Url);
+			return sites.Licensed.Get(new Uri(page.Url, open.Groups[1].Value).PathAndQuery, "admin");
+		}
+
 		// A SOAP 1.1 call of a web method (namespace http://tempuri.org/ unless given), signed in as admin; the
 		// answer's body element.
 		private XmlElement Soap(string path, string method, params string[] nameValues)
@@ -344,6 +352,177 @@ namespace Tests
 				Name(page, "ItemEditor$ButtonSave"), "x");
 			Assert.Contains(department, page.Body);
 			Assert.Contains(department, sites.Licensed.Get("/DesktopModules/Contacts/AdminContactDepartment.aspx", "admin").Body);
+		}
+	
+
+		// The strings of a SOAP answer (its string elements, in order).
+		private static string[] Strings(XmlElement answer)
+		{
+			XmlNodeList nodes = answer.GetElementsByTagName("string");
+			string[] result = new string[nodes.Count];
+			for (int i = 0; i < nodes.Count; i++)
+				result[i] = nodes[i].InnerText;
+			return result;
+		}
+
+		// job 18: the person web service creates a person in a firm, finds it and edits it (values come URL-encoded, as the
+		// browser's forms send them).
+		[Fact]
+		public void ThePersonsServiceCreatesFindsAndEditsAPerson()
+		{
+			Guid firm = NewFirm(Unique("Firma osob"));
+			string last = Unique("Služba");
+			string[] created = Strings(Soap("/WebServices/Contacts/Persons.asmx", "CreatePerson", "idPrimaryHQ", firm.ToString(), "sex", "2",
+				"firstName", "Alena", "lastName", last, "officePhone", "%2B420 777 888 999", "officePhoneIsPrimary", "true",
+				"officeEmail", "alena@sluzba.example", "officeEmailIsPrimary", "true", "firmAddressStreet", "Nová 3", "firmAddressZIP", "301 00", "firmAddressCity", "Plzeň"));
+			Assert.Equal("", created[0]);
+			Guid id = new Guid(created[1]);
+			Assert.Equal("false", Soap("/WebServices/Contacts/Persons.asmx", "IsPersonNotCreated", "FirstName", "Alena", "LastName", last).InnerText);
+			Assert.Equal("true", Soap("/WebServices/Contacts/Persons.asmx", "IsPersonNotCreated", "FirstName", "Alena", "LastName", last + "x").InnerText);
+			Assert.Contains(id + "|" + firm, Strings(Soap("/WebServices/Contacts/Persons.asmx", "GetSpecialPersonsByName", "text", last)));
+
+			Soap("/WebServices/Contacts/Persons.asmx", "EditPerson", "idContact", id.ToString(), "sex", "2", "firstName", "Alena", "lastName", last + " Nová",
+				"mobilePhone", "%2B420 600 100 200", "mobilePhoneIsPrimary", "true", "officeEmail", "alena@sluzba.example", "officePhone", "%2B420 777 888 999",
+				"firmAddressStreet", "Nová 3", "firmAddressZIP", "301 00", "firmAddressCity", "Plzeň");
+			IPerson person = ContactServices.GetPersonById(id);
+			Assert.Equal(last + " Nová", person.LastName);
+			Assert.Equal("+420 600 100 200", person.MobilePhone.Number);
+			Assert.Equal("+420 600 100 200", person.Phone.Number);
+			Assert.Equal("Plzeň", person.OfficeAddress.City);
+			Assert.Equal("", Soap("/WebServices/Contacts/Persons.asmx", "GetPersonIdByNames", "FirstName", "Alena", "LastName", last).InnerText);
+		}
+
+		// job 19: the firm web service creates firms (the browser form's, the sync program's, with a forced id), finds and
+		// edits them.
+		[Fact]
+		public void TheFirmsServiceCreatesFindsAndEditsFirms()
+		{
+			string name = Unique("Sluzba firma");
+			XmlElement created = Soap("/WebServices/Contacts/Firms.asmx", "CreateFirm", "firmName", name, "firmCategory", "B", "firmPhone", "%2B420 111 000 111",
+				"firmICO", "11223344", "firmAddressStreet", "Dlouhá 7", "firmAddressZIP", "110 00", "firmAddressCity", "Praha", "sameAddress", "true");
+			Assert.Equal("", created.InnerText);
+			string[] found = Strings(Soap("/WebServices/Contacts/Firms.asmx", "GetFirmsByName", "text", name));
+			Assert.Equal(name, found[1]);
+			Guid id = new Guid(found[0]);
+			Assert.Equal("", Soap("/WebServices/Contacts/Firms.asmx", "EditFirm", "idContact", id.ToString(), "firmName", name, "firmCategory", "B",
+				"firmPhone", "%2B420 222 000 222", "firmAddressStreet", "Dlouhá 7", "firmAddressZIP", "110 00", "firmAddressCity", "Praha", "sameAddress", "true").InnerText);
+			Assert.Equal("+420 222 000 222", ContactServices.GetFirmById(id).Phone.Number);
+
+			string synced = Unique("Sync firma");
+			Guid forced = Guid.NewGuid();
+			Assert.Equal(forced.ToString(), Soap("/WebServices/Contacts/Firms.asmx", "CreateFirmWithID", "firmId", forced.ToString(), "name", synced,
+				"city", "Brno", "street", "Husova 1", "ZIPCode", "602 00", "profit", "0", "clientType", "65").InnerText);
+			Assert.Equal(synced, ContactServices.GetFirmById(forced).Name);
+			Assert.Equal("true", Soap("/WebServices/Contacts/Firms.asmx", "EditFirm2", "firmId", forced.ToString(), "name", synced, "phone", "%2B420 333 000 333",
+				"profit", "0", "clientType", "65").InnerText);
+			Assert.Equal("+420 333 000 333", ContactServices.GetFirmById(forced).Phone.Number);
+			Guid second = new Guid(Soap("/WebServices/Contacts/Firms.asmx", "CreateFirm2", "name", synced + " 2", "profit", "0", "clientType", "65").InnerText);
+			Assert.Equal(synced + " 2", ContactServices.GetFirmById(second).Name);
+		}
+
+		// jobs 20, 21: the contact lookups (a firm and its persons, any contact, by name) and a centre created under a firm.
+		[Fact]
+		public void TheContactLookupsFindContactsAndACentreIsCreated()
+		{
+			string name = Unique("Vyhledani");
+			Guid firm = NewFirm(name), person = NewPerson(name + " osoba");
+			ContactServices.AssignPersonsToHQ(new IBasicPerson[] { ContactServices.GetBasicPersonById(person) }, ContactServices.GetHeadquartersById(firm));
+			Assert.Contains(firm + "|" + person, Strings(Soap("/WebService/Contacts.asmx", "GetSpecialContactsByName", "text", name)));
+			Assert.Contains(firm.ToString(), Strings(Soap("/WebService/Contacts.asmx", "GetSpecialContactsByNameV2", "text", name)));
+			Assert.Equal(firm.ToString(), Soap("/WebService/Contacts.asmx", "GetContactIdByName", "Name", name).InnerText);
+			Assert.Equal("false", Soap("/WebService/Contacts.asmx", "IsContactNotCreated", "Name", name).InnerText);
+			Assert.Equal("true", Soap("/WebService/Contacts.asmx", "IsContactNotCreated", "Name", name + " jiná").InnerText);
+
+			string center = Unique("Stredisko");
+			Soap("/WebService/Centers.asmx", "CreateCenter", "firmName", center, "idPrimaryHQ", firm.ToString(), "firmPhone", "%2B420 444 000 444",
+				"firmAddressStreet", "Krátká 2", "firmAddressZIP", "602 00", "firmAddressCity", "Brno");
+			IBasicCenter[] centers = ContactServices.GetHeadquartersById(firm).Centers;
+			Assert.Single(centers);
+			Assert.Equal(center, centers[0].Name);
+		}
+
+		// jobs 23, 24: the firm service of the outside program (its own namespace) and the list filler found by reflection.
+		[Fact]
+		public void TheMefistoServiceCreatesAndEditsAFirmAndTheListFillerFindsItsSource()
+		{
+			const string ns = "http://www.crm-vendor.example/WebServices/Mefisto";
+			string name = Unique("Mefisto");
+			Guid forced = Guid.NewGuid();
+			Assert.Equal(forced.ToString(), SoapNs("/WebService/wsMefisto.asmx", ns, "CreateFirmForMefistoWithID", "firmId", forced.ToString(), "name", name,
+				"street", "Husova 9", "ZIPCode", "602 00", "city", "Brno", "profit", "0", "clientType", "65").InnerText);
+			Guid other = new Guid(SoapNs("/WebService/wsMefisto.asmx", ns, "CreateFirmForMefisto", "name", name + " 2", "profit", "0", "clientType", "65").InnerText);
+			Assert.Equal(name + " 2", ContactServices.GetFirmById(other).Name);
+			Assert.Equal("true", SoapNs("/WebService/wsMefisto.asmx", ns, "EditFirmForMefisto", "firmId", forced.ToString(), "phone", "%2B420 555 000 555",
+				"street", "Husova 10", "ZIPCode", "602 00", "city", "Brno", "profit", "0", "clientType", "65").InnerText);
+			IFirm firm = ContactServices.GetFirmById(forced);
+			Assert.Equal("+420 555 000 555", firm.Phone.Number);
+			Assert.Equal("Husova 10", firm.ResidencyAddress.Street);
+
+			string[] titles = Strings(Soap("/WebService/Other.asmx", "FillListBox", "methodName", "GetAllTitlesBefore", "sourceClass", "Ixleria.Torlafen.Contacts.Services.LookUpTable"));
+			Assert.Contains("Ing.", titles[1].Split('|'));
+			Assert.Equal(titles[0].Split('|').Length, titles[1].Split('|').Length);
+			Assert.Contains("@", Strings(Soap("/WebService/Other.asmx", "SetValidator", "propName", "Email"))[0]);
+		}
+	
+
+		// job 11: the print settings of a print-out (linked from the administration tab) open the list, the records, the
+		// labels (from the position chosen) and the envelopes of its contacts.
+		[Fact]
+		public void ThePrintSettingsOpenEachPrintPageWithTheContacts()
+		{
+			WebSite.Page tab = AdminTab();
+			Match link = Regex.Match(tab.Body, "href=\"(DesktopModules/Contacts/PrintSettings.aspx[^\"]*)\"");
+			Assert.True(link.Success);
+			WebSite.Page settings = sites.Licensed.Get("/" + WebUtility.HtmlDecode(link.Groups[1].Value), "admin");
+
+			WebSite.Page list = Opened(sites.Licensed.Post(settings, "admin", "Kind", "ListRadio", "PreviewButton", "x"));
+			Assert.Contains("PrintList.aspx", list.Url.AbsolutePath);
+			Assert.Contains("Pekárna Novák s.r.o.", WebUtility.HtmlDecode(list.Body));
+			Assert.Contains("Dlouhá 12, 110 00 Praha", WebUtility.HtmlDecode(list.Body));
+
+			WebSite.Page records = Opened(sites.Licensed.Post(settings, "admin", "Kind", "RecordsRadio", "infoFirm", "on", "persons", "on", "PreviewButton", "x"));
+			Assert.Contains("PrintRecords.aspx", records.Url.AbsolutePath);
+			Assert.Contains("Dodává pečivo do kantýny.", WebUtility.HtmlDecode(records.Body));
+			Assert.Contains("Novák Jan", WebUtility.HtmlDecode(records.Body));
+
+			WebSite.Page labels = Opened(sites.Licensed.Post(settings, "admin", "Kind", "LabelRadio", "LabelOption", "LabelOptionA", "LabelPositionA", "3", "PreviewButton", "x"));
+			Assert.Contains("PrintLabel.aspx", labels.Url.AbsolutePath);
+			Assert.Equal(2, Regex.Matches(labels.Body, "<div class=\"Label\"></div>").Count);
+			Assert.Contains("Pekárna Novák s.r.o.", WebUtility.HtmlDecode(labels.Body));
+
+			WebSite.Page envelopes = Opened(sites.Licensed.Post(settings, "admin", "Kind", "RadioEnvelope", "EnvelopeType", "EnvelopeTypeB", "PreviewButton", "x"));
+			Assert.Contains("PrintEnvelope.aspx", envelopes.Url.AbsolutePath);
+			Assert.Contains("variant=b", envelopes.Url.Query);
+			Assert.Contains("110 00 Praha", envelopes.Body);
+		}
+	
+
+		// job 15: the address input of the firm editor and the city input of the contact search: the browser's ZIP to town
+		// and town to ZIP lookups (the service called as their script calls it, the ZIP without its space), the town
+		// picker in the modal dialog frame; the search by the town entered.
+		[Fact]
+		public void TheAddressAndCityInputsLookTownsUpAndPickThem()
+		{
+			WebSite.Page editor = sites.Licensed.Get("/DesktopModules/Contacts/EditFirmDetail.aspx?ContactType=0&Wizzard=True", "admin");
+			Assert.Contains("useService('" + sites.Licensed.Root + "/WebService/CityZipCode.asmx?WSDL'", editor.Body);
+			Assert.Contains("EditFirmDetailControl_OfficeAddress_GetCityOrZipCode(this,true);OnBlurEvaluationFunction", WebUtility.HtmlDecode(editor.Body));
+			Assert.Contains("onblur=\"EditFirmDetailControl_OfficeAddress_GetCityOrZipCode(this,false)\"", editor.Body);
+			Assert.Contains("/DesktopModules/Contacts/ModalDialog.aspx?FrameTitle=", editor.Body);
+			Assert.Contains("ZipCodeModalDialog.aspx%3fClientIDCity%3dEditFirmDetailControl_OfficeAddress_City", editor.Body);
+
+			Assert.StartsWith("Praha 1110 00", Soap("/WebService/CityZipCode.asmx", "ListLocationForZIPCode", "zipCodePart", "11000").InnerText);
+			Assert.StartsWith("Brno602 00", Soap("/WebService/CityZipCode.asmx", "ListLocationForCity", "cityPart", "Brno").InnerText);
+
+			WebSite.Page picker = sites.Licensed.Get("/DesktopModules/Contacts/ZipCodeModalDialog.aspx?ClientIDCity=City&ClientIDZipCode=ZipCode&ClientIDCountry=Country&filter=11000&GetCity=true", "admin");
+			Assert.Contains("Choose('Praha 1', '110 00', '6f1c2a10-0000-4000-8000-000000000203')", WebUtility.HtmlDecode(picker.Body));
+			picker = sites.Licensed.Post(picker, "admin", "TextBoxFilter", "Plz", "ButtonFind", "x");
+			Assert.Contains("Choose('Plzeň', '301 00'", WebUtility.HtmlDecode(picker.Body));
+			Assert.DoesNotContain("Praha 1", picker.Body);
+
+			WebSite.Page search = sites.Licensed.Get("/DesktopModules/Contacts/AdvancedSearchContactsPage.aspx", "admin");
+			Assert.Contains("onblur=\"Search_CityInput_GetCityOrZipCode(this,false)\"", search.Body);
+			search = sites.Licensed.Post(search, "admin", "Search$CityInput$ZipCode", "110 00", "Search$CityInput$City", "Praha", "Search$CheckBoxFirms", "on", "Search$ButtonSearch", "x");
+			Assert.Contains("ShowFirmDetail.aspx?Id_Contact=3b0c5e7a-0000-4000-8000-000000000001", search.Body);
 		}
 	}
 }
