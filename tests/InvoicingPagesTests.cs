@@ -157,6 +157,29 @@ namespace Tests
 			Assert.Contains("To: fakturace@localhost", mails[0]);
 		}
 
+		// Area 08 job 1, editing: a periodical request opened from the firm's invoicing tab is
+		// editable (its project and periodicity fixed); its new cycle is stored, its items kept. The
+		// cycles' captions follow their values (5 months is "každých 5 měsíců").
+		[Fact]
+		public void APeriodicalRequestOpenedFromTheFirmsTabIsEditedWithItsItemsKept()
+		{
+			string text = "Podpora " + Guid.NewGuid().ToString("N");
+			int project = Project("Podpora " + text);
+			int request = PeriodicalRequest(text, DateTime.Today.AddMonths(1));
+			Sql("UPDATE INV_Invoicing SET ProjectID = @p1 WHERE Id = @p0", request, project);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + Firm + "&tabid=2&FirmBookmarkID=13", "admin");
+			page = DoubleClick(page, request);
+			Assert.EndsWith("/DesktopModules/ABRA/CreateInvoice.aspx", page.Url.AbsolutePath);
+			Assert.Contains("<option value=\"5\">každých 5 měsíců</option>", System.Net.WebUtility.HtmlDecode(page.Body));
+			Assert.Matches("<select [^>]*name=\"DropDownListProjects\"[^>]* disabled=", page.Body);
+
+			page = Submit(page, "DropDownListInvoiceCycle", "5", "TextBoxTextOfCycle", text + " upraveno", "ButtonSaveInvoice", "Náhled");
+			page = Submit(page, "ButtonSaveInvoice", "Uložit a odeslat");
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			Assert.Equal("5|" + text + " upraveno|1", Sql("SELECT CONCAT(Cycle, '|', Text, '|', Active) FROM INV_Invoicing WHERE Id = @p0", request));
+			Assert.Equal(text, Sql("SELECT ItemText FROM INV_InvoicingItem WHERE InvoiceID = @p0", request));
+		}
+
 		// Area 08 job 2: the mail preview of a request (its firm found from the request) links to the
 		// view that gives it its number; saving the number mails the requester. An internal request's
 		// view changes its state, which mails the requester too.
@@ -357,6 +380,34 @@ namespace Tests
 				foreach (string prefix in tabs)
 					Assert.Equal(prefix == tabs[bookmark - 7], tab.Contains(prefix + code));
 			}
+		}
+
+		// Area 08 job 15: the Money S3 tab of the CRM navigation lists Money S3's address keys (with
+		// their colour) and activities; a new address key is added with its colour and semaphore, an
+		// activity's description changed. A contact is given address keys (its user field) and its
+		// partner code is read from its user field.
+		[Fact]
+		public void TheMoneyS3TabKeepsTheAddressKeysAndActivitiesThatContactsAreGiven()
+		{
+			string code = "K" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+			WebSite.Page page = sites.Licensed.Get("/ShowTabs.aspx?tabid=810", "admin");
+			string tab = Text(page);
+			Assert.Contains("Adresní klíče", tab);
+			Assert.Contains("VIP Významný zákazník red True", tab);
+			Assert.Contains("VYROBA Výroba", tab);
+
+			System.Text.RegularExpressions.Match key = System.Text.RegularExpressions.Regex.Match(page.Body, "name=\"([^\"]*)\\$TextBoxKey\"");
+			string module = key.Groups[1].Value;
+			page = Submit(page, module + "$TextBoxKey", code, module + "$TextBoxDescription", "Nový klíč", module + "$TextBoxColor", "green",
+				module + "$CheckBoxDisplayInSemaphore", "on", module + "$ButtonAdd", "+");
+			Assert.Contains(code + " Nový klíč green True", Text(page));
+			Assert.Equal("green|1", Sql("SELECT CONCAT(Color, '|', DisplayInSemaphore) FROM CIGLER_AddressKey WHERE value = @p0", code));
+
+			Guid firm = NewFirm("Money S3 " + code);
+			Sql("INSERT INTO UserField (ExternalId, ExternalType, KodPartn) VALUES (@p0, 3, @p1)", firm.ToString(), "P-" + code);
+			Dorledex.MoneyS3.DataLayer.TableItemDataLayer.UpdateTableItemInContact(firm, "VIP;" + code, Dorledex.MoneyS3.Entities.TypeOfTableItem.AddressKey, Ixleria.Core.ExternalTypes.Firma);
+			Assert.Equal("VIP;" + code, Sql("SELECT AdrKlice FROM UserField WHERE ExternalId = @p0", firm.ToString()));
+			Assert.Equal("P-" + code, Dorledex.MoneyS3.Services.MoneyS3Services.GetKodPartnByContactId(firm, "KodPartn"));
 		}
 
 		// Area 08 jobs 3, 4, 5: the Abra tab of the CRM navigation lists the periodical requests (an
