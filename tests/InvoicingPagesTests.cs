@@ -121,6 +121,16 @@ namespace Tests
 			return found.ToArray();
 		}
 
+		// The page that an entry of the CRM navigation's menu leads to (the menu of a CRM page, here
+		// the new invoicing request's).
+		WebSite.Page FollowMenu(string entry)
+		{
+			WebSite.Page crm = sites.Licensed.Get("/DesktopModules/ABRA/CreateInvoice.aspx?Id_Contact=" + Firm + "&tabid=2", "admin");
+			System.Text.RegularExpressions.Match link = System.Text.RegularExpressions.Regex.Match(crm.Body, "<span id=\"Navigation_" + entry + "\"><a href=\"([^\"]+)\"");
+			Assert.True(link.Success, entry);
+			return sites.Licensed.Get(System.Net.WebUtility.HtmlDecode(link.Groups[1].Value), "admin");
+		}
+
 		// Area 08 job 1: a request for the firm with a sum and a units item, a project and a currency:
 		// the first save shows the preview, the second stores it with its items, makes the activity
 		// of the settings and mails the request (its detail page as the body) to the accounting; the
@@ -390,7 +400,7 @@ namespace Tests
 		public void TheMoneyS3TabKeepsTheAddressKeysAndActivitiesThatContactsAreGiven()
 		{
 			string code = "K" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
-			WebSite.Page page = sites.Licensed.Get("/ShowTabs.aspx?tabid=810", "admin");
+			WebSite.Page page = FollowMenu("MenuMoneyS3");
 			string tab = Text(page);
 			Assert.Contains("Adresní klíče", tab);
 			Assert.Contains("VIP Významný zákazník red True", tab);
@@ -423,7 +433,7 @@ namespace Tests
 			Request(text + " numbered", false, "FV-2026-1");
 			int internalRequest = Request(text + " internal", true, "Interní faktura");
 
-			WebSite.Page page = sites.Licensed.Get("/ShowTabs.aspx?tabid=800", "admin");
+			WebSite.Page page = FollowMenu("MenuAbra");
 			Assert.Equal(200, page.Status);
 			string list = Text(page);
 			Assert.Contains(text + " periodical 1 250,50 CZK 3", list);
