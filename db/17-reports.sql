@@ -252,5 +252,5 @@ INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 	(1702, 'cs-CZ', 'Aktivity podle fází'), (1702, 'en-GB', 'Activities by phase'),
 	(1703, 'cs-CZ', 'Reporty'), (1703, 'en-GB', 'Reports');
 INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url, ViewOrder, Target, UserName, UserPassword, Culture) VALUES
-	(1703, 'admin', NOW(3), 'Mapové a obchodní reporty', '', 'DesktopModules/Campaigns/Reports/ShowReport.aspx', 1, '_self', '', '', 'cs-CZ'),
-	(1703, 'admin', NOW(3), 'Map and sales reports', '', 'DesktopModules/Campaigns/Reports/ShowReport.aspx', 1, '_self', '', '', 'en-GB');
+	(1703, 'admin', NOW(3), 'Mapové a obchodní reporty', '', '~/DesktopModules/Campaigns/Reports/ShowReport.aspx', 1, '_self', '', '', 'cs-CZ'),
+	(1703, 'admin', NOW(3), 'Map and sales reports', '', '~/DesktopModules/Campaigns/Reports/ShowReport.aspx', 1, '_self', '', '', 'en-GB');

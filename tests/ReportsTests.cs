@@ -52,7 +52,7 @@ namespace Tests
 			string tab = WebUtility.HtmlDecode(sites.Licensed.Get("/ShowTabs.aspx?tabid=1700", "admin").Body);
 			Assert.Matches("<td>Vyhraná</td><td><div [^>]*width:[1-9][0-9]*px\"></div></td><td>[1-9][0-9]*</td>", tab);
 			Assert.Matches("<td>" + System.DateTime.Now.Year + "/" + System.DateTime.Now.Month + "</td><td><div [^>]*></div></td><td>[1-9]", tab);
-			Assert.Contains("DesktopModules/Campaigns/Reports/ShowReport.aspx", tab);
+			Assert.Matches("href=\"DesktopModules/Campaigns/Reports/ShowReport.aspx\"", tab);
 		}
 
 		// Area 05 job 14: the opportunities on the map, summed per region (the seeded firm lies in Praha, region Čechy),
