@@ -202,6 +202,23 @@ namespace Tests
 			Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM " + view)));
 		}
 
+		// Area 04 job 22: the SQL that a list keeps in the session (here the campaign contacts' export) is given as CSV
+		// by the session key.
+		[Fact]
+		public void TheSqlKeptInTheSessionIsGivenAsCsv()
+		{
+			int id = NewCampaign("Csv" + Guid.NewGuid().ToString("N").Substring(0, 8), "Gama s.r.o.", "Dvořák", "1");
+			WebSite.Page list = sites.Licensed.Get("DesktopModules/Campaigns/CampaignContactsList.aspx?CampaignID=" + id, "admin");
+			WebSite.Page odc;
+			sites.Licensed.StopAtRedirect = true;
+			try { odc = sites.Licensed.Post(list, "admin", Field(list, "$chbShowOnlyIncludedContacts"), "on", Field(list, "$btnGetODC"), "x"); }
+			finally { sites.Licensed.StopAtRedirect = false; }
+			string key = Regex.Match(odc.Url.Query, "SQLGuid=([^&]+)").Groups[1].Value;
+			WebSite.Page csv = sites.Licensed.Get("DesktopModules/Activities/Reports/GetCSVData.aspx?SqlQueryId=" + key, "admin");
+			Assert.StartsWith("text/csv", csv.ContentType);
+			Assert.Contains("Gama s.r.o.", csv.Body);
+		}
+
 		// calls a method of a web service of the site over SOAP as the signed-in user; the answer's body
 		internal static string Soap(WebSite site, string service, string method, string parameters, string user)
 		{

@@ -99,6 +99,9 @@ namespace Tests
 		// The User-Agent header sent (null: none); the portal shows IE-only parts (HTML editor, IFrame) to IE 6+.
 		public string UserAgent;
 
+		// When set, a redirect is answered as it is (its Location in the page's Url), not followed.
+		public bool StopAtRedirect;
+
 		private Page Send(Uri url, string user, string form, string contentType)
 		{
 			for (int hop = 0; ; hop++)
@@ -134,6 +137,11 @@ namespace Tests
 					if (page.Status < 300 || page.Status >= 400 || location == null || hop == 5)
 						return page;
 					url = new Uri(url, location);
+					if (StopAtRedirect)
+					{
+						page.Url = url;
+						return page;
+					}
 					form = null;
 				}
 			}
