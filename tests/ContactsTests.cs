@@ -37,5 +37,30 @@ namespace Tests
 			Assert.Equal("+420 123 456 789", read.Phone.Number);
 			Assert.Equal("Praha", read.OfficeAddress.City);
 		}
+
+		// The person record's plain slips: a last name of more than 25 characters is kept whole when the person is
+		// created and updated, and whether the person is preferred reads back as stored.
+		[Fact]
+		public void APersonKeepsItsLongLastNameAndItsPreferredFlag()
+		{
+			Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("DOMAIN\\admin"), new string[0]);
+			string last = "Dlouhé-příjmení-" + Guid.NewGuid().ToString("N");
+			NewPerson created = new NewPerson();
+			created.FirstName = "Marie";
+			created.LastName = last;
+			Guid id = ContactServices.CreateContact(created, null, null, Address.Type.Office, -1, false);
+			IPerson person = ContactServices.GetPersonById(id);
+			Assert.Equal(last, person.LastName);
+			Assert.False(person.IsPreferred);
+
+			person.LastName = last.Substring(1) + "a";
+			ContactServices.UpdateContact(person, null, null, Address.Type.Office, false);
+			Assert.Equal(last.Substring(1) + "a", ContactServices.GetPersonById(id).LastName);
+
+			created = new NewPerson();
+			created.LastName = last + "b";
+			created.IsPreferred = true;
+			Assert.True(ContactServices.GetPersonById(ContactServices.CreateContact(created, null, null, Address.Type.Office, -1, false)).IsPreferred);
+		}
 	}
 }

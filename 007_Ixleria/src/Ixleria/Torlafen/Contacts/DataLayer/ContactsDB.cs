@@ -1020,7 +1020,7 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
             else
                 parFirstname.Value = firstname;
 
-            SqlParameter parLastname = new SqlParameter("@Lastname", SqlDbType.NVarChar, 25);
+            SqlParameter parLastname = new SqlParameter("@Lastname", SqlDbType.NVarChar, 50);
             if (lastname == null || lastname == "")
                 parLastname.Value = System.DBNull.Value;
             else
@@ -2276,7 +2276,7 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
             myCommand.Parameters.Add(parFirstname);
 
 
-            SqlParameter parLastname = new SqlParameter("@LastName", SqlDbType.NVarChar, 25);
+            SqlParameter parLastname = new SqlParameter("@LastName", SqlDbType.NVarChar, 50);
             parLastname.Value = lastName;
             myCommand.Parameters.Add(parLastname);
 

@@ -207,7 +207,8 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 				primaryWWWType = (WWW.PersonWWWTypes)Enum.Parse(typeof(WWW.PersonWWWTypes),row["WWW_Pos"].ToString());
 			}
 			
-			isPrefered = ASPNetPortal.Functions.IsConvertibleToBool(ASPNetPortal.Functions.Nz(row["IsPreferred"], false, false, new object[] { DBNull.Value }));
+			object preferred = ASPNetPortal.Functions.Nz(row["IsPreferred"], false, false, new object[] { DBNull.Value });
+			isPrefered = ASPNetPortal.Functions.IsConvertibleToBool(preferred) && Convert.ToBoolean(preferred);
 
 			// The flag is computed per item, so at most one item of each kind comes out primary.
 			// Empty columns still produce items, wrapping an empty string.
