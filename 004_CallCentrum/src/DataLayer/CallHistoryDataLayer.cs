@@ -17,35 +17,18 @@ namespace CallCentrum.DataLayer
     {
         private static SqlCommand Procedure(string name)
         {
-            SqlCommand cmd = new SqlCommand(name, new SqlConnection(CommonServices.ConnectionString));
-            cmd.CommandType = CommandType.StoredProcedure;
-            return cmd;
+            return CampaignDataLayer.Procedure(name, new SqlConnection(CommonServices.ConnectionString));
         }
 
         private static DataTable Fill(SqlCommand cmd)
         {
-            DataSet ds = new DataSet();
-            new SqlDataAdapter(cmd).Fill(ds);
-            return ds.Tables[0];
+            return CampaignDataLayer.Fill(cmd).Tables[0];
         }
 
         private static DataRow FirstRow(SqlCommand cmd)
         {
             DataTable dt = Fill(cmd);
             return dt.Rows.Count > 0 ? dt.Rows[0] : null;
-        }
-
-        private static void Execute(SqlCommand cmd)
-        {
-            cmd.Connection.Open();
-            try
-            {
-                cmd.ExecuteNonQuery();
-            }
-            finally
-            {
-                cmd.Connection.Close();
-            }
         }
 
         /// <summary>
@@ -56,7 +39,7 @@ namespace CallCentrum.DataLayer
             SqlCommand cmd = Procedure("proc_CC_CallStart");
             cmd.Parameters.Add(new SqlParameter("@IdContactInCampaign", SqlDbType.Int)).Value = idContactInCampaign;
             cmd.Parameters.Add(new SqlParameter("@PhoneNumber", SqlDbType.NVarChar, 50)).Value = phoneNumber;
-            Execute(cmd);
+            CampaignDataLayer.Execute(cmd);
         }
 
         public static void CallEnd(int id, EStatusCallHistory status)
@@ -64,7 +47,7 @@ namespace CallCentrum.DataLayer
             SqlCommand cmd = Procedure("proc_CC_CallEnd");
             cmd.Parameters.Add(new SqlParameter("@Id", SqlDbType.Int)).Value = id;
             cmd.Parameters.Add(new SqlParameter("@IdStatusCH", SqlDbType.Int)).Value = (int)status;
-            Execute(cmd);
+            CampaignDataLayer.Execute(cmd);
         }
 
         public static DataTable GetCallHistory(int idContactInCampaign)

@@ -17,21 +17,21 @@ namespace CallCentrum.DataLayer
     /// </summary>
     public class CampaignDataLayer
     {
-        private static SqlCommand Procedure(string name, SqlConnection cn)
+        internal static SqlCommand Procedure(string name, SqlConnection cn)
         {
             SqlCommand cmd = new SqlCommand(name, cn);
             cmd.CommandType = CommandType.StoredProcedure;
             return cmd;
         }
 
-        private static DataSet Fill(SqlCommand cmd)
+        internal static DataSet Fill(SqlCommand cmd)
         {
             DataSet ds = new DataSet();
             new SqlDataAdapter(cmd).Fill(ds);
             return ds;
         }
 
-        private static void Execute(SqlCommand cmd)
+        internal static void Execute(SqlCommand cmd)
         {
             cmd.Connection.Open();
             try

@@ -128,18 +128,15 @@ namespace CallCentrum.Services
     {
         private static SqlCommand Procedure(string name)
         {
-            SqlCommand cmd = new SqlCommand(name, new SqlConnection(CommonServices.ConnectionString));
-            cmd.CommandType = CommandType.StoredProcedure;
-            return cmd;
+            return CampaignDataLayer.Procedure(name, new SqlConnection(CommonServices.ConnectionString));
         }
 
         public static Contact GetContactById(int id)
         {
             SqlCommand cmd = Procedure("proc_CC_GetContactById");
             cmd.Parameters.Add(new SqlParameter("@Id", SqlDbType.Int)).Value = id;
-            DataSet ds = new DataSet();
-            new SqlDataAdapter(cmd).Fill(ds);
-            return ds.Tables[0].Rows.Count == 0 ? null : new Contact(ds.Tables[0].Rows[0]);
+            DataTable dt = CampaignDataLayer.Fill(cmd).Tables[0];
+            return dt.Rows.Count == 0 ? null : new Contact(dt.Rows[0]);
         }
 
         public static void UpdateContact(Contact contact)
@@ -156,15 +153,7 @@ namespace CallCentrum.Services
             cmd.Parameters.Add(new SqlParameter("@Employees", SqlDbType.Int)).Value = contact.Employees.IsNull ? (object)DBNull.Value : contact.Employees.ToInt();
             cmd.Parameters.Add(new SqlParameter("@Revenue", SqlDbType.Int)).Value = contact.Revenue.IsNull ? (object)DBNull.Value : contact.Revenue.ToInt();
             cmd.Parameters.Add(new SqlParameter("@SystemId", SqlDbType.UniqueIdentifier)).Value = contact.SystemId == Guid.Empty ? (object)DBNull.Value : contact.SystemId;
-            cmd.Connection.Open();
-            try
-            {
-                cmd.ExecuteNonQuery();
-            }
-            finally
-            {
-                cmd.Connection.Close();
-            }
+            CampaignDataLayer.Execute(cmd);
         }
     }
 
@@ -175,19 +164,10 @@ namespace CallCentrum.Services
         /// </summary>
         public static void CreateValidNumber(ValidNumber validNumber)
         {
-            SqlCommand cmd = new SqlCommand("proc_CC_CreateValidNumber", new SqlConnection(CommonServices.ConnectionString));
-            cmd.CommandType = CommandType.StoredProcedure;
+            SqlCommand cmd = CampaignDataLayer.Procedure("proc_CC_CreateValidNumber", new SqlConnection(CommonServices.ConnectionString));
             cmd.Parameters.Add(new SqlParameter("@IdContactInCampaign", SqlDbType.Int)).Value = validNumber.IdContactInCampaign;
             cmd.Parameters.Add(new SqlParameter("@LookForNumber", SqlDbType.NVarChar, 50)).Value = validNumber.LookForNumber;
-            cmd.Connection.Open();
-            try
-            {
-                cmd.ExecuteNonQuery();
-            }
-            finally
-            {
-                cmd.Connection.Close();
-            }
+            CampaignDataLayer.Execute(cmd);
         }
     }
 
