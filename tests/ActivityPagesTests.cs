@@ -189,5 +189,28 @@ namespace Tests
 
 			Assert.Contains(text, Decoded(sites.Licensed.Get("DesktopModules/Activities/ShowToDoList.aspx", "admin")));
 		}
+
+		// Pages that the code opens: the opportunity detail's print window (with the opportunity of its Id), the
+		// opportunity creation page, the compact event editor, the ABRA lists of the requests without a number and
+		// of the internal ones (area 08), the web service folder's default page; each answers with what it shows.
+		[Theory]
+		[InlineData("DesktopModules/Activities/PrintBODetail.aspx?Id=", "Tisk")]
+		[InlineData("DesktopModules/Activities/BusinessOpportunityCreate.aspx?idCustomer=3b0c5e7a-0000-4000-8000-000000000001", "name=\"BOEdit$TextBoxName\"")]
+		[InlineData("DesktopModules/Activities/EditEventSmall.aspx", "name=\"EditEventControl$lbDuration\"")]
+		[InlineData("DesktopModules/ABRA/AllEmptyInvoices.aspx", "SuperListingControlPeriodicalInvoicing_DataGridForSuperListing")]
+		[InlineData("DesktopModules/ABRA/AllInternalInvoicesList.aspx", "SLCInternalInvoicingList_DataGridForSuperListing")]
+		[InlineData("WebService/Default.aspx", "<form")]
+		public void APageThatTheCodeOpensShowsWhatItIsHanded(string path, string shows)
+		{
+			if (path.EndsWith("Id="))
+			{
+				IBusinessOpportunity bo = BusinessOpportunityTests.NewOpportunity(shows + " " + Guid.NewGuid().ToString("N"));
+				path += bo.PrimaryKey;
+				shows = bo.Name + "</td>";
+			}
+			WebSite.Page page = sites.Licensed.Get(path, "admin");
+			Assert.Equal(200, page.Status);
+			Assert.Contains(shows, page.Body);
+		}
 	}
 }

@@ -52,9 +52,8 @@ namespace ASPNetPortal.DesktopModules.Activities
 		protected override void OnPreRender(EventArgs e)
 		{
 			base.OnPreRender (e);
-			// The label holds a resource key rather than display text; it is set after
-			// base.OnPreRender so the base cannot overwrite it.
-			lblFrom.Text = "ACTIVITIES_EditEventControl_EventFinishdate";
+			// The label's text is set after base.OnPreRender so the base cannot overwrite it.
+			lblFrom.Text = _["ACTIVITIES_EditEventControl_EventFinishdate"];
 			if (lblDuration != null) lblDuration.DataBind();
 			if (lblTime != null) lblTime.DataBind();
 			if (lblTimeFrom != null) lblTimeFrom.DataBind();
