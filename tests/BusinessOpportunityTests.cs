@@ -205,6 +205,29 @@ namespace Tests
 			Assert.Matches("WebServiceTextBoxExpectedReceipts_TextBoxWebService\"[^>]*SaveExpectedReceipts", page.Body);
 		}
 
+		// The contract tab (the custom tab) with the customization ZakazkyBO (the test host's): the opportunity's ten
+		// contract fields, stored on their edit page, and its back button to the opportunity's firm.
+		[Fact]
+		public void TheContractTabShowsTheStoredContractFieldsAndGoesBackToTheFirm()
+		{
+			IBusinessOpportunity bo = NewOpportunity("Přestavba " + Guid.NewGuid().ToString("N"));
+			WebSite.Page page = sites.Licensed.Get("DesktopModules/Activities/BusinessOpportunityDetail.aspx?Id=" + bo.PrimaryKey, "admin");
+			Assert.Equal(10, Regex.Matches(page.Body, "id=\"BODetail_[^\"]*_UserFieldContract\\w*_DescriptionLabel\"|id=\"BODetail_[^\"]*_UserFieldDivision_DescriptionLabel\"").Count);
+			Match link = Regex.Match(page.Body, "href=\"([^\"]*EditUserFields.aspx\\?[^\"]*ExternalId=" + bo.PrimaryKey + "&ExternalType=5[^\"]*)\"");
+			Assert.True(link.Success);
+			WebSite.Page edit = sites.Licensed.Get(System.Net.WebUtility.HtmlDecode(link.Groups[1].Value), "admin");
+			string field = Regex.Match(edit.Body, "<div id='ContractName'>.*?name=\"([^\"]*)\"", RegexOptions.Singleline).Groups[1].Value;
+			page = sites.Licensed.Post(edit, "admin", field, "Pec a sklad", "ButtonSave", "Uložit");
+			Assert.Contains("BusinessOpportunityDetail.aspx", page.Url.AbsolutePath);
+			Assert.Equal("Pec a sklad", Scalar("SELECT ContractName FROM UserField WHERE ExternalType = 5 AND ExternalId = @p", bo.PrimaryId));
+			Assert.Matches("UserFieldContractName_ValueLabel\"[^>]*>Pec a sklad<", page.Body);
+
+			// the back button (shown with a page to go back to) posts back
+			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", "BODetail$CustomControl$GoBackButton", "__EVENTARGUMENT", "");
+			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
+			Assert.Contains(Firm.ToString(), page.Url.Query);
+		}
+
 		[Fact]
 		public void APhaseChangeStoresTheCancellationAndStopsTheActivitiesAndAWonOpportunityGetsAMailedProject()
 		{

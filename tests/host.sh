@@ -1,6 +1,6 @@
 #!/bin/bash
 # The test host (PLAN.md "The licence"): a copy of web/ in DIR whose web.config adds the tests-only
-# TestLicenceModule (tests/TestLicence), served by the web server stand-in (stubs/WebServer) on 127.0.0.1:PORT in the foreground.
+# TestLicenceModule (tests/TestLicence) and the customization ZakazkyBO, served by the web server stand-in (stubs/WebServer) on 127.0.0.1:PORT in the foreground.
 # Usage: tests/host.sh [PORT [DIR]]   (defaults 8081 and a new folder under /tmp; MariaDB and the
 # stand-in must run: scripts/services.sh start). The web tests start it the same way.
 set -e
@@ -15,6 +15,9 @@ rm -rf "$DIR/obj" "$DIR"/IISLogs/*.log
 cp "$MODULE" "$DIR/bin/"
 sed -i 's|\(<add name="SignIn" [^>]*/>\)|\1\n      <add name="TestLicence" type="Tests.TestLicenceModule, TestLicence" />|' "$DIR/web.config"
 grep -q TestLicenceModule "$DIR/web.config"
+# the customization that shows a business opportunity's contract fields (its "Zakázka" tab)
+sed -i 's|<add key="CustomizationLevel2" value="" />|<add key="CustomizationLevel2" value="ZakazkyBO" />|' "$DIR/web.config"
+grep -q '"ZakazkyBO"' "$DIR/web.config"
 echo "test host: $DIR on http://127.0.0.1:$PORT/" >&2
 cd "$DIR"
 exec mono "$ROOT/stubs/WebServer/bin/WebServer.exe" --address 127.0.0.1 --port "$PORT" --root "$DIR"

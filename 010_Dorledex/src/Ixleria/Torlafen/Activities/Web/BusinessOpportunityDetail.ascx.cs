@@ -347,9 +347,14 @@ namespace Ixleria.Torlafen.Activities.Web
 		}
 		private void LoadCustomControl()
 		{				
+			// the custom control (the contract detail) reads the opportunity and its customer from the request
+			if (Request["IdBusinessOpportunity"] == null && bo != null)
+				Context.RewritePath(Request.FilePath, Request.PathInfo, Request.Url.Query.TrimStart('?') + "&IdBusinessOpportunity=" + BusinessOpportunityId + "&idContact=" + bo.CustomerId);
 			Control c = LoadControl( customControlPath );
 			if ( c != null )
 			{
+				// one id on every request, so that its postbacks (its back button) find it
+				c.ID = "CustomControl";
 				TabCustom.Text = customContolTabName;
 				PlaceHolderCustomCont.Controls.Add( c );
 			}

@@ -296,6 +296,9 @@ namespace Talteria.CRM.Core.Licensing
 							case "galrivia":
 								_CustomizationLevel2.Add(License.EnumCustomizationLevel2.Galrivia);
 								break;
+							case "zakazkybo":
+								_CustomizationLevel2.Add(License.EnumCustomizationLevel2.ZakazkyBO);
+								break;
 						}
 					}
 				}
