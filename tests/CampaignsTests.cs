@@ -181,6 +181,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SaveAndNextLinksTheContactToItsNewFirmAndOpensTheNextContact()
+		{
+			string firm = "Théta " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			int id = NewCampaign("Jaro " + Guid.NewGuid().ToString("N").Substring(0, 8), firm, "Kovář", "1", "Iota s.r.o.", "Malý", "1");
+			int theta = ContactId(id, firm);
+
+			WebSite.Page page = sites.Licensed.Get("DesktopModules/Campaigns/ContactProcessing.aspx?CampaignContactID=" + theta + "&CampaignID=" + id + "&ContactState=0&IsIncludedParam=-1", "admin");
+			page = sites.Licensed.Post(page, "admin", Field(page, "$SaveAsType"), "1", Field(page, "$btnSaveAndNext"), "x");
+
+			object firmId = Sql("SELECT id_Contact FROM Contact WHERE Name = @p0 AND DeletedDate IS NULL", firm);
+			Assert.Equal(firmId.ToString(), Sql("SELECT SystemId FROM CAM_Contact WHERE id_Contact = @p0", theta).ToString());
+			Assert.Contains("IDCampaignContact=" + ContactId(id, "Iota s.r.o."), page.Url.ToString());
+		}
+
+		[Fact]
 		public void TheStateListEditorOpens()
 		{
 			WebSite.Page page = sites.Licensed.Get("DesktopModules/Campaigns/CampaignStateTypeListEditor.aspx", "admin");
@@ -192,13 +207,18 @@ namespace Tests
 		public void AContactListIsExportedAsAViewAndAnOfficeDataConnection()
 		{
 			string name = "Export" + Guid.NewGuid().ToString("N").Substring(0, 8);
-			int id = NewCampaign(name, "Alfa s.r.o.", "Novák", "1", "Beta a.s.", "Malá", "3");
+			int id = NewCampaign(name, "Alfa s.r.o.", "Novák", "1", "Beta a.s.", "Malá", "3", "Gama s.r.o.", "Dvořák", "1");
+			Sql("UPDATE CAM_Contact SET IsIncluded = 0 WHERE id_Contact = @p0", ContactId(id, "Gama s.r.o."));
+			// "Jen zahrnuté" unticked: every contact of the campaign
 			WebSite.Page list = sites.Licensed.Get("DesktopModules/Campaigns/CampaignContactsList.aspx?CampaignID=" + id, "admin");
-			WebSite.Page odc = sites.Licensed.Post(list, "admin", Field(list, "$chbShowOnlyIncludedContacts"), "on", Field(list, "$btnGetODC"), "x");
+			WebSite.Page odc = sites.Licensed.Post(list, "admin", Field(list, "$btnGetODC"), "x");
 			Assert.EndsWith("/" + name + ".odc", odc.Url.AbsolutePath);
 			Assert.Contains("ODC.Table", odc.Body);
 			string view = Regex.Match(odc.Body, "USR_" + name + "_\\d+").Value;
 			Assert.NotEqual("", view);
+			Assert.Equal(3, Convert.ToInt32(Sql("SELECT COUNT(*) FROM " + view)));
+			// ticked: the included ones
+			sites.Licensed.Post(list, "admin", Field(list, "$chbShowOnlyIncludedContacts"), "on", Field(list, "$btnGetODC"), "x");
 			Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM " + view)));
 		}
 

@@ -268,7 +268,7 @@ namespace ASPNetPortal.DesktopModules.Campaigns
 		private int getIntegerFrochCheck()
 		{
 			// With the box unchecked the value is -1, not 0, and it is passed as IsIncluded to the
-			// services and to the export query.
+			// services, which read it as all contacts, as the export query does.
 			int i = -1;
 			if (this.chbShowOnlyIncludedContacts.Checked)
 				i = 1;
@@ -592,7 +592,8 @@ namespace ASPNetPortal.DesktopModules.Campaigns
                     ";
 
 			// transformuj SQL
-			sqlMain = string.Format(sqlMain, this.id_Campaign, getIntegerFrochCheck(), statesWhereSQL);
+			// -1 (the box unticked) is all contacts, as the list reads it: the column equals itself
+			sqlMain = string.Format(sqlMain, this.id_Campaign, getIntegerFrochCheck() == 1 ? "1" : "IsIncluded", statesWhereSQL);
 			#endregion
 			#endregion
 

@@ -1003,6 +1003,9 @@ namespace ASPNetPortal.DesktopModules.Campaigns
       Save(out newSubjectId, out businessOpportunityId, out currentPosition);
       if (newSubjectId != System.Guid.Empty)
       {
+        this.campaignContact.SystemId = newSubjectId;
+        CampaignContactServices.UpdateCampaignContact(this.campaignContact);
+
         // Looks for the next contact after the saved position with the same filters; none left
         // returns to the campaign contact list.
         CampaignContact nextCampaignContact = 
