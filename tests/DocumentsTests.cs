@@ -117,9 +117,11 @@ namespace Tests
 			Assert.Equal("verze 2", sites.Licensed.Get("/DesktopModules/Documents/ViewDocument.aspx?DocumentID=" + id, "admin").Body);
 			Assert.Equal("admin", Scalar("SELECT ModifiedByUser FROM Documents WHERE ItemID = @p", id));
 
-			Click(tab, list, list + "$myDataGrid$Copy", id);
+			// the copy stays in the folder (and keeps the type) of its source, listed there
+			page = Click(tab, list, list + "$myDataGrid$Copy", id);
 			string copy = Scalar("SELECT MAX(ItemID) FROM Documents WHERE FileFriendlyName = @p", "Kopie " + title + " B");
-			Assert.NotEqual("", copy);
+			Assert.Equal("600 601", Scalar("SELECT CONCAT(FolderID, ' ', DocumentTypeID) FROM Documents WHERE ItemID = @p", copy));
+			Assert.Contains("Kopie " + title + " B", Text(page));
 			Assert.Equal("verze 2", sites.Licensed.Get("/DesktopModules/Documents/ViewDocument.aspx?DocumentID=" + copy, "admin").Body);
 
 			page = Click(tab, list, list + "$myDataGrid$Mail", id);

@@ -107,7 +107,8 @@ namespace ASPNetPortal
 
 		/// <summary>
 		/// A new document with the title and a copy of the source document's file under the new
-		/// file name (beside the source file); returns its id.
+		/// file name (beside the source file); a folder, type or project of 0 is the source
+		/// document's. Returns its id.
 		/// </summary>
 		public int CreateDocumentBasedOnContent(int moduleId, int folderId, string title, string description, int documentTypeId, int projectId,
 			int sourceDocumentId, string newFileName, HttpServerUtility server, int activityId, NullableGuid contactId)
@@ -125,13 +126,13 @@ namespace ASPNetPortal
 			{
 				SqlCommand command = Procedure("proc_DOCS_CreateDocument", connection);
 				command.Parameters.Add("@ModuleID", SqlDbType.Int).Value = moduleId;
-				command.Parameters.Add("@FolderID", SqlDbType.Int).Value = folderId;
+				command.Parameters.Add("@FolderID", SqlDbType.Int).Value = folderId == 0 && source != null ? source["FolderID"] : folderId;
 				command.Parameters.Add("@FileFriendlyName", SqlDbType.NVarChar, 150).Value = title;
 				command.Parameters.Add("@Description", SqlDbType.NText).Value = description;
 				command.Parameters.Add("@FileNameUrl", SqlDbType.NVarChar, 250).Value = newUrl;
 				command.Parameters.Add("@ContentSize", SqlDbType.Int).Value = source == null ? 0 : source["ContentSize"];
-				command.Parameters.Add("@DocumentTypeID", SqlDbType.Int).Value = documentTypeId;
-				command.Parameters.Add("@ProjectID", SqlDbType.Int).Value = projectId;
+				command.Parameters.Add("@DocumentTypeID", SqlDbType.Int).Value = documentTypeId == 0 && source != null ? source["DocumentTypeID"] : documentTypeId;
+				command.Parameters.Add("@ProjectID", SqlDbType.Int).Value = projectId == 0 && source != null ? source["ProjectID"] : projectId;
 				command.Parameters.Add("@ActivityID", SqlDbType.Int).Value = activityId;
 				command.Parameters.Add("@ContactID", SqlDbType.UniqueIdentifier).Value = ((object)contactId == null || contactId.IsNull) ? (object)DBNull.Value : (Guid)contactId;
 				command.Parameters.Add("@CreatedByUser", SqlDbType.NVarChar, 100).Value = HttpContext.Current.User.Identity.Name;
