@@ -58,5 +58,16 @@ namespace Tests
 			Assert.Single(marked);
 			Assert.Equal("!Oblíbený", marked[0]["Name"]);
 		}
+
+		// The banner's back link goes where the page came from (here its GoBackURL).
+		[Fact]
+		public void TheBannersBackLinkGoesBack()
+		{
+			string back = sites.Licensed.Root + "/ShowTabs.aspx?tabid=21";
+			WebSite.Page tab = sites.Licensed.Get("/ShowTabs.aspx?tabid=1&GoBackURL=" + Uri.EscapeDataString(back), "admin");
+			string target = Regex.Match(tab.Body, "__doPostBack\\(&#39;([^&]*GoBack)&#39;").Groups[1].Value;
+			tab = sites.Licensed.Post(tab, "admin", "__EVENTTARGET", target, "__EVENTARGUMENT", "");
+			Assert.Equal(back, tab.Url.ToString());
+		}
 	}
 }

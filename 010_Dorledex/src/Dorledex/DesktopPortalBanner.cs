@@ -53,7 +53,7 @@ namespace Dorledex {
 
 		protected void GoBack_Click(object sender, System.EventArgs e)
 		{
-			string l_goBackUri = ((this.Page as Portal).GoBackUri.AbsoluteUri);
+			string l_goBackUri = ((this.Page as ASPNetPortal.Portal).GoBackUri.AbsoluteUri);
 			if(l_goBackUri.Length > 0)
 				base.Response.Redirect(l_goBackUri, true);
 		}
