@@ -89,14 +89,18 @@ namespace Tests
 			Assert.Equal("Admins;Users", Scalar("SELECT AuthorizedRoles FROM Tabs WHERE TabID = @p", 4));
 			Assert.Equal(true, Convert.ToBoolean(Scalar("SELECT Visible FROM Tabs WHERE TabID = @p", 4)));
 
-			// the welcome module of the home tab shown here too, then taken off again
-			page = Post(page, TabForm("__EVENTTARGET", "AddExistingLB", "ExistingModulechooser$TextBoxTab", "Vítejte",
-				"ExistingModulechooser$HiddenTabId", "1", "ExistingModulechooser$HiddenChangeDone", "1",
-				"ExistingModulechooser$HiddenTabUrl", "/DesktopModules/ShowRawModule.aspx?ModuleId=1"));
-			Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ModulePlacements WHERE ModuleID = 1 AND TabID = @p", 4)));
-			page = Post(page, TabForm("__EVENTTARGET", "ContentDeleteBtn", "contentPane", "1"));
-			Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ModulePlacements WHERE ModuleID = 1 AND TabID = @p", 4)));
-			Assert.Equal(1, Convert.ToInt32(Scalar("SELECT TabID FROM Modules WHERE ModuleID = @p", 1)));
+			// the departments module of the admin tab (31 on tab 3), picked in the chooser as the page opens it, shown here
+			// too, then taken off again
+			string chooser = Regex.Match(page.Body, "'[^']*(/Admin/ModuleChooserFromSiteMap.aspx\\?[^']*hiddenID=)'").Groups[1].Value;
+			WebSite.Page map = sites.Licensed.Get(chooser + "h&hiddenChange=c&hiddenElementUrl=u&textBoxId=t&ReturnPageName=True", "admin");
+			Match pick = Regex.Match(System.Net.WebUtility.HtmlDecode(map.Body), "AcceptChoose\\('(\\d+)','Oddělení','([^']*)'\\)");
+			page = Post(page, TabForm("__EVENTTARGET", "AddExistingLB", "ExistingModulechooser$TextBoxTab", "Oddělení",
+				"ExistingModulechooser$HiddenTabId", pick.Groups[1].Value, "ExistingModulechooser$HiddenChangeDone", "1",
+				"ExistingModulechooser$HiddenTabUrl", pick.Groups[2].Value.Replace("&&", "'")));
+			Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ModulePlacements WHERE ModuleID = 31 AND TabID = @p", 4)));
+			page = Post(page, TabForm("__EVENTTARGET", "ContentDeleteBtn", "contentPane", "31"));
+			Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM ModulePlacements WHERE ModuleID = 31 AND TabID = @p", 4)));
+			Assert.Equal(3, Convert.ToInt32(Scalar("SELECT TabID FROM Modules WHERE ModuleID = @p", 31)));
 
 			// to the left pane, then the layout of two columns, then away
 			page = Post(page, TabForm("__EVENTTARGET", "", "contentPane", mid.ToString(), "ContentLeftBtn.x", "1", "ContentLeftBtn.y", "1"));

@@ -22,7 +22,8 @@
 	<tr><td>Prohlížet</td><td><asp:CheckBoxList id="authRoles" runat="server" RepeatDirection="Horizontal" /></td></tr>
 	<tr><td>Upravovat</td><td><asp:CheckBoxList id="editRoles" runat="server" RepeatDirection="Horizontal" /></td></tr>
 	<tr><td>Spravovat</td><td><asp:CheckBoxList id="adminRoles" runat="server" RepeatDirection="Horizontal" /></td></tr>
-	<tr id="TRbanner" runat="server"><td>Banner</td><td><asp:TextBox id="TopBanner" runat="server" CssClass="NormalTextBox" /> <crm:ModuleChooser id="BannerLink" runat="server" /></td></tr>
+	<%-- the choosers share one site-map script, which carries the first one's settings: both list the modules as modules, whose ids "add existing" takes --%>
+	<tr id="TRbanner" runat="server"><td>Banner</td><td><asp:TextBox id="TopBanner" runat="server" CssClass="NormalTextBox" /> <crm:ModuleChooser id="BannerLink" runat="server" ShowSiteMapModules="True" /></td></tr>
 	<tr><td>Rozvržení</td><td><asp:DropDownList id="LayoutTypeDrop" runat="server" AutoPostBack="true">
 		<asp:ListItem Value="1">1</asp:ListItem><asp:ListItem Value="2">2</asp:ListItem><asp:ListItem Value="3">3</asp:ListItem>
 		<asp:ListItem Value="4">4</asp:ListItem><asp:ListItem Value="5">5</asp:ListItem><asp:ListItem Value="6">6</asp:ListItem>
@@ -34,7 +35,7 @@
 		<asp:LinkButton id="AddModuleBtn" runat="server" CssClass="CommandButton">Přidat</asp:LinkButton>
 		<asp:CustomValidator id="ModuleTypeDropDownListCustomValidator" runat="server" OnServerValidate="ValidateModuleInput" Display="Dynamic" CssClass="NormalRed" ErrorMessage="Vyberte typ modulu." /></td></tr>
 	<tr><td>Existující modul</td><td>
-		<crm:ModuleChooser id="ExistingModulechooser" runat="server" />
+		<crm:ModuleChooser id="ExistingModulechooser" runat="server" ShowSiteMapModules="True" />
 		<asp:LinkButton id="AddExistingLB" runat="server" CssClass="CommandButton">Přidat</asp:LinkButton>
 		<asp:CustomValidator id="ModuleTypeModuleChooserCustomValidator" runat="server" OnServerValidate="ValidateModuleInputExist" Display="Dynamic" CssClass="NormalRed" ErrorMessage="Vyberte modul." /></td></tr>
 </table>
