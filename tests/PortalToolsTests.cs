@@ -106,6 +106,12 @@ namespace Tests
 				Assert.Contains("Události (1)", page.Body);
 				Assert.Matches("Dokumenty \\([1-9]", page.Body);
 				Assert.Matches("Odkazy \\([1-9]", page.Body);
+
+				// a year with no changes: the counts on the tabs follow the list
+				string from = Name(page, "name=\"([^\"]*DaySelectorChooseDateFrom[^\"]*TextBox1)\"");
+				page = sites.Licensed.Post(page, "admin", from, "01.01.2020", from.Replace("ChooseDateFrom", "ChooseDateSince"), "31.12.2020",
+					from.Replace("DaySelectorChooseDateFrom$txtDate$TextBox1", "ButtonFilterRecordsByDates"), "Zobrazit");
+				Assert.Contains("Události (0)", page.Body);
 			}
 			finally
 			{

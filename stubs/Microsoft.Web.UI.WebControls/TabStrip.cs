@@ -2,7 +2,7 @@
 // TabItem, Tab, TabSeparator, TabItemCollection. Renders a one-row table; a click selects a tab in
 // the browser, shows the matching PageView of the MultiPage named by TargetID, calls the element's
 // onselectedindexchange handler and keeps the index in a hidden field that is read back on postback.
-// The items (text, tool tip, styles ...) are kept in view state.
+// The items (text, tool tip, styles ...) are kept in view state; on postback the page's own items take theirs back.
 using System;
 using System.Collections;
 using System.Collections.Specialized;
@@ -34,16 +34,21 @@ namespace Microsoft.Web.UI.WebControls
 		internal static TabItem FromState(object[] state)
 		{
 			TabItem item = (bool) state[0] ? (TabItem) new TabSeparator() : new Tab();
-			item.id = (string) state[1];
-			item.text = (string) state[2];
-			item.toolTip = (string) state[3];
-			item.enabled = (bool) state[4];
-			item.defaultStyle = new CssCollection((string) state[5]);
-			item.hoverStyle = new CssCollection((string) state[6]);
-			item.selectedStyle = new CssCollection((string) state[7]);
-			if (item is Tab)
-				((Tab) item).IsDisplayed = (bool) state[8];
+			item.LoadState(state);
 			return item;
+		}
+
+		internal void LoadState(object[] state)
+		{
+			id = (string) state[1];
+			text = (string) state[2];
+			toolTip = (string) state[3];
+			enabled = (bool) state[4];
+			defaultStyle = new CssCollection((string) state[5]);
+			hoverStyle = new CssCollection((string) state[6]);
+			selectedStyle = new CssCollection((string) state[7]);
+			if (this is Tab)
+				((Tab) this).IsDisplayed = (bool) state[8];
 		}
 	}
 
@@ -181,14 +186,26 @@ function __tsInit(t,i){document.getElementById(t).selectedIndex=i;}
 			return new Pair(base.SaveViewState(), state);
 		}
 
-		/// <summary>The saved items replace those of the markup.</summary>
+		/// <summary>The saved items, in their saved order, replace those of the markup; an item the page holds
+		/// (of the same ID) takes its saved state and stays, so that the page's fields still name the items shown.</summary>
 		protected override void LoadViewState(object savedState)
 		{
 			Pair state = (Pair) savedState;
 			base.LoadViewState(state.First);
+			ArrayList held = new ArrayList(items);
 			items.Clear();
 			foreach (object[] itemState in (object[]) state.Second)
-				items.Add(TabItem.FromState(itemState));
+			{
+				TabItem item = null;
+				foreach (TabItem heldItem in held)
+					if (heldItem.ID.Length > 0 && heldItem.ID == (string) itemState[1] && (heldItem is TabSeparator) == (bool) itemState[0])
+						item = heldItem;
+				if (item == null)
+					item = TabItem.FromState(itemState);
+				else
+					item.LoadState(itemState);
+				items.Add(item);
+			}
 		}
 
 		bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection)
