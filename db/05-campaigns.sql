@@ -1286,7 +1286,8 @@ CREATE PROCEDURE proc_WF_CreateProcFromTemplate(IdTemplate INT, ProcName VARCHAR
 BEGIN
 	INSERT INTO WF_Proc (ProcName, State, id_Template, Url, IdCreator, IdPublisher, FlowOrdered)
 	SELECT ProcName, 0, t.id_Template, Url, IdCreator, t.IdPublisher, t.FlowOrdered FROM WF_Template t WHERE t.id_Template = IdTemplate;
-	SET IdProc = LAST_INSERT_ID();
+	-- no such template: no process (NULL), not the id of an earlier insert
+	SET IdProc = IF(ROW_COUNT() > 0, LAST_INSERT_ID(), NULL);
 	INSERT INTO WF_ProcUser (id_Proc, UserOrder, IdUser, DaysToFinish, AckTaskReq, ModDocReq)
 	SELECT IdProc, tu.UserOrder, IFNULL(tu.IdUser, IdVarUser), tu.DaysToFinish, tu.AckTaskReq, tu.ModDocReq
 	FROM WF_TemplateUser tu WHERE tu.id_Template = IdTemplate ORDER BY tu.UserOrder;

@@ -31,6 +31,29 @@ namespace Tests
 			return Convert.ToInt32(Sql("SELECT State FROM WF_Proc WHERE id_Proc = @p0", process));
 		}
 
+		private string RunWFProcess(int template, string name)
+		{
+			return CampaignsTests.Soap(sites.Licensed, "WebService1.asmx", "RunWFProcess", "<iTemplId>" + template + "</iTemplId><strWFProcName>" + name
+				+ "</strWFProcName><strURL>http://intranet.example/smlouva.doc</strURL><iIdVarUser>1</iIdVarUser><iIdCreator>1</iIdCreator>", "admin");
+		}
+
+		// A template that does not exist starts nothing: the service answers false and the process made last (by a template
+		// without users, so that it is the database session's last insert) stays stopped.
+		[Fact]
+		public void AProcessOfATemplateThatDoesNotExistIsNotStarted()
+		{
+			string template = "Prázdná " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			Sql("INSERT INTO WF_Template (Name, FlowOrdered) VALUES (@p0, 1)", template);
+			int idTemplate = Convert.ToInt32(Sql("SELECT id_Template FROM WF_Template WHERE Name = @p0", template));
+			Assert.Contains("<RunWFProcessResult>true</RunWFProcessResult>", RunWFProcess(idTemplate, template));
+			int process = Convert.ToInt32(Sql("SELECT id_Proc FROM WF_Proc WHERE ProcName = @p0", template));
+			Sql("UPDATE WF_Proc SET State = 0 WHERE id_Proc = @p0", process);
+
+			Assert.Contains("<RunWFProcessResult>false</RunWFProcessResult>", RunWFProcess(idTemplate + 1000, "Nic " + template));
+			Assert.Equal(0, State(process));
+			Assert.Equal(0, Convert.ToInt32(Sql("SELECT COUNT(*) FROM WF_Proc WHERE ProcName = @p0", "Nic " + template)));
+		}
+
 		[Fact]
 		public void AProcessStartedByTheWebServiceIsRunByAWorkflowAdministrator()
 		{
