@@ -3,7 +3,9 @@
 # in run/mariadb, database crm loaded fresh from db/*.sql) and the SQL Server stand-in
 # (stubs/SqlServer/bin/SqlServer.exe, TDS on 127.0.0.1:14330), the map-report server stand-in (stubs/MapReport on
 # 127.0.0.1:8009) and the SMTP sink (aiosmtpd on 127.0.0.1:25, the
-# port the portal's System.Web.Mail uses; each mail a file in run/mail/new). Usage: scripts/services.sh start|stop
+# port the portal's System.Web.Mail uses; each mail a file in run/mail/new), the company register stand-in
+# (127.0.0.1:8095) and the help desk stand-in (stubs/HelpDesk on 127.0.0.1:8096; each report appended to
+# run/helpdesk.txt). Usage: scripts/services.sh start|stop
 set -e
 ROOT="$(cd "$(dirname "$0")/.." && pwd)"
 RUN="$ROOT/run"
@@ -14,6 +16,7 @@ TDSPORT=14330
 MAPPORT=8009
 SMTPHOST=127.0.0.1
 REGPORT=8095
+HELPPORT=8096
 
 wait_port() { # port seconds [host]
     for i in $(seq 1 $(( $2 * 5 ))); do
@@ -84,10 +87,16 @@ start() {
     nohup /usr/bin/python3 "$ROOT/stubs/CompanyRegister/register.py" 127.0.0.1 $REGPORT > "$RUN/register.log" 2>&1 &
     echo $! > "$RUN/register.pid"
     wait_port $REGPORT 30 || { echo "the company register stand-in did not start, see $RUN/register.log" >&2; exit 1; }
-    echo "MariaDB on 127.0.0.1:$DBPORT, SQL Server stand-in on 127.0.0.1:$TDSPORT, map-report stand-in on 127.0.0.1:$MAPPORT, SMTP sink on $SMTPHOST:25, company register on 127.0.0.1:$REGPORT"
+    # the help desk stand-in, where HelpDeskErrorReportingURL of web/web.config points
+    stop_pid "$RUN/helpdesk.pid"
+    nohup /usr/bin/python3 "$ROOT/stubs/HelpDesk/helpdesk.py" 127.0.0.1 $HELPPORT "$RUN/helpdesk.txt" > "$RUN/helpdesk.log" 2>&1 &
+    echo $! > "$RUN/helpdesk.pid"
+    wait_port $HELPPORT 30 || { echo "the help desk stand-in did not start, see $RUN/helpdesk.log" >&2; exit 1; }
+    echo "MariaDB on 127.0.0.1:$DBPORT, SQL Server stand-in on 127.0.0.1:$TDSPORT, map-report stand-in on 127.0.0.1:$MAPPORT, SMTP sink on $SMTPHOST:25, company register on 127.0.0.1:$REGPORT, help desk on 127.0.0.1:$HELPPORT"
 }
 
 stop() {
+    stop_pid "$RUN/helpdesk.pid"
     stop_pid "$RUN/register.pid"
     stop_pid "$RUN/smtp.pid"
     stop_pid "$RUN/mapreport.pid"

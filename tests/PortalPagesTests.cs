@@ -61,6 +61,33 @@ namespace Tests
 			Assert.Contains("clicked About", mail);
 		}
 
+		// The report that the help desk stand-in (stubs/HelpDesk) keeps in run/helpdesk.txt with this text.
+		private static string HelpDeskReport(string text)
+		{
+			string kept = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../run/helpdesk.txt"));
+			foreach (string report in Regex.Split(kept, "\n-{40}\n"))
+				if (report.Contains(text))
+					return report;
+			return "";
+		}
+
+		[Fact]
+		public void TheErrorReportAndTheFeedbackReachTheHelpDesk()
+		{
+			string mark = Guid.NewGuid().ToString("N");
+			WebSite.Page error = sites.Licensed.Get("/About.aspx?license=" + mark, "admin");
+			error = sites.Licensed.Post(error, "admin", "__EVENTTARGET", "btnReport", "__EVENTARGUMENT", "");
+			Assert.Contains("alert('Děkujeme za odeslání informací.')", error.Body);
+			Assert.Contains("System.FormatException", error.Body);
+			string report = HelpDeskReport("About.aspx?license=" + mark);
+			Assert.Contains("[Exception: <b>System.FormatException", report);
+			Assert.Contains("CName: TEST", report);
+
+			sites.Licensed.Post(sites.Licensed.Get("/SendFeedback.aspx", "admin"), "admin", "Description", "Chválím sestavy " + mark, "submit", "Odeslat");
+			report = HelpDeskReport("Description: Chválím sestavy " + mark);
+			Assert.Contains("UName: admin", report);
+		}
+
 		[Fact]
 		public void TheNoticeAndTestPagesShow()
 		{

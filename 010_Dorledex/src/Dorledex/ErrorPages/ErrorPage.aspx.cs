@@ -153,7 +153,12 @@ namespace Dorledex.ErrorPages
 					if (Context.Session != null) Session["LastCurrentHttpContext"] = System.Web.HttpContext.Current;
 				}
 				else
+				{
 					context  = (HttpContext)Session["LastCurrentHttpContext"];
+					// the server clears a request's error when the request ends: the kept context takes it back for the postback
+					if (context.Error == null && Session["LastCurrentError"] != null)
+						context.AddError((Exception)Session["LastCurrentError"]);
+				}
 					
 
 				return context;
@@ -209,6 +214,7 @@ namespace Dorledex.ErrorPages
 				HttpContext context = null;
 				context = System.Web.HttpContext.Current; ;
 				Session["LastCurrentHttpContext"] = System.Web.HttpContext.Current;
+				Session["LastCurrentError"] = Server.GetLastError();
 			}
 			
 			ExceptionDetail.LastHttpCurrentContext  = LastHttpCurrentContext;			
