@@ -277,6 +277,16 @@ namespace Tests
 			Assert.Equal("Tichý", Sql("SELECT LastName FROM CAM_Contact WHERE id_Campaign = @p0 AND SystemId = @p1", campaign, personId.ToString()));
 		}
 
+		// A web method's fault is written to the web services' log, LogWebService.txt in the site (web.config's log4net).
+		[Fact]
+		public void AWebMethodsFaultIsWrittenToTheWebServicesLog()
+		{
+			Assert.Contains("IndexOutOfRangeException", Soap(sites.Licensed, "Dependencies.asmx", "ExportData", "<filter></filter>", "admin"));
+			string log = File.ReadAllText(Path.Combine(sites.Licensed.Folder, "LogWebService.txt"));
+			Assert.Contains("Web service exception", log);
+			Assert.Contains("at WebService.Dependencies.ExportData", log);
+		}
+
 		[Fact]
 		public void AUserFieldPicksAPersonAndAFirmThroughTheLookup()
 		{
