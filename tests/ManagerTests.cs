@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -21,25 +22,32 @@ namespace Tests
 	{
 		static string Site;
 
-		// A copy of the program (and of the Money S3 stand-in, in Money/) whose config has the given
-		// settings (key, value, ...; "{dir}" is the copy's folder).
+		// A copy of the program laid out as the checkout, where the shipped settings point: the program in
+		// 009_CRMS3Manager/bin, the Money S3 stand-in in stubs/MoneyS3/bin, the site's config in web/ (web null:
+		// the shipped WebFolder); its config has the given settings (key, value, ...).
 		static AppDomain Start(string web, params string[] settings)
 		{
 			string bin = AppDomain.CurrentDomain.BaseDirectory;
-			string dir = Path.Combine(Path.GetTempPath(), "manager-" + Path.GetRandomFileName());
-			Directory.CreateDirectory(Path.Combine(dir, "Money"));
+			string root = Path.Combine(Path.GetTempPath(), "manager-" + Path.GetRandomFileName());
+			string dir = Path.Combine(root, "009_CRMS3Manager/bin");
+			Directory.CreateDirectory(Path.Combine(root, "stubs/MoneyS3/bin"));
+			Directory.CreateDirectory(Path.Combine(root, "web"));
 			// the program's own MoneyS3 folder (files exchanged with Money S3, logs)
 			Directory.CreateDirectory(Path.Combine(dir, "MoneyS3"));
 			foreach (string f in Directory.GetFiles(bin))
 				File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
 			foreach (string f in Directory.GetFiles(Path.Combine(bin, "../../../../stubs/MoneyS3/bin"), "MoneyS3.exe*"))
-				File.Copy(f, Path.Combine(Path.Combine(dir, "Money"), Path.GetFileName(f)));
+				File.Copy(f, Path.Combine(root, "stubs/MoneyS3/bin/" + Path.GetFileName(f)));
+			// the site's config files as they are (a link stays a link)
+			string site = Path.Combine(bin, "../../../../web/");
+			Process.Start("cp", "-P " + site + "web.config " + site + "Web.config " + Path.Combine(root, "web")).WaitForExit();
 			XmlDocument config = new XmlDocument();
 			config.Load(Path.Combine(bin, "CRMS3Manager.exe.config"));
 			string[] values = new string[] { "WebFolder", web, "ConnectionString", System.Configuration.ConfigurationManager.AppSettings["ConnectionString"] };
 			foreach (string[] pairs in new string[][] { values, settings })
 				for (int i = 0; i < pairs.Length; i += 2)
-					((XmlElement)config.SelectSingleNode("//appSettings/add[@key='" + pairs[i] + "']")).SetAttribute("value", pairs[i + 1].Replace("{dir}", dir));
+					if (pairs[i + 1] != null)
+						((XmlElement)config.SelectSingleNode("//appSettings/add[@key='" + pairs[i] + "']")).SetAttribute("value", pairs[i + 1]);
 			config.Save(Path.Combine(dir, "CRMS3Manager.exe.config"));
 			AppDomainSetup setup = new AppDomainSetup();
 			setup.ApplicationBase = dir;
@@ -50,12 +58,27 @@ namespace Tests
 			return domain;
 		}
 
+		// Runs the callback in the program's domain from the program's folder, as the README starts it.
+		static void Call(AppDomain domain, CrossAppDomainDelegate callback)
+		{
+			string cwd = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = domain.BaseDirectory;
+			try
+			{
+				domain.DoCallBack(callback);
+			}
+			finally
+			{
+				Environment.CurrentDirectory = cwd;
+			}
+		}
+
 		// The program's Main with the command line argument; gives the texts of the message boxes
 		// it showed (an error stops a batch mode with one).
 		static string Run(AppDomain domain, string arg)
 		{
 			domain.SetData("arg", arg);
-			domain.DoCallBack(new CrossAppDomainDelegate(RunMain));
+			Call(domain, new CrossAppDomainDelegate(RunMain));
 			return Result(domain);
 		}
 
@@ -135,36 +158,32 @@ namespace Tests
 			Site = loaded;
 		}
 
+		// The site's config as the shipped WebFolder names it (the site's own file is web.config).
 		[Fact]
-		public void SettingsLoadAndSaveTheWebConfig()
+		public void SettingsLoadAndSaveTheSitesConfig()
 		{
-			string web = Path.Combine(Path.GetTempPath(), "web-" + Path.GetRandomFileName());
-			Directory.CreateDirectory(web);
-			File.WriteAllText(Path.Combine(web, "Web.config"), "<?xml version=\"1.0\"?><configuration><appSettings>"
-				+ "<add key=\"ConnectionString\" value=\"Data Source=db.test\" /><add key=\"MailSmtpServer\" value=\"smtp.test\" />"
-				+ "<add key=\"DefaultCountry\" value=\"SVK\" /><add key=\"Customization\" value=\"SK\" /></appSettings></configuration>");
+			AppDomain domain = Start(null);
+			string web = Path.Combine(domain.BaseDirectory, "../../web");
 			File.WriteAllText(Path.Combine(web, "License.key"), "key");
-			AppDomain domain = Start(web);
-			domain.DoCallBack(new CrossAppDomainDelegate(EditSettings));
-			Assert.Equal("Data Source=db.test|smtp.test", Result(domain));
+			Call(domain, new CrossAppDomainDelegate(EditSettings));
+			Assert.Equal("Data Source=127.0.0.1,14330;Initial Catalog=crm;User ID=sa;Password=sa|127.0.0.1", Result(domain));
 			XmlDocument doc = new XmlDocument();
-			doc.Load(Path.Combine(web, "Web.config"));
+			doc.Load(Path.Combine(web, "web.config"));
 			Assert.Equal("mail.test", ((XmlElement)doc.SelectSingleNode("//add[@key='MailSmtpServer']")).GetAttribute("value"));
-			Assert.Equal("SVK", ((XmlElement)doc.SelectSingleNode("//add[@key='DefaultCountry']")).GetAttribute("value"));
-			Assert.Equal(web, ((XmlElement)doc.SelectSingleNode("//add[@key='WebFolder']")).GetAttribute("value"));
+			Assert.Equal("CZE", ((XmlElement)doc.SelectSingleNode("//add[@key='DefaultCountry']")).GetAttribute("value"));
 		}
-	
-		static string CsvFile;
 
-		// The import wizard as FormMain runs it (steps 1 to 5), each step's own button pressed.
-		static void ImportCsv()
+		// The import wizard as FormMain runs it (steps 1 to 5) on the file ("import") of the source ("source", the
+		// index in step 1's list), each step's own button pressed.
+		static void ImportFile()
 		{
 			Assembly manager = Assembly.GetEntryAssembly();
 			PropertyInfo next = manager.GetType("CRMS3Manager.FormMain").GetProperty("NextForm");
 			manager.GetType("CRMS3Manager.Services.ImporterServices").GetMethod("InitializeProperties").Invoke(null, null);
 			Form step = Open("CRMS3Manager.FormImportStep1");
 			step.Show();
-			Find(step, "TextBoxImportFile").Text = CsvFile;
+			((ComboBox)Find(step, "ComboBoxDataSource")).SelectedIndex = (int)AppDomain.CurrentDomain.GetData("source");
+			Find(step, "TextBoxImportFile").Text = (string)AppDomain.CurrentDomain.GetData("import");
 			for (string log = null; step != null; step = (Form)next.GetValue(null, null))
 			{
 				step.Show();
@@ -195,12 +214,12 @@ namespace Tests
 		public void ImportWizardTakesACsvOfContacts()
 		{
 			string firm = "Firm " + Guid.NewGuid().ToString("N").Substring(0, 8);
-			CsvFile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
-			File.WriteAllText(CsvFile, "Company,First Name,Last Name\r\n\"" + firm + "\",Jan,Novák\r\n" + firm + ",Eva,Malá\r\n");
+			string csv = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");
+			File.WriteAllText(csv, "Company,First Name,Last Name\r\n\"" + firm + "\",Jan,Novák\r\n" + firm + ",Eva,Malá\r\n");
 			AppDomain domain = Start(Path.GetTempPath());
-			domain.SetData("csv", CsvFile);
-			domain.DoCallBack(new CrossAppDomainDelegate(SetCsv));
-			domain.DoCallBack(new CrossAppDomainDelegate(ImportCsv));
+			domain.SetData("import", csv);
+			domain.SetData("source", 0);
+			Call(domain, new CrossAppDomainDelegate(ImportFile));
 			Assert.Equal("The import finished.|", Result(domain));
 			using (System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(System.Configuration.ConfigurationManager.AppSettings["ConnectionString"]))
 			{
@@ -211,9 +230,22 @@ namespace Tests
 			}
 		}
 
-		static void SetCsv()
+		// An Albertina sheet (.xls, read as the Jet provider reads it); the import then clears the portal's cache:
+		// the site's config is touched, so the web server starts the site anew.
+		[Fact]
+		public void ImportWizardTakesAnExcelSheetOfContactsAndClearsThePortalsCache()
 		{
-			CsvFile = (string)AppDomain.CurrentDomain.GetData("csv");
+			string count = "SELECT COUNT(*) FROM Contact WHERE Name IN ('Tabulka Albertina s.r.o.', 'Excelová', 'Sešitová')";
+			int before = (int)Sql(count);
+			AppDomain domain = Start(null);
+			string config = Path.Combine(domain.BaseDirectory, "../../web/web.config");
+			File.SetLastWriteTime(config, DateTime.Now.AddDays(-1));
+			domain.SetData("import", Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../AlbertinaContacts.xls")));
+			domain.SetData("source", 1);
+			Call(domain, new CrossAppDomainDelegate(ImportFile));
+			Assert.Equal("The import finished.|", Result(domain));
+			Assert.Equal(before + 3, (int)Sql(count));
+			Assert.True(File.GetLastWriteTime(config) > DateTime.Now.AddHours(-1));
 		}
 
 		static object Sql(string sql, params object[] values)
@@ -239,7 +271,7 @@ namespace Tests
 		{
 			domain.SetData("button", button);
 			domain.SetData("answers", answers);
-			domain.DoCallBack(new CrossAppDomainDelegate(PressButton));
+			Call(domain, new CrossAppDomainDelegate(PressButton));
 			return Result(domain);
 		}
 
@@ -358,11 +390,10 @@ namespace Tests
 		{
 			string code = Guid.NewGuid().ToString("N").Substring(0, 8);
 			string person = FirmWithPerson(Guid.NewGuid(), code);
-			AppDomain domain = Start(Path.GetTempPath(), "ExportYears", DateTime.Now.Year.ToString(), "MoneyS3Application", "{dir}/Money/MoneyS3.exe",
-				"ImportMoneyCallLine", "/import {0} \"{dir}/MoneyS3/ImportedFirms.xml\"");
+			AppDomain domain = Start(Path.GetTempPath(), "ExportYears", DateTime.Now.Year.ToString());
 			Assert.Equal("", Run(domain, "/crmdomoneys3"));
 			XmlDocument agenda = new XmlDocument();
-			agenda.Load(Path.Combine(domain.BaseDirectory, "Money/Agenda/Agenda.xml"));
+			agenda.Load(Path.Combine(domain.BaseDirectory, "../../stubs/MoneyS3/bin/Agenda/Agenda.xml"));
 			Assert.NotNull(agenda.SelectSingleNode("/MoneyData/SeznamFirem/Firma[Nazev='Firma " + code + "']/Osoba[Prijmeni='" + person + "']"));
 		}
 
@@ -372,9 +403,9 @@ namespace Tests
 			Guid firm = Guid.NewGuid();
 			string code = Guid.NewGuid().ToString("N").Substring(0, 8), year = DateTime.Now.Year.ToString();
 			FirmWithPerson(firm, code);
-			AppDomain domain = Start(Path.GetTempPath(), "ImportYears", year, "MoneyS3Application", "{dir}/Money/MoneyS3.exe");
-			Directory.CreateDirectory(Path.Combine(domain.BaseDirectory, "Money/Agenda"));
-			File.WriteAllText(Path.Combine(domain.BaseDirectory, "Money/Agenda/Agenda.xml"), "<MoneyData><SeznamFaktVyd><FaktVyd><Doklad>" + code + "</Doklad>"
+			AppDomain domain = Start(Path.GetTempPath(), "ImportYears", year);
+			Directory.CreateDirectory(Path.Combine(domain.BaseDirectory, "../../stubs/MoneyS3/bin/Agenda"));
+			File.WriteAllText(Path.Combine(domain.BaseDirectory, "../../stubs/MoneyS3/bin/Agenda/Agenda.xml"), "<MoneyData><SeznamFaktVyd><FaktVyd><Doklad>" + code + "</Doklad>"
 				+ "<Popis>Service</Popis><Vystaveno>" + year + "-03-01</Vystaveno><Splatno>" + year + "-03-15</Splatno><Proplatit>121</Proplatit>"
 				+ "<SouhrnDPH><Zaklad22>100</Zaklad22><DPH22>21</DPH22></SouhrnDPH><DodOdb><KodPartn>" + code + "</KodPartn></DodOdb></FaktVyd></SeznamFaktVyd></MoneyData>");
 			Assert.Equal("", Run(domain, "/moneys3docrm"));

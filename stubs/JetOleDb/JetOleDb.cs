@@ -1,7 +1,8 @@
 // Stands in for the Jet OLE DB provider's reading of an Excel workbook (Provider=Microsoft.Jet.OLEDB.4.0,
 // Extended Properties "Excel 8.0"), which Mono's System.Data.OleDb does not implement ("OleDb is not
-// implemented"). Compiled into the web library, these internal types take the place of the framework's
-// OleDb classes for its code (Pharma.DataLayer.ContactEventDataLayer); only the members it calls.
+// implemented"). Compiled into the web library and the manager (009), these internal types take the place of
+// the framework's OleDb classes for their code (Pharma.DataLayer.ContactEventDataLayer, the manager's import
+// wizard and its Reports connection test); only the members they call.
 // The workbook itself is read by the NuGet package ExcelDataReader. As Jet does: each sheet is a table
 // named "<sheet>$"; HDR=Yes takes the first row as the column names; a column whose cells are of one
 // type keeps it, a mixed one (IMEX=1) is read as text; empty cells are DBNull.
@@ -112,6 +113,16 @@ namespace System.Data.OleDb
 			if (!sheets.Tables.Contains(name))
 				throw new InvalidOperationException("The Microsoft Jet database engine could not find the object '" + name + "'.");
 			return sheets.Tables[name];
+		}
+
+		public ConnectionState State
+		{
+			get { return sheets == null ? ConnectionState.Closed : ConnectionState.Open; }
+		}
+
+		public void Close()
+		{
+			sheets = null;
 		}
 
 		public void Dispose()

@@ -32,15 +32,15 @@ namespace CRMS3Manager.DataLayer
 		{
 			if (IsTextFile)
 				return ReadTextFile(maxRows, schemaOnly);
+			// an Excel sheet, read by the Jet provider's stand-in (stubs/JetOleDb), which fills the whole sheet
 			DataSet ds = new DataSet();
 			using (OleDbConnection conn = new OleDbConnection(ImporterServices.ImportConnectionString))
 			{
-				OleDbDataAdapter adapter = new OleDbDataAdapter("SELECT * FROM [" + ImporterServices.TableName + "]", conn);
-				if (schemaOnly)
-					adapter.FillSchema(ds, SchemaType.Source, "Table");
-				else
-					adapter.Fill(ds, 0, maxRows, "Table");
+				conn.Open();
+				new OleDbDataAdapter("SELECT * FROM [" + ImporterServices.TableName + "]", conn).Fill(ds);
 			}
+			for (int i = ds.Tables[0].Rows.Count - 1; i >= maxRows; i--)
+				ds.Tables[0].Rows.RemoveAt(i);
 			return ds;
 		}
 
@@ -48,7 +48,7 @@ namespace CRMS3Manager.DataLayer
 		/// A .csv source (the Outlook export: its folder is the connection, the file the table) is read
 		/// here as the Jet text driver reads it: comma separated, the first line names the columns,
 		/// "quoted" fields may hold commas, quotes ("") and line breaks, empty fields are NULL. The
-		/// OLE DB providers for text and Excel files exist on Windows only.
+		/// OLE DB provider for text files exists on Windows only.
 		/// </summary>
 		private static bool IsTextFile
 		{
