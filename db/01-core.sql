@@ -297,6 +297,7 @@ CREATE TABLE FeatureParameters (
 	TinyInt1 TINYINT NULL,
 	PRIMARY KEY (Id_Feature, Name)
 );
+INSERT INTO KeptTables (TableName, IsConfig) VALUES ('Features', 1), ('FeatureParameters', 1);
 
 DELIMITER //
 CREATE PROCEDURE proc_CORE_GetFeature(Id_Feature INT)

@@ -1188,3 +1188,11 @@ CREATE PROCEDURE DeleteBookmark(id INT)
 CREATE PROCEDURE SetLastPage(Url VARCHAR(4000))
 	REPLACE INTO LastPages (Login, Url) VALUES (fn_PORTAL_Login(), Url) //
 DELIMITER ;
+
+-- What "delete all data" keeps of the portal (KeptTables, db/01-core.sql): its tabs, modules,
+-- their definitions, names, titles and settings, menus and cultures as configuration, and the
+-- content of its own modules (HTML texts, links, announcements, events, discussion).
+INSERT INTO KeptTables (TableName, IsConfig) VALUES ('Cultures', 1), ('Tabs', 1), ('TabNames', 1), ('ModuleDefinitions', 1),
+	('Modules', 1), ('ModuleTitles', 1), ('ModuleSettings', 1), ('TabModules', 1), ('Menus', 1), ('MenuSettings', 1),
+	('Menu', 1), ('LinkTargets', 1), ('IFRAMESettings', 1), ('Departments', 1), ('HtmlText', 0), ('Links', 0),
+	('Announcements', 0), ('Events', 0), ('Discussion', 0);

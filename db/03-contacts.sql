@@ -128,6 +128,8 @@ INSERT INTO Country (id_Country, Name, ISOCODE3, IsActive) VALUES
 	('6f1c2a10-0000-4000-8000-000000000276', 'Deutschland', 'DEU', 1),
 	('6f1c2a10-0000-4000-8000-000000000040', 'Österreich', 'AUT', 1),
 	('6f1c2a10-0000-4000-8000-000000000826', 'United Kingdom', 'GBR', 1);
+-- the countries are a list of the installation, which "delete all data" keeps (KeptTables, db/01-core.sql)
+INSERT INTO KeptTables (TableName, IsConfig) VALUES ('Country', 1);
 
 DELIMITER //
 

@@ -5,6 +5,8 @@ CREATE TABLE REG_Assembly (
 	AssemblyId VARCHAR(200) PRIMARY KEY,
 	Content LONGBLOB NULL
 );
+-- the installed plugin, which "delete all data" keeps (KeptTables, db/01-core.sql)
+INSERT INTO KeptTables (TableName, IsConfig) VALUES ('REG_Assembly', 0);
 
 DELIMITER //
 

@@ -344,17 +344,32 @@ namespace Tests
 			Assert.Equal("before", Sql("SELECT ConfigValue FROM CONFIG WHERE ConfigKey = 'ManagerBackup'"));
 		}
 
+		// On a database of its own (crm_deltest, loaded from db/*.sql as scripts/services.sh loads crm): the CRM's
+		// data goes; the portal's tabs and modules, the users and the settings stay, and the portal starts with them.
 		[Fact]
-		public void DeletesAllDataButTheConfigurationAndTheUsers()
+		public void DeletesAllDataButThePortalTheConfigurationAndTheUsers()
 		{
-			AppDomain domain = Start(Path.GetTempPath());
-			Press(domain, "ButtonBackupDB", 2);
-			Sql("INSERT INTO FileImages (Id, FileName) VALUES (@p0, 'export.xls')", Guid.NewGuid());
+			ProcessStartInfo load = new ProcessStartInfo("bash", "-c \"m='mariadb --no-defaults --default-character-set=utf8mb4 -S run/mariadb.sock -uroot'; "
+				+ "$m -e 'DROP DATABASE IF EXISTS crm_deltest; CREATE DATABASE crm_deltest CHARACTER SET utf8mb4 COLLATE utf8mb4_unicode_ci' && for f in db/*.sql; do $m crm_deltest < $f || exit 1; done\"");
+			load.WorkingDirectory = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+			load.UseShellExecute = false;
+			using (Process process = Process.Start(load))
+			{
+				process.WaitForExit();
+				Assert.Equal(0, process.ExitCode);
+			}
+			string database = System.Configuration.ConfigurationManager.AppSettings["ConnectionString"].Replace("Initial Catalog=crm;", "Initial Catalog=crm_deltest;");
+			AppDomain domain = Start(Path.GetTempPath(), "ConnectionString", database);
 			Press(domain, "ButtonDeleteDatabase", 1);
-			string counts = Sql("SELECT COUNT(*) FROM FileImages") + "|" + Sql("SELECT COUNT(*) FROM Contact") + "|" + ((int)Sql("SELECT COUNT(*) FROM Users") > 0);
-			// the backup brings the other tests' data back
-			Press(domain, "ButtonRestoreDB", 2);
-			Assert.Equal("0|0|True", counts);
+			Assert.Equal("0|0", Sql("SELECT COUNT(*) FROM crm_deltest.Contact") + "|" + Sql("SELECT COUNT(*) FROM crm_deltest.Documents"));
+			using (WebSite site = new WebSite(true))
+			{
+				string config = Path.Combine(site.Folder, "web.config");
+				File.WriteAllText(config, File.ReadAllText(config).Replace("Initial Catalog=crm;", "Initial Catalog=crm_deltest;"));
+				Assert.Contains("<p>Vítejte ve firemním portálu.</p>", site.Get("/ShowTabs.aspx?tabId=-1", "admin").Body);
+				// the administrators' tab: the administrator keeps his roles
+				Assert.Equal("/ShowTabs.aspx", site.Get("/ShowTabs.aspx?tabId=3", "admin").Url.AbsolutePath);
+			}
 		}
 
 		[Fact]
