@@ -45,7 +45,8 @@ END //
 
 DELIMITER ;
 
--- Seed: the users of the seed work in every subsystem; the licence decides which are open.
+-- Seed: the administrator works in every subsystem; the licence decides which are open (the other users
+-- of the seed get theirs where they are made).
 INSERT IGNORE INTO UserSubsystems (UserID, SubsystemId)
 SELECT u.UserID, s.SubsystemId FROM Users u CROSS JOIN (
 	SELECT 'portal' AS SubsystemId UNION ALL SELECT 'contacts' UNION ALL SELECT 'documents' UNION ALL SELECT 'activities'

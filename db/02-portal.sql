@@ -1089,6 +1089,15 @@ DELIMITER ;
 
 -- A role of every user (its name is part of "All Users").
 INSERT INTO Roles (PortalID, RoleName) VALUES (0, 'Users');
+-- The roles that the code asks for: the workflow administrators (WFStateControl) and those of
+-- PortalSecurity.IsInRole(EnumRoles), by the name it checks and the EnumRoles id (UserServices.GetUserByRole
+-- and the pharma reports' SQL read role 1010 by its id). Who of the seed's users holds which: README.
+INSERT INTO Roles (PortalID, RoleName) VALUES (0, 'WFAdmins');
+INSERT INTO Roles (RoleID, PortalID, RoleName) VALUES (1001, 0, 'CC Administrátor'), (1002, 0, 'CC Uživatel'),
+	(1003, 0, 'CC Brigádník'), (1004, 0, 'SEP Vedoucí projektu'), (1005, 0, 'SEP Obchodník'), (1006, 0, 'SEP Teamleader'),
+	(1007, 0, 'Sekretariát'), (1008, 0, 'Obchodní ředitel'), (1009, 0, 'Vedoucí prodeje'), (1010, 0, 'Reprezentant'),
+	(1011, 0, 'Uživatel centrály'), (1013, 0, 'Obchodní oddělení');
+INSERT INTO UserRoles (UserID, RoleID) SELECT u.UserID, r.RoleID FROM Users u, Roles r WHERE u.Email = 'admin' AND r.RoleName = 'WFAdmins';
 -- A hidden draft page of the administrators, to be laid out before it is shown.
 INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES
 	(4, 0, 4, 9, 'Admins;', 'Admins;', 'Admins;', 0, 0);

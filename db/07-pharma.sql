@@ -818,11 +818,12 @@ END //
 
 DELIMITER ;
 
--- A representative (PortalSecurity.EnumRoles.Representant_PHARMA: the role "Reprezentant", made on
--- the roles page), working in the subsystems of the administrator.
+-- A representative (PortalSecurity.EnumRoles.Representant_PHARMA: the role "Reprezentant", 1010, of
+-- db/02-portal.sql), working in the subsystems of the administrator.
 INSERT INTO Users (Name, Email, IsActive, InternalEmail, CreatedDate) VALUES ('Jana Horáková', 'reprezentant', 1, 'reprezentant@localhost', NOW(3));
 INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT r.UserID, s.SubsystemId FROM Users r
 	JOIN UserSubsystems s ON s.UserID = (SELECT UserID FROM Users WHERE Email = 'admin') WHERE r.Email = 'reprezentant';
+INSERT INTO UserRoles (UserID, RoleID) SELECT UserID, 1010 FROM Users WHERE Email = 'reprezentant';
 
 -- The researches tab of the CRM navigation (MenuResearchesPharma) and its modules.
 INSERT INTO Tabs (TabID, PortalID, TabOrder, Layout, AuthorizedRoles, AuthorizedEditors, AuthorizedManagers, Visible, IsSystemPage) VALUES

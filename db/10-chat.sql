@@ -15,6 +15,16 @@ CREATE TABLE CHAT_OnlineUser (
 
 INSERT INTO Users (Name, Email, IsActive, InternalEmail, CreatedDate) VALUES
 	('Jan Novák', 'novak', 1, 'novak@localhost', NOW(3)), ('Eva Svobodová', 'svobodova', 1, 'svobodova@localhost', NOW(3));
+-- Their roles (db/02-portal.sql) and the subsystems of their work (README "The seed's users"): novak a
+-- representative (pharma field work, its map reports), svobodova a project leader (SEP).
+INSERT INTO UserRoles (UserID, RoleID) SELECT u.UserID, r.RoleID FROM Users u JOIN Roles r
+	ON (u.Email = 'novak' AND r.RoleName = 'Reprezentant') OR (u.Email = 'svobodova' AND r.RoleName = 'SEP Vedoucí projektu');
+INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT u.UserID, s.SubsystemId FROM Users u JOIN (
+	SELECT 'portal' AS SubsystemId UNION ALL SELECT 'contacts' UNION ALL SELECT 'documents' UNION ALL SELECT 'activities'
+	UNION ALL SELECT 'chat') s ON u.Email IN ('novak', 'svobodova');
+INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT UserID, 'pharma' FROM Users WHERE Email = 'novak';
+INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT UserID, 'mapreports' FROM Users WHERE Email = 'novak';
+INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT UserID, 'sep' FROM Users WHERE Email = 'svobodova';
 
 DELIMITER //
 

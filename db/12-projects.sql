@@ -1,7 +1,7 @@
 -- 12 Projects (SEP): project types and projects (Dorledex.Projects), the projects of a firm for the
 -- firm detail's projects tab and for the invoicing request, and the project leaders: the users of the
 -- role that PortalSecurity.IsInRole(EnumRoles.SEP_ProjectManager) asks for by its name, "SEP Vedoucí
--- projektu" (made on the roles page). A project's businessman is a portal user.
+-- projektu" (1004 of db/02-portal.sql; the seed's svobodova holds it). A project's businessman is a portal user.
 CREATE TABLE dorledex0_sep_typprojektu (
 	id INT PRIMARY KEY,
 	typprojektu VARCHAR(100) NOT NULL,

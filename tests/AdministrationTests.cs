@@ -81,7 +81,7 @@ namespace Tests
 			WebSite.Page page = sites.Licensed.Get("/Admin/TabLayout.aspx?tabid=4&friendlyname=", "admin");
 			Assert.Contains("value=\"Koncept\"", page.Body);
 			page = Post(ChooseHtmlDocument(page), TabForm("__EVENTTARGET", "AddModuleBtn", "moduleType", "3", "moduleTitle", title,
-				"repNames$ctl00$txtTabTitle1", "Rozpracováno", "authRoles$2", "on", "tabVisible", "on"));
+				"repNames$ctl00$txtTabTitle1", "Rozpracováno", "authRoles$12", "on", "tabVisible", "on"));
 			int mid = ModuleId(title);
 			Assert.Equal("contentPane", Scalar("SELECT PaneName FROM Modules WHERE TabID = 4 AND ModuleID = @p", mid));
 			Assert.Contains(title, page.Body);
@@ -154,11 +154,11 @@ namespace Tests
 			WebSite.Page page = sites.Licensed.Get(url, "admin");
 			// "All Users" may see it, which ticks no role "Users"
 			Assert.Contains("name=\"ModuleInstanceAccessAuthorizeRoles$0\" checked=\"checked\"", page.Body);
-			Assert.DoesNotContain("name=\"ModuleInstanceAccessAuthorizeRoles$2\" checked=\"checked\"", page.Body);
+			Assert.DoesNotContain("name=\"ModuleInstanceAccessAuthorizeRoles$12\" checked=\"checked\"", page.Body);
 
 			string[] form = { "__EVENTTARGET", "ApplyButton", "__EVENTARGUMENT", "", "cacheTime", "60", "CheckboxShowModuleTitle", "on",
 				"repNames$ctl00$moduleTitle$TextBox1", title, "repNames$ctl01$moduleTitle$TextBox1", "Settings " + mid,
-				"authEditRoles$1", "on", "authEditRoles$2", "on", "ModuleInstanceAccessAuthorizeRoles$0", "on" };
+				"authEditRoles$1", "on", "authEditRoles$12", "on", "ModuleInstanceAccessAuthorizeRoles$0", "on" };
 			page = Post(page, form);
 			Assert.Contains("Nelze nastavit roli 'Users' pro editaci modulu", page.Body);
 			Assert.Equal(0, Convert.ToInt32(Scalar("SELECT CacheTime FROM Modules WHERE ModuleID = @p", mid)));

@@ -234,8 +234,10 @@ namespace Tests
 			Assert.Contains("window.close", page.Body);
 			Assert.Equal(name, Scalar("SELECT nazev FROM dorledex0_sep_projekt WHERE idObchodniPripad = @p", id));
 			string[] mails = Mails(start, name);
-			Assert.Single(mails);
-			Assert.Contains("To: <abra@localhost>", mails[0]);
+			Assert.Equal(2, mails.Length);
+			Assert.Contains(mails, delegate(string mail) { return mail.Contains("To: <abra@localhost>"); });
+			// and the project leaders' (the seed's svobodova)
+			Assert.Contains(mails, delegate(string mail) { return mail.Contains("To: <svobodova@localhost>"); });
 		}
 
 		[Fact]

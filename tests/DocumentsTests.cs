@@ -144,9 +144,7 @@ namespace Tests
 			string newDoc = "name=\"" + Regex.Escape(list) + "\\$NewDoc\" disabled";
 			Assert.DoesNotMatch(newDoc, page.Body);
 
-			// A user of the portal with the documents subsystem and no role.
-			Scalar("INSERT IGNORE INTO UserSubsystems (UserID, SubsystemId) SELECT UserID, 'documents' FROM Users WHERE Email = @p", "novak");
-			Scalar("INSERT IGNORE INTO UserSubsystems (UserID, SubsystemId) SELECT UserID, 'portal' FROM Users WHERE Email = @p", "novak");
+			// A user of the seed with the documents subsystem and no role of the folder's.
 			page = sites.Licensed.Get(url, "novak");
 			Assert.Equal(200, page.Status);
 			Assert.Contains("Příručka", Text(page));

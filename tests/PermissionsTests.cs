@@ -65,13 +65,13 @@ namespace Tests
 			// "Smlouvy" (folder 2, under "Dokumenty") is picked in the tree, then given its roles.
 			page = sites.Licensed.Post(page, "admin", module + "$folders$FolderTree", "0.0|0,0.0,1", "__EVENTTARGET", module + "$folders$FolderTree");
 			Assert.Contains("_FolderTree_State\" value=\"0.0|", page.Body);
-			page = sites.Licensed.Post(page, "admin", module + "$readRoles$2", "on", module + "$writeRoles$1", "on",
+			page = sites.Licensed.Post(page, "admin", module + "$readRoles$12", "on", module + "$writeRoles$1", "on",
 				module + "$adminRoles$1", "on", "__EVENTTARGET", module + "$saveBtn");
 			Assert.Equal("Users", Scalar("SELECT ReadRoles FROM Folders WHERE ItemId = 2"));
 
 			page = sites.Licensed.Get("/ShowTabs.aspx?tabid=3", "admin");
 			page = sites.Licensed.Post(page, "admin", module + "$folders$FolderTree", "0.0|0,0.0,1", "__EVENTTARGET", module + "$folders$FolderTree");
-			Assert.True(Ticked(page, module + "$readRoles$2") && Ticked(page, module + "$writeRoles$1"));
+			Assert.True(Ticked(page, module + "$readRoles$12") && Ticked(page, module + "$writeRoles$1"));
 			Assert.False(Ticked(page, module + "$readRoles$0"));
 		}
 

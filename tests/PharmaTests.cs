@@ -31,26 +31,12 @@ namespace Tests
 			}
 		}
 
-		// The representative of the seed (db/07-pharma.sql).
+		// A representative of the seed (db/07-pharma.sql; the role "Reprezentant" of db/02-portal.sql).
 		const string Rep = "reprezentant";
 
 		static int RepId
 		{
 			get { return Convert.ToInt32(Scalar("SELECT UserID FROM Users WHERE Email = @p0", Rep)); }
-		}
-
-		// The role of the representatives, as the roles page makes it, with the representative in it;
-		// taken away again by RemoveRepresentantRole (the other tests count the roles).
-		static void AddRepresentantRole()
-		{
-			Scalar("INSERT INTO Roles (RoleID, PortalID, RoleName) VALUES (1010, 0, 'Reprezentant')");
-			Scalar("INSERT INTO UserRoles (UserID, RoleID) VALUES (@p0, 1010)", RepId);
-		}
-
-		static void RemoveRepresentantRole()
-		{
-			Scalar("DELETE FROM UserRoles WHERE RoleID = 1010");
-			Scalar("DELETE FROM Roles WHERE RoleID = 1010");
 		}
 
 		static string Unique(string prefix)
@@ -76,38 +62,30 @@ namespace Tests
 		[Fact]
 		public void ARepresentantPlansTheMonthlyVisitsAndAQuarterNotMatchingItsTargetShowsRed()
 		{
-			AddRepresentantRole();
-			try
-			{
-				string rep = Rep;
-				int repId = RepId;
-				Guid doctor = Guid.NewGuid();
-				Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, 'Malá Eva', 'Eva', 'Malá', NOW())", doctor);
-				Scalar("INSERT INTO PHARMA_TargetingQuarter (id_Representant, Year, id_Specialization, PotentialType, PlanQuarter1) VALUES (@p0, @p1, -1, 1, 10)", repId, DateTime.Now.Year);
-				string url = "/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + doctor + "&tabid=2";
+			string rep = Rep;
+			int repId = RepId;
+			Guid doctor = Guid.NewGuid();
+			Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, 'Malá Eva', 'Eva', 'Malá', NOW())", doctor);
+			Scalar("INSERT INTO PHARMA_TargetingQuarter (id_Representant, Year, id_Specialization, PotentialType, PlanQuarter1) VALUES (@p0, @p1, -1, 1, 10)", repId, DateTime.Now.Year);
+			string url = "/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + doctor + "&tabid=2";
 
-				WebSite.Page other = sites.Licensed.Get(url, "admin");
-				Assert.Contains("Plán může měnit jen reprezentant.", Text(other));
-				Assert.DoesNotContain("dgLister$ctl01$ctl00", other.Body);
+			WebSite.Page other = sites.Licensed.Get(url, "admin");
+			Assert.Contains("Plán může měnit jen reprezentant.", Text(other));
+			Assert.DoesNotContain("dgLister$ctl01$ctl00", other.Body);
 
-				WebSite.Page page = sites.Licensed.Get(url, rep);
-				Assert.Contains("id=\"Detail_TargetingControl_LabelPlanPCT1\">10<", page.Body);
-				page = sites.Licensed.Post(page, rep, "__EVENTTARGET", Name(page, "dgLister$ctl01$ctl00"), "__EVENTARGUMENT", "");
-				page = sites.Licensed.Post(page, rep, Name(page, "dgLister$ctl01$txtPlanPCT"), "4", Name(page, "dgLister$ctl01$txtPlanKeppra"), "2",
-					"__EVENTTARGET", Name(page, "dgLister$ctl01$ctl00"), "__EVENTARGUMENT", "");
-				Assert.Equal("4/2", Scalar("SELECT CONCAT(MonthPlanPCT, '/', MonthPlanKeppra) FROM PHARMA_TargetingMonth WHERE id_Doctor = @p0 AND Month = 1 AND id_Representant = @p1", doctor, repId));
-				Assert.Matches("<td style=\"color:Red;\">4</td>", page.Body);
+			WebSite.Page page = sites.Licensed.Get(url, rep);
+			Assert.Contains("id=\"Detail_TargetingControl_LabelPlanPCT1\">10<", page.Body);
+			page = sites.Licensed.Post(page, rep, "__EVENTTARGET", Name(page, "dgLister$ctl01$ctl00"), "__EVENTARGUMENT", "");
+			page = sites.Licensed.Post(page, rep, Name(page, "dgLister$ctl01$txtPlanPCT"), "4", Name(page, "dgLister$ctl01$txtPlanKeppra"), "2",
+				"__EVENTTARGET", Name(page, "dgLister$ctl01$ctl00"), "__EVENTARGUMENT", "");
+			Assert.Equal("4/2", Scalar("SELECT CONCAT(MonthPlanPCT, '/', MonthPlanKeppra) FROM PHARMA_TargetingMonth WHERE id_Doctor = @p0 AND Month = 1 AND id_Representant = @p1", doctor, repId));
+			Assert.Matches("<td style=\"color:Red;\">4</td>", page.Body);
 
-				page = sites.Licensed.Post(page, rep, "__EVENTTARGET", Name(page, "dgLister$ctl02$ctl00"), "__EVENTARGUMENT", "");
-				page = sites.Licensed.Post(page, rep, Name(page, "dgLister$ctl02$txtPlanPCT"), "6", Name(page, "dgLister$ctl02$txtPlanKeppra"), "0",
-					"__EVENTTARGET", Name(page, "dgLister$ctl02$ctl00"), "__EVENTARGUMENT", "");
-				Assert.Contains("<td>4</td>", page.Body);
-				Assert.DoesNotContain("<td style=\"color:Red;\">4</td>", page.Body);
-			}
-			finally
-			{
-				RemoveRepresentantRole();
-			}
+			page = sites.Licensed.Post(page, rep, "__EVENTTARGET", Name(page, "dgLister$ctl02$ctl00"), "__EVENTARGUMENT", "");
+			page = sites.Licensed.Post(page, rep, Name(page, "dgLister$ctl02$txtPlanPCT"), "6", Name(page, "dgLister$ctl02$txtPlanKeppra"), "0",
+				"__EVENTTARGET", Name(page, "dgLister$ctl02$ctl00"), "__EVENTARGUMENT", "");
+			Assert.Contains("<td>4</td>", page.Body);
+			Assert.DoesNotContain("<td style=\"color:Red;\">4</td>", page.Body);
 		}
 
 		// Job 1: from the doctor's monthly plan the representative opens his quarter and year
@@ -117,36 +95,28 @@ namespace Tests
 		[Fact]
 		public void TheRepresentantsQuarterAndYearTargetingIsSavedAndTargetsTheMonthlyPlan()
 		{
-			AddRepresentantRole();
-			try
-			{
-				Guid doctor = Guid.NewGuid();
-				Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, 'Černý Ota', 'Ota', 'Černý', NOW())", doctor);
-				Scalar("INSERT INTO PHARMA_DoctorSpecialization (id_Doctor, id_Specialization, IsMain) VALUES (@p0, 3, 1)", doctor);
-				string url = "/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + doctor + "&tabid=2";
-				WebSite.Page month = sites.Licensed.Get(url, Rep);
-				WebSite.Page page = sites.Licensed.Get(WebUtility.HtmlDecode(Regex.Match(month.Body, "href=\"([^\"]*TargetingQuarter.aspx)\"").Groups[1].Value), Rep);
-				Assert.DoesNotContain("Targeting$ButtonSave", sites.Licensed.Get("/DesktopModules/Pharma/TargetingQuarter.aspx", "admin").Body);
+			Guid doctor = Guid.NewGuid();
+			Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, 'Černý Ota', 'Ota', 'Černý', NOW())", doctor);
+			Scalar("INSERT INTO PHARMA_DoctorSpecialization (id_Doctor, id_Specialization, IsMain) VALUES (@p0, 3, 1)", doctor);
+			string url = "/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + doctor + "&tabid=2";
+			WebSite.Page month = sites.Licensed.Get(url, Rep);
+			WebSite.Page page = sites.Licensed.Get(WebUtility.HtmlDecode(Regex.Match(month.Body, "href=\"([^\"]*TargetingQuarter.aspx)\"").Groups[1].Value), Rep);
+			Assert.DoesNotContain("Targeting$ButtonSave", sites.Licensed.Get("/DesktopModules/Pharma/TargetingQuarter.aspx", "admin").Body);
 
-				// next year's rows: Neurologie, Pediatrie, Praktický lékař (PCT, then the high product's), none
-				string next = (DateTime.Now.Year + 1).ToString();
-				page = sites.Licensed.Post(page, Rep, "Targeting$DropDownListYear", next, "Targeting$ButtonShow", "Zobrazit");
-				page = sites.Licensed.Post(page, Rep, "Targeting$DropDownListYear", next, "Targeting$dgQuarter$ctl03$TextBoxQ1", "30", "Targeting$dgQuarter$ctl03$TextBoxQ2", "20",
-					"Targeting$TextBoxAvailablePCT", "100", Name(page, "dgYearPCT$ctl01$TextBoxPlan"), "40", "Targeting$ButtonSave", "Uložit");
-				Assert.Equal("30/20", Scalar("SELECT CONCAT(PlanQuarter1, '/', PlanQuarter2) FROM PHARMA_TargetingQuarter WHERE id_Representant = @p0 AND id_Specialization = 3 AND Year = @p1", RepId, next));
-				Assert.Equal(40, Convert.ToInt32(Scalar("SELECT Plan FROM PHARMA_TargetingYear WHERE id_Representant = @p0 AND PotentialType = 1 AND id_Potential = 'K'", RepId)));
-				string text = Text(page);
-				Assert.Matches("PCT Suma</td><td>\\s*<span>30</span></td><td>\\s*<span>20</span>", text);
-				Assert.Matches("PCT Volné</td><td>\\s*<span>70</span></td><td>\\s*<span>50</span>", text);
-				Assert.Contains("value=\"100\"", page.Body);
+			// next year's rows: Neurologie, Pediatrie, Praktický lékař (PCT, then the high product's), none
+			string next = (DateTime.Now.Year + 1).ToString();
+			page = sites.Licensed.Post(page, Rep, "Targeting$DropDownListYear", next, "Targeting$ButtonShow", "Zobrazit");
+			page = sites.Licensed.Post(page, Rep, "Targeting$DropDownListYear", next, "Targeting$dgQuarter$ctl03$TextBoxQ1", "30", "Targeting$dgQuarter$ctl03$TextBoxQ2", "20",
+				"Targeting$TextBoxAvailablePCT", "100", Name(page, "dgYearPCT$ctl01$TextBoxPlan"), "40", "Targeting$ButtonSave", "Uložit");
+			Assert.Equal("30/20", Scalar("SELECT CONCAT(PlanQuarter1, '/', PlanQuarter2) FROM PHARMA_TargetingQuarter WHERE id_Representant = @p0 AND id_Specialization = 3 AND Year = @p1", RepId, next));
+			Assert.Equal(40, Convert.ToInt32(Scalar("SELECT Plan FROM PHARMA_TargetingYear WHERE id_Representant = @p0 AND PotentialType = 1 AND id_Potential = 'K'", RepId)));
+			string text = Text(page);
+			Assert.Matches("PCT Suma</td><td>\\s*<span>30</span></td><td>\\s*<span>20</span>", text);
+			Assert.Matches("PCT Volné</td><td>\\s*<span>70</span></td><td>\\s*<span>50</span>", text);
+			Assert.Contains("value=\"100\"", page.Body);
 
-				month = sites.Licensed.Post(month, Rep, "Detail$TargetingControl$DropDownListYear", next, "Detail$TargetingControl$btnSearch", "Zobrazit");
-				Assert.Contains("id=\"Detail_TargetingControl_LabelPlanPCT1\">30<", month.Body);
-			}
-			finally
-			{
-				RemoveRepresentantRole();
-			}
+			month = sites.Licensed.Post(month, Rep, "Detail$TargetingControl$DropDownListYear", next, "Detail$TargetingControl$btnSearch", "Zobrazit");
+			Assert.Contains("id=\"Detail_TargetingControl_LabelPlanPCT1\">30<", month.Body);
 		}
 
 		// Job 2 and 3: the researches entry of the CRM menu leads to tab 710; a contract is created,
@@ -188,57 +158,49 @@ namespace Tests
 		[Fact]
 		public void AResearchRunsWithASectionItsDoctorAndPatientsAndClosesWithItsLastSection()
 		{
-			AddRepresentantRole();
-			try
-			{
-				string rep = Rep;
-				int repId = RepId;
-				string doctorName = Unique("Lékař").Replace(" ", "");
-				Guid doctor = Guid.NewGuid();
-				Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, @p1, 'Karel', @p1, NOW())", doctor, doctorName);
+			string rep = Rep;
+			int repId = RepId;
+			string doctorName = Unique("Lékař").Replace(" ", "");
+			Guid doctor = Guid.NewGuid();
+			Scalar("INSERT INTO Contact (id_Contact, ContactType, Name, FirstName, LastName, CreatedDate) VALUES (@p0, 1, @p1, 'Karel', @p1, NOW())", doctor, doctorName);
 
-				WebSite.Page tab = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", "admin");
-				WebSite.Page page = sites.Licensed.Get(WebUtility.HtmlDecode(Regex.Match(tab.Body, "href=\"([^\"]*ResearchEdit.aspx[^\"]*)\"").Groups[1].Value), "admin");
-				string name = Unique("Studie");
-				Assert.Contains("Nelze uložit", Text(sites.Licensed.Post(page, "admin", "TextBoxName", name, "TextBoxOwner", "", "TextBoxBudget", "100000", "ButtonSave", "Uložit")));
-				page = sites.Licensed.Post(page, "admin", "TextBoxName", name, "TextBoxOwner", "Pharma a.s.", "TextBoxBudget", "100000", "ButtonSave", "Uložit");
-				int research = Convert.ToInt32(Scalar("SELECT id_Research FROM PHARMA_Research WHERE Name = @p0", name));
-				page = sites.Licensed.Post(page, "admin", "DropDownListRepresentant", repId.ToString(), "TextBoxSectionBudget", "5000", "ButtonAddSection", "Přidat");
-				page = sites.Licensed.Post(page, "admin", "TextBoxUnitName", "Vstupní vyšetření", "TextBoxUnitAmount", "1500", "ButtonAddUnit", "Přidat");
-				page = sites.Licensed.Post(page, "admin", "TextBoxUnitName", "Kontrola", "TextBoxUnitAmount", "500", "ButtonAddUnit", "Přidat");
-				page = sites.Licensed.Post(page, "admin", "ButtonRun", "Spustit");
-				Assert.Equal(2, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_Research WHERE id_Research = @p0", research)));
-				Assert.Contains("Probíhá", Text(page));
-				Assert.Contains("Jana Horáková", Text(page));
+			WebSite.Page tab = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", "admin");
+			WebSite.Page page = sites.Licensed.Get(WebUtility.HtmlDecode(Regex.Match(tab.Body, "href=\"([^\"]*ResearchEdit.aspx[^\"]*)\"").Groups[1].Value), "admin");
+			string name = Unique("Studie");
+			Assert.Contains("Nelze uložit", Text(sites.Licensed.Post(page, "admin", "TextBoxName", name, "TextBoxOwner", "", "TextBoxBudget", "100000", "ButtonSave", "Uložit")));
+			page = sites.Licensed.Post(page, "admin", "TextBoxName", name, "TextBoxOwner", "Pharma a.s.", "TextBoxBudget", "100000", "ButtonSave", "Uložit");
+			int research = Convert.ToInt32(Scalar("SELECT id_Research FROM PHARMA_Research WHERE Name = @p0", name));
+			page = sites.Licensed.Post(page, "admin", "DropDownListRepresentant", repId.ToString(), "TextBoxSectionBudget", "5000", "ButtonAddSection", "Přidat");
+			page = sites.Licensed.Post(page, "admin", "TextBoxUnitName", "Vstupní vyšetření", "TextBoxUnitAmount", "1500", "ButtonAddUnit", "Přidat");
+			page = sites.Licensed.Post(page, "admin", "TextBoxUnitName", "Kontrola", "TextBoxUnitAmount", "500", "ButtonAddUnit", "Přidat");
+			page = sites.Licensed.Post(page, "admin", "ButtonRun", "Spustit");
+			Assert.Equal(2, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_Research WHERE id_Research = @p0", research)));
+			Assert.Contains("Probíhá", Text(page));
+			Assert.Contains("Jana Horáková", Text(page));
 
-				MatchCollection commands = Regex.Matches(page.Body, "__doPostBack\\(&#39;(dgSections\\$ctl\\d\\d\\$ctl\\d\\d)&#39;");
-				page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", commands[0].Groups[1].Value, "__EVENTARGUMENT", "");
-				string newDoctor = WebUtility.HtmlDecode(Regex.Match(page.Body, "href=\"([^\"]*ResearchDoctorEdit.aspx[^\"]*rsec=[^\"]*)\"").Groups[1].Value);
-				Assert.Contains(name, Text(sites.Licensed.Get("/ShowTabs.aspx?tabid=710", rep)));
-				string without = Unique("Studie");
-				Scalar("INSERT INTO PHARMA_Research (Name, Owner) VALUES (@p0, 'Pharma a.s.')", without);
-				Assert.DoesNotContain(without, Text(sites.Licensed.Get("/ShowTabs.aspx?tabid=710", rep)));
+			MatchCollection commands = Regex.Matches(page.Body, "__doPostBack\\(&#39;(dgSections\\$ctl\\d\\d\\$ctl\\d\\d)&#39;");
+			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", commands[0].Groups[1].Value, "__EVENTARGUMENT", "");
+			string newDoctor = WebUtility.HtmlDecode(Regex.Match(page.Body, "href=\"([^\"]*ResearchDoctorEdit.aspx[^\"]*rsec=[^\"]*)\"").Groups[1].Value);
+			Assert.Contains(name, Text(sites.Licensed.Get("/ShowTabs.aspx?tabid=710", rep)));
+			string without = Unique("Studie");
+			Scalar("INSERT INTO PHARMA_Research (Name, Owner) VALUES (@p0, 'Pharma a.s.')", without);
+			Assert.DoesNotContain(without, Text(sites.Licensed.Get("/ShowTabs.aspx?tabid=710", rep)));
 
-				WebSite.Page edit = sites.Licensed.Get(newDoctor, rep);
-				edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxSearch", doctorName, "ResearchDoctor$ButtonFind", "Najít");
-				Assert.Contains("value=\"" + doctor + "\"", edit.Body);
-				edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$DropDownListPerson", doctor.ToString(), "ResearchDoctor$ButtonCreate", "Uložit");
-				Assert.Contains("rdcid=", edit.Url.ToString());
-				Assert.Contains("Pacienta nelze uložit", Text(sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxPatient", "A. B.", "ResearchDoctor$ButtonAddPatient", "Přidat")));
-				edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxPatient", "J. K.", "ResearchDoctor$CheckBoxListUnits$1", "on", "ResearchDoctor$ButtonAddPatient", "Přidat");
-				Assert.Contains("J. K.</td><td>Vstupní vyšetření</td>", Text(edit));
-				edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$ButtonCloseDoctor", "Uzavřít");
-				Assert.Equal(2, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_ResearchDoctor WHERE id_Contact = @p0", doctor)));
-				Assert.DoesNotContain("ResearchDoctor$ButtonAddPatient", edit.Body);
+			WebSite.Page edit = sites.Licensed.Get(newDoctor, rep);
+			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxSearch", doctorName, "ResearchDoctor$ButtonFind", "Najít");
+			Assert.Contains("value=\"" + doctor + "\"", edit.Body);
+			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$DropDownListPerson", doctor.ToString(), "ResearchDoctor$ButtonCreate", "Uložit");
+			Assert.Contains("rdcid=", edit.Url.ToString());
+			Assert.Contains("Pacienta nelze uložit", Text(sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxPatient", "A. B.", "ResearchDoctor$ButtonAddPatient", "Přidat")));
+			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$TextBoxPatient", "J. K.", "ResearchDoctor$CheckBoxListUnits$1", "on", "ResearchDoctor$ButtonAddPatient", "Přidat");
+			Assert.Contains("J. K.</td><td>Vstupní vyšetření</td>", Text(edit));
+			edit = sites.Licensed.Post(edit, rep, "ResearchDoctor$ButtonCloseDoctor", "Uzavřít");
+			Assert.Equal(2, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_ResearchDoctor WHERE id_Contact = @p0", doctor)));
+			Assert.DoesNotContain("ResearchDoctor$ButtonAddPatient", edit.Body);
 
-				page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", commands[1].Groups[1].Value, "__EVENTARGUMENT", "");
-				Assert.Equal(3, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_Research WHERE id_Research = @p0", research)));
-				Assert.Contains("Uzavřený", Text(page));
-			}
-			finally
-			{
-				RemoveRepresentantRole();
-			}
+			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", commands[1].Groups[1].Value, "__EVENTARGUMENT", "");
+			Assert.Equal(3, Convert.ToInt32(Scalar("SELECT State FROM PHARMA_Research WHERE id_Research = @p0", research)));
+			Assert.Contains("Uzavřený", Text(page));
 		}
 
 		// Job 8 (promo stock): the representative takes leaflets in and hands some out on tab 710; he
@@ -247,29 +209,21 @@ namespace Tests
 		[Fact]
 		public void TheRepresentantsPromoStockChangesWithItsMovementsAndNotBelowZero()
 		{
-			AddRepresentantRole();
-			try
-			{
-				string leaflet = "7c0a1e00-0000-4000-8000-000000000001", pen = "7c0a1e00-0000-4000-8000-000000000003";
-				WebSite.Page page = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", Rep);
-				string material = Name(page, "DropDownListMaterial"), count = Name(page, "TextBoxCount"), move = Name(page, "ButtonMove");
-				page = sites.Licensed.Post(page, Rep, material, leaflet, count, "10", move, "Přijmout");
-				page = sites.Licensed.Post(page, Rep, material, leaflet, count, "-4", move, "Přijmout");
-				Assert.Contains("<td>Jana Horáková</td><td>Leták Nutridrink</td><td>6</td>", Text(page));
-				page = sites.Licensed.Post(page, Rep, material, leaflet, count, "-7", move, "Přijmout");
-				Assert.Contains("Tolik kusů na skladě nemáte.", Text(page));
-				page = sites.Licensed.Post(page, Rep, material, pen, count, "-3", move, "Přijmout");
-				Assert.Equal(6, Convert.ToInt32(Scalar("SELECT ActualAmount FROM PHARMA_Stock WHERE id_User = @p0 AND id_Material = @p1", RepId, leaflet)));
-				Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM PHARMA_Stock WHERE id_User = @p0 AND id_Material = @p1", RepId, pen)));
-				Assert.Equal("10,-4,-3", Scalar("SELECT GROUP_CONCAT(ItemsCount ORDER BY MovementDate) FROM PHARMA_StockMovement WHERE id_User = @p0", RepId));
-				WebSite.Page admin = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", "admin");
-				Assert.Contains("<td>Jana Horáková</td><td>Leták Nutridrink</td><td>6</td>", Text(admin));
-				Assert.DoesNotContain("ButtonMove", admin.Body);
-			}
-			finally
-			{
-				RemoveRepresentantRole();
-			}
+			string leaflet = "7c0a1e00-0000-4000-8000-000000000001", pen = "7c0a1e00-0000-4000-8000-000000000003";
+			WebSite.Page page = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", Rep);
+			string material = Name(page, "DropDownListMaterial"), count = Name(page, "TextBoxCount"), move = Name(page, "ButtonMove");
+			page = sites.Licensed.Post(page, Rep, material, leaflet, count, "10", move, "Přijmout");
+			page = sites.Licensed.Post(page, Rep, material, leaflet, count, "-4", move, "Přijmout");
+			Assert.Contains("<td>Jana Horáková</td><td>Leták Nutridrink</td><td>6</td>", Text(page));
+			page = sites.Licensed.Post(page, Rep, material, leaflet, count, "-7", move, "Přijmout");
+			Assert.Contains("Tolik kusů na skladě nemáte.", Text(page));
+			page = sites.Licensed.Post(page, Rep, material, pen, count, "-3", move, "Přijmout");
+			Assert.Equal(6, Convert.ToInt32(Scalar("SELECT ActualAmount FROM PHARMA_Stock WHERE id_User = @p0 AND id_Material = @p1", RepId, leaflet)));
+			Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM PHARMA_Stock WHERE id_User = @p0 AND id_Material = @p1", RepId, pen)));
+			Assert.Equal("10,-4,-3", Scalar("SELECT GROUP_CONCAT(ItemsCount ORDER BY MovementDate) FROM PHARMA_StockMovement WHERE id_User = @p0", RepId));
+			WebSite.Page admin = sites.Licensed.Get("/ShowTabs.aspx?tabid=710", "admin");
+			Assert.Contains("<td>Jana Horáková</td><td>Leták Nutridrink</td><td>6</td>", Text(admin));
+			Assert.DoesNotContain("ButtonMove", admin.Body);
 		}
 
 		// Job 7: the administrator uploads an Excel sheet of info-line / web requests on tab 710: the
@@ -350,7 +304,8 @@ namespace Tests
 
 		// Doctor data on the person detail's pharma tabs: treatment statistics added, changed and
 		// deleted; a reference added (a second of the same type from the same contact refused) and
-		// deleted; working hours saved and listed; specializations saved with the main one.
+		// deleted; working hours saved and listed; specializations saved with the main one and shown
+		// again when the detail is opened.
 		[Fact]
 		public void ThePersonDetailsPharmaTabsSaveTheDoctorsData()
 		{

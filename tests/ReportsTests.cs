@@ -102,17 +102,17 @@ namespace Tests
 			}
 		}
 
-		static string AdminId
+		// novak, a representative of the seed
+		static string RepresentantId
 		{
-			get { return System.Convert.ToString(Sql("SELECT UserID FROM Users WHERE Email = 'admin'")); }
+			get { return System.Convert.ToString(Sql("SELECT UserID FROM Users WHERE Email = 'novak'")); }
 		}
 
-		// A visit of the administrator today at the seeded firm (Praha), the administrator a representative.
+		// A visit of the representative today at the seeded firm (Praha).
 		static void Visit()
 		{
 			Sql("INSERT INTO ACT_Activity (ActivityKind, Text, StartDate, ActivityTypeId, OwnerId, CustomerId, CreatedDate) "
-				+ "VALUES (0, 'Návštěva', NOW(3), 1, " + AdminId + ", '3b0c5e7a-0000-4000-8000-000000000001', NOW(3))");
-			Sql("INSERT IGNORE INTO UserRoles (UserID, RoleID) VALUES (" + AdminId + ", 1010)");
+				+ "VALUES (0, 'Návštěva', NOW(3), 1, " + RepresentantId + ", '3b0c5e7a-0000-4000-8000-000000000001', NOW(3))");
 		}
 
 		// Area 07 job 15: the IMS sales of this month per brick (db/17-reports.sql seeds them).
@@ -163,7 +163,7 @@ namespace Tests
 		{
 			Visit();
 			Sql("INSERT INTO PHARMA_Sale (ContactId, ProductName, SaleDate, Count, Total) VALUES ('3b0c5e7a-0000-4000-8000-000000000001', 'Keppra', NOW(3), 2, 700)");
-			WebSite.Page route = Run(1711, "ddlRepresentative", AdminId, "btnSubmit", "Zobrazit");
+			WebSite.Page route = Run(1711, "ddlRepresentative", RepresentantId, "btnSubmit", "Zobrazit");
 			Assert.DoesNotContain("Pro zadaný výběr nejsou žádná data.", route.Body);
 			Assert.Equal("image/png", Picture(route).ContentType);
 
