@@ -344,6 +344,11 @@ namespace Tests
 			page = sites.Licensed.Post(page, "admin", "Detail$SpecChooser$CheckBoxListSpecializations$0", "on", "Detail$SpecChooser$DropDownListMain", "2",
 				"Detail$SpecChooser$ButtonSave", "Uložit");
 			Assert.Equal("1,2/2", Scalar("SELECT CONCAT(GROUP_CONCAT(id_Specialization ORDER BY id_Specialization), '/', MAX(IF(IsMain, id_Specialization, 0))) FROM PHARMA_DoctorSpecialization WHERE id_Doctor = @p0", doctor));
+			// opened again, the detail shows them: Neurologie and Praktický lékař ticked, the main one chosen
+			page = sites.Licensed.Get("/DesktopModules/Contacts/ShowPersonDetail.aspx?Id_Contact=" + doctor + "&tabid=2", "admin");
+			Assert.Matches("CheckBoxListSpecializations\\$0\" checked=\"checked\"", page.Body);
+			Assert.Matches("CheckBoxListSpecializations\\$2\" checked=\"checked\"", page.Body);
+			Assert.Matches("DropDownListMain\"[^>]*>(\\s*<option value=[^>]*>[^<]*</option>)*\\s*<option selected=\"selected\" value=\"2\">", page.Body);
 		}
 
 		// Job 5: the contact sources and sub-sources, as a SOAP client asks Resource.asmx for them;

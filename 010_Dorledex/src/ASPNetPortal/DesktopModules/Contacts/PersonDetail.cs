@@ -173,7 +173,6 @@ namespace ASPNetPortal.DesktopModules.Contacts
           this.TreatmentStatisticList.IdContact = this.Id_Contact;
           this.TargetingControl.IdContact = this.Id_Contact;
           this.ReferenceListControl.IdContact = this.Id_Contact;
-          this.SpecChooser.LoadControl(this.Id_Contact);
         }
 
         //check if is entered primary hq to function get program for person
@@ -431,6 +430,9 @@ namespace ASPNetPortal.DesktopModules.Contacts
         // properties. The empty-note check comes after DataBind so it sees the bound text.
         this.PreparePropertiesForDataBinding();
         this.DataBind();
+        // After the DataBind, which would bind the chooser's lists afresh and drop the stored ticks.
+        if (this.isPharmaAllowed)
+          this.SpecChooser.LoadControl(this.Id_Contact);
         if (ASPNetPortal.Functions.IsEmptyString(this.lblNote.Text))
           this.PanelNote.Visible = false;
 
