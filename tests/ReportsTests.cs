@@ -138,20 +138,23 @@ namespace Tests
 		}
 
 		// Area 07 job 17: the visits of a month per brick; a brick opens its visits and the pharmacies' sales
-		// (the InfoPharm file of the site).
+		// (the InfoPharm file of the site: as shipped without sales, then with one).
 		[Fact]
 		public void TheVisitsPerBrickOpenTheBricksVisitsAndPharmacySales()
 		{
 			Visit();
 			System.DateTime now = System.DateTime.Now;
-			System.IO.File.WriteAllText(System.IO.Path.Combine(sites.Licensed.Folder, "InfoPharm.csv"),
-				"SUKL;Produkt;Lekarna;Nazev;;;;Obdobi;;;;;;;Obrat;Lat;Long;Souradnice\n"
-				+ "0012345;Keppra 500;L001;Lékárna U Anděla;;;;" + now.ToString("yyyyMM") + ";;;;;;;2500;N 50°05.100;E 014°25.200;1\n");
 			WebSite.Page report = Run(1709, "ddlMonth", now.Month.ToString(), "btnShow", "Zobrazit");
 			string link = Regex.Match(report.Body.Replace("&amp;", "&"), "href=\"([^\"]*ShowReport.aspx\\?IdReport=1710&IdBrick=1701[^\"]*)\"").Groups[1].Value;
 			Assert.NotEqual("", link);
-
+			// the file shipped with the site holds no sales: the brick's visits alone
 			string brick = WebUtility.HtmlDecode(sites.Licensed.Get(link, "admin").Body);
+			Assert.Contains("Pekárna Novák s.r.o.", brick);
+
+			System.IO.File.WriteAllText(System.IO.Path.Combine(sites.Licensed.Folder, "InfoPharm.csv"),
+				"SUKL;Produkt;Lekarna;Nazev;;;;Obdobi;;;;;;;Obrat;Lat;Long;Souradnice\n"
+				+ "0012345;Keppra 500;L001;Lékárna U Anděla;;;;" + now.ToString("yyyyMM") + ";;;;;;;2500;N 50°05.100;E 014°25.200;1\n");
+			brick = WebUtility.HtmlDecode(sites.Licensed.Get(link, "admin").Body);
 			Assert.Contains("Pekárna Novák s.r.o.", brick);
 			Assert.Contains("Lékárna U Anděla", brick);
 			Assert.Equal("image/png", Picture(sites.Licensed.Get(link, "admin")).ContentType);
