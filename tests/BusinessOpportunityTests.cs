@@ -190,14 +190,17 @@ namespace Tests
 			string name = "Rozvoz " + Guid.NewGuid().ToString("N");
 			IBusinessOpportunity bo = NewOpportunity(name);
 			NewTask("Poslat ceník " + name, bo.PrimaryKey);
+			Scalar("INSERT INTO AUTOMOTIVE_VehicleOffer (Id_BusinessOpportunity, Id_Model, Price, OfferDate) VALUES (@p, 1401, 689900, NOW(3))", bo.PrimaryKey);
 
 			WebSite.Page page = sites.Licensed.Get("DesktopModules/Activities/BusinessOpportunityDetail.aspx?Id=" + bo.PrimaryKey, "admin");
 			Assert.Equal(200, page.Status);
 			string body = System.Net.WebUtility.HtmlDecode(page.Body);
 			Assert.Contains("Poslat ceník " + name, body);
 			Assert.Contains("BODetail_DocsForBO_myDataGrid", page.Body);
-			// the test licence holds no Kriticky_Zpusob_Obchodovani subsystem: no vehicle offers
-			Assert.DoesNotContain("id=\"BODetail_MpVehicleOffers\"", page.Body);
+			// the test licence holds the Kriticky_Zpusob_Obchodovani subsystem: the vehicle offers tab lists the offers
+			int offers = page.Body.IndexOf("id=\"BODetail_MpVehicleOffers\"");
+			Assert.True(offers >= 0);
+			Assert.Contains("<td>Octavia IV</td>", page.Body.Substring(offers));
 			Assert.DoesNotContain("id=\"BODetail_page4\"", page.Body);
 			// the custom tab of BOCustomControlPath/BOCustomControlTabName: the contract detail under the opportunity's header
 			Assert.Contains("Zakázka", body);

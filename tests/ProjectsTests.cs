@@ -48,6 +48,19 @@ namespace Tests
 			Assert.Contains("ShowFirmDetail.aspx?mid=-1&tabid=5000&Id_Contact=" + Firm, body);
 		}
 
+		// The firm detail's projects tab (licence subsystem Projects) lists the firm's projects when opened.
+		[Fact]
+		public void TheFirmDetailsProjectsTabListsTheFirmsProjects()
+		{
+			IProject project = CreateProject(Firm, "Sklad " + Guid.NewGuid().ToString("N").Substring(0, 6), true, Admin);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + Firm + "&tabid=2", "admin");
+			Assert.Contains("id=\"Detail_TabStrip_Detail_TabProjs\"", page.Body);
+
+			page = sites.Licensed.Post(page, "admin", "Detail$ButtonShowTabs_4", "");
+			int tab = page.Body.IndexOf("<div id=\"Detail_MpProjs\"");
+			Assert.Contains(project.Name, page.Body.Substring(tab, page.Body.IndexOf("<div id=\"Detail_Mp", tab + 1) - tab));
+		}
+
 		// The SEP menu entries lead to the projects: the signed-in businessman's (all users), all (administrators).
 		[Fact]
 		public void TheSEPMenuEntriesLeadToTheProjectSummaries()

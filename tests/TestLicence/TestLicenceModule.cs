@@ -63,8 +63,11 @@ namespace Tests
 			subsystems.Columns.Add("NumberOfUsers");
 			foreach (Subsystem subsystem in License.AllSubsystems)
 				subsystems.Rows.Add(new object[] { subsystem.Id, subsystem.Name, "100" });
-			// a subsystem that only its callers name (License.Subsystems), not the key's list
+			// subsystems that only their callers name (License.Subsystems), not the key's list: the researches
+			// menu, the firm detail's projects tab, the opportunity detail's vehicle offers tab
 			subsystems.Rows.Add(new object[] { License.Subsystems.PharmaResearches.ToString(), "Pharma researches", "100" });
+			subsystems.Rows.Add(new object[] { License.Subsystems.Projects.ToString(), "Projects", "100" });
+			subsystems.Rows.Add(new object[] { License.Subsystems.Kriticky_Zpusob_Obchodovani.ToString(), "Kriticky zpusob obchodovani", "100" });
 			return new License(row, subsystems.Rows);
 		}
 	}
