@@ -102,17 +102,17 @@ namespace Tests
 			}
 		}
 
-		static string AdminId
+		// novak, a representative of the seed
+		static string RepresentantId
 		{
-			get { return System.Convert.ToString(Sql("SELECT UserID FROM Users WHERE Email = 'admin'")); }
+			get { return System.Convert.ToString(Sql("SELECT UserID FROM Users WHERE Email = 'novak'")); }
 		}
 
-		// A visit of the administrator today at the seeded firm (Praha), the administrator a representative.
+		// A visit of the representative today at the seeded firm (Praha).
 		static void Visit()
 		{
 			Sql("INSERT INTO ACT_Activity (ActivityKind, Text, StartDate, ActivityTypeId, OwnerId, CustomerId, CreatedDate) "
-				+ "VALUES (0, 'Návštěva', NOW(3), 1, " + AdminId + ", '3b0c5e7a-0000-4000-8000-000000000001', NOW(3))");
-			Sql("INSERT IGNORE INTO UserRoles (UserID, RoleID) VALUES (" + AdminId + ", 1010)");
+				+ "VALUES (0, 'Návštěva', NOW(3), 1, " + RepresentantId + ", '3b0c5e7a-0000-4000-8000-000000000001', NOW(3))");
 		}
 
 		// Area 07 job 15: the IMS sales of this month per brick (db/17-reports.sql seeds them).
@@ -138,20 +138,23 @@ namespace Tests
 		}
 
 		// Area 07 job 17: the visits of a month per brick; a brick opens its visits and the pharmacies' sales
-		// (the InfoPharm file of the site).
+		// (the InfoPharm file of the site: as shipped without sales, then with one).
 		[Fact]
 		public void TheVisitsPerBrickOpenTheBricksVisitsAndPharmacySales()
 		{
 			Visit();
 			System.DateTime now = System.DateTime.Now;
-			System.IO.File.WriteAllText(System.IO.Path.Combine(sites.Licensed.Folder, "InfoPharm.csv"),
-				"SUKL;Produkt;Lekarna;Nazev;;;;Obdobi;;;;;;;Obrat;Lat;Long;Souradnice\n"
-				+ "0012345;Keppra 500;L001;Lékárna U Anděla;;;;" + now.ToString("yyyyMM") + ";;;;;;;2500;N 50°05.100;E 014°25.200;1\n");
 			WebSite.Page report = Run(1709, "ddlMonth", now.Month.ToString(), "btnShow", "Zobrazit");
 			string link = Regex.Match(report.Body.Replace("&amp;", "&"), "href=\"([^\"]*ShowReport.aspx\\?IdReport=1710&IdBrick=1701[^\"]*)\"").Groups[1].Value;
 			Assert.NotEqual("", link);
-
+			// the file shipped with the site holds no sales: the brick's visits alone
 			string brick = WebUtility.HtmlDecode(sites.Licensed.Get(link, "admin").Body);
+			Assert.Contains("Pekárna Novák s.r.o.", brick);
+
+			System.IO.File.WriteAllText(System.IO.Path.Combine(sites.Licensed.Folder, "InfoPharm.csv"),
+				"SUKL;Produkt;Lekarna;Nazev;;;;Obdobi;;;;;;;Obrat;Lat;Long;Souradnice\n"
+				+ "0012345;Keppra 500;L001;Lékárna U Anděla;;;;" + now.ToString("yyyyMM") + ";;;;;;;2500;N 50°05.100;E 014°25.200;1\n");
+			brick = WebUtility.HtmlDecode(sites.Licensed.Get(link, "admin").Body);
 			Assert.Contains("Pekárna Novák s.r.o.", brick);
 			Assert.Contains("Lékárna U Anděla", brick);
 			Assert.Equal("image/png", Picture(sites.Licensed.Get(link, "admin")).ContentType);
@@ -163,7 +166,7 @@ namespace Tests
 		{
 			Visit();
 			Sql("INSERT INTO PHARMA_Sale (ContactId, ProductName, SaleDate, Count, Total) VALUES ('3b0c5e7a-0000-4000-8000-000000000001', 'Keppra', NOW(3), 2, 700)");
-			WebSite.Page route = Run(1711, "ddlRepresentative", AdminId, "btnSubmit", "Zobrazit");
+			WebSite.Page route = Run(1711, "ddlRepresentative", RepresentantId, "btnSubmit", "Zobrazit");
 			Assert.DoesNotContain("Pro zadaný výběr nejsou žádná data.", route.Body);
 			Assert.Equal("image/png", Picture(route).ContentType);
 
