@@ -236,6 +236,16 @@ BEGIN
 	UPDATE Contact c SET c.DeletedBy = DeletedBy, c.DeletedDate = NOW(3) WHERE c.id_Contact = ID_Contact;
 END //
 
+-- The detail's refresh (restore) of a deleted contact: the contact is no longer deleted; a person keeps its link
+-- to the primary firm given.
+CREATE PROCEDURE sp_RefreshContact(idContactPerson UUID, idFirm UUID)
+BEGIN
+	UPDATE Contact c SET c.DeletedBy = NULL, c.DeletedDate = NULL WHERE c.id_Contact = idContactPerson;
+	IF idFirm IS NOT NULL THEN
+		INSERT IGNORE INTO ContactRelation (id_Person, id_HQ) VALUES (idContactPerson, idFirm);
+	END IF;
+END //
+
 CREATE PROCEDURE sp_PurgeContact(id_Contact UUID)
 BEGIN
 	DELETE FROM ContactRelation WHERE id_Person = id_Contact OR id_HQ = id_Contact;
@@ -301,7 +311,7 @@ BEGIN
 		c.Id_ResidencyAddress = IF(Type = 'residency', NULL, c.Id_ResidencyAddress),
 		c.Id_HomeAddress = IF(Type = 'home', NULL, c.Id_HomeAddress)
 	WHERE c.id_Contact = ID_Contact;
-	DELETE FROM Address WHERE id_Address = ID_Address;
+	DELETE FROM Address WHERE Address.id_Address = ID_Address;
 END //
 
 -- Reading
@@ -345,13 +355,15 @@ BEGIN
 END //
 
 -- Search by example: the condition (" WHERE ...") is made by the library from the example.
--- Created without backslash escapes, so quotes doubled by the library are the only escape.
+-- Created without backslash escapes, so quotes doubled by the library are the only escape. Its LIKE patterns
+-- come escaped as SQL Server's ("[.]", "[%]": a class of one character, SqlFunctions.FilterSearchedText); each
+-- becomes MariaDB's escape of the character ("\.", "\%").
 SET @contacts_saved_mode = @@sql_mode //
 SET sql_mode = CONCAT(@@sql_mode, ',NO_BACKSLASH_ESCAPES') //
 CREATE PROCEDURE sp_GetDataForBasicEntitiesByExample(`Condition` VARCHAR(4000), firmId VARCHAR(40))
 BEGIN
 	SET @contacts_firm = IF(firmId IS NULL OR firmId = '' OR firmId = '00000000-0000-0000-0000-000000000000', NULL, firmId);
-	SET @contacts_sql = CONCAT('SELECT * FROM vw_Contact', `Condition`,
+	SET @contacts_sql = CONCAT('SELECT * FROM vw_Contact', REGEXP_REPLACE(`Condition`, '\[(.)\]', '\\\1'),
 		IF(@contacts_firm IS NULL, '', ' AND id_Contact IN (SELECT id_Person FROM ContactRelation WHERE id_HQ = ?)'),
 		' ORDER BY Name');
 	PREPARE contacts_stmt FROM @contacts_sql;

@@ -206,6 +206,23 @@ namespace Tests
 			Assert.Contains(linkedName, WebUtility.HtmlDecode(page.Body));
 		}
 
+		// job 1: a firm deleted from its detail is restored by the detail's refresh button and can be edited again.
+		[Fact]
+		public void TheFirmDetailsRefreshButtonRestoresADeletedFirm()
+		{
+			Guid firm = NewFirm(Unique("Obnovena"));
+			string url = "/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + firm + "&tabid=2";
+			WebSite.Page page = sites.Licensed.Get(url, "admin");
+			sites.Licensed.Post(page, "admin", "__EVENTTARGET", "Detail$ButtonControlDelete");
+			Assert.True(ContactServices.GetBasicContactByPrimaryKey(firm).IsDeleted);
+			page = sites.Licensed.Get(url, "admin");
+			Assert.Contains("disabled=\"disabled\" id=\"Detail_ButtonEditFirm\"", page.Body);
+			page = sites.Licensed.Post(page, "admin", "Detail$ButtonRefresh", "x");
+			Assert.False(ContactServices.GetBasicContactByPrimaryKey(firm).IsDeleted);
+			Assert.Contains("id=\"Detail_ButtonEditFirm\"", page.Body);
+			Assert.DoesNotContain("disabled=\"disabled\" id=\"Detail_ButtonEditFirm\"", page.Body);
+		}
+
 		// Item 2: the contact search (the CRM main window) finds firms and persons, each linked to its detail; the
 		// firms only when persons are left out.
 		[Fact]
@@ -366,13 +383,13 @@ namespace Tests
 			return result;
 		}
 
-		// job 18: the person web service creates a person in a firm, finds it and edits it (values come URL-encoded, as the
-		// browser's forms send them).
+		// job 18: the person web service creates a person in a firm (a last name with a hyphen), finds it and edits it
+		// (values come URL-encoded, as the browser's forms send them).
 		[Fact]
 		public void ThePersonsServiceCreatesFindsAndEditsAPerson()
 		{
 			Guid firm = NewFirm(Unique("Firma osob"));
-			string last = Unique("Služba");
+			string last = Unique("Služba-Nová");
 			string[] created = Strings(Soap("/WebServices/Contacts/Persons.asmx", "CreatePerson", "idPrimaryHQ", firm.ToString(), "sex", "2",
 				"firstName", "Alena", "lastName", last, "officePhone", "%2B420 777 888 999", "officePhoneIsPrimary", "true",
 				"officeEmail", "alena@sluzba.example", "officeEmailIsPrimary", "true", "firmAddressStreet", "Nová 3", "firmAddressZIP", "301 00", "firmAddressCity", "Plzeň"));
@@ -394,7 +411,7 @@ namespace Tests
 		}
 
 		// job 19: the firm web service creates firms (the browser form's, the sync program's, with a forced id), finds and
-		// edits them.
+		// edits them (an empty address clears the firm's own).
 		[Fact]
 		public void TheFirmsServiceCreatesFindsAndEditsFirms()
 		{
@@ -408,6 +425,11 @@ namespace Tests
 			Assert.Equal("", Soap("/WebServices/Contacts/Firms.asmx", "EditFirm", "idContact", id.ToString(), "firmName", name, "firmCategory", "B",
 				"firmPhone", "%2B420 222 000 222", "firmAddressStreet", "Dlouhá 7", "firmAddressZIP", "110 00", "firmAddressCity", "Praha", "sameAddress", "true").InnerText);
 			Assert.Equal("+420 222 000 222", ContactServices.GetFirmById(id).Phone.Number);
+			// an edit with the address left empty clears that firm's address alone
+			Guid other = NewFirm(Unique("Jina firma"));
+			Soap("/WebServices/Contacts/Firms.asmx", "EditFirm", "idContact", id.ToString(), "firmName", name, "firmCategory", "B", "sameAddress", "true");
+			Assert.Null(ContactServices.GetFirmById(id).OfficeAddress);
+			Assert.Equal("Husova 5", ContactServices.GetFirmById(other).OfficeAddress.Street);
 
 			string synced = Unique("Sync firma");
 			Guid forced = Guid.NewGuid();
@@ -421,11 +443,12 @@ namespace Tests
 			Assert.Equal(synced + " 2", ContactServices.GetFirmById(second).Name);
 		}
 
-		// jobs 20, 21: the contact lookups (a firm and its persons, any contact, by name) and a centre created under a firm.
+		// jobs 20, 21: the contact lookups (a firm and its persons, any contact, by a name with dots) and a centre created
+		// under a firm.
 		[Fact]
 		public void TheContactLookupsFindContactsAndACentreIsCreated()
 		{
-			string name = Unique("Vyhledani");
+			string name = Unique("Vyhledani") + " s.r.o.";
 			Guid firm = NewFirm(name), person = NewPerson(name + " osoba");
 			ContactServices.AssignPersonsToHQ(new IBasicPerson[] { ContactServices.GetBasicPersonById(person) }, ContactServices.GetHeadquartersById(firm));
 			Assert.Contains(firm + "|" + person, Strings(Soap("/WebService/Contacts.asmx", "GetSpecialContactsByName", "text", name)));

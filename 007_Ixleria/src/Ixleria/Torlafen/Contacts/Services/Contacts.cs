@@ -236,10 +236,11 @@ namespace Ixleria.Torlafen.Contacts.Services
 			string literal = value.Replace("'", "''");
 			switch (searchType)
 			{
-				case Search.Type.Exact:
 				case Search.Type.ExactMatch:
 					parts.Add(column + " = N'" + literal + "'");
 					break;
+				// Exact's callers hand the value escaped for LIKE (FilterSearchedText)
+				case Search.Type.Exact:
 				case Search.Type.LIKE:
 					parts.Add(column + " LIKE N'" + literal + "'");
 					break;
