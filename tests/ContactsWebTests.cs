@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -221,6 +222,34 @@ namespace Tests
 			Assert.False(ContactServices.GetBasicContactByPrimaryKey(firm).IsDeleted);
 			Assert.Contains("id=\"Detail_ButtonEditFirm\"", page.Body);
 			Assert.DoesNotContain("disabled=\"disabled\" id=\"Detail_ButtonEditFirm\"", page.Body);
+		}
+
+		// job 1: the firm detail's map link (its address written with %uXXXX escapes) reaches the map register whole.
+		[Fact]
+		public void TheFirmDetailsMapLinkTakesTheAddressWithItsCzechLettersToTheMap()
+		{
+			Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity("DOMAIN\\admin"), new string[0]);
+			INewFirm created = new NewFirm();
+			created.Name = Unique("Mapa");
+			Guid firm = ContactServices.CreateContact(created, new NewAddress("779 00", "Olomouc", "", new NullableGuid(new Guid("6f1c2a10-0000-4000-8000-000000000203")), "",
+				"Horní náměstí 5"), null, Address.Type.Office, -1, false);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + firm + "&tabid=2", "admin");
+			Match link = Regex.Match(page.Body, "<a id=\"Detail_OfficeMap_hlMap\"[^>]*href=\"([^\"]*)\"");
+			Assert.True(link.Success);
+			Assert.Contains("%u00ed", link.Groups[1].Value);
+			// sent as a browser sends it (the framework's Uri would escape the escapes' "%")
+			string href = WebUtility.HtmlDecode(link.Groups[1].Value), answer;
+			Uri root = new Uri(sites.Licensed.Root);
+			using (TcpClient client = new TcpClient(root.Host, root.Port))
+			{
+				byte[] request = Encoding.ASCII.GetBytes("GET " + href.Substring(href.IndexOf("/Registers/")) + " HTTP/1.0\r\n"
+					+ "Authorization: Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("admin:x")) + "\r\n\r\n");
+				client.GetStream().Write(request, 0, request.Length);
+				answer = new StreamReader(client.GetStream()).ReadToEnd();
+			}
+			Match location = Regex.Match(answer, "Location: https://www.openstreetmap.org/search\\?query=(\\S*)");
+			Assert.True(location.Success, answer);
+			Assert.Equal("Horní náměstí 5, Olomouc, Česká republika", WebUtility.UrlDecode(location.Groups[1].Value));
 		}
 
 		// Item 2: the contact search (the CRM main window) finds firms and persons, each linked to its detail; the

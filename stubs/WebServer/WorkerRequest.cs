@@ -6,7 +6,9 @@ using System.Collections;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
+using System.Web.Configuration;
 
 namespace WebServer
 {
@@ -86,7 +88,7 @@ namespace WebServer
 		private readonly ArrayList headers = new ArrayList();
 		private readonly MemoryStream output = new MemoryStream();
 		private bool ended;
-		private string filePath, pathInfo = "";
+		private string filePath, pathInfo = "", query;
 
 		public WorkerRequest(Exchange exchange)
 		{
@@ -104,11 +106,21 @@ namespace WebServer
 					filePath = filePath.Substring(0, slash);
 					break;
 				}
+			// IIS hands a %uXXXX escape of the query (HttpUtility.UrlEncodeUnicode) on as its letter; Mono's decoding
+			// turns one below U+0100 (í, á) into a lone byte that the request encoding loses, so it comes as the
+			// letter's escapes in the request encoding
+			query = data.Query;
+			if (query.IndexOf("%u") >= 0)
+			{
+				Encoding encoding = ((GlobalizationSection)WebConfigurationManager.GetSection("system.web/globalization")).RequestEncoding;
+				query = Regex.Replace(query, "%u([0-9a-fA-F]{4})", delegate(Match m)
+					{ return HttpUtility.UrlEncode(((char)Convert.ToInt32(m.Groups[1].Value, 16)).ToString(), encoding); });
+			}
 		}
 
 		public override string GetUriPath() { return HttpUtility.UrlDecode(data.Path); }
-		public override string GetQueryString() { return data.Query; }
-		public override byte[] GetQueryStringRawBytes() { return Encoding.ASCII.GetBytes(data.Query); }
+		public override string GetQueryString() { return query; }
+		public override byte[] GetQueryStringRawBytes() { return Encoding.ASCII.GetBytes(query); }
 		public override string GetRawUrl() { return data.Query.Length == 0 ? data.Path : data.Path + "?" + data.Query; }
 		public override string GetHttpVerbName() { return data.Verb; }
 		public override string GetHttpVersion() { return data.Version; }
