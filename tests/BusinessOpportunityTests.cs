@@ -136,6 +136,22 @@ namespace Tests
 			Assert.Contains("Popis " + name, System.Net.WebUtility.HtmlDecode(detail.Body));
 		}
 
+		// job 1: the list's Detail button (moved into the listing in Load) opens the opportunity selected in
+		// the list, not the first listed
+		[Fact]
+		public void TheOpenOpportunitiesListsDetailButtonOpensTheSelectedOpportunity()
+		{
+			string name = "Rohlíky " + Guid.NewGuid().ToString("N");
+			IBusinessOpportunity chosen = NewOpportunity(name);
+			NewOpportunity("Chleba " + Guid.NewGuid().ToString("N"));
+
+			WebSite.Page list = sites.Licensed.Get("DesktopModules/Activities/AllOpenBusinessOpportunities.aspx", "admin");
+			WebSite.Page detail = sites.Licensed.Post(list, "admin", "List_BOList_BOGrid_SelectedIDs", chosen.PrimaryKey.ToString(),
+				"List$BOList$BOGrid$ShowDetail.x", "1", "List$BOList$BOGrid$ShowDetail.y", "1");
+			Assert.Contains("BusinessOpportunityDetail.aspx?Id=" + chosen.PrimaryKey + "&", detail.Url.ToString());
+			Assert.Contains("Popis " + name, System.Net.WebUtility.HtmlDecode(detail.Body));
+		}
+
 		[Fact]
 		public void AnOpportunityWithoutANameIsRefusedOneWithANameIsCreatedAndEditedAndItsHeaderSavesThroughTheService()
 		{

@@ -166,8 +166,8 @@ namespace Tests
 		public void TheFirmWizardCreatesAFirmThatIsThenEditedAndGetsPersonsAndFirms()
 		{
 			string name = Unique("Nova firma"), parentName = Unique("Matka"), subName = Unique("Pobocka"), linkedName = Unique("Dalsi");
-			string personName = Unique("Dvořák");
-			Guid parent = NewFirm(parentName), sub = NewFirm(subName), linked = NewFirm(linkedName), person = NewPerson(personName);
+			string personName = Unique("Dvořák"), otherPersonName = Unique("Černá");
+			Guid parent = NewFirm(parentName), sub = NewFirm(subName), linked = NewFirm(linkedName), person = NewPerson(personName), otherPerson = NewPerson(otherPersonName);
 			WebSite site = sites.Licensed;
 			WebSite.Page page = site.Get("/DesktopModules/Contacts/AdvancedSearchContactsPage.aspx?tabid=2&highlightTabId=2", "admin");
 			page = site.Post(page, "admin", "ButtonNewFirm", "x");
@@ -195,15 +195,30 @@ namespace Tests
 
 			page = site.Post(page, "admin", Name(page, "ButtonAddPersonsToHQ"), "x");
 			Assert.Contains("AssignPersonsToHQ.aspx", page.Url.AbsolutePath);
-			page = site.Post(page, "admin", "SLCPersonsList_AllPersons_SelectedIDs", person.ToString(), "__EVENTTARGET", "ButtonChoosePerson");
+			page = site.Post(page, "admin", "SLCPersonsList_AllPersons_SelectedIDs", person + "," + otherPerson, "__EVENTTARGET", "ButtonChoosePerson");
 			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
 			Assert.Contains(personName, WebUtility.HtmlDecode(page.Body));
+			Assert.Contains(otherPersonName, WebUtility.HtmlDecode(page.Body));
 
 			page = site.Post(page, "admin", Name(page, "ButtonAddHQsToFirm"), "x");
 			Assert.Contains("AssignFirmsToFirm.aspx", page.Url.AbsolutePath);
 			page = site.Post(page, "admin", "AllHQs_AllFirms_SelectedIDs", linked.ToString(), "ButtonAssign", "x");
 			Assert.Contains("ShowFirmDetail.aspx", page.Url.AbsolutePath);
 			Assert.Contains(linkedName, WebUtility.HtmlDecode(page.Body));
+		}
+
+		// job 3: a double click on a firm of the firm detail's firm list opens that firm's detail.
+		[Fact]
+		public void ADoubleClickInTheFirmDetailsFirmListOpensThatFirm()
+		{
+			string subName = Unique("Dcerina");
+			Guid parent = NewFirm(Unique("Materska")), sub = NewFirm(subName);
+			ContactServices.SetPrimaryHQForContact(sub, new NullableGuid(parent), false);
+			WebSite.Page page = sites.Licensed.Get("/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + parent, "admin");
+			Assert.Contains("dbl:" + sub, page.Body);
+			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", "Detail$firms$AllFirms", "__EVENTARGUMENT", "dbl:" + sub);
+			Assert.Contains("ShowFirmDetail.aspx?Id_Contact=" + sub, page.Url.PathAndQuery);
+			Assert.Contains(subName, WebUtility.HtmlDecode(page.Body));
 		}
 
 		// Item 2: the contact search (the CRM main window) finds firms and persons, each linked to its detail; the

@@ -261,10 +261,11 @@ namespace ASPNetPortal.UserControls
 			}
 		}
 
-		/// <summary>The selected keys joined by commas.</summary>
+		/// <summary>The (first) selected key, the one row that a list's functions act on; set, the keys
+		/// joined by commas.</summary>
 		public string SelectedId
 		{
-			get { return string.Join(",", SelectedIDs); }
+			get { return SelectedIDs.Length == 0 ? string.Empty : SelectedIDs[0]; }
 			set { SelectedIDs = (value == null || value.Length == 0) ? new string[0] : value.Split(','); }
 		}
 
@@ -338,6 +339,25 @@ namespace ASPNetPortal.UserControls
 		private object ItemOf(DataRow row)
 		{
 			return row == null ? null : _DataSourceItems[(int)row[ItemIndexColumn]];
+		}
+
+		/// <summary>A listed row's key as its data give it (a Guid, an int ...), the type the owners'
+		/// handlers cast the events' keys to; the posted text when the row is not listed.</summary>
+		private object KeyValue(string id)
+		{
+			DataRow row = FindRow(id);
+			DataRow item = ItemOf(row) as DataRow;
+			if (item != null && item.Table.Columns.Contains(DataKeyField))
+				return item[DataKeyField];
+			return row == null ? id : row[DataKeyField];
+		}
+
+		private object[] KeyValues(string[] ids)
+		{
+			object[] keys = new object[ids.Length];
+			for (int i = 0; i < ids.Length; i++)
+				keys[i] = KeyValue(ids[i]);
+			return keys;
 		}
 		#endregion
 
@@ -612,6 +632,8 @@ namespace ASPNetPortal.UserControls
 			Page.RegisterRequiresPostBack(this);
 			DataGridForSuperListing = InnerDataGridForSuperListing;
 			DataGridForSuperListing.ID = "DataGridForSuperListing";
+			// the columns are the owner's markup: their relative links lead from the owner's folder
+			DataGridForSuperListing.TemplateControl = Parent.TemplateControl;
 			DataGridForSuperListing.AutoGenerateColumns = false;
 			DataGridForSuperListing.Columns.Add(new TemplateColumn());
 			System.Web.UI.WebControls.BoundColumn keyColumn = new System.Web.UI.WebControls.BoundColumn();
@@ -641,8 +663,6 @@ namespace ASPNetPortal.UserControls
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
-			if (_DataSourceDataTable == null)
-				DataBind();
 			if (!IsPostBack && SaveCurrentSettings && Session != null && Session[SettingsKey] is string[])
 			{
 				string[] settings = (string[])Session[SettingsKey];
@@ -667,7 +687,7 @@ namespace ASPNetPortal.UserControls
 		protected override void Render(HtmlTextWriter writer)
 		{
 			writer.Write("<input type=\"hidden\" name=\"" + SuperListingControlSelectionHiddenNamePrefix + "\" id=\""
-				+ SuperListingControlSelectionHiddenNamePrefix + "\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(SelectedId) + "\" />");
+				+ SuperListingControlSelectionHiddenNamePrefix + "\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(string.Join(",", SelectedIDs)) + "\" />");
 			base.Render(writer);
 		}
 
@@ -685,7 +705,7 @@ namespace ASPNetPortal.UserControls
 			if (eventArgument != null && eventArgument.StartsWith("dbl:") && ItemDoubleClicked != null)
 			{
 				string id = eventArgument.Substring(4);
-				ItemDoubleClicked(this, new SuperListingControlItemEventArgs(id, FindRow(id), ItemOf(FindRow(id))));
+				ItemDoubleClicked(this, new SuperListingControlItemEventArgs(KeyValue(id), FindRow(id), ItemOf(FindRow(id))));
 			}
 		}
 
@@ -698,7 +718,7 @@ namespace ASPNetPortal.UserControls
 			_SelectedBeforePostBack = SelectedIDs;
 			SelectedRecordsMemo.Clear();
 			SelectedRecordsMemo.Add(posted.Length == 0 ? new string[0] : posted.Split(','));
-			return SelectedId != string.Join(",", _SelectedBeforePostBack);
+			return string.Join(",", SelectedIDs) != string.Join(",", _SelectedBeforePostBack);
 		}
 
 		/// <summary>Raises ItemSelected for each item selected or deselected in the browser.</summary>
@@ -709,10 +729,10 @@ namespace ASPNetPortal.UserControls
 			string[] after = SelectedIDs;
 			foreach (string id in after)
 				if (Array.IndexOf(_SelectedBeforePostBack, id) < 0)
-					ItemSelected(this, new SuperListingControlItemSelectionEventArgs(id, FindRow(id), ItemOf(FindRow(id)), false));
+					ItemSelected(this, new SuperListingControlItemSelectionEventArgs(KeyValue(id), FindRow(id), ItemOf(FindRow(id)), false));
 			foreach (string id in _SelectedBeforePostBack)
 				if (Array.IndexOf(after, id) < 0)
-					ItemSelected(this, new SuperListingControlItemSelectionEventArgs(id, FindRow(id), ItemOf(FindRow(id)), true));
+					ItemSelected(this, new SuperListingControlItemSelectionEventArgs(KeyValue(id), FindRow(id), ItemOf(FindRow(id)), true));
 		}
 
 		private string[] _SelectedBeforePostBack = new string[0];
@@ -767,7 +787,7 @@ namespace ASPNetPortal.UserControls
 			cell.ColumnSpan = row.Cells.Count;
 			item.Cells.Add(cell);
 			DataRow dataRow = FindRow(rowId);
-			AdditionalItemInfo(this, new SuperListingControlAdditionalItemInfoEventArgs(rowId, dataRow, ItemOf(dataRow), cell));
+			AdditionalItemInfo(this, new SuperListingControlAdditionalItemInfoEventArgs(KeyValue(rowId), dataRow, ItemOf(dataRow), cell));
 			if (cell.HasControls() || cell.Text.Length > 0)
 			{
 				Table table = (Table)DataGridForSuperListing.Controls[0];
@@ -864,14 +884,14 @@ namespace ASPNetPortal.UserControls
 		private void ImageButtonExtendedSwapItems_Click(object sender, ImageClickEventArgs e)
 		{
 			if (ItemsSwapping != null && SelectedRecordsMemo.Count == 2)
-				ItemsSwapping(this, new SuperListingControlItemsSwapEventArgs(SelectedIDs, SelectedDataSourceObjectItems));
+				ItemsSwapping(this, new SuperListingControlItemsSwapEventArgs(KeyValues(SelectedIDs), SelectedDataSourceObjectItems));
 		}
 
 		private void ImageButtonExtendedDeleteSelectedItems_Click(object sender, ImageClickEventArgs e)
 		{
 			if (ItemsDeleting != null && SelectedRecordsMemo.Count > 0)
 			{
-				ItemsDeleting(this, new SuperListingControlItemsDeleteEventArgs(SelectedIDs, SelectedDataSourceObjectItems));
+				ItemsDeleting(this, new SuperListingControlItemsDeleteEventArgs(KeyValues(SelectedIDs), SelectedDataSourceObjectItems));
 				SelectedRecordsMemo.Clear();
 			}
 		}

@@ -67,6 +67,10 @@ namespace Dorledex.Components.UserControls
 		{
 			#region select first record on load as default
 
+			// Not listed yet (the owner lists the rows later, e.g. in PreRender): a postback's selection
+			// stands for the functions' handlers, and the default waits for the rows.
+			if (this._DataSourceDataTable == null)
+				return;
 			if (this.SelectedIDs.Length == 0)
 			{
 				// Nothing is selected, so the first record becomes the default selection; with no
