@@ -22,6 +22,9 @@ namespace ASPNetPortal.DesktopModules.Contacts
 			ButtonNewPerson.Click += new EventHandler(ButtonNewPerson_Click);
 			ButtonNewFirm.Text = _["CONTACTS_AdvancedSearchContactsPage_NewFirm"];
 			ButtonNewPerson.Text = _["CONTACTS_AdvancedSearchContactsPage_NewPerson"];
+			// the name column is a template (its link leads to a firm's or a person's detail): its
+			// header is not one of the listing columns that translate their own
+			Contacts.Columns[0].HeaderText = _["CONTACTS_AdvancedSearchContactsPage_Name"];
 			base.OnInit(e);
 		}
 
