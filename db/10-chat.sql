@@ -22,9 +22,9 @@ INSERT INTO UserRoles (UserID, RoleID) SELECT u.UserID, r.RoleID FROM Users u JO
 INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT u.UserID, s.SubsystemId FROM Users u JOIN (
 	SELECT 'portal' AS SubsystemId UNION ALL SELECT 'contacts' UNION ALL SELECT 'documents' UNION ALL SELECT 'activities'
 	UNION ALL SELECT 'chat') s ON u.Email IN ('novak', 'svobodova');
-INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT UserID, 'pharma' FROM Users WHERE Email = 'novak';
-INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT UserID, 'mapreports' FROM Users WHERE Email = 'novak';
-INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT UserID, 'sep' FROM Users WHERE Email = 'svobodova';
+INSERT INTO UserSubsystems (UserID, SubsystemId) SELECT u.UserID, s.SubsystemId FROM Users u JOIN (
+	SELECT 'novak' AS Email, 'pharma' AS SubsystemId UNION ALL SELECT 'novak', 'mapreports' UNION ALL SELECT 'svobodova', 'sep') s
+	ON u.Email = s.Email;
 
 DELIMITER //
 
