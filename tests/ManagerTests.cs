@@ -427,6 +427,58 @@ namespace Tests
 			Assert.Equal(121m, Sql("SELECT ToBePaid FROM INV_Invoice WHERE id_Contact = @p0 AND Number = @p1", firm, code));
 		}
 
+		// The Money S3 import window with no year set, from the program's second start (the first writes the
+		// window's log paths into the config): its log in MoneyS3/ names the empty setting, and "Show log" hands
+		// that file to the desktop's opener (here an xdg-open of the test's that notes what it got).
+		[Fact]
+		public void MoneyS3ImportWithoutAYearLogsTheEmptySettingAndShowLogOpensTheLog()
+		{
+			AppDomain first = Start(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../web")));
+			Call(first, new CrossAppDomainDelegate(OpenMoneyS3Import));
+			AppDomain domain = AppDomain.CreateDomain("manager", null, first.SetupInformation);
+			domain.ExecuteAssembly(Path.Combine(domain.BaseDirectory, "CRMS3Manager.exe"), new string[] { "/variodocrm" });
+			string opener = Path.Combine(domain.BaseDirectory, "xdg-open"), path = Environment.GetEnvironmentVariable("PATH");
+			File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" > \"$0.txt\"\n");
+			Process.Start("chmod", "+x " + opener).WaitForExit();
+			Environment.SetEnvironmentVariable("PATH", domain.BaseDirectory + ":" + path);
+			try
+			{
+				domain.SetData("import", true);
+				Call(domain, new CrossAppDomainDelegate(OpenMoneyS3Import));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", path);
+			}
+			string log = Path.Combine(domain.BaseDirectory, "MoneyS3/LogForUser_Import.txt");
+			Assert.Equal("True", Result(domain));
+			Assert.Contains("The setting ImportYears in web.config has no value.", File.ReadAllText(log));
+			for (int i = 0; i < 100 && !File.Exists(opener + ".txt"); i++)
+				System.Threading.Thread.Sleep(100);
+			Assert.Equal(log + "\n", File.ReadAllText(opener + ".txt"));
+		}
+
+		// Opens the Money S3 import window; with "import" set, presses Import, waits for the run's end and
+		// presses "Show log"; notes whether the window is still open.
+		static void OpenMoneyS3Import()
+		{
+			Form import = Open("CRMS3Manager.FormMoneyS3Import");
+			import.Show();
+			if (AppDomain.CurrentDomain.GetData("import") != null)
+			{
+				((Button)Find(import, "ButtonImport")).PerformClick();
+				FieldInfo thread = import.GetType().GetField("ThreadImport", BindingFlags.NonPublic | BindingFlags.Instance);
+				for (int i = 0; i < 600 && thread.GetValue(import) != null; i++)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(50);
+				}
+				((Button)Find(import, "ButtonShowLog")).PerformClick();
+			}
+			Site = import.Visible.ToString();
+			import.Close();
+		}
+
 		[Fact]
 		public void OmegaImportTakesPartnersAsFirmsWithTheirInvoices()
 		{

@@ -82,14 +82,14 @@ namespace CRMS3Manager
 				Assembly assembly = Assembly.GetExecutingAssembly();
 				// Recomputed on every access from the running assembly's folder, in its MoneyS3
 				// subfolder.
-				string logFile = Path.GetDirectoryName(assembly.Location) + @"\\MoneyS3\\LogForUser_Import.txt";
+				string logFile = Path.Combine(Path.Combine(Path.GetDirectoryName(assembly.Location), "MoneyS3"), "LogForUser_Import.txt");
 				return logFile;
 			}
 		}
 		string LogFileDeveloper {
 			get {
 				Assembly assembly = Assembly.GetExecutingAssembly();
-				string logFileDeveloper = Path.GetDirectoryName(assembly.Location) + @"\\MoneyS3\\LogForDeveloper_Import.txt";
+				string logFileDeveloper = Path.Combine(Path.Combine(Path.GetDirectoryName(assembly.Location), "MoneyS3"), "LogForDeveloper_Import.txt");
 				return logFileDeveloper;
 			}
 		}

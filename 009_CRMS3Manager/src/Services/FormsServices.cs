@@ -53,8 +53,12 @@ namespace CRMS3Manager.Services
 				MessageBox.Show(path, Language.GetTranslationS("FormSettings.NoFileFound"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
-			// Mono hands a document to xdg-open, Windows to its associated viewer.
-			Process.Start(path);
+			// Windows opens a document in its associated viewer; Mono would run the file itself, so
+			// there the desktop's opener (xdg-open) gets it.
+			if (Type.GetType("Mono.Runtime") != null)
+				Process.Start("xdg-open", "\"" + path + "\"");
+			else
+				Process.Start(path);
 		}
 	}
 }
