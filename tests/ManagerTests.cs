@@ -52,9 +52,15 @@ namespace Tests
 			AppDomainSetup setup = new AppDomainSetup();
 			setup.ApplicationBase = dir;
 			setup.ConfigurationFile = Path.Combine(dir, "CRMS3Manager.exe.config");
+			return Launch(setup);
+		}
+
+		// Starts the program laid out by setup in a domain of its own.
+		static AppDomain Launch(AppDomainSetup setup)
+		{
 			AppDomain domain = AppDomain.CreateDomain("manager", null, setup);
 			// a batch mode whose form closes on load: Main sets the culture and the entry assembly
-			domain.ExecuteAssembly(Path.Combine(dir, "CRMS3Manager.exe"), new string[] { "/variodocrm" });
+			domain.ExecuteAssembly(Path.Combine(setup.ApplicationBase, "CRMS3Manager.exe"), new string[] { "/variodocrm" });
 			return domain;
 		}
 
@@ -435,8 +441,7 @@ namespace Tests
 		{
 			AppDomain first = Start(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../web")));
 			Call(first, new CrossAppDomainDelegate(OpenMoneyS3Import));
-			AppDomain domain = AppDomain.CreateDomain("manager", null, first.SetupInformation);
-			domain.ExecuteAssembly(Path.Combine(domain.BaseDirectory, "CRMS3Manager.exe"), new string[] { "/variodocrm" });
+			AppDomain domain = Launch(first.SetupInformation);
 			string opener = Path.Combine(domain.BaseDirectory, "xdg-open"), path = Environment.GetEnvironmentVariable("PATH");
 			File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" > \"$0.txt\"\n");
 			Process.Start("chmod", "+x " + opener).WaitForExit();
