@@ -220,11 +220,17 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 				pPrimaryKey.Value = primaryKey;
 				comm.Parameters.Add(pPrimaryKey);
 
-				conn.Open();
-				// The affected row count is not checked, so deleting a missing key does not raise
-				// an error.
-				int rowsAffected = comm.ExecuteNonQuery();
-				conn.Close();
+				try
+				{
+					conn.Open();
+					// The affected row count is not checked, so deleting a missing key does not raise
+					// an error.
+					int rowsAffected = comm.ExecuteNonQuery();
+				}
+				finally
+				{
+					conn.Close();
+				}
 			} catch (SystemException ex) {
 				throw new DataLayerException(ex);
 			}
