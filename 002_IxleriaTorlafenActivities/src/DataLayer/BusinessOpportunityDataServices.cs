@@ -158,10 +158,17 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 
 			// ExecuteNonQuery and ExecuteScalar need the connection open, unlike Fill.
 			conn.Open();
-			// The scalar is converted through its string form. When no opportunity has this
-			// external ID, ExecuteScalar returns null and the ToString call throws. A non-numeric
-			// value makes Parse throw a FormatException.
-			return Int32.Parse(cmd.ExecuteScalar().ToString());
+			try
+			{
+				// The scalar is converted through its string form. When no opportunity has this
+				// external ID, ExecuteScalar returns null and the ToString call throws. A non-numeric
+				// value makes Parse throw a FormatException.
+				return Int32.Parse(cmd.ExecuteScalar().ToString());
+			}
+			finally
+			{
+				conn.Close();
+			}
 		}
 
 		/// <summary>
@@ -561,12 +568,17 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 				cmd.Parameters.Add(par);
 
 				// Execute the command
-				conn.Open();
-				// The procedure's affected-row count is not checked, so deleting a key that does
-				// not exist completes without error.
-				cmd.ExecuteNonQuery();
-               
-				conn.Close();
+				try
+				{
+					conn.Open();
+					// The procedure's affected-row count is not checked, so deleting a key that does
+					// not exist completes without error.
+					cmd.ExecuteNonQuery();
+				}
+				finally
+				{
+					conn.Close();
+				}
 			}
 			catch (SystemException ex)
 			{
@@ -600,14 +612,19 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 				cmd.Parameters.Add(par2);
 
 				//Execute the command
-				conn.Open();
-				// The affected-row count is read but not acted on. Adding a link that already
-				// exists does not fail here, and neither does a link the procedure refuses; any
-				// rule against duplicates must come from the procedure or its constraints.
-				int numberOfAffectedRows = cmd.ExecuteNonQuery();
-
-				//release the connection
-				conn.Close();
+				try
+				{
+					conn.Open();
+					// The affected-row count is read but not acted on. Adding a link that already
+					// exists does not fail here, and neither does a link the procedure refuses; any
+					// rule against duplicates must come from the procedure or its constraints.
+					int numberOfAffectedRows = cmd.ExecuteNonQuery();
+				}
+				finally
+				{
+					//release the connection
+					conn.Close();
+				}
 			}
 			catch (SystemException ex)
 			{
@@ -641,13 +658,18 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 				cmd.Parameters.Add(par2);
 
 				//Execute the command
-				conn.Open();
-				// As with adding, removing a link that does not exist completes without error at
-				// this level.
-				int numberOfAffectedRows = cmd.ExecuteNonQuery();
-
-				//release the connection
-				conn.Close();
+				try
+				{
+					conn.Open();
+					// As with adding, removing a link that does not exist completes without error at
+					// this level.
+					int numberOfAffectedRows = cmd.ExecuteNonQuery();
+				}
+				finally
+				{
+					//release the connection
+					conn.Close();
+				}
 			}
 			catch (SystemException ex)
 			{
@@ -677,12 +699,17 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 				adapter.SelectCommand.Parameters.Add(par);
 
 				//Execute the command
-				conn.Open();
 				DataSet ds = new DataSet();
-				adapter.Fill(ds);
-
-				//release the connection
-				conn.Close();
+				try
+				{
+					conn.Open();
+					adapter.Fill(ds);
+				}
+				finally
+				{
+					//release the connection
+					conn.Close();
+				}
 
 				Trace.Write("Returned resultset contains " + ds.Tables[0].Rows.Count + " items.", className);
 
