@@ -326,7 +326,7 @@ namespace Ixleria.Torlafen.Activities.Entities.Outlook
             // The title is replaced only when the subject does not already end with the current
             // CRM text. With text "Review" and subject "Call: Review" the CRM text stays "Review",
             // so a subject that only adds a prefix leaves the CRM title unchanged.
-            if (e.Text == null || !eventTitle.EndsWith(e.Text))
+            if (e.Text == null || eventTitle == null || !eventTitle.EndsWith(e.Text))
                 e.Text = eventTitle;
             e.Location = m_Location;
 
