@@ -13,8 +13,8 @@ namespace CallCentrum.DataLayer
     public class OperatorsDataLayer
     {
         /// <summary>
-        /// ExecuteScalar returns null when there is no matching operator, so ToString throws
-        /// instead of returning the empty start value.
+        /// ExecuteScalar returns null when there is no matching operator, in which case
+        /// the empty start value is returned.
         /// </summary>
         public static string GetOperatorById(int id)
         {
@@ -31,7 +31,7 @@ namespace CallCentrum.DataLayer
 
             try
             {
-                result = cmd.ExecuteScalar().ToString();
+                result = (cmd.ExecuteScalar() ?? string.Empty).ToString();
             }
             finally
             {
