@@ -294,7 +294,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
                             GetSQLForField(mapping.IsCampaignNoteMappedToField, mapping.CampaignNote,  "text") + " As CampaignNote, " +
                             GetSQLForField(mapping.IsSourceMappedToField, mapping.Source, CampaignContactStringsMaximumLengths.Country) + " As Source, " +
                            GetSQLForField(mapping.IsSystemIdMappedToField, mapping.SystemId,  "uniqueidentifier") + " As SystemId,  1 As IsIncluded, 1  As State, " +
-                           campaignId.ToString() + @" As id_Campaign FROM view_CON_Contacts WHERE id_Contact IN ( SELECT [Id] FROM CAM_ContactsForCampaign ) AND id_Contact NOT IN ( SELECT SystemId FROM CAM_Contact WHERE id_Campaign = " +campaignId.ToString()+ " ) ORDER BY [Name] ASC\r\n"+
+                           campaignId.ToString() + @" As id_Campaign FROM view_CON_Contacts WHERE id_Contact IN ( SELECT [Id] FROM CAM_ContactsForCampaign ) AND id_Contact NOT IN ( SELECT SystemId FROM CAM_Contact WHERE id_Campaign = " +campaignId.ToString()+ " AND SystemId IS NOT NULL ) ORDER BY [Name] ASC\r\n"+
            @"           EXEC [proc_CAMPAIGN_SetPositions] " + campaignId.ToString() +@"
 
            IF @@ERROR <> 0 
