@@ -57,7 +57,7 @@ namespace ASPNetPortal.Components.Campaigns.Services
             foreach (DataColumn column in table.Columns)
             {
                 retValue.Add(column.ColumnName, column.ColumnName);
-                if (column.DataType == typeof(Guid))
+                if (column.DataType == typeof(int))
                     integerColumns.Add(column.ColumnName, column.ColumnName);
             }
 
