@@ -105,12 +105,15 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
 
         public static int GetTerritoryIdForCityOrZipCode(string city, string ZIPCode)
         {
-            return GetTerritoryIdForCityOrZipCode(Connections.Portal, null, city, ZIPCode);
+            using (SqlConnection cnn = Connections.Portal)
+            {
+                return GetTerritoryIdForCityOrZipCode(cnn, null, city, ZIPCode);
+            }
         }
 
         public static int GetTerritoryIdForCityOrZipCode(SqlConnection cnn, SqlTransaction tra, string city, string ZIPCode)
         {
-            SqlCommand cmdTerritories = new SqlCommand("proc_CON_GetTerritoryIdForCityOrZipCode", cnn);
+            SqlCommand cmdTerritories = new SqlCommand("proc_CON_GetTerritoryIdForCityOrZipCode", cnn, tra);
             cmdTerritories.CommandType = CommandType.StoredProcedure;
             if (city != null) city = city.Trim();
             SqlParameter parCity = new SqlParameter("@City", SqlDbType.NVarChar, 100);
@@ -1685,7 +1688,10 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
         /// <param name="idHq"></param>
         public void CreateSubordPersonRelationship(Guid idPerson, Guid idHq)
         {
-            CreateSubordPersonRelationship(Connections.Portal, null, idPerson, idHq);
+            using (SqlConnection cnn = Connections.Portal)
+            {
+                CreateSubordPersonRelationship(cnn, null, idPerson, idHq);
+            }
         }
 
 
@@ -1711,7 +1717,7 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
         public void CreateSubordPersonRelationship(SqlConnection conn, SqlTransaction tra, Guid idPerson, Guid idHq, bool CreateHQ)
         {
             if (CreateHQ)
-                CreateSubordPersonRelationship(idPerson, idHq);
+                CreateSubordPersonRelationship(conn, tra, idPerson, idHq);
 
             SqlCommand myCommand = new SqlCommand("sp_CreateSubordPersonRelationship2", conn, tra);
             myCommand.CommandType = CommandType.StoredProcedure;
@@ -1916,8 +1922,11 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
             string phone, string email, string www, string name, string businessName,
             bool isNoteVisible, int mid, NullableGuid contactId)
         {            
-            return CreateFirm(Connections.Portal, null, idPrimaryHQ, fax, category, id_Territory, note, manager, isActive, ICO, DIC, phone, email, www, name,
-                businessName, isNoteVisible, mid, contactId);
+            using (SqlConnection cnn = Connections.Portal)
+            {
+                return CreateFirm(cnn, null, idPrimaryHQ, fax, category, id_Territory, note, manager, isActive, ICO, DIC, phone, email, www, name,
+                    businessName, isNoteVisible, mid, contactId);
+            }
         }
 
         
@@ -2107,10 +2116,13 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
             string homeEmail, string officeWWW, string homeWWW, bool isPreferred, string phone, string email, string www,
             int mid, bool isNoteVisible, bool isTALTERIANewsWanted, bool isAgent)
         {
-            return CreatePerson(Connections.Portal, null, idPrimaryHQ, fax, category, id_Territory, note, manager, isActive, phonePos, emailPos,
-                wwwPos, sex, idTitleBefore, idTitleAfter, idLetterApostrophe, firstName, lastName, name, birthDate, nameDay, position,
-                officePhone, homePhone, mobilePhone, officeEmail, homeEmail, officeWWW, homeWWW, isPreferred, phone, email, www, mid,
-                isNoteVisible, NullableGuid.Null, isTALTERIANewsWanted, isAgent, string.Empty, string.Empty);
+            using (SqlConnection cnn = Connections.Portal)
+            {
+                return CreatePerson(cnn, null, idPrimaryHQ, fax, category, id_Territory, note, manager, isActive, phonePos, emailPos,
+                    wwwPos, sex, idTitleBefore, idTitleAfter, idLetterApostrophe, firstName, lastName, name, birthDate, nameDay, position,
+                    officePhone, homePhone, mobilePhone, officeEmail, homeEmail, officeWWW, homeWWW, isPreferred, phone, email, www, mid,
+                    isNoteVisible, NullableGuid.Null, isTALTERIANewsWanted, isAgent, string.Empty, string.Empty);
+            }
         }
 
 
