@@ -55,17 +55,21 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
         /// changes are not seen until a restart.
         /// </summary>
         static DataTable GetAllDistrictsCache = null;
+        static readonly object GetAllDistrictsLock = new object();
         public DataTable GetAllDistricts()
         {
-            // The null check is not locked, so two first calls can both load the table; the last
-            // one assigned stays.
-            if (GetAllDistrictsCache == null)
+            // The table is loaded once under a lock and shared only after it is filled.
+            lock (GetAllDistrictsLock)
             {
-                SqlConnection myConnection = Connections.TorlafenContacts;
-                SqlDataAdapter myCommand = new SqlDataAdapter ("proc_CON_GetDistricts", myConnection);
-                myCommand.SelectCommand.CommandType = CommandType.StoredProcedure;
-                GetAllDistrictsCache = new DataTable();
-                myCommand.Fill(GetAllDistrictsCache);
+                if (GetAllDistrictsCache == null)
+                {
+                    SqlConnection myConnection = Connections.TorlafenContacts;
+                    SqlDataAdapter myCommand = new SqlDataAdapter ("proc_CON_GetDistricts", myConnection);
+                    myCommand.SelectCommand.CommandType = CommandType.StoredProcedure;
+                    DataTable districts = new DataTable();
+                    myCommand.Fill(districts);
+                    GetAllDistrictsCache = districts;
+                }
             }
             return GetAllDistrictsCache;
         }
