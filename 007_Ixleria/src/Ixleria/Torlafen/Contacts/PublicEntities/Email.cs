@@ -124,7 +124,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 		public override int GetHashCode()
 		{
 			if (address==null) return "".GetHashCode();
-			return address.GetHashCode();
+			return StringComparer.CurrentCultureIgnoreCase.GetHashCode(address);
 		}
 	}
 }
