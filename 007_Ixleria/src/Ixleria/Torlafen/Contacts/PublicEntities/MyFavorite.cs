@@ -78,7 +78,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 			// Fetches the contact through impl on first read and caches it.
 			get
 			{
-				if (contact == null)
+				if (contact == null && impl != null)
 					contact = Ixleria.Torlafen.Contacts.Services.Contacts.GetBasicContactByPrimaryKey(impl.id_Contact);
 				return contact;
 
@@ -99,7 +99,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 			get
 			{
 				// Name is read from impl only while the cached name is null.
-				if (name == null)
+				if (name == null && impl != null)
 					name = impl.Name;
 				return name;
 			}
