@@ -52,7 +52,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 
       public object GetBasicInstance()
       {
-        if (this.Number.Trim() == "")
+        if (this.Number == null || this.Number.Trim() == "")
           return null;
         else
           return this;
@@ -143,7 +143,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
           if (this.number == null)
               return "".GetHashCode();
           else
-              return this.number.GetHashCode();
+              return StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.number);
       }
       #endregion
     }
