@@ -29,7 +29,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 
         public object GetBasicInstance()
         {
-          if (this.Url.Trim() == "")
+          if (this.Url == null || this.Url.Trim() == "")
             return null;
           else
             return this;
