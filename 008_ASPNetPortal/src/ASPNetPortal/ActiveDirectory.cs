@@ -417,22 +417,24 @@ namespace ASPNetPortal
 					searchRoot.RefreshCache(propertiesToLoad);
 					TraceFunctions.WriteToTrace("STATUS","searchRoot.Path="+searchRoot.Path);
 
-					DirectorySearcher searcher=new DirectorySearcher(searchRoot,filter,propertiesToLoad,scope);
-					SearchResultCollection results=searcher.FindAll();
-					TraceFunctions.WriteToTrace("STATUS","Results.Count="+results.Count);
-
-					foreach( SearchResult searchResult in results )
+					using (DirectorySearcher searcher=new DirectorySearcher(searchRoot,filter,propertiesToLoad,scope))
+					using (SearchResultCollection results=searcher.FindAll())
 					{
-						TraceFunctions.WriteToTrace("FOUND","Result.Path="+searchResult.Path);
-						DataRow nextRow=result.NewRow();
-						// The path column is recognised by its exact, case-sensitive name. Every
-						// other column is read as an attribute.
-						foreach( DataColumn dc in result.Columns )
-							if (String.Compare(dc.ColumnName,ResultObjectPathName,false)==0)
-							nextRow[dc]=searchResult.Path;
-						else nextRow[dc]=GetProperty(searchResult,dc.ColumnName);
+						TraceFunctions.WriteToTrace("STATUS","Results.Count="+results.Count);
 
-						result.Rows.Add(nextRow);
+						foreach( SearchResult searchResult in results )
+						{
+							TraceFunctions.WriteToTrace("FOUND","Result.Path="+searchResult.Path);
+							DataRow nextRow=result.NewRow();
+							// The path column is recognised by its exact, case-sensitive name. Every
+							// other column is read as an attribute.
+							foreach( DataColumn dc in result.Columns )
+								if (String.Compare(dc.ColumnName,ResultObjectPathName,false)==0)
+								nextRow[dc]=searchResult.Path;
+							else nextRow[dc]=GetProperty(searchResult,dc.ColumnName);
+
+							result.Rows.Add(nextRow);
+						}
 					}
 				}
 				else
