@@ -283,7 +283,7 @@ namespace ASPNetPortal.Admin
         {{
 //					alert(document.all[hiddenChange].value);
           var ModuleUrlTextBox = document.forms[0].elements[textBoxElementId];
-          var SiteMapWindow = window.open('{0}/Admin/ModuleChooserFromSiteMap.aspx?ShowSelector={2}&ShowSiteMapModules={3}&EnableTabNodes={4}&hiddenID='+hiddenElementId+'&hiddenChange='+hiddenChange+'&hiddenElementUrl='+hiddenUrl+'&textBoxId='+textBoxElementId+'&ReturnPageName=' + returnPageName + '','x' + textBoxElementId,'channelmode=0,directories=0,fullscreen=0,height=550,width=520,location=0,menubar=0,resizable=0,scrollbars=1,status=0,titlebar=0,toolbar=0',true);
+          var SiteMapWindow = window.open('{0}/Admin/ModuleChooserFromSiteMap.aspx?ShowSelector={2}&ShowSiteMapModules={3}&EnableTabNodes={4}&ExcludeMids={1}&hiddenID='+hiddenElementId+'&hiddenChange='+hiddenChange+'&hiddenElementUrl='+hiddenUrl+'&textBoxId='+textBoxElementId+'&ReturnPageName=' + returnPageName + '','x' + textBoxElementId,'channelmode=0,directories=0,fullscreen=0,height=550,width=520,location=0,menubar=0,resizable=0,scrollbars=1,status=0,titlebar=0,toolbar=0',true);
         }}
       </SCRIPT>
       ";
