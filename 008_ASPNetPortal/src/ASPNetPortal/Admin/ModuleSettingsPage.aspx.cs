@@ -149,7 +149,7 @@ namespace ASPNetPortal.Admin
     public void UpdateModuleSettings()
     {
       // A record count is stored only when all records is unchecked and a number was typed;
-      // otherwise the module's settings are deleted, which removes more than just recordNumber.
+      // otherwise only recordNumber is removed and the module's other settings are kept.
       if((!CheckBoxAllRecords.Checked) && (!Functions.IsEmptyString(this.TextBoxRecordsNumber.Text)))
       {
         //Setting module type settings.
@@ -157,8 +157,14 @@ namespace ASPNetPortal.Admin
       }
       else
       {
-        //If all records is checked we will remove previous settings if any.
+        //If all records is checked we will remove previous record count if any.
+        Hashtable moduleSettings = PortalSettings.GetModuleSettings(moduleId);
         admin.DeleteModuleSettings(moduleId);
+        foreach (DictionaryEntry entry in moduleSettings)
+        {
+          if (Convert.ToString(entry.Key) != "recordNumber")
+            admin.UpdateModuleSetting(moduleId, Convert.ToString(entry.Key), Convert.ToString(entry.Value));
+        }
       }
     }
 
