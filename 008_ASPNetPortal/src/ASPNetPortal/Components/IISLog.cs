@@ -52,7 +52,13 @@ namespace ASPNetPortal.Components
 				} 
 				catch (Exception ex)
 				{
-					SendMail(ex);
+					try
+					{
+						SendMail(ex);
+					}
+					catch (Exception)
+					{
+					}
 				}
 			}
 		}
@@ -177,7 +183,13 @@ namespace ASPNetPortal.Components
 			}
 			catch (Exception ex)
 			{
-				SendMail(ex);
+				try
+				{
+					SendMail(ex);
+				}
+				catch (Exception)
+				{
+				}
 			}
 		}
 	}
