@@ -255,7 +255,7 @@ namespace ASPNetPortal
 			// With no button visible and ShowModuleTitle off, the whole control is hidden.
 			if (HelpButton.Visible || ImageButtonEditModuleTitle.Visible ||
 				ImageButtonExtendedDelete.Visible || ImageButtonEditRights.Visible || EditButtonVisible ||
-				ImageButtonDown.Visible || ImageButtonUp.Visible)
+				ImageButtonDown.Visible || ImageButtonUp.Visible || this.AlwaysShowButtons)
 				this.span_ModuleTitleText.Visible = true;
 			else if (module != null && module.ModuleConfiguration != null && !module.ModuleConfiguration.ShowModuleTitle)
 				this.Visible = false; // fix of bug in multimodules Controlpanel
