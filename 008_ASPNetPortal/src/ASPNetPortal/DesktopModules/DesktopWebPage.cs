@@ -46,7 +46,7 @@ namespace ASPNetPortal.DesktopModules
 				foreach(string role in userActiveRoles)
 					if(role.Length > 0) 
 					{
-						Dorledex.PortalSecurity.RightsNotApplicableReason moduleDefRightsNotApplicableReasons = Dorledex.PortalSecurity.CheckEffectiveModuleRights(accessModuleId, role, false);
+						Dorledex.PortalSecurity.RightsNotApplicableReason moduleDefRightsNotApplicableReasons = Dorledex.PortalSecurity.CheckEffectiveModuleRights(GetModuleInstanceId(), role, true);
 						rightsNotApplicableReasonsFlag &= moduleDefRightsNotApplicableReasons;
 					}
 			}
