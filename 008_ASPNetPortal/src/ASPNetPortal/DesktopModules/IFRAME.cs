@@ -87,13 +87,13 @@ namespace ASPNetPortal.DesktopModules
 								isFileFound = true;
 							}
 							else
-								Controls.Add(new LiteralControl("<br><span class=NormalRed>File " + source + " not found.<br>"));
+								writer.Write("<tr><td><br><span class=NormalRed>File " + source + " not found.<br></td></tr>");
 						}
 						catch(Exception e) 
 						{
 							Functions.ShowException("IFRAME.ascx", e);
 							
-							Controls.Add(new LiteralControl("<br><span class=NormalRed>File " + source + " not found.<br>"));
+							writer.Write("<tr><td><br><span class=NormalRed>File " + source + " not found.<br></td></tr>");
 						}
 
 					if (isFileFound)
