@@ -320,6 +320,7 @@ namespace ASPNetPortal.DesktopModules
     private bool CheckMoveUpArrowEnabled(int parentNodeId, int nodeOrder)
     {
       bool status=true;
+      if (rows != null)
       foreach (DataRow row in rows)
         if (ConvertDBNullValueToInt(row["ParentID"]) == parentNodeId)
           if (Convert.ToInt32(row["ItemOrder"]) < nodeOrder)
@@ -335,6 +336,7 @@ namespace ASPNetPortal.DesktopModules
     private bool CheckMoveDownArrowEnabled(int parentNodeId, int nodeOrder)
     {
       bool status=true;
+      if (rows != null)
       foreach (DataRow row in rows)
         if (ConvertDBNullValueToInt(row["ParentID"]) == parentNodeId)
           if (Convert.ToInt32(row["ItemOrder"]) > nodeOrder)
@@ -359,6 +361,8 @@ namespace ASPNetPortal.DesktopModules
     {      
       MenuSupport productsDB = new MenuSupport();
       SqlDataReader attributes = productsDB.GetMenuAttributes(menuId);
+      try
+      {
       while (attributes.Read())
       {                        
 				if (attributes["NodesTrimLength"] != System.DBNull.Value)
@@ -367,6 +371,11 @@ namespace ASPNetPortal.DesktopModules
 					this.trimLength = 0;
 				this.rootNodeStyle = attributes["RootNodeStyle"].ToString();
 				this.childNodesStyle = attributes["ChildNodesStyle"].ToString();
+      }
+      }
+      finally
+      {
+        attributes.Close();
       }
     }
 
@@ -1287,6 +1296,8 @@ namespace ASPNetPortal.DesktopModules
     #region TreeViewPost-back operations
     public void RaisePostBackEvent(string eventArgument)
 		{
+			if (!PortalSecurity.IsInRoles(PortalSettings.GetModuleById(ModuleId).AuthorizedEditRoles))
+				return;
 			string[] parameters = eventArgument.Split('|');
 			int itemId = Convert.ToInt32(parameters[0]);
 			string nodeOrder = parameters[1];
