@@ -62,6 +62,7 @@ namespace ASPNetPortal
 					hyperLink.click();
 				</script>
 			";
+			url = url.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("<", "\\x3c").Replace(">", "\\x3e").Replace("\r", "\\r").Replace("\n", "\\n");
 			scriptString = String.Format(scriptString,HyperLinkForBookmark.ClientID,url);
 			
 			Page.RegisterStartupScript("RegisterBookMark", scriptString);
@@ -71,6 +72,7 @@ namespace ASPNetPortal
 			SqlDataReader topLevelList = this.discussionDB.GetTopLevelMessages(this.ModuleId);
 			this.TopLevelList.DataSource = topLevelList;
 			this.TopLevelList.DataBind();
+			topLevelList.Close();
 		}
 
 		protected SqlDataReader GetThreadMessages() 
@@ -227,8 +229,10 @@ namespace ASPNetPortal
 				{
 					if (ctl is DataList) 
 					{
-						((DataList)ctl).DataSource = GetThreadMessages();
+						SqlDataReader threadMessages = GetThreadMessages();
+						((DataList)ctl).DataSource = threadMessages;
 						((DataList)ctl).DataBind();
+						threadMessages.Close();
 						break;
 					}
 				}
