@@ -95,6 +95,7 @@ namespace ASPNetPortal{
 
             if (Request.Params["ItemId"] != null) {
 				itemId = int.Parse(Request.Params["ItemId"]);
+				CheckItemModule();
 				deleteButton.Visible = true;
 			}
 			else
@@ -263,6 +264,16 @@ namespace ASPNetPortal{
             }
             #endregion
 
+            private void CheckItemModule() {
+                  SqlDataReader dr = events.GetSingleEvent(itemId, CulturesDB.SetCultureInfoFromSession().Name);
+                  try {
+                        if (!dr.Read() || int.Parse(dr["ModuleID"].ToString()) != moduleId)
+                              throw new Exception("Bad itemID");
+                  } finally {
+                        dr.Close();
+                  }
+            }
+
             private string getFileName(string str) {
                   int slash	= 0;
                   int s = str.IndexOf("/");
@@ -294,6 +305,9 @@ namespace ASPNetPortal{
 
                   // name of file
                   string strName = getFileName(file.FileName);
+                  string strExt = System.IO.Path.GetExtension(strName.TrimEnd('.', ' ')).ToLower();
+                  if (strName.IndexOf(":") >= 0 || Array.IndexOf(new string[] {".aspx", ".asp", ".ascx", ".asax", ".ashx", ".asmx", ".axd", ".asa", ".cer", ".cdx", ".config", ".cs", ".vb", ".cshtml", ".vbhtml", ".shtml", ".shtm", ".stm", ".svc", ".rem", ".soap", ".master", ".php", ".pl", ".cgi"}, strExt) >= 0)
+                        throw new Exception("Bad file type");
 
                   string strPathNSource = Server.MapPath(strPath)+"/"+strName;
                   // let's save file
