@@ -95,9 +95,10 @@ namespace ASPNetPortal{
 
                   if (ud.Read())
                         actualUser = ud["Name"].ToString();
+                  ud.Close();
 
                   if (dr.Read()) {
-                        DesktopText.Text		= base.Server.HtmlDecode((string) dr["DesktopHtml"]);
+                        DesktopText.Text		= (string) dr["DesktopHtml"];
                   		HtmlEditorWebControl1.Html		= (string) dr["DesktopHtml"];
 					
                         MobileSummary.Text	= base.Server.HtmlDecode((string) dr["MobileSummary"]);
@@ -130,6 +131,7 @@ namespace ASPNetPortal{
                   SqlDataReader ud = u.GetSingleUser(this.Context.User.Identity.Name);
                   if (ud.Read()) 
                         actualUser = ud["Name"].ToString();
+                  ud.Close();
                   HtmlTextDB html = new HtmlTextDB();
                   if(Functions.IsUpLevelBrowser()) {
                         html.UpdateHtmlText(moduleId, HtmlEditorWebControl1.Html, base.Server.HtmlEncode(MobileSummary.Text), base.Server.HtmlEncode(MobileDetails.Text), actualUser,cultureName,CategoryField.Text);
