@@ -541,7 +541,7 @@ namespace ASPNetPortal
 				myCommand.Parameters.Add(paramExpireDate);
 			}
 
-			SqlParameter paramDescription = new SqlParameter("@Description", SqlDbType.NText, 2000);
+			SqlParameter paramDescription = new SqlParameter("@Description", SqlDbType.NText);
 			paramDescription.Value = description;
 			myCommand.Parameters.Add(paramDescription);
 
