@@ -527,7 +527,7 @@ function {0}ChangeFont()
 function {0}getBlockFormats()
 {{
 	var dlgHelper = document.all.dlgHelper;
-  var a = dlgHelper.blockFormats.Count;
+  var a = (typeof(dlgHelper.blockFormats)=='object') ? dlgHelper.blockFormats.Count : 0;
 	var fArray = new Array();
 	var oDropDown = {1}.createDropDownListAt(""4"");
 	oDropDown.setAttribute(""id"", ""FormatList"");
@@ -546,7 +546,7 @@ function {0}getBlockFormats()
 
   for (i=1;i<fArray.length;i++)
 	{{
-		fArray[i] = dlgHelper.blockFormats(i);
+		if(typeof(dlgHelper.blockFormats)=='object') fArray[i] = dlgHelper.blockFormats(i);
 		var aOptions = oDropDown.getOptions();
 		var oOption = document.createElement(""OPTION"");
 		aOptions.add(oOption);
@@ -962,7 +962,7 @@ function {0}OpenDocument()
             // dialog, 9 toggle toolbar, 10–11 link dialog, 12–13 document dialog, 14–15 disabled
             // control and button, 16 base URL, 17 tab id, 18 end marker. The current query string
             // is forwarded to each dialog page. A null id argument is rendered as empty.
-            this.Page.RegisterClientScriptBlock(this.ClientID, string.Format(strScriptCode, this.ClientID, oToolbar1.ClientID, oToolbar2.ClientID, oDiv.ClientID, oHiddenHtml.ClientID, oHiddenText.ClientID, parentFormId, System.Web.HttpUtility.UrlEncode("Nahrání obrázku"), System.Web.HttpUtility.UrlEncode("InsertImage.aspx?PathToUploadFolder=" + _UploadFolderPath + "&" + this.Request.QueryString), this.oToolbar3.ClientID, System.Web.HttpUtility.UrlEncode("Vložení odkazu"), System.Web.HttpUtility.UrlEncode("InsertAnchor.aspx?PathToUploadFolder=" + _UploadFolderPath + "&" + this.Request.QueryString), System.Web.HttpUtility.UrlEncode("Vložení obsahu dokumentu"), System.Web.HttpUtility.UrlEncode("InsertDocumentContent.aspx?" + this.Request.QueryString), DisableControlId, DisableButtonId, Functions.GetCurrentFullURL, EncodeUrlValue(Request["TabId"]), EndMark));
+            this.Page.RegisterClientScriptBlock(this.ClientID, string.Format(strScriptCode, this.ClientID, oToolbar1.ClientID, oToolbar2.ClientID, oDiv.ClientID, oHiddenHtml.ClientID, oHiddenText.ClientID, parentFormId, System.Web.HttpUtility.UrlEncode("Nahrání obrázku"), EncodeUrlValue("InsertImage.aspx?PathToUploadFolder=" + _UploadFolderPath + "&" + this.Request.QueryString), this.oToolbar3.ClientID, System.Web.HttpUtility.UrlEncode("Vložení odkazu"), EncodeUrlValue("InsertAnchor.aspx?PathToUploadFolder=" + _UploadFolderPath + "&" + this.Request.QueryString), System.Web.HttpUtility.UrlEncode("Vložení obsahu dokumentu"), EncodeUrlValue("InsertDocumentContent.aspx?" + this.Request.QueryString), DisableControlId, DisableButtonId, Functions.GetCurrentFullURL, EncodeUrlValue(Request["TabId"]), EndMark));
         }
     }
 }
