@@ -880,12 +880,12 @@ BEGIN
 END //
 
 -- HtmlTextDB: the text of a module in a culture, added on its first save.
-CREATE PROCEDURE UpdateHtmlText(ModuleID INT, DesktopHtml LONGTEXT, MobileSummary LONGTEXT, MobileDetails LONGTEXT, Culture VARCHAR(10), Category VARCHAR(50))
+CREATE PROCEDURE UpdateHtmlText(ModuleID INT, DesktopHtml LONGTEXT, MobileSummary LONGTEXT, MobileDetails LONGTEXT, UserName VARCHAR(100), Culture VARCHAR(10), Category VARCHAR(50))
 BEGIN
 	INSERT INTO HtmlText (ModuleID, Culture, DesktopHtml, MobileSummary, MobileDetails, CreatedDate, Category, Name)
-	VALUES (ModuleID, Culture, DesktopHtml, IFNULL(MobileSummary, ''), IFNULL(MobileDetails, ''), NOW(3), IFNULL(Category, ''), '')
+	VALUES (ModuleID, Culture, DesktopHtml, IFNULL(MobileSummary, ''), IFNULL(MobileDetails, ''), NOW(3), IFNULL(Category, ''), IFNULL(UserName, ''))
 	ON DUPLICATE KEY UPDATE DesktopHtml = VALUES(DesktopHtml), MobileSummary = VALUES(MobileSummary),
-		MobileDetails = VALUES(MobileDetails), Category = VALUES(Category);
+		MobileDetails = VALUES(MobileDetails), Category = VALUES(Category), Name = VALUES(Name);
 END //
 
 -- DiscussionDB

@@ -286,6 +286,10 @@ namespace ASPNetPortal
 			parameterMobileDetails.Value = mobileDetails;
 			myCommand.Parameters.Add(parameterMobileDetails);
 
+			SqlParameter parameterUserName = new SqlParameter("@UserName", SqlDbType.NVarChar, 100);
+			parameterUserName.Value = createdByUser;
+			myCommand.Parameters.Add(parameterUserName);
+
 			SqlParameter parameterCulture = new SqlParameter("@Culture", SqlDbType.NVarChar, 10);
 			parameterCulture.Value = cultureName;
 			myCommand.Parameters.Add(parameterCulture);
