@@ -63,7 +63,7 @@ namespace ASPNetPortal
                     // and is dropped only when all three checks fail.
                     bool tabRoles = PortalSecurity.IsInRoles(tabAccessRoles);
                     bool moduleEditRoles = PortalSecurity.IsInRoles(moduleAccesRoles);
-                    bool moduleViewRoles = PortalSecurity.IsInRoles(moduleAuthorizedRolesForEdit);
+                    bool moduleViewRoles = PortalSecurity.IsInRoles(moduleAuthorizedRolesForView);
 
                     if (!tabRoles && !moduleViewRoles && !moduleEditRoles)
                     {
@@ -273,7 +273,9 @@ namespace ASPNetPortal
 			myConnection.Open();
 			// With CloseConnection, the connection closes only when the reader is closed.
 			SqlDataReader dr = myCommand.ExecuteReader(CommandBehavior.CloseConnection);
-			return dr.Read ();
+			bool found = dr.Read ();
+			dr.Close ();
+			return found;
 	}
 
 	/// <summary>
