@@ -80,7 +80,11 @@ namespace ASPNetPortal
 			SqlDataAdapter da = new SqlDataAdapter ("GetModulesForMenu", conn);
 			da.SelectCommand.CommandType = CommandType.StoredProcedure;
 			DataSet ds = new DataSet();
-			da.Fill(ds);
+			try {
+				da.Fill(ds);
+			} finally {
+				conn.Close();
+			}
 			return ds;
 		}
 
