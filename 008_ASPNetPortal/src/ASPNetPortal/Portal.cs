@@ -756,7 +756,7 @@ namespace ASPNetPortal {
 				string[] states = new string[] { "mid",mod_id,
 													"tabid",request["tabid"] };
 				// The current mid, tabid and, when present, highlightTabId come first; a caller
-				// passing one of the same names makes Hashtable.Add throw.
+				// passing one of the same names overrides the current value.
 				strNameValue = new string[NameValue.Length+states.Length];
 				states.CopyTo(strNameValue,0);
 				NameValue.CopyTo(strNameValue,states.Length);
@@ -781,14 +781,14 @@ namespace ASPNetPortal {
 			foreach ( string s in strNameValue)
 			{
 				// Items are read as name/value pairs: even positions are keys, odd positions
-				// values. An odd count drops the last key. Duplicate names throw.
+				// values. An odd count drops the last key. A later duplicate name wins.
 				if ( i % 2 == 0)
 					key = s.ToString();
 				else
 				{  
 					string value = s;
 						
-					Params.Add( key, value);
+					Params[key] = value;
 
 				}
 				i++;
