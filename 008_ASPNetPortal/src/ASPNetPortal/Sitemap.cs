@@ -12,6 +12,7 @@ namespace ASPNetPortal
 	/// </summary>
 	public class Sitemap
 	{
+		[ThreadStatic]
 		public static Page currentPage;
 		public static TabItemWithModuleItems[] Get
 		{
