@@ -391,7 +391,7 @@ namespace Coral.Components
                 string host = request.ServerVariables["HTTP_HOST"].Replace(':', '_');
 
                 MailMessage errorMessage = new MailMessage();
-                errorMessage.From = context.User.Identity.Name.Split('\\')[1] + "@" + Core.ExtendedConfigurationSettings.AppSettings["MailDomain"];
+                errorMessage.From = context.User.Identity.Name.Substring(context.User.Identity.Name.IndexOf('\\') + 1) + "@" + Core.ExtendedConfigurationSettings.AppSettings["MailDomain"];
                 errorMessage.Subject = "Portal " + host + " Error";
                 errorMessage.Body = errorText;
                 errorMessage.To = Core.ExtendedConfigurationSettings.AppSettings["DeveloperMail"];
