@@ -63,7 +63,7 @@ namespace Coral.Components
 		public static string CheckAndRebuildUri(System.Uri Uri, string queryParameters)
 		{
 			string newQS=Uri.Query;
-			if(newQS != null && newQS!=String.Empty)//в строке запроса есть значения
+			if((newQS != null && newQS!=String.Empty) || (queryParameters != null && queryParameters != String.Empty))//в строке запроса или в параметрах есть значения
 			{
 				if(newQS.StartsWith("?"))
 					newQS=newQS.Substring(1);
@@ -71,7 +71,7 @@ namespace Coral.Components
 				foreach(string pair in sourcePairs)
 				{
 					string [] pairAr=pair.Split('=');
-					if(pairAr.Length>0)
+					if(pairAr[0].Length>0)
 						if(pairAr.Length>1)
 							newQS= CheckAndRebuildQS(newQS,pairAr[0], pairAr[1]);
 						else
@@ -158,7 +158,8 @@ namespace Coral.Components
 		{
 			string result = "";
 			for (int i=0;i< QS.Count;i++)
-				result+= QS.GetKey(i) + "=" + QS.GetValues(i)[0] + "&"; 
+				foreach (string value in QS.GetValues(i))
+					result+= QS.GetKey(i) + "=" + value + "&"; 
 		
 			return result.Substring(0,result.Length-1);
 		}
