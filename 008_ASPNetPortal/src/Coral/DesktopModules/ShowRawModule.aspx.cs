@@ -81,7 +81,7 @@ namespace Coral.DesktopModules {
             }
 
 
-            string tabAccessRoles = Dorledex.PortalSecurity.GetTabAccessAuthorizedRoles(ps.ActiveTab.TabId);
+            string tabAccessRoles = Dorledex.PortalSecurity.GetTabAccessAuthorizedRoles(mod.TabId);
 
 
             if (ASPNetPortal.PortalSecurity.IsInRoles(tabAccessRoles)) {
@@ -108,7 +108,7 @@ namespace Coral.DesktopModules {
           portalModule.PortalId = mod.PortalId;
           portalModule.ModuleConfiguration = mod;
 
-          string tabAccessRoles = Dorledex.PortalSecurity.GetTabAccessAuthorizedRoles(ps.ActiveTab.TabId);
+          string tabAccessRoles = Dorledex.PortalSecurity.GetTabAccessAuthorizedRoles(mod.TabId);
 
 
           if (ASPNetPortal.PortalSecurity.IsInRoles(tabAccessRoles)) {
