@@ -24,6 +24,20 @@ namespace ASPNetPortal
     /// </summary>
     private const string allUsersConstant = "all users";
 
+    /// <summary>
+    /// True when the lowered role name equals one whole entry of the role list.
+    /// </summary>
+    private static bool ContainsRole(string roleList, string ourRoleName)
+    {
+      string name = ourRoleName.Trim();
+      if (name.Length == 0)
+        return false;
+      foreach (string entry in roleList.ToLower().Split(';'))
+        if (entry.Trim() == name)
+          return true;
+      return false;
+    }
+
     #region Enums
 
     /// <summary>
@@ -487,7 +501,11 @@ namespace ASPNetPortal
 
         // The cached string is parsed back to int on return, so the cache only ever holds decimal
         // ids.
-        id = "" + (int) paramModuleDefID.Value;
+        int moduleDefId = -1;
+        if (!(paramModuleDefID.Value is DBNull))
+          moduleDefId = Convert.ToInt32(paramModuleDefID.Value);
+
+        id = "" + moduleDefId;
         if (currentPortalSettings != null)
           currentPortalSettings.Items["GetModuleDefIdByInstanceId" + instanceId] = id;
       }
@@ -663,15 +681,15 @@ namespace ASPNetPortal
       Functions.WriteToTrace("CheckEffectiveModuleRights moduleTypeViewers", moduleTypeViewers);
       Functions.WriteToTrace("CheckEffectiveModuleRights moduleTypeEditors", moduleTypeEditors);
       
-      // Matching is a case-insensitive substring search in the role list. Any occurrence of "all
+      // Matching is a case-insensitive comparison with whole entries of the role list. Any occurrence of "all
       // users" grants the right to every role.
-      bool isTabViewer = tabViewers.ToLower().IndexOf(allUsersConstant) > -1 || tabViewers.ToLower().IndexOf(ourRoleName) > -1;
-      bool isTabEditor = tabEditors.ToLower().IndexOf(allUsersConstant) > -1 || tabEditors.ToLower().IndexOf(ourRoleName) > -1;
+      bool isTabViewer = tabViewers.ToLower().IndexOf(allUsersConstant) > -1 || ContainsRole(tabViewers, ourRoleName);
+      bool isTabEditor = tabEditors.ToLower().IndexOf(allUsersConstant) > -1 || ContainsRole(tabEditors, ourRoleName);
       Functions.WriteToTrace("CheckEffectiveModuleRights isTabViewer", "" + isTabViewer);
       Functions.WriteToTrace("CheckEffectiveModuleRights isTabEditor", "" + isTabEditor);
       
-      bool isModuleTypeViewer = moduleTypeViewers.ToLower().IndexOf(allUsersConstant) > -1 || moduleTypeViewers.ToLower().IndexOf(ourRoleName) > -1;
-      bool isModuleTypeEditor = moduleTypeEditors.ToLower().IndexOf(allUsersConstant) > -1 || moduleTypeEditors.ToLower().IndexOf(ourRoleName) > -1;
+      bool isModuleTypeViewer = moduleTypeViewers.ToLower().IndexOf(allUsersConstant) > -1 || ContainsRole(moduleTypeViewers, ourRoleName);
+      bool isModuleTypeEditor = moduleTypeEditors.ToLower().IndexOf(allUsersConstant) > -1 || ContainsRole(moduleTypeEditors, ourRoleName);
       Functions.WriteToTrace("CheckEffectiveModuleRights isModuleTypeViewer", "" + isModuleTypeViewer);
       Functions.WriteToTrace("CheckEffectiveModuleRights isModuleTypeEditor", "" + isModuleTypeEditor);
       
@@ -694,8 +712,8 @@ namespace ASPNetPortal
         }
         Functions.WriteToTrace("CheckEffectiveModuleRights instanceViewers", instanceViewers);
         Functions.WriteToTrace("CheckEffectiveModuleRights instanceEditors", instanceEditors);
-        bool isModuleInstanceViewer = instanceViewers.ToLower().IndexOf(allUsersConstant) > -1 || instanceViewers.ToLower().IndexOf(ourRoleName) > -1;
-        bool isModuleInstanceEditor = instanceEditors.ToLower().IndexOf(allUsersConstant) > -1 || instanceEditors.ToLower().IndexOf(ourRoleName) > -1;
+        bool isModuleInstanceViewer = instanceViewers.ToLower().IndexOf(allUsersConstant) > -1 || ContainsRole(instanceViewers, ourRoleName);
+        bool isModuleInstanceEditor = instanceEditors.ToLower().IndexOf(allUsersConstant) > -1 || ContainsRole(instanceEditors, ourRoleName);
         Functions.WriteToTrace("CheckEffectiveModuleRights isModuleInstanceViewer", "" + isModuleInstanceViewer);
         Functions.WriteToTrace("CheckEffectiveModuleRights isModuleInstanceEditor", "" + isModuleInstanceEditor);
         if (!isModuleInstanceViewer) reasons |= RightsNotApplicableReason.ModuleInstanceViewer;
