@@ -129,7 +129,7 @@ namespace Dorledex
 			if(control is Label)
 			{
 				Label label = (Label) control;
-				label.Text = portalSettings.ActiveTab.TabName;
+				label.Text = HttpUtility.HtmlEncode(portalSettings.ActiveTab.TabName);
 			}
 
 			FindControl("Layout"+activeLayout.ToString()).Visible = true;
@@ -277,7 +277,7 @@ namespace Dorledex
 
 			layHead1.InnerText = portalSettings.ActiveTab.Title1;
 			layHead2.InnerText = portalSettings.ActiveTab.Title2;
-			PageTitle.InnerHtml = System.Configuration.ConfigurationSettings.AppSettings["PortatTitlePart"] + portalSettings.ActiveTab.TabName;
+			PageTitle.InnerHtml = System.Configuration.ConfigurationSettings.AppSettings["PortatTitlePart"] + HttpUtility.HtmlEncode(portalSettings.ActiveTab.TabName);
 
 			//if TithleLayout has banner defined as url(specific) use it
 			if(System.IO.File.Exists(Server.MapPath(portalSettings.ActiveTab.TopBanner))) 
