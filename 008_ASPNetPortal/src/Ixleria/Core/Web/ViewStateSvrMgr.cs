@@ -170,7 +170,8 @@ namespace Ixleria.Core.Web
 			// create page unique key
 			string szKey = Guid.NewGuid().ToString();
 
-			AllViewStateSvrMgrs[szKey] = this;
+			lock(AllViewStateSvrMgrs.SyncRoot)
+				AllViewStateSvrMgrs[szKey] = this;
 
 			// add entry to key loop up table
 			KeyMapTable[cursor]  = szKey;
