@@ -36,7 +36,7 @@ namespace Ixleria.Torlafen.Activities.Shared
                     date = new Date();
                     day = date.getDate();
                     month = date.getMonth() + 1;
-                    year = date.getYear();
+                    year = date.getFullYear();
                     DateParts = OldDateValue.split('.');
                     DateParts[0] = Activities_Trim(DateParts[0],'both');
 
@@ -539,7 +539,7 @@ namespace Ixleria.Torlafen.Activities.Shared
                 <!--
                     function Activities_AddDay(date, days) 
                     {
-                        var newDate = new Date(date.getYear(), date.getMonth(), date.getDate() + days);
+                        var newDate = new Date(date.getFullYear(), date.getMonth(), date.getDate() + days);
                         return newDate;
                     }
                 // ]]>
