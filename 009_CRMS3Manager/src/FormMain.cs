@@ -955,6 +955,11 @@ namespace CRMS3Manager
 
 		private void DatabaseSettingsServices_OnActionFinish(DatabaseSettingsServices.ETypeOfAction type, string file)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new DatabaseSettingsServices.ActionFinish(this.DatabaseSettingsServices_OnActionFinish), new object[] { type, file });
+				return;
+			}
 			//
 			// Action has been finished successfully
 			//
@@ -979,6 +984,11 @@ namespace CRMS3Manager
 
 		private void DatabaseSettingsServices_OnActionError(DatabaseSettingsServices.ETypeOfAction type, Exception e)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new DatabaseSettingsServices.ActionError(this.DatabaseSettingsServices_OnActionError), new object[] { type, e });
+				return;
+			}
 			//
 			// Action has failed with an exception
 			//
