@@ -1117,6 +1117,12 @@ namespace CRMS3Manager
 			}
 		}
 		private void mc_OnGetProcessInfo(object sender, ProcessInfo pi) {
+			// Events come from the import thread; they are queued to the UI thread without
+			// waiting, so a UI thread joined in StopThread cannot block the import thread.
+			if (this.InvokeRequired) {
+				this.BeginInvoke(new MainClass.GetProcessInfo(mc_OnGetProcessInfo), new object[] {sender, pi});
+				return;
+			}
 			ProgressBar pr = null;
 			string entityType = string.Empty;
 			switch (pi.EntityType) {
