@@ -376,6 +376,7 @@ namespace CRMS3Manager
 
         private void TestWebURL()
         {
+            HttpWebResponse WebResponse = null;
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -383,7 +384,7 @@ namespace CRMS3Manager
                 // The current Windows user's credentials are sent so sites using integrated
                 // authentication can be tested.
                 WebRequest.Credentials = CredentialCache.DefaultCredentials;
-                HttpWebResponse WebResponse = (HttpWebResponse)WebRequest.GetResponse();
+                WebResponse = (HttpWebResponse)WebRequest.GetResponse();
 
                 // GetResponse throws for most error status codes, which lands in the catch; this
                 // check covers the non-OK codes it does return, such as redirects that were not
@@ -406,6 +407,9 @@ namespace CRMS3Manager
             }
             finally
             {
+                if (WebResponse != null)
+                    WebResponse.Close();
+
                 Cursor = Cursors.Default;
             }
         }
