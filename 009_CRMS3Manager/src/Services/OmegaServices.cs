@@ -106,10 +106,19 @@ namespace CRMS3Manager.Services
 			OmegaPartner[] omegaPartners = OmegaPartnerServices.GetAllPartners();
 			// The contact connection stays open for the whole loop, so each CreateFirm call can
 			// use it.
-			ASPNetPortal.Connections.TorlafenContacts.Open();
-			foreach (OmegaPartner op in omegaPartners)
-				CreateFirm(op);
-			ASPNetPortal.Connections.TorlafenContacts.Close();
+			// Each read of TorlafenContacts makes a new connection, so the opened one is kept to be
+			// closed.
+			SqlConnection contactsConnection = ASPNetPortal.Connections.TorlafenContacts;
+			contactsConnection.Open();
+			try
+			{
+				foreach (OmegaPartner op in omegaPartners)
+					CreateFirm(op);
+			}
+			finally
+			{
+				contactsConnection.Close();
+			}
 		}
 
 		public static void ImportSendInvoices()
