@@ -28,8 +28,14 @@ namespace ASPNetPortal.Components
 			command.Parameters.Add(parameterName);
 
 			command.Connection.Open();
-			command.ExecuteNonQuery();
-			command.Connection.Close();
+			try
+			{
+				command.ExecuteNonQuery();
+			}
+			finally
+			{
+				command.Connection.Close();
+			}
 		}
 
 		public static DataTable GetById(int id)
@@ -68,8 +74,14 @@ namespace ASPNetPortal.Components
 			command.Parameters.Add(parameterId);
 
 			command.Connection.Open();
-			command.ExecuteNonQuery();
-			command.Connection.Close();
+			try
+			{
+				command.ExecuteNonQuery();
+			}
+			finally
+			{
+				command.Connection.Close();
+			}
 		}
 
 		/// <summary>
@@ -90,8 +102,14 @@ namespace ASPNetPortal.Components
 			command.Parameters.Add(parameterName);
 
 			command.Connection.Open();
-			command.ExecuteNonQuery();
-			command.Connection.Close();
+			try
+			{
+				command.ExecuteNonQuery();
+			}
+			finally
+			{
+				command.Connection.Close();
+			}
 		}
 
 
