@@ -174,7 +174,7 @@ namespace ASPNetPortal.Components.UserControls
                 var SelectedIndex = dropDown.selectedIndex;
                 var SelectedValue = dropDown.options[SelectedIndex].value;
                 var SelectedText = dropDown.options[SelectedIndex].text;
-                result = document.all['{3}'].{4}.callService(callObj,encodeURI({6}),encodeURI(SelectedValue),encodeURI(SelectedText));
+                result = document.all['{3}'].{4}.callService(callObj,encodeURI('{6}'),encodeURI(SelectedValue),encodeURI(SelectedText));
               }}
               catch(Exception)  
               {{
