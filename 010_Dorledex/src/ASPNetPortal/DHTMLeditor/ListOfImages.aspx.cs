@@ -55,9 +55,11 @@ namespace ASPNetPortal.DHTMLeditor
                 lSize = 0;
                 try
                 {
-                  System.Drawing.Image img = System.Drawing.Image.FromFile(fiSoubor.FullName);
-                  iHeight = img.Size.Height;
-                  iWidth = img.Size.Width;
+                  using (System.Drawing.Image img = System.Drawing.Image.FromFile(fiSoubor.FullName))
+                  {
+                    iHeight = img.Size.Height;
+                    iWidth = img.Size.Width;
+                  }
                   lSize = fiSoubor.Length;
                 }
                 catch (Exception eT)
@@ -146,7 +148,18 @@ namespace ASPNetPortal.DHTMLeditor
         </SCRIPT>
       ";
       
-      this.Page.RegisterClientScriptBlock("Script", string.Format(cJS, this.PathToUploadFolder));
+      this.Page.RegisterClientScriptBlock("Script", string.Format(cJS, JsEncode(this.PathToUploadFolder)));
+    }
+
+    private static string JsEncode(string s)
+    {
+      System.Text.StringBuilder sb = new System.Text.StringBuilder();
+      foreach (char c in s)
+      {
+        if (c < 128 && (char.IsLetterOrDigit(c) || c == '/' || c == '.' || c == '_' || c == '-' || c == '~' || c == ' ')) sb.Append(c);
+        else sb.AppendFormat("\\u{0:x4}", (int)c);
+      }
+      return sb.ToString();
     }
     
     protected override void OnInit(EventArgs e)
