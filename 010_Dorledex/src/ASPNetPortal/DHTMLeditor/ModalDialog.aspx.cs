@@ -17,7 +17,20 @@ namespace ASPNetPortal.DHTMLeditor
       string FrameURL = Request.QueryString["FrameURL"];
       
       DocumentTitle.InnerText = FrameTitle;
-      HTMLIFrame.Attributes.Add("src",FrameURL);
+      // The URL is written as given, so a relative one stays relative. A colon before any '/', '?'
+      // or '#' makes it absolute; either way it must point into this site.
+      Uri frameUri = null;
+      if (FrameURL != null)
+      {
+        int colon = FrameURL.IndexOf(':');
+        int delimiter = FrameURL.IndexOfAny(new char[] { '/', '?', '#' });
+        if (colon < 0 || (delimiter >= 0 && delimiter < colon))
+          Uri.TryCreate(Request.Url, FrameURL, out frameUri);
+        else
+          Uri.TryCreate(FrameURL, UriKind.Absolute, out frameUri);
+      }
+      if (frameUri != null && frameUri.Scheme == Request.Url.Scheme && frameUri.Authority == Request.Url.Authority)
+        HTMLIFrame.Attributes.Add("src",FrameURL);
     }
 
     protected override void OnInit(System.EventArgs e)
