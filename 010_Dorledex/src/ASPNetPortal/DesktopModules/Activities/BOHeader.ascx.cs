@@ -172,7 +172,7 @@ namespace ASPNetPortal.DesktopModules.Activities
 					 DropDownListBOInternalPhase.BaseWebControlClientID + "');");
 
                 // An unset launch date gives an empty selector instead of a default date.
-                DaySelectorExpectedLaunchDate.SelectedDate = boEntity.ExpectedLaunchDate == null ? Ixleria.Torlafen.Contacts.Support.NullableDateTime.Null : new Ixleria.Torlafen.Contacts.Support.NullableDateTime(boEntity.ExpectedLaunchDate.GetDateTime);
+                DaySelectorExpectedLaunchDate.SelectedDate = boEntity.ExpectedLaunchDate.IsNull == true ? Ixleria.Torlafen.Contacts.Support.NullableDateTime.Null : new Ixleria.Torlafen.Contacts.Support.NullableDateTime(boEntity.ExpectedLaunchDate.GetDateTime);
                 DaySelectorExpectedLaunchDate.txtDate.TextBox1.Attributes.Add("onfocusout", "BOHeader_SetExpectedLaunchDate(this,'" + 
 					 WebServiceTextBoxExpectedLaunchDate.BaseWebControlClientID + "','" + 
 					 DropDownListBOInternalPhase.BaseWebControlClientID + "');");
