@@ -239,15 +239,17 @@ namespace ASPNetPortal.DesktopModules.Activities
         private void btnSaveClose_Click(object sender, EventArgs e)
         {
             string name = BOPhaseNameLabelEdit.Text;
-            // Order and quota factor are converted without a check, so non-numeric or out-of-range
-            // text throws; average and maximum duration fall back to -1 and success probability to
-            // 0 when not convertible (a byte, so 0 to 255).
+            // Order and a non-empty quota factor are converted without a check, so non-numeric or
+            // out-of-range text throws; an empty quota factor is taken as 0; average and maximum
+            // duration fall back to -1 and success probability to 0 when not convertible (a byte,
+            // so 0 to 255).
             short phaseOrder = Convert.ToInt16( BOPhaseOrderLabelEdit.Text);
             short averageDuration = -1;
             if(ConvertFunctions.IsConvertibleToInt16(BOPhaseAverageDurationLabelEdit.Text)) averageDuration = Convert.ToInt16(BOPhaseAverageDurationLabelEdit.Text);
             // Enum.Parse accepts the numeric string stored as the item value.
             BusinessOpportunityPhase.States state = (BusinessOpportunityPhase.States)Enum.Parse(typeof(BusinessOpportunityPhase.States), PhaseStateDDList.SelectedItem.Value);
-            double quotaFactor = Convert.ToDouble( BOPhaseQFLabelEdit.Text);
+            double quotaFactor = 0;
+            if (!StringFunctions.IsEmptyString(BOPhaseQFLabelEdit.Text)) quotaFactor = Convert.ToDouble( BOPhaseQFLabelEdit.Text);
             
             byte successprobability  = 0;
             if (ConvertFunctions.IsConvertibleToByte(BOPhaseSuccessProbLabelEdit.Text)) successprobability = Convert.ToByte(BOPhaseSuccessProbLabelEdit.Text);
