@@ -639,12 +639,17 @@ namespace ASPNetPortal.DesktopModules.Activities
                 if (timeComponents.Length == 2)
                 {
                     // Only an hour of 24 or more marks the form invalid. Minutes are not
-                    // range-checked. A non-numeric part makes Convert.ToInt32 throw instead of
-                    // failing validation. Example: "14:30" gives 14 h 30 min, and "25:00" gives a
+                    // range-checked. A non-numeric part fails validation and yields a zero
+                    // span. Example: "14:30" gives 14 h 30 min, and "25:00" gives a
                     // 1 day 1 h span with the flag cleared.
-                    allTimeValuesAreValid &= (Convert.ToInt32(timeComponents[0]) < 24);
-                    hour = Convert.ToInt32(timeComponents[0]);
-                    minute = Convert.ToInt32(timeComponents[1]);
+                    if (int.TryParse(timeComponents[0], out hour) && int.TryParse(timeComponents[1], out minute))
+                        allTimeValuesAreValid &= (hour < 24);
+                    else
+                    {
+                        allTimeValuesAreValid = false;
+                        hour = 0;
+                        minute = 0;
+                    }
                 }
             }
 
