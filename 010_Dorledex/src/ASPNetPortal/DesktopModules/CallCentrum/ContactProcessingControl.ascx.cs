@@ -508,7 +508,7 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
     {      
       SaveDataAlgorithm(out subjectId, out businessOpportunityId, out currentPosition);
       // Stores the position returned by the save so that "save and next" can continue from it.
-      // SaveDataAlgorithm always returns 0 here.
+      // SaveDataAlgorithm returns the position the contact was opened at.
       OldPosition = currentPosition;
     }
 
@@ -936,7 +936,7 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
 
       createdSubjectId = Guid.Empty;
       businessOpportunityId = -1;
-      currentPosition = 0 ;
+      currentPosition = OldPosition;
 
 
       if(existingContact == null)
