@@ -652,7 +652,7 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
 			    IdOperator = PortalSecurity.UserId;
 			    if (Request["IdCampaign"] != null)
 				IdCampaign = int.Parse(Request["IdCampaign"]);
-			    if (Request["IdOperator"] != null)
+			    if (Request["IdOperator"] != null && IsCallCentrumAdmin)
 				IdOperator = int.Parse(Request["IdOperator"]);
 			}
 			Session["ContactIndex"] = ContactIndex;
@@ -660,7 +660,7 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
 		    }
 		    else
 		    {
-			_ContactIndex = (int)Session["ContactIndex"];
+			_ContactIndex = (Session["ContactIndex"] != null) ? (int)Session["ContactIndex"] : 0;
 			_ContactsInCampaign = (ContactInCampaign[])Session["ContactsInCampaign"];
 		    }
 
