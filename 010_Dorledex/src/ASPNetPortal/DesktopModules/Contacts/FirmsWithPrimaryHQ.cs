@@ -54,11 +54,12 @@ namespace ASPNetPortal.DesktopModules.Contacts
         }
 
         /// <summary>
-        /// This does not call base.OnPreRender, so the FirmsWithDetail URL and NewFirm setup do not
-        /// run here. The link uses AdminDB.CRMTabID instead of this module's TabId.
+        /// This calls base.OnPreRender first and then replaces the FirmsWithDetail URL.
+        /// The link uses AdminDB.CRMTabID instead of this module's TabId.
         /// </summary>
         protected override void OnPreRender(EventArgs e)
         {
+            base.OnPreRender(e);
             TrimmedHyperLinkColumn column = AllFirms.Columns[1] as TrimmedHyperLinkColumn;
             if (column != null)
                 column.DataNavigateUrlFormatString = "~/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact={0}&mid=" + this.ModuleId + "&tabid=" + AdminDB.CRMTabID;
