@@ -128,12 +128,21 @@ function ShowCustomerSelection_{0}(sTarget) {{
                 // address is read only when present.
                 if (this.m_Contact.Phone != null)
                     lblPhoneValue.Text = ((IBasicContact)this.m_Contact).Phone.Number;
+                else
+                    lblPhoneValue.Text = string.Empty;
                 if (((IBasicContact)this.m_Contact).Address != null)
                 {
                     lblCityValue.Text = ((IBasicContact)this.m_Contact).Address.City;
                     lblCountryValue.Text = ((IBasicContact)this.m_Contact).Address.Country;
                     lblStreetValue.Text = ((IBasicContact)this.m_Contact).Address.Street;
                     lblZIPCodeValue.Text = ((IBasicContact)this.m_Contact).Address.ZIPCode;
+                }
+                else
+                {
+                    lblCityValue.Text = string.Empty;
+                    lblCountryValue.Text = string.Empty;
+                    lblStreetValue.Text = string.Empty;
+                    lblZIPCodeValue.Text = string.Empty;
                 }
             }
             else
