@@ -438,15 +438,15 @@ namespace ASPNetPortal.DesktopModules.Contacts
 
         // Mirrors the remove button's visibility, which SetFormularDesign sets to true on every
         // load with an id and the remove handler sets to false. "New person" is offered only when
-        // the primary-HQ row is active.
-        ButtonNewPerson.Visible = ImageButtonRemovePrimaryHQ.Visible;
+        // the primary-HQ row is active and a primary HQ is set.
+        ButtonNewPerson.Visible = ImageButtonRemovePrimaryHQ.Visible && this.Contact.Id_PrimaryHQ != NullableGuid.Null;
       }
 
       // Export is enabled only when the activity list holds at least one item.
       this.ExportPersonsActivitiesToCSVImageButtonExtended.Enabled = this.personActivities.BaseActivityList.Lister.NumberOfItems > 0;
 
       // Ted clovek je oznaceny ako Deleted; v PersonModule nastavujeme obsah detailu na tohto cloveka.
-      bool needPreview = this.Contact.IsDeleted;
+      bool needPreview = this.Contact != null && this.Contact.IsDeleted;
 
       this.ButtonRefresh.Enabled = needPreview;
       
@@ -513,10 +513,10 @@ namespace ASPNetPortal.DesktopModules.Contacts
 
       // A birthday or name day that falls on today is shown in red. An IsNull value skips the
       // check.
-      if (!this.Contact.BirthDate.IsNull)
+      if (this.Contact != null && !this.Contact.BirthDate.IsNull)
         if (ASPNetPortal.Functions.IsToday(this.Contact.BirthDate.GetDateTime))
           this.LabelBirthDate.ForeColor = System.Drawing.Color.Red;
-      if (!this.Contact.NameDay.IsNull)
+      if (this.Contact != null && !this.Contact.NameDay.IsNull)
         if (ASPNetPortal.Functions.IsToday(this.Contact.NameDay.GetDateTime))
           this.LabelNameDay.ForeColor = System.Drawing.Color.Red;
 
@@ -811,7 +811,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
       if (e.CommandName == "newPerson")
       {
         // The new person is created under this person's primary HQ. The cast assumes a primary HQ
-        // exists, which the visibility of ButtonNewPerson ties to the remove-HQ button.
+        // exists, which the visibility of ButtonNewPerson requires.
         EditPersonDetail.Redirect((System.Guid)this.Contact.Id_PrimaryHQ);
       }
       else
