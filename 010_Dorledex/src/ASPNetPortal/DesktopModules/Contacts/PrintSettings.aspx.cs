@@ -107,10 +107,9 @@ namespace ASPNetPortal.DesktopModules.Contacts
         protected override object SaveViewState()
         {
             // The printOutId from the query string is stored in view state only on the first
-            // request of a non-printOut visit; QueryString["printOutId"] is then dereferenced, so
-            // that visit must carry it or this throws a NullReferenceException.
+            // request of a non-printOut visit; if the visit carries none, null is stored.
             if (!Page.IsPostBack && Convert.ToBoolean(Request["printOut"]) == false)
-                ViewState["PrintOutId"] = Request.QueryString["printOutId"].ToString();
+                ViewState["PrintOutId"] = Request.QueryString["printOutId"];
 
             return base.SaveViewState();
         }
