@@ -112,7 +112,7 @@ namespace ASPNetPortal.DesktopModules.Documents
         DocumentDB.SearchArea sloc = (DocumentDB.SearchArea)searchedLocationValue;
         string scont = (string)Functions.Nz(SqlFunctions.FilterSearchedText(ContactNameTextBox.Text), "", true, "");
         string sproj = (string)Functions.Nz(SqlFunctions.FilterSearchedText(ProjectNameTextBox.Text), "", true, "");
-        string sauth = (string)Functions.Nz(DocumentAuthorListBox.SelectedItem.Value, "", true, "", "UNDEFINED");
+        string sauth = DocumentAuthorListBox.SelectedItem == null ? "" : (string)Functions.Nz(DocumentAuthorListBox.SelectedItem.Value, "", true, "", "UNDEFINED");
         RowFilling rf = 
           new RowFilling(sexpr, sloc, scont, sproj, sauth, 
                          NCreatedFrom, 
