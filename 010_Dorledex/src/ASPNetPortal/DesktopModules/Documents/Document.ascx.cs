@@ -444,11 +444,20 @@ namespace ASPNetPortal.DesktopModules.Documents
         {
           this.Checkin.Enabled = false;
         }
+        else
+        {
+          this.Checkin.Enabled = true;
+        }
 
         if( (drow == null) || (!writeable) )
         {
           this.Edit.Enabled = false;
           this.Delete.Enabled = false;
+        }
+        else
+        {
+          this.Edit.Enabled = true;
+          this.Delete.Enabled = true;
         }
       }
 
