@@ -494,13 +494,13 @@ namespace ASPNetPortal.DesktopModules.Documents
 					string extension=row["Extension"].ToString();
 
 					if (extension==".html" || extension==".htm")
-					if(!Boolean.Parse(row["showInNewWindow"].ToString()))
+					if(!Boolean.Parse(row["showInNewWindow"].ToString()) && FolderDB.CanReadFolder(Convert.ToInt32("0" + row["folderID"])))
 					{
 						string path= string.Format("{0}", row["FileNameUrl"]);
 
 						int size=((int)row["ContentSize"]);
 						
-						System.IO.StreamReader sr;
+						System.IO.StreamReader sr = null;
 						char[] result;
 
 						try
@@ -516,6 +516,11 @@ namespace ASPNetPortal.DesktopModules.Documents
 						catch(Exception e)
 						{
 							descriptionCell.InnerHtml =_["documentsIntegratedDocumentDeletedErrorMessage"];
+						}
+						finally
+						{
+							if (sr != null)
+								sr.Close();
 						}
 
 						showHTML=true;
