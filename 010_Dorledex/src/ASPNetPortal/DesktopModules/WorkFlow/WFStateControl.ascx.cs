@@ -110,14 +110,21 @@ namespace ASPNetPortal.DesktopModules.WorkFlow
 			ButtonCancel.Disabled = !(isAdministrator && wfProc.State == WFProcState.SleepingAfterDeadline);
 			ButtonPublish.Disabled = !(isAdministrator || isPublisher) || !publishingRequired;
 			
-			ButtonStart.ClientSideFunction = "confirm('Potvrďte spuštění procesu " + wfProc.ProcName + "')";
-			ButtonStop.ClientSideFunction = "confirm('Potvrďte zastavení procesu " + wfProc.ProcName + "')";
-			ButtonCancel.ClientSideFunction = "confirm('Potvrďte zrušení procesu "  + wfProc.ProcName + " a odstranění procesních verzí dokumentu.')";
+			ButtonStart.ClientSideFunction = "confirm('Potvrďte spuštění procesu " + JsEscape(wfProc.ProcName) + "')";
+			ButtonStop.ClientSideFunction = "confirm('Potvrďte zastavení procesu " + JsEscape(wfProc.ProcName) + "')";
+			ButtonCancel.ClientSideFunction = "confirm('Potvrďte zrušení procesu "  + JsEscape(wfProc.ProcName) + " a odstranění procesních verzí dokumentu.')";
 			
 			if(!wfProc.FlowOrdered)
 				ButtonPublish.ClientSideFunction = "confirm('Bude publikována poslední verze dokumentu')";
 			else
 				ButtonPublish.ClientSideFunction = "confirm('Potvrďte, že byla publikována poslední verze dokumentu')";
+		}
+
+		private static string JsEscape(string s)
+		{
+			if (s == null)
+				return "";
+			return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\x22").Replace("<", "\\x3C").Replace(">", "\\x3E").Replace("&", "\\x26").Replace("\r", "\\r").Replace("\n", "\\n");
 		}
 
 		#endregion
@@ -195,6 +202,8 @@ namespace ASPNetPortal.DesktopModules.WorkFlow
 		#region UI event handlers
 		private void ButtonCancel_ServerClick(object sender, System.EventArgs e)
 		{
+			if (!PortalSecurity.IsInRole("WFAdmins"))
+				return;
 			WFEngine.CancelWFProcess (wfProc);
 			Hashtable Parameters = new Hashtable();
 			Redirect(typeof(Dorledex.DesktopModules.WorkFlow.WFList), Parameters);
@@ -202,12 +211,16 @@ namespace ASPNetPortal.DesktopModules.WorkFlow
 
 		private void ButtonPublish_ServerClick(object sender, System.EventArgs e)
 		{
+			if (!(PortalSecurity.IsInRole("WFAdmins") || PortalSecurity.UserId == wfProc.IdPublisher))
+				return;
 			WFEngine.DoPublish (wfProc);
 			UpdateControls();
 		}
 
 		private void ButtonStart_ServerClick(object sender, System.EventArgs e)
 		{
+			if (!(PortalSecurity.IsInRole("WFAdmins") || PortalSecurity.UserId == wfProc.IdCreator))
+				return;
 			WFProcUser[] procUsers = WFProcUser.InstancesFromTable(WFDataServices.GetWFProcUsers(processID));
 
 			if (wfProc.State == WFProcState.SleepingAfterDeadline)
@@ -224,12 +237,16 @@ namespace ASPNetPortal.DesktopModules.WorkFlow
 
 		private void ButtonStop_ServerClick(object sender, System.EventArgs e)
 		{
+			if (!PortalSecurity.IsInRole("WFAdmins"))
+				return;
 			WFEngine.StopWFProcess(wfProc);
 			UpdateControls();
 		}
 
 		private void btnOmit_Click(object sender, System.EventArgs e)
 		{
+			if (!PortalSecurity.IsInRole("WFAdmins"))
+				return;
 			WFEngine.OmitCurrentUser(wfProc, Convert.ToInt32(slcStatesList.SelectedId));
 			UpdateControls();
 		}
