@@ -212,6 +212,11 @@ namespace ASPNetPortal.WebServices.Contacts
 					firm.Note = note;
 					firm.Id_Manager = manager;
 
+					if ( ConvertFunctions.IsConvertibleToGuid( idPrimaryHQ ) )
+						firm.Id_PrimaryHQ = new Ixleria.Torlafen.Contacts.Support.NullableGuid(new Guid(idPrimaryHQ));
+					else
+						firm.Id_PrimaryHQ = Ixleria.Torlafen.Contacts.Support.NullableGuid.Null;
+
 					Ixleria.Torlafen.Contacts.Support.NullableGuid firmZIPCountryId;
 					if ( Functions.IsConvertibleToGuid( firmAddressCountryId ) )
 						firmZIPCountryId = new Ixleria.Torlafen.Contacts.Support.NullableGuid(new Guid(firmAddressCountryId));
