@@ -145,6 +145,7 @@ namespace Dorledex.Admin
                 string NodeIdParent = NodeId.Split(',')[0];
                 string NodeSiblingIdRight = NodeId.Split( ',' )[1];
                 int iNodeIdParent = -1;
+                bool bParentIsRoot = NodeSiblingIdRight == "root";
                 // The parent of a new node can itself be new; it resolves only if that node was
                 // added earlier in the list, otherwise the item is skipped.
                 if( NodeSiblingIdRight.IndexOf("NewNode_") > -1)
@@ -152,20 +153,21 @@ namespace Dorledex.Admin
                     if(this.NewNodes.ContainsKey(NodeSiblingIdRight))
                         iNodeIdParent = (int)this.NewNodes[NodeSiblingIdRight];
                 }
-                else
+                else if( !bParentIsRoot )
                 {
                     // Existing ids are the number after the first "_", e.g. "Department_42" gives
                     // 42.
                     iNodeIdParent = Int32.Parse(NodeSiblingIdRight.Split('_')[1]);
                 }
                 
-                if( iNodeIdParent != -1 )
+                if( iNodeIdParent != -1 || bParentIsRoot )
                 {
                     // musi se vytvorit novy zer´znam a nastavit jeme rodice a tudiz i pozici v strukture
                     string NodeName = Node.Substring(Node.IndexOf(":") + 1);
                     Department Department;
                     Department = new Department();
-                    Department.IdParent = new NullableInt(iNodeIdParent);
+                    if( !bParentIsRoot )
+                        Department.IdParent = new NullableInt(iNodeIdParent);
                     Department.Name = NodeName;
                     int NewIdDepartment = DepartmentServices.CreateDepartment(Department);
                     // Records the new id under the client id so later items can reference this
@@ -191,12 +193,13 @@ namespace Dorledex.Admin
                 string NodeIdDrop = Node.Split(',')[1];
                 int iNodeIdDrag = -1;
                 int iNodeIdDrop = -1;
+                bool bDropOnRoot = NodeIdDrag == "root";
                 if( NodeIdDrag.IndexOf("NewNode_") > -1)
                 {
                     if( this.NewNodes.ContainsKey(NodeIdDrag) )
                         iNodeIdDrag = (int) NewNodes[NodeIdDrag];
                 }
-                else
+                else if( !bDropOnRoot )
                     iNodeIdDrag = Int32.Parse(NodeIdDrag.Split('_')[1]);
                 
                 if( NodeIdDrop.IndexOf("NewNode_") > -1)
@@ -208,12 +211,12 @@ namespace Dorledex.Admin
                     iNodeIdDrop = Int32.Parse( NodeIdDrop.Split('_')[1] );
                 
                 // Skipped when either side is an unresolved new node.
-                if( iNodeIdDrag > -1 && iNodeIdDrop > -1 )
+                if( (iNodeIdDrag > -1 || bDropOnRoot) && iNodeIdDrop > -1 )
                 {
                     Department dpt = DepartmentServices.GetDepartmentById(iNodeIdDrop);
                     if( dpt!= null)
                     {
-                        dpt.IdParent= new NullableInt(iNodeIdDrag) ;
+                        dpt.IdParent= bDropOnRoot ? NullableInt.Null : new NullableInt(iNodeIdDrag) ;
                         DepartmentServices.UdpateDepartment(dpt);
                     }
                 }
@@ -344,6 +347,7 @@ namespace Dorledex.Admin
             Department dpt = new Department();
             dpt.Name = TextBoxNewDepartment.Text;
             DepartmentServices.CreateDepartment(dpt);
+            DepartmentTree.DepartmentTreeInstance.ReloadTree();
             TextBoxNewDepartment.Text = String.Empty;
             LabelErrorMessage.Visible = false;
         }
