@@ -45,7 +45,7 @@ namespace Dorledex.Components
 					ASPNetPortal.Components.Mail mail = new ASPNetPortal.Components.Mail(subject, destinationEmail, Coral.Components.Functions.GetEmailAddressFromUser(),
 						HttpContext.Current.Server.MapPath(ASPNetPortal.Functions.GetCurrentEmailTemplatesFolder + "/ContactSending.htm"));
 
-					string linkText = " <a href=\"" + url + "\" " + ASPNetPortal.Components.AdditionalAppSettings.HrefEmailStyle + ">" + contact.Name + "</a>";
+					string linkText = " <a href=\"" + url + "\" " + ASPNetPortal.Components.AdditionalAppSettings.HrefEmailStyle + ">" + HttpUtility.HtmlEncode(contact.Name) + "</a>";
 
 					mail.BodyContentDynamicValues.Add("{ContactName}", linkText);
 					mail.BodyContentDynamicValues.Add("{ContactSendingTitle}", _.__["EmailTemplates_ContactSending_Title"]);
