@@ -21,9 +21,9 @@ namespace Dorledex.DesktopModules.Contacts
     #region VARIABLES
 
     /// <summary>
-    /// Static, so the flag is shared by every instance in the app domain. Page_Load resets it on
-    /// each request, so the first instance to reach OnPreRender adds the service DIV and the
-    /// script, and later instances on the same page skip them.
+    /// Static, so the flag is shared by every instance in the app domain. OnPreRender keeps a
+    /// per-request marker in Context.Items, so the first instance of each request adds the
+    /// service DIV and the script, and later instances on the same page skip them.
     /// </summary>
     protected static bool ScriptForWebServicesGenerated = false;
     protected System.Web.UI.WebControls.Label lblCountry;
@@ -374,8 +374,7 @@ namespace Dorledex.DesktopModules.Contacts
     
     private void Page_Load(object sender, System.EventArgs e)
     {
-      // Resets the static flag each request, so this request's first instance writes the service
-      // DIV and script again.
+      // Resets the static flag each request.
       ScriptForWebServicesGenerated=false;
 			// Filled only on the first load. On postback the list and its selection are restored
 			// from ViewState.
@@ -410,13 +409,14 @@ namespace Dorledex.DesktopModules.Contacts
 		{
       // Only one DIV with the fixed id DivBehaviorForWebService may exist per page, because the
       // client script looks it up by that id.
-      if (!ScriptForWebServicesGenerated)
+      if (Context.Items["AddressImputControl.ScriptForWebServicesGenerated"] == null)
       {
         HtmlGenericControl div = new HtmlGenericControl("DIV");
         div.Attributes.Add("id","DivBehaviorForWebService");
         div.Attributes.Add("class","BehaviorForWebService");
         PanelForDiv.Controls.Add(div);
         registerJS();
+        Context.Items["AddressImputControl.ScriptForWebServicesGenerated"] = true;
         ScriptForWebServicesGenerated=true;
       } 
 
