@@ -196,7 +196,7 @@ namespace Dorledex.DesktopModules.Contacts
 		protected override void OnPreRender(EventArgs e)
 		{
 			// Behvaior pro webovou sluzbu, je generovano pouze jednou a pouze pokud by kontrol konestoval v dynamickem validator
-			if( ! ScriptForWebServicesGenerated )
+			if( Context.Items["ScriptForWebServicesGenerated"] == null )
 			{
 				//*** 001b: Generovani webove sluzby a registrace scriptu
 				HtmlGenericControl div = new HtmlGenericControl("DIV");
@@ -208,7 +208,7 @@ namespace Dorledex.DesktopModules.Contacts
 				registerJS();
 				// Later instances in the same request skip the DIV and script, since all of them
 				// share one DIV with this id.
-				ScriptForWebServicesGenerated = true;
+				Context.Items["ScriptForWebServicesGenerated"] = true;
 			}
 			//*** 002b: Setting events fo server validator and clientside
 			// the ZIP code validator writes the onblur of the box: the lookup goes before its check
