@@ -705,7 +705,7 @@ namespace Dorledex.DesktopModules.Customization
               UFRelatedFieldPerson != null && UFRelatedFieldPerson.Length > 0)
           {
             if (userField.ColumnName.ToLower() == UFRelationField.ToLower() || userField.ColumnName.ToLower() == UFRelatedFieldPerson.ToLower())
-              if (value == null || (value != null && value.Length == 0))
+              if (DisplayMode != DisplayMode.Search && (value == null || (value != null && value.Length == 0)))
               {
                 string date = "";
                 date = DateTime.Now.Year.ToString() + (DateTime.Now.Month.ToString().Length == 1 ? "0" + DateTime.Now.Month.ToString() : DateTime.Now.Month.ToString()) + (DateTime.Now.Day.ToString().Length == 1 ? "0" + DateTime.Now.Day.ToString() : DateTime.Now.Day.ToString());
@@ -719,7 +719,7 @@ namespace Dorledex.DesktopModules.Customization
                 value = "CRM-" + date + "-" + guid;
               }
           }
-          else
+          else if (DisplayMode != DisplayMode.Search)
             throw new Exception("No key fields for integration specified. Contacts cannot be transfered between CRM and Money S3.");
 
           if (value != null)
