@@ -781,8 +781,8 @@ namespace Dorledex.DesktopModules.Pharma
             BindControl();
         }
         /// <summary>
-        /// Unlike GetTextBoxValue, this parses the raw text without clamping, so a non-numeric
-        /// value throws here. The data is reloaded before rebinding so that the new sums and the
+        /// Values are read through GetTextBoxValue, so they are clamped into the plan range and
+        /// unparsable text becomes PlanMinValue. The data is reloaded before rebinding so that the new sums and the
         /// red marks reflect the saved values.
         /// </summary>
         private void dgLister_Update(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
@@ -794,8 +794,8 @@ namespace Dorledex.DesktopModules.Pharma
                 txt = (System.Web.UI.WebControls.TextBox)e.Item.Cells[1].FindControl("txtPlanPCT");
                 System.Web.UI.WebControls.TextBox txt2 = (System.Web.UI.WebControls.TextBox)e.Item.Cells[3].FindControl("txtPlanKeppra");
 
-                int val1 = int.Parse(txt.Text);
-                int val2 = int.Parse(txt2.Text);
+                int val1 = GetTextBoxValue(e.Item.ItemIndex, "txtPlanPCT", txt);
+                int val2 = GetTextBoxValue(e.Item.ItemIndex, "txtPlanKeppra", txt2);
 
                 int year = int.Parse(DropDownListYear.SelectedItem.Value);
                 System.Guid idDoctor = TargetingMonth.GetIdDoctorFromPK(dgLister.DataKeys[e.Item.ItemIndex].ToString());
