@@ -181,6 +181,11 @@ namespace Ixleria.Torlafen.Activities.Web
 
         foreach(Torlafen.Contacts.PublicEntities.IBasicPerson person in personList)
         {
+          if (assignOne)
+          {
+            Response.Write(ConstructJSForSelectingPerson(person));
+            return;
+          }
           ActivityServices.AddContactPersonToActivity(idActivity, person.Id_Contact);
         }
       }
@@ -240,6 +245,11 @@ namespace Ixleria.Torlafen.Activities.Web
         try
         {
           Torlafen.Contacts.PublicEntities.IBasicPerson person = (Torlafen.Contacts.PublicEntities.IBasicPerson) Ixleria.Torlafen.Contacts.Services.Contacts.GetBasicContactByPrimaryKey(new Guid(e.PrimaryKeyValue.ToString()));
+          if (assignOne)
+          {
+            Response.Write(ConstructJSForSelectingPerson(person));
+            return;
+          }
           ActivityServices.AddContactPersonToActivity(idActivity, person.Id_Contact);
 
           GoBack();
