@@ -371,11 +371,11 @@ namespace Ixleria.Torlafen.Activities.Web
         private void NewItem_OnClick(Object sender, System.Web.UI.ImageClickEventArgs e)
         {
             Hashtable moduleParams = GetContextParams();
-            // If both containers are set, both add "idCustomer" and Hashtable.Add throws on the
-            // duplicate key.
+            // If both containers are set, the firm's id is used as "idCustomer", as for the back
+            // link.
             if (usePredefinedCustomer && FirmDetailContainer != null)
                 moduleParams.Add("idCustomer", FirmDetailContainer.Id_Contact);
-            if (usePredefinedPerson && PersonDetailContainer != null)
+            else if (usePredefinedPerson && PersonDetailContainer != null)
                 moduleParams.Add("idCustomer", PersonDetailContainer.Id_Contact);
 
             ASPNetPortal.Portal.Redirect("~/DesktopModules/Activities/BusinessOpportunityEdit.aspx", moduleParams);
@@ -387,7 +387,7 @@ namespace Ixleria.Torlafen.Activities.Web
                 Hashtable moduleParams = GetContextParams();
                 if (usePredefinedCustomer && FirmDetailContainer != null)
                     moduleParams.Add("idCustomer", FirmDetailContainer.Id_Contact);
-                if (usePredefinedPerson && PersonDetailContainer != null)
+                else if (usePredefinedPerson && PersonDetailContainer != null)
                     moduleParams.Add("idCustomer", PersonDetailContainer.Id_Contact);
 
                 IBusinessOpportunity item;
@@ -406,7 +406,7 @@ namespace Ixleria.Torlafen.Activities.Web
                 Hashtable moduleParams = GetContextParams();
                 if (usePredefinedCustomer && FirmDetailContainer != null)
                     moduleParams.Add("idCustomer", FirmDetailContainer.Id_Contact);
-                if (usePredefinedPerson && PersonDetailContainer != null)
+                else if (usePredefinedPerson && PersonDetailContainer != null)
                     moduleParams.Add("idCustomer", PersonDetailContainer.Id_Contact);
 
                 IBusinessOpportunity item = BusinessOpportunityServices.GetBusinessOpportunityByPrimaryKey(GetSelectedItemKey());
