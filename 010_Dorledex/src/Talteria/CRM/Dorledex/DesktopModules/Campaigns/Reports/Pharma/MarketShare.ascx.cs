@@ -162,9 +162,9 @@ function Period_Change(oPeriod, sSpan) {{
 					to = from;
 					break;
 				case Period.Last12Month:
-					// For example, in March 2024 this gives 202303 to 202403, a span of 13
+					// For example, in March 2024 this gives 202304 to 202403, a span of 12
 					// calendar months.
-					from = (today.Year - 1) * 100 + today.Month;
+					from = today.AddMonths(-11).Year * 100 + today.AddMonths(-11).Month;
 					to = today.Year * 100 + today.Month;
 					break;
 				case Period.YearToDate:
