@@ -272,15 +272,20 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 				Page.RegisterStartupScript(this.GetType().ToString() + "header", fragment.HeaderScripts);
 				mapDiv.Text = fragment.MapDiv;
 				Page.RegisterClientScriptBlock(this.GetType().ToString() + "map", fragment.MapScript);
-				// Uses attachEvent, which only some browsers provide; loadMap and GUnload are
+				// Uses addEventListener where present, else attachEvent; loadMap and GUnload are
 				// expected to come from the registered map scripts.
 				Page.RegisterStartupScript(this.GetType().ToString(),
                     @"
 <script type='text/javascript'>
 // <![CDATA[
 <!--
-  window.attachEvent('onload', loadMap);
-  window.attachEvent('onunload', GUnload);
+  if (window.addEventListener) {
+    window.addEventListener('load', loadMap, false);
+    window.addEventListener('unload', GUnload, false);
+  } else {
+    window.attachEvent('onload', loadMap);
+    window.attachEvent('onunload', GUnload);
+  }
 // -->
 // ]]>
 </script>");
