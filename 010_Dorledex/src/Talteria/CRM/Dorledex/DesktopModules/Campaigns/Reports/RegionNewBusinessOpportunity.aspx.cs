@@ -60,9 +60,9 @@ namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports
 				case Period.LastWeek :
 					DateTime cur = DateTime.Today;
 					if (cur.DayOfWeek != Thread.CurrentThread.CurrentCulture.DateTimeFormat.FirstDayOfWeek)
-						cur = cur.AddDays((int)Thread.CurrentThread.CurrentCulture.DateTimeFormat.FirstDayOfWeek - (int)cur.DayOfWeek);
-					startDate = cur.AddDays(-6.0);
-					endDate = cur;
+						cur = cur.AddDays(-(((int)cur.DayOfWeek - (int)Thread.CurrentThread.CurrentCulture.DateTimeFormat.FirstDayOfWeek + 7) % 7));
+					startDate = cur.AddDays(-7.0);
+					endDate = cur.AddDays(-1.0);
 					break;
 				case Period.LastMonth :
 					DateTime today = DateTime.Now;
