@@ -157,10 +157,10 @@ namespace Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports
 				System.Drawing.Color color = System.Drawing.Color.FromArgb(178, r * 16, g * 16, b * 16);
 
 				// Set the descriptions..
-				StringBuilder description = new StringBuilder(region.Name + "<br/><br/>", 400);
+				StringBuilder description = new StringBuilder(System.Web.HttpUtility.HtmlEncode(region.Name) + "<br/><br/>", 400);
 				foreach (User user in region.Users)
 				{
-					description.Append(user.Name);
+					description.Append(System.Web.HttpUtility.HtmlEncode(user.Name));
 					description.Append("<br/>");
 				}
 				foreach (GeoPolygonRefByID polygon in region.Polygons)
