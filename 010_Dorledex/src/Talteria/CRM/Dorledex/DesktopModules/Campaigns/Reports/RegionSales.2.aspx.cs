@@ -110,8 +110,8 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports
 			hos.MapWidth = 670; //650+20
 			OutputHtmlFragment ohf = service.RenderHtmlFragment(context, hos);
 
-			this.Page.RegisterStartupScript(this.GetType().ToString() + "header", ohf.HeaderScripts);
-			this.Page.RegisterClientScriptBlock(this.GetType().ToString() + "map", ohf.MapScript);
+			this.Page.RegisterClientScriptBlock(this.GetType().ToString() + "header", ohf.HeaderScripts);
+			this.Page.RegisterStartupScript(this.GetType().ToString() + "map", ohf.MapScript);
 
 			mapDiv.Text = ohf.MapDiv;
 			
