@@ -47,18 +47,27 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Chat
 				{
 					if (m.FromUser == PortalSecurity.UserId)
 						if (m.ToUser == NullableInt.Null)
-							_FormattedMessages += String.Format("<span class=\"{0}\"><b>{1}:</b>&nbsp;&nbsp;&nbsp;{2}</span>", "CHAT_MyPublicText", m.FromUserName, m.MessageText);
+							_FormattedMessages += String.Format("<span class=\"{0}\"><b>{1}:</b>&nbsp;&nbsp;&nbsp;{2}</span>", "CHAT_MyPublicText", EncodeName(m.FromUserName), m.MessageText);
 						else
-							_FormattedMessages += String.Format("<span class=\"{0}\"><b>{1} -&gt; {2}:</b>&nbsp;&nbsp;&nbsp;{3}</span>", "CHAT_MyPrivateText", m.FromUserName, m.ToUserName, m.MessageText);
+							_FormattedMessages += String.Format("<span class=\"{0}\"><b>{1} -&gt; {2}:</b>&nbsp;&nbsp;&nbsp;{3}</span>", "CHAT_MyPrivateText", EncodeName(m.FromUserName), EncodeName(m.ToUserName), m.MessageText);
 					else
 						if (m.ToUser == NullableInt.Null)
-							_FormattedMessages += String.Format("<span class=\"{0}\"><b>{1}:</b>&nbsp;&nbsp;&nbsp;{2}</span>", "CHAT_PublicText", m.FromUserName, m.MessageText);
+							_FormattedMessages += String.Format("<span class=\"{0}\"><b>{1}:</b>&nbsp;&nbsp;&nbsp;{2}</span>", "CHAT_PublicText", EncodeName(m.FromUserName), m.MessageText);
 						else
-							_FormattedMessages += String.Format("<span class=\"{0}\"><b>{1} -&gt; {2}:</b>&nbsp;&nbsp;&nbsp;{3}</span>", "CHAT_PrivateText", m.FromUserName, m.ToUserName, m.MessageText);
+							_FormattedMessages += String.Format("<span class=\"{0}\"><b>{1} -&gt; {2}:</b>&nbsp;&nbsp;&nbsp;{3}</span>", "CHAT_PrivateText", EncodeName(m.FromUserName), EncodeName(m.ToUserName), m.MessageText);
 					_FormattedMessages += "<br />";
 				}
 				return _FormattedMessages;
 			}
+		}
+
+		// Escapes only the markup characters, so accented names stay as they are. The message
+		// text is stored already encoded by MessageSender (with its CRM link), so it is written as is.
+		private static string EncodeName(string name)
+		{
+			if (name == null)
+				return null;
+			return name.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
 		}
 		#endregion
 
