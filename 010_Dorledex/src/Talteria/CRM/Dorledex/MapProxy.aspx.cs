@@ -71,13 +71,17 @@ namespace Talteria.CRM.Dorledex
       //Ziskani reponsu
       WebResponse response = request.GetResponse();
       Response.ContentType = response.ContentType;
-      byte[] responseBytes = new Byte[response.ContentLength];
+      byte[] responseBytes;
+      MemoryStream responseBuffer = new MemoryStream();
 
 
       using (Stream rs = response.GetResponseStream())
       {
-        for (int i = 0; i < responseBytes.Length; )
-          i += rs.Read(responseBytes, i, responseBytes.Length - i);
+        byte[] chunk = new Byte[4096];
+        int read;
+        while ((read = rs.Read(chunk, 0, chunk.Length)) > 0)
+          responseBuffer.Write(chunk, 0, read);
+        responseBytes = responseBuffer.ToArray();
         rs.Close();
       }
 
