@@ -162,7 +162,7 @@ namespace TALTERIA.CRM.Dorledex.WebService
 		#region Documents
 		private string UploadFileAsVirtualPath(string fileInBase64)
 		{
-			string filename = Path.GetFileName(Path.GetTempFileName()) + ".msg";
+			string filename = Guid.NewGuid().ToString("N") + ".msg";
 			string guid = Guid.NewGuid().ToString();
 			string year = DateTime.Now.ToString("yyyy");
 			string month = DateTime.Now.ToString("MM");
@@ -209,6 +209,11 @@ namespace TALTERIA.CRM.Dorledex.WebService
 												idActivity,		//Assigns document to activity
 												-1,				//not to document folder
 												true);			//The document will get a lock for the user who created the activity
+			if (iResult == 0)
+			{
+				File.Delete(Server.MapPath(filePath));
+				throw new ApplicationException("The document could not be added to the activity.");
+			}
 		}
 
 		#endregion
