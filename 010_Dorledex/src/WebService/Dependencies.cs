@@ -229,10 +229,13 @@ namespace WebService
                 int userId = PortalSecurity.UserId;
                 // A later save replaces the user's earlier filter array as a whole. Elements are
                 // never merged.
-                if (Filters.ContainsKey(userId))
-                    Filters[userId] = filter;
-                else
-                    Filters.Add(userId, filter);
+                lock (Filters.SyncRoot)
+                {
+                    if (Filters.ContainsKey(userId))
+                        Filters[userId] = filter;
+                    else
+                        Filters.Add(userId, filter);
+                }
             }
             catch (Exception ex)
             {
@@ -272,8 +275,11 @@ namespace WebService
             try
             {
                 int userId = PortalSecurity.UserId;
-                if (Filters.ContainsKey(userId))
-                    Filters.Remove(userId);
+                lock (Filters.SyncRoot)
+                {
+                    if (Filters.ContainsKey(userId))
+                        Filters.Remove(userId);
+                }
             }
             catch (Exception ex)
             {
