@@ -51,9 +51,20 @@ namespace WebService
         [WebMethod]
         public void RunWFEngine()
         {
-            System.IO.StreamWriter sw = File.CreateText("c:\\pokus.txt");
-            sw.WriteLine(WindowsIdentity.GetCurrent().Name);
-            sw.Close();
+            try
+            {
+                using (System.IO.StreamWriter sw = File.CreateText("c:\\pokus.txt"))
+                {
+                    sw.WriteLine(WindowsIdentity.GetCurrent().Name);
+                    sw.Close();
+                }
+            }
+            catch (IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
             EventLog.WriteEntry("WorkFlow", "RunWFEngine ve webservice pred:\n" + DateTime.Now.ToString());
             ASPNetPortal.Components.WorkFlow.WFEngine.RunWFEngine();
             EventLog.WriteEntry("WorkFlow", "RunWFEngine ve webservice po:\n" + DateTime.Now.ToString());
