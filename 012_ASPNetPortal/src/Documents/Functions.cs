@@ -12,17 +12,18 @@ namespace Documents
             if (physicalPath != null)
             {
                 HttpContext context = HttpContext.Current;
-                // The application root as a lowercased physical path; the match below is
-                // case-sensitive, so a physicalPath in other casing is not converted.
+                // The application root as a lowercased physical path; the match below
+                // ignores case, so a physicalPath in other casing is still converted.
                 string webappPhysicalPath
                     = context.Server.MapPath
                         (context.Request.ApplicationPath).ToLower();
                 // Example: "c:\\site\\docs\\a.pdf" with root "c:\\site\\" becomes "~/docs/a.pdf";
                 // the doubled slash left by the replacement is collapsed.
-                if (physicalPath.IndexOf(webappPhysicalPath) >= 0
+                int rootIndex = physicalPath.IndexOf(webappPhysicalPath, StringComparison.OrdinalIgnoreCase);
+                if (rootIndex >= 0
                             && webappPhysicalPath.Length > 0)
                     return
-                        physicalPath.Replace(webappPhysicalPath, "~\\").Replace("\\", "/").
+                        physicalPath.Remove(rootIndex, webappPhysicalPath.Length).Insert(rootIndex, "~\\").Replace("\\", "/").
                         Replace("//", "/");
             }
 
