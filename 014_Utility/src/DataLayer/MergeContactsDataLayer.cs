@@ -263,8 +263,8 @@ namespace Utility.DataLayer
         #region BN+ICO+Jmeno+Adresa
 
         /// <summary>
-        /// Merges the source contact into the target; errors are only printed and "ok" is returned
-        /// in every case, so the result says nothing about success.
+        /// Merges the source contact into the target; "ok" is returned on success, otherwise the
+        /// error message is printed and returned.
         /// </summary>
         public static string MergeDuplicateContacts(Guid idSourceContact, Guid idTargetContact)
         {
@@ -290,6 +290,7 @@ namespace Utility.DataLayer
             catch (Exception ex)
             {
                 Console.WriteLine("Nastala chyba při vykonávání uložené procedury proc_CON_MergeContacts, " + ex.Message);
+                return ex.Message;
             }
 
             finally
@@ -361,7 +362,7 @@ namespace Utility.DataLayer
         #endregion
 
         /// <summary>
-        /// Joins all lines with a space, so a "--" comment would swallow the rest of the query;
+        /// Joins all lines with line breaks, so a "--" comment ends at its own line;
         /// returns null for an empty or unreadable file.
         /// </summary>
         public static string GetSqlStringFromFile(string FileName)
@@ -376,7 +377,7 @@ namespace Utility.DataLayer
 
                     // Read the stream to a string.
                     while (sr.Peek() >= 0)
-                        fileRow += sr.ReadLine() +" ";
+                        fileRow += sr.ReadLine() + Environment.NewLine;
 
                 }
 
