@@ -125,7 +125,7 @@ namespace ASPNetPortal
 		public static void RegisterAlertScript(Page page, string message)
 		{
 			if (page != null && message != null && message.Length >0)
-				page.RegisterStartupScript("AlertScript", "<script>alert( \"" + message + "\" );</script>");
+				page.RegisterStartupScript("AlertScript", "<script>alert( \"" + message.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n").Replace("<", "\\x3C").Replace(">", "\\x3E").Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029") + "\" );</script>");
 		}
 		
 		/// <summary>
@@ -405,7 +405,7 @@ namespace ASPNetPortal
 						}
 						else if (propertyInfo.PropertyType == typeof(DateTime))
 						{
-							val = "=" + Convert.ToDateTime(value).ToString("#{'yyyy-MM-dd HH:mm:ss'}#");
+							val = "=#" + Convert.ToDateTime(value).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#";
 							return val;
 						}
 						else if(propertyInfo.PropertyType == typeof(NullableGuid))
@@ -427,7 +427,7 @@ namespace ASPNetPortal
 							if(value!=null)
 								if(!((NullableDateTime)value).IsNull)
 								{
-									val = "=" + Convert.ToDateTime(value).ToString("#{'yyyy-MM-dd HH:mm:ss'}#");
+									val = "=#" + Convert.ToDateTime(value).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "#";
 									return val;
 								}
 
