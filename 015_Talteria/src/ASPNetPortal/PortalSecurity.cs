@@ -231,7 +231,7 @@ namespace ASPNetPortal
 		}
 
 		/// <summary>
-		/// Cached variable for keeping user signature -- used in Properties editor
+		/// Empty signature value; the signature itself is computed per call -- used in Properties editor
 		/// </summary>
 		private static string _Signature = string.Empty;
 
@@ -242,8 +242,7 @@ namespace ASPNetPortal
 		{
 			get
 			{
-				if (_Signature != string.Empty)
-					return _Signature;
+				string signature = _Signature;
 
 				// Default 2 char siganture
 				if (UserFriendlyName.Length >= 2)
@@ -251,15 +250,15 @@ namespace ASPNetPortal
 					{
 						string[] results = UserFriendlyName.Split(' ');
 						foreach (string item in results)
-							_Signature += item.Substring(0, 1).ToUpper();
+							signature += item.Substring(0, 1).ToUpper();
 					}
 					else	// use two chars
-						_Signature = UserFriendlyName.Substring(0, 2);
+						signature = UserFriendlyName.Substring(0, 2);
 				else
-					_Signature = UserFriendlyName;
+					signature = UserFriendlyName;
 
-				_Signature = _Signature.ToUpper();
-				return _Signature;
+				signature = signature.ToUpper();
+				return signature;
 			}
 		}
 
