@@ -10,15 +10,17 @@ namespace Core
 	public class AdminDB
 	{
 		/// <summary>
-		/// One table is kept for the whole process, filled by the first call, whatever portal and
-		/// user it asked for.
+		/// One table is kept for the whole process, refilled when a call asks for another portal or
+		/// user.
 		/// </summary>
 		static DataTable cachedRoles = null;
+		static int cachedPortalId;
+		static int cachedUserID;
 
 		public static DataTable GetAllPortalRoles(int portalId,int userID)
 		{
-			// Later calls return that first table even if portalId or userID differ.
-			if (cachedRoles == null)
+			// Later calls reuse the table only when portalId and userID match the cached ones.
+			if (cachedRoles == null || cachedPortalId != portalId || cachedUserID != userID)
 			{
 				SqlConnection conn = Connections.Portal;
 				SqlDataAdapter ada = new SqlDataAdapter();
@@ -41,6 +43,8 @@ namespace Core
 				DataSet ds = new DataSet();
             
 				ada.Fill(ds);
+				cachedPortalId = portalId;
+				cachedUserID = userID;
 				cachedRoles = ds.Tables[0];
 			}
 			return cachedRoles;
@@ -77,7 +81,7 @@ namespace Core
 
 		public static DataTable GetAllPortalRoles(int portalId)
 		{
-			// -1 leaves out @UserID, and the cached table may hold any earlier call's result.
+			// -1 leaves out @UserID, and the cached table is reused only for the same portal and user.
 			return GetAllPortalRoles( portalId, -1 );
 		}
 
