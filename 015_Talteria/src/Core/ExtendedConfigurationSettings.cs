@@ -96,8 +96,13 @@ namespace Core
 		/// <param name="value">Value to write</param>
 		public void WriteSetting(string key, string value)
 		{
-			data = new Hashtable();
 			XmlDocument doc = loadConfigDocument();
+
+			// Without a config file the value is kept in memory only
+			if (doc == null)
+				return;
+
+			data = new Hashtable();
 		
 			// retrieve appSettings node
 			XmlNode node = doc.SelectSingleNode("//appSettings");
