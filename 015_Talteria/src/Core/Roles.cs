@@ -85,7 +85,7 @@ namespace Core
 		{
 			// Copy parameters where necessary
 			// Initialize members
-			this._RoleID = -1;
+			this._RoleID = _RoleID;
 			this._PortalID = _PortalID;
 			this._RoleName = _RoleName;
 		}
