@@ -28,7 +28,7 @@ namespace Dorledex.Core
 		{
 			string newString = string.Empty;
 			if (!ASPNetPortal.Functions.IsEmptyString(stringToReplace))
-				newString = stringToReplace.Replace("'","\\'");
+				newString = stringToReplace.Replace("\\","\\\\").Replace("'","\\'").Replace("\r","\\r").Replace("\n","\\n");
 			return newString;
 		}
 	}
