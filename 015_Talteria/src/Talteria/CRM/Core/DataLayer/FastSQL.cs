@@ -60,9 +60,9 @@ namespace Talteria.CRM.Core.DataLayer
                 }
             }
 
-            // Drops the trailing comma; with an empty collection it removes the last character of
-            // the procedure name instead.
-            Query = Query.Substring(0, Query.Length - 1);
+            // Drops the trailing comma left by the last value.
+            if (Values.Count > 0)
+                Query = Query.Substring(0, Query.Length - 1);
 
             try
             {
