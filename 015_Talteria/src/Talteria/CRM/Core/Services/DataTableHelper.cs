@@ -83,9 +83,9 @@ namespace Talteria.CRM.Core.Services
             else
                  xx = o.ToString();
 
-            // Values containing a comma are wrapped in quotes; embedded quotes are not escaped.
+            // Values containing a comma are wrapped in quotes; embedded quotes are doubled.
             if (xx.IndexOf(",") != -1)
-                 xx = "\"" + xx + "\"";
+                 xx = "\"" + xx.Replace("\"", "\"\"") + "\"";
 
             // Line breaks are removed so each row stays on one line; a lone "\r" is kept.
             xx = xx.Replace("\r\n", "").Replace("\n\r", "").Replace("\n", "");
