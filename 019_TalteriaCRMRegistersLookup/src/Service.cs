@@ -30,6 +30,7 @@ namespace Talteria.CRM.Registers.Lookup
 				{
 					lock(m_SyncRoot)
 					{
+						if(m_Instance != null) return m_Instance;
 						byte[] rawAssembly	= Utility.GetAssembly("Registers.dll");
 						byte[] rawSymbols	= Utility.GetAssembly("Registers.pdb");
 
