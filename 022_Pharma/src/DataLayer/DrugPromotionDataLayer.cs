@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 using Pharma.Entities;
 using System.IO;
 using System.Xml;
+using System.Globalization;
 
 namespace Pharma.DataLayer
 {
@@ -73,9 +74,9 @@ namespace Pharma.DataLayer
                 if (drugPromo != null)
                 {
                     xtWr.WriteStartElement("Item");
-                    // Written with the current culture's ToString, so a fractional percentage may
-                    // use a comma as decimal separator.
-                    xtWr.WriteAttributeString("percentage", drugPromo.Percentage.ToString());
+                    // Written with the invariant culture, so a fractional percentage always
+                    // uses a dot as decimal separator.
+                    xtWr.WriteAttributeString("percentage", System.Convert.ToString(drugPromo.Percentage, CultureInfo.InvariantCulture));
                     xtWr.WriteAttributeString("drugId", drugPromo.DrugId.ToString());
                     xtWr.WriteEndElement();
                 }
