@@ -399,7 +399,7 @@ namespace Pharma.DataLayer
                 // Any exception from the query or the conversion is swallowed here, including SQL
                 // errors, so a database failure also shows up as -1 rather than as a
                 // DataLayerException.
-                try { ret = Convert.ToInt32(sqlCmd.ExecuteScalar()); }
+                try { object scalar = sqlCmd.ExecuteScalar(); if (scalar != null) ret = Convert.ToInt32(scalar); }
                 catch { }
 
                 // Closing here and again in finally is harmless, because Close on an already
