@@ -62,9 +62,8 @@ namespace Pharma.Services
 			Hashtable types = new Hashtable();	// hashtable types - key is name / value is id
 			for (int i = 0; i < list.Length; i++)
 			{
-				// Hashtable.Add throws on a duplicate key, so two existing event types with the
-				// same name stop the whole class from loading.
-				types.Add(list[i].Name, list[i].PrimaryKey);
+				// If several existing event types share a name, the last one is kept.
+				types[list[i].Name] = list[i].PrimaryKey;
 			}
 
 			// these types should exist
@@ -503,12 +502,14 @@ namespace Pharma.Services
                 if (fName != string.Empty) // firma
 					id_Firm = ContactEventDataLayer.FindFirm(fName); // vráti prázdny guid ak firma neexistuje
 
+				int eventType = 0;
+				string eventTypeText;
+				if (eventText != string.Empty)
+					GetActivityTypeAndTextFromString(eventText, out eventType, out eventTypeText);
+
 				if (eventText != string.Empty)
 					if (id_Person != Guid.Empty || id_Firm != Guid.Empty)
 					{
-						int eventType;
-						string eventTypeText;
-						GetActivityTypeAndTextFromString(eventText, out eventType, out eventTypeText);
 
 						if (id_Person != Guid.Empty)
 						{
