@@ -35,7 +35,7 @@ namespace ASPNetPortal.Components.WebControls {
       get { return _innerText; }
       // The caption is stored already translated, so the getter returns localized text rather than
       // the assigned value.
-      set { _innerText = Talteria.CRM.Core.Localization.Translator.ReturnLocString(value); }
+      set { _innerText = Talteria.CRM.Core.Localization.Translator.ReturnLocString(value); base.InnerText = _innerText; }
     }
 
     public string Title { 
