@@ -52,7 +52,7 @@ namespace ASPNetPortal.Components.WebControls
         {
             // The generated script posts back with "Yes" or "No", and only the first character is
             // tested. So "Yes" raises ServerClick, and any other argument only records "N".
-            if(eventArgument[0].ToString()=="Y") 
+            if(eventArgument != null && eventArgument.Length > 0 && eventArgument[0].ToString()=="Y") 
             {
 				str = "Y";
                 OnServerClick(EventArgs.Empty);
