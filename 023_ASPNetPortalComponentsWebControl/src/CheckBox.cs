@@ -42,10 +42,10 @@ namespace ASPNetPortal.Components.WebControls
 		 /// Gets or sets the text associated  with this CheckBox.
 		public override string Text
 		{
-			get { return this._Text; }
+			get { return base.Text; }
 			// Text is localized on assignment, so the getter returns the translated string, not
 			// the assigned one.
-			set	{this._Text = Translator.ReturnLocString(value);}		
+			set	{base.Text = Translator.ReturnLocString(value);}		
 		}
 
 		/// <summary>
@@ -251,10 +251,12 @@ namespace ASPNetPortal.Components.WebControls
 					EnebleClientStateChanging();
 					// Appended once per Item, so one click updates every target in order; the two
 					// flags are written as JavaScript literals true or false.
-					this.Attributes["onclick"] += "__ChangeFormFieldState('" + this.ClientID
+					string clientCall = "__ChangeFormFieldState('" + this.ClientID
 						+ "','" + Ctrl.Parent.ClientID + "','" + Ctrl.ClientID + "',"
 						+ EnableChangedControlIfSourceChecked.ToString().ToLower()+","+clearDestinationControl.ToString().ToLower()
 						+");";
+					if(this.Attributes["onclick"] == null || this.Attributes["onclick"].IndexOf(clientCall) < 0)
+						this.Attributes["onclick"] += clientCall;
 				}
 				else
 				{
