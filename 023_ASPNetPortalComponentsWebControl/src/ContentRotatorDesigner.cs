@@ -24,22 +24,22 @@ namespace ASPNetPortal.Components.WebControls
     }
 
     /// <summary>
-    /// Item does not override ToString, so the persisted inner content is the Item type name, not
-    /// element markup.
+    /// The persisted inner content is produced by the base designer.
     /// </summary>
     public override string GetPersistInnerHtml()
     {
       Item Item = new Item();
       Item.ChangedControl = "Test";
-      return Item.ToString();
+      return base.GetPersistInnerHtml();
     }
 
 	  /// <summary>
-	  /// Writes to the console only; base change handling is not called.
+	  /// Writes to the console, then calls the base change handling.
 	  /// </summary>
 	  public override void OnComponentChanged(object _sender, ComponentChangedEventArgs _ce)
 	  {
 	    Console.WriteLine("OnChange {0}", _ce.ToString());
+	    base.OnComponentChanged(_sender, _ce);
 	  }
   }
 }
