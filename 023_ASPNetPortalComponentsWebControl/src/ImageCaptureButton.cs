@@ -49,6 +49,14 @@ namespace ASPNetPortal.Components.WebControls
       return null;
     }
 
+    private static string EscapeJsString(string s)
+    {
+      if (s == null)
+        return string.Empty;
+      return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n")
+        .Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029");
+    }
+
     protected override void OnPreRender(EventArgs e)
     {
       Control oCaptureObject = FindControlRecurrent(ImageCaptureObjectID, Page.Controls);
@@ -63,7 +71,7 @@ namespace ASPNetPortal.Components.WebControls
 
       // Registered under the type name, so every capture button on the page shares one
       // ScreenCapture. Braces are doubled for string.Format. {0} sits inside single quotes, so the
-      // localized failure text must not contain an apostrophe or a line break. The capture
+      // localized failure text is escaped for a script string literal. The capture
       // rectangle adds window.screenLeft/screenTop to offsets summed up the offsetParent chain.
       Page.RegisterClientScriptBlock(
           this.GetType().FullName,
@@ -94,7 +102,7 @@ namespace ASPNetPortal.Components.WebControls
             "}}" + Environment.NewLine +
             "//]]>      " + Environment.NewLine +
             "</script>",             
-            Talteria.CRM.Core.Localization.Translator.ReturnLocString("WEBCONTROLS_ImageCaptureButton_Failure")));
+            EscapeJsString(Talteria.CRM.Core.Localization.Translator.ReturnLocString("WEBCONTROLS_ImageCaptureButton_Failure"))));
       
       // ClientIDs are used so lookup still works inside naming containers. Any onclick set earlier
       // is replaced.
