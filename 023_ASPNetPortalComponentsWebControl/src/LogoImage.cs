@@ -23,7 +23,7 @@ namespace ASPNetPortal.Components.WebControls
     protected override void OnPreRender(EventArgs e)
     {
       // Prepare the url of the destination page
-      NavigateUrl = string.Format("{0}/DesktopModules/Contacts/Dependencies.aspx?tabid=5000&ContactType=1&mid=6&highlightTabId=5000", ASPNetPortal.Functions.GetCurrentImagesFolder);
+      NavigateUrl = "~/DesktopModules/Contacts/Dependencies.aspx?tabid=5000&ContactType=1&mid=6&highlightTabId=5000";
 
       // Prepare the image url
       ImageUrl = string.Format("{0}/{1}", ASPNetPortal.Functions.GetCurrentImagesFolder, Talteria.CRM.Core.Licensing.License.CurrentLicence.LogoPath);
