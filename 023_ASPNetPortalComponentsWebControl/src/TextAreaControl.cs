@@ -49,6 +49,7 @@ namespace ASPNetPortal.Components.WebControls
 
     protected override void OnPreRender(EventArgs e)
     {
+      base.OnPreRender(e);
       // A limit and a warning are both required, or there is no client check. The warning is
       // inserted in single quotes, so it must not contain an apostrophe or a line break.
       if(MaxLength!=-1 && Warning!=null && Warning!="")
