@@ -166,7 +166,10 @@ namespace ASPNetPortal.Components.WebControls
                     base.IsValid=true;
                 else
                     if(!_IsEmptyFieldValid)
+                    {
+                        base.IsValid=false;
                         Revalidate();
+                    }
                     else
                         base.IsValid = true;
             }
