@@ -221,12 +221,13 @@ namespace ASPNetPortal.Components.WebControls
 			jsFunction += "}\n";
 			// Each button sets itself up on window load; the button stays disabled until
 			// onserviceavailable on its div runs __EnableWebServiceStoreButton.
+			jsFunction += "var __WebServiceStoreButtonOldDisabled_" + this.ClientID + " = " + oldDisabled.ToString().ToLower() + ";\n";
 			jsFunction += "window.attachEvent('onload', __Initialize_WebServiceStoreButton_" + this.ClientID + ");\n";
 			jsFunction += "</script>\n";
 
 			// The key holds ClientID, so each button registers its own functions. The helper block
-			// below uses a fixed key, so only the first button's block is kept, including its
-			// oldDisabled value in __EnableWebServiceStoreButton.
+			// below uses a fixed key, so only the first button's block is kept; each button's
+			// oldDisabled value is kept in its own block above.
 			this.Page.RegisterClientScriptBlock("WebServiceStoreButtonFunction" + this.ClientID, jsFunction);
 
 
@@ -245,7 +246,7 @@ namespace ASPNetPortal.Components.WebControls
 			jsFunction += " if(document.all[webServiceStoreButtonId])\n";
 			jsFunction += " {\n";
 			// The button goes back to the Disabled state it had before OnPreRender forced it on.
-			jsFunction += "   document.all[webServiceStoreButtonId].disabled = " +oldDisabled.ToString().ToLower()+";\n";
+			jsFunction += "   document.all[webServiceStoreButtonId].disabled = window['__WebServiceStoreButtonOldDisabled_' + webServiceStoreButtonId];\n";
 			jsFunction += " }\n";
 			jsFunction += "}\n";
 			//static function 3
@@ -274,6 +275,10 @@ namespace ASPNetPortal.Components.WebControls
 			jsFunction += "     case 'radio':\n";
 			jsFunction += "     {\n";
 			jsFunction += "       ReturnValue=_FormElement.checked;\n";
+			jsFunction += "       if(OptionalParameter=='value')\n";
+			jsFunction += "       {\n";
+			jsFunction += "         ReturnValue=_FormElement.value;\n";
+			jsFunction += "       }\n";
 			jsFunction += "       return ReturnValue;\n";
 			jsFunction += "       break;\n";
 			jsFunction += "     }\n";
