@@ -29,11 +29,11 @@ namespace Talteria.Framework.Core {
         ///     Gets a random unsigned number of the given number of bits.
         /// </summary>
         public ulong GetNumber(byte bits) {
-            // The sum starts at 1, so 8 bits yield 1 to 256, not 0 to 255.
-            var number = (ulong) 1;
-            // Integer division keeps whole bytes only: 12 bits read one byte, and fewer than 8
-            // read none, so the result is always 1.
-            var num_byte = Convert.ToByte(bits/8);
+            // The sum starts at 0, so 8 bits yield 0 to 255.
+            var number = (ulong) 0;
+            // Whole bytes are read, rounding up: 12 bits read two bytes, and the result is then
+            // masked to the requested number of bits.
+            var num_byte = Convert.ToByte((bits + 7)/8);
             var randomNumberBuffer = new byte[num_byte];
             rng.GetBytes(randomNumberBuffer);
             for (byte i = 0; i < num_byte; i++) {
@@ -41,7 +41,7 @@ namespace Talteria.Framework.Core {
                 // Byte i carries weight 256^i, with the first buffer byte least significant.
                 number += byteValue*Convert.ToUInt64(Math.Pow(2, (i*8)));
             }
-            return number;
+            return bits < 64 ? number & ((1UL << bits) - 1) : number;
         }
 
         /// <summary>
@@ -72,10 +72,10 @@ namespace Talteria.Framework.Core {
             var r = GetNumber(bits);
             // With 32 bits, n is 4294967296.
             var n = Convert.ToUInt64(Math.Pow(2, bits));
-            // r/n is scaled onto max - min, shifted by min, then floored. For example, with min 1
-            // and max 10, r = 2^31 gives 0.5*9 + 1 = 5.5, which floors to 5.
+            // r/n is scaled onto max - min + 1, shifted by min, then floored. For example, with min 1
+            // and max 10, r = 2^31 gives 0.5*10 + 1 = 6, which floors to 6.
             ulong result = Convert.ToUInt64(Math.Floor((Convert.ToDouble(r)/Convert.ToDouble(n)
-                                                        *Convert.ToDouble(max - min) + Convert.ToDouble(min))));
+                                                        *(Convert.ToDouble(max - min) + 1) + Convert.ToDouble(min))));
             return result;
         }
 
