@@ -108,11 +108,11 @@ namespace Talteria.SubjectsRegisterClient.Abstract
 		}
 
 		/// <summary>
-		/// Unlike the string overload, an empty newValue passes here and reaches the date parse.
+		/// Like the string overload, an empty newValue never replaces anything and never reaches the date parse.
 		/// </summary>
 		protected bool CanBeSet(NullableTypes.NullableDateTime oldValue, string newValue)
 		{
-			if (newValue == null)
+			if (newValue == null || newValue == String.Empty)
 				return false;
 			else if (!oldValue.IsNull && !m_OverwriteInfos)
 				return false;
