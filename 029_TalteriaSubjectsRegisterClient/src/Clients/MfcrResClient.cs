@@ -107,6 +107,10 @@ namespace Talteria.SubjectsRegisterClient.Clients
 				company.Address.Street = nodeValue;
 			if (nodeType == "D:PSC" && this.CanBeSet(company.Address.PostNumber, nodeValue))
 				company.Address.PostNumber = nodeValue;
+
+			// A container's text read stops on its first child start tag; handle that child here.
+			if (reader.NodeType == XmlNodeType.Element && !reader.IsEmptyElement)
+				this.ProcessXmlNode(reader, ref company);
 		}
 	}
 }
