@@ -697,9 +697,15 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 				param.Value = primaryKey;
 				cmd.Parameters.Add(param);
 
-				conn.Open();
-				int result = cmd.ExecuteNonQuery();
-				conn.Close();
+				try
+				{
+					conn.Open();
+					int result = cmd.ExecuteNonQuery();
+				}
+				finally
+				{
+					conn.Close();
+				}
 			}
 			catch(SystemException ex)
 			{
@@ -843,9 +849,15 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 					cmd.Parameters.Add(param);
 				}
 
-				conn.Open();
-				int result = cmd.ExecuteNonQuery();
-				conn.Close();
+				try
+				{
+					conn.Open();
+					int result = cmd.ExecuteNonQuery();
+				}
+				finally
+				{
+					conn.Close();
+				}
 			}
 			catch(SystemException ex)
 			{
@@ -876,9 +888,15 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 				param.Value = contactPersonId;
 				cmd.Parameters.Add(param);
 
-				conn.Open();
-				int result = cmd.ExecuteNonQuery();
-				conn.Close();
+				try
+				{
+					conn.Open();
+					int result = cmd.ExecuteNonQuery();
+				}
+				finally
+				{
+					conn.Close();
+				}
 			}
 			catch(SystemException ex)
 			{
@@ -903,10 +921,16 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 
 				// The connection is opened before Fill, so Fill leaves it open. The Close call
 				// that follows is then required to release it.
-				conn.Open();
 				DataSet data = new DataSet();
-				adapter.Fill(data);
-				conn.Close();
+				try
+				{
+					conn.Open();
+					adapter.Fill(data);
+				}
+				finally
+				{
+					conn.Close();
+				}
 
 				System.Diagnostics.Trace.Write("Returned resultset contains " + data.Tables[0].Rows.Count + " items.", className);
 
