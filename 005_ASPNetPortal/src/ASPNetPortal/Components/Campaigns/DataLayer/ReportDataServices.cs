@@ -260,7 +260,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
                              @" As State, "
                              + campaignId.ToString()
                              + " As id_Campaign FROM ({0}) As Data "
-           + @" WHERE Id_Contact NOT IN ( SELECT SystemID FROM CAM_Contact WHERE id_Campaign = " + campaignId.ToString() + @" ) 
+           + @" WHERE Id_Contact NOT IN ( SELECT SystemID FROM CAM_Contact WHERE id_Campaign = " + campaignId.ToString() + @" AND SystemID IS NOT NULL ) 
            EXEC [proc_CAMPAIGN_SetPositions] " + campaignId.ToString() + @"
 
            IF @@ERROR <> 0 
