@@ -283,7 +283,8 @@ namespace Tests
 			string filters = "<filter>" + Filter("firms", "SearchBind", "", firm) + Filter("persons", "ItemClick", "firms", firmId.ToString())
 				+ Filter("activities", "ItemClick", "firms", firmId.ToString()) + Filter("businessOpportunities", "ItemClick", "firms", firmId.ToString()) + "</filter>";
 			Soap(sites.Licensed, "Dependencies.asmx", "SaveState", filters, "admin");
-			int campaign = NewCampaign("Závislosti " + Guid.NewGuid().ToString("N").Substring(0, 8));
+			// the campaign holds already a contact of a list, without a SystemId
+			int campaign = NewCampaign("Závislosti " + Guid.NewGuid().ToString("N").Substring(0, 8), "Omega Trade s.r.o.", "Malý", "1");
 			WebSite.Page page = sites.Licensed.Get("DesktopModules/Campaigns/Dependencies.aspx?CampaignID=" + campaign, "admin");
 			Assert.Contains("'persons','ItemClick','firms','" + firmId + "'", page.Body);
 
