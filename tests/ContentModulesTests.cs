@@ -107,6 +107,9 @@ namespace Tests
 			Assert.Contains("Vítejte ve firemním portálu.", Text(form));
 			site.Post(form, "admin", "DesktopText", "<p>Kalendář akcí</p>", "updateButton", "Uložit");
 			Assert.Contains("Kalendář akcí", Text(site.Get("/ShowTabs.aspx?tabid=1", "admin")));
+			// the stored HTML comes back into the text area as it is, so an entity stays one on the next save
+			site.Post(site.Get("/DesktopModules/EditHtml.aspx?mid=1&tabid=1", "admin"), "admin", "DesktopText", "<p>Ceny &amp; slevy</p>", "updateButton", "Uložit");
+			Assert.Contains("<p>Ceny &amp; slevy</p>", Text(site.Get("/DesktopModules/EditHtml.aspx?mid=1&tabid=1", "admin")));
 
 			site.UserAgent = IE;
 			try
