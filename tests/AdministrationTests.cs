@@ -184,6 +184,10 @@ namespace Tests
 			WebSite.Page page = sites.Licensed.Get("/DesktopModules/ShowRawModule.aspx?moduleId=1", "admin");
 			Assert.Contains("<p>Vítejte ve firemním portálu.</p>", page.Body);
 			Assert.Contains("Modul nebyl nalezen.", sites.Licensed.Get("/DesktopModules/ShowRawModule.aspx?moduleId=99999", "admin").Body);
+			// a module of the admins' draft tab 4 is refused to other roles, whatever the active tab
+			int mid = AddModule("Skryty " + Guid.NewGuid().ToString("N"));
+			Assert.Contains("K této stránce nemáte přístup.", sites.Licensed.Get("/DesktopModules/ShowRawModule.aspx?moduleId=" + mid, "nobody").Body);
+			Scalar("DELETE FROM Modules WHERE ModuleID = @p", mid);
 		}
 
 		[Fact]
