@@ -474,6 +474,10 @@ namespace Tests
 			Soap("/WebServices/Contacts/Firms.asmx", "EditFirm", "idContact", id.ToString(), "firmName", name, "firmCategory", "B", "sameAddress", "true");
 			Assert.Null(ContactServices.GetFirmById(id).OfficeAddress);
 			Assert.Equal("Husova 5", ContactServices.GetFirmById(other).OfficeAddress.Street);
+			// an edit with a primary headquarters puts the firm under it
+			Soap("/WebServices/Contacts/Firms.asmx", "EditFirm", "idContact", id.ToString(), "firmName", name, "firmCategory", "B", "sameAddress", "true",
+				"idPrimaryHQ", other.ToString());
+			Assert.Equal(other, ContactServices.GetFirmById(id).Id_PrimaryHQ.ToGuid());
 
 			string synced = Unique("Sync firma");
 			Guid forced = Guid.NewGuid();
