@@ -301,6 +301,15 @@ namespace Tests
 			page = sites.Licensed.Get("DesktopModules/Activities/EditBOPhaseForm.aspx?iid=" + phaseId, "admin");
 			sites.Licensed.Post(page, "admin", "EditBOPhaseControl$btnDelete", "X");
 			Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM ACT_BusinessOpportunityPhase WHERE id_BusinessOpportunityPhase = @p", phaseId)));
+			// a new phase saved with the quota factor left empty gets 0
+			page = sites.Licensed.Get("DesktopModules/Activities/EditBOPhaseForm.aspx", "admin");
+			sites.Licensed.Post(page, "admin", "EditBOPhaseControl$BOPhaseNameLabelEdit$TextBox1", phase + "b", "EditBOPhaseControl$BOPhaseQFLabelEdit$TextBox1", "",
+				"EditBOPhaseControl$BOPhaseSuccessProbLabelEdit$TextBox1", "30", "EditBOPhaseControl$PhaseStateDDList", "1",
+				"EditBOPhaseControl$btnSaveClose", "OK");
+			phaseId = Scalar("SELECT id_BusinessOpportunityPhase FROM ACT_BusinessOpportunityPhase WHERE Name = @p AND QuotaFactor = 0", phase + "b");
+			Assert.NotNull(phaseId);
+			page = sites.Licensed.Get("DesktopModules/Activities/EditBOPhaseForm.aspx?iid=" + phaseId, "admin");
+			sites.Licensed.Post(page, "admin", "EditBOPhaseControl$btnDelete", "X");
 
 			string source = "Veletrh " + Guid.NewGuid().ToString("N").Substring(0, 10);
 			page = sites.Licensed.Get("DesktopModules/Activities/BusinessOpportunitySourceListEditorPage.aspx", "admin");
