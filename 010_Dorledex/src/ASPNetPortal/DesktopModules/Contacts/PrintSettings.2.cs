@@ -15,7 +15,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 			string id = ViewState["PrintOutId"] as string;
 			if (id == null)
 				id = Request.QueryString["printOutId"];
-			printOutGUID = new Guid(id);
+			printOutGUID = id == null ? Guid.Empty : new Guid(id);
 			PrintOut printOut = PrintOuts.GetPrintOutById(printOutGUID);
 			searchExample = printOut == null ? null : printOut.SearchCriteria;
 		}
