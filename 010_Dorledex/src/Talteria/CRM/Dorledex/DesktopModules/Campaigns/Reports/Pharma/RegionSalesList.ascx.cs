@@ -473,8 +473,8 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 <script type='text/javascript'>
 // <![CDATA[
 <!--
-  window.attachEvent('onload', loadMap);
-  window.attachEvent('onunload', GUnload);
+  if (window.addEventListener) { window.addEventListener('load', loadMap, false); window.addEventListener('unload', GUnload, false); }
+  else { window.attachEvent('onload', loadMap); window.attachEvent('onunload', GUnload); }
 // -->
 // ]]>
 </script>");
