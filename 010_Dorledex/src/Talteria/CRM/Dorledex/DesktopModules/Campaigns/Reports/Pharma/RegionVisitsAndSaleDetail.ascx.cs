@@ -446,8 +446,8 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 					<script type='text/javascript'>
 					// <![CDATA[
 					<!--
-						window.attachEvent('onload', loadMap);
-						document.body.attachEvent('onunload', GUnload);
+						if (window.addEventListener) { window.addEventListener('load', loadMap, false); window.addEventListener('unload', GUnload, false); }
+						else { window.attachEvent('onload', loadMap); document.body.attachEvent('onunload', GUnload); }
 					// -->
 					// ]]>
 					</script>");
