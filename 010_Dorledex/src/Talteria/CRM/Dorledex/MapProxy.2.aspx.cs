@@ -99,7 +99,12 @@ namespace TALTERIA.CRM.Dorledex
 					buff = new byte[response.ContentLength];
 					i = 0;
 					while ( i < buff.Length)
-						i += readStream.Read(buff, i, buff.Length - i);
+					{
+						int read = readStream.Read(buff, i, buff.Length - i);
+						if (read == 0)
+							break;
+						i += read;
+					}
 				}
 				else
 				{
