@@ -125,10 +125,12 @@ namespace Tests
 		{
 			WebSite.Page page = sites.Licensed.Get("/ShowTabs.aspx?tabId=3", "admin");
 			Assert.Contains(">Obchod<", page.Body);
-			page = sites.Licensed.Post(page, "admin", "AddedNodes", "NewNode_1,Department_1:Nákup|", "EditedNodes", "Department_2:Prodej|",
+			page = sites.Licensed.Post(page, "admin", "AddedNodes", "NewNode_1,Department_1:Nákup|NewNode_2,root:Výroba|", "EditedNodes", "Department_2:Prodej|",
 				Name(page, "name=\"([^\"]*ButtonSave)\""), "Uložit");
 			Assert.Contains(">Prodej<", page.Body);
 			Assert.Equal(1, Convert.ToInt32(Scalar("SELECT IdParent FROM Departments WHERE Name = 'Nákup'")));
+			// a department added under the root node has no parent
+			Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Departments WHERE Name = 'Výroba' AND IdParent IS NULL")));
 		}
 	}
 }
