@@ -122,6 +122,19 @@ namespace Tests
 			WebSite.Page report = Run(1707, "btnSubmit", "Zobrazit");
 			Assert.Contains("<td>Brick</td><td>Praha</td>", report.Body.Replace("\\/", "/"));
 			Assert.Equal("image/png", Picture(report).ContentType);
+
+			// the last twelve months are this month and the eleven before it: Praha's sales of this month and the last
+			// (1100 + 1200 each), not those of the same month a year ago
+			Sql("INSERT INTO PHARMA_IMSRegional (id_Brick, YearMonth, id_Product, ValueTotal) VALUES (1701, YEAR(NOW() - INTERVAL 12 MONTH) * 100 + MONTH(NOW() - INTERVAL 12 MONTH), 1, 50000)");
+			try
+			{
+				report = Run(1707, "ddlPeriod", "Last12Month", "btnSubmit", "Zobrazit");
+				Assert.Contains("<td>Prodej</td><td>4 600 ", report.Body.Replace("\\/", "/"));
+			}
+			finally
+			{
+				Sql("DELETE FROM PHARMA_IMSRegional WHERE id_Brick = 1701 AND ValueTotal = 50000");
+			}
 		}
 
 		// Area 07 job 16: the bricks' sales of a month, and a brick's detail.
