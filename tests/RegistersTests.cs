@@ -25,6 +25,11 @@ namespace Tests
 			Assert.Equal("Praha", result.CompanyInfo.Address.City);
 			Assert.Equal("Nové Město", result.CompanyInfo.Address.District);
 			Assert.Equal("11000", result.CompanyInfo.Address.PostNumber);
+			// A subject without a founding date (an empty D:DV) is still read, the date left empty.
+			result = RegisterClientManager.Instance.GetCompanyInfo("55667788");
+			Assert.Equal(RegisterClientResult.Status.AllInfosReceived, result.InfoStatus);
+			Assert.Equal("Pila Horák s.r.o.", result.CompanyInfo.Header.Name);
+			Assert.True(result.CompanyInfo.Header.DateOfEstabilishment.IsNull);
 
 			string log = Path.GetFullPath("MfcrResClient.log");
 			long before = File.Exists(log) ? new FileInfo(log).Length : 0;
