@@ -20,14 +20,12 @@ namespace ASPNetPortal.Components.Campaigns
 		public static string ComposeVirtualPath(string secretDirName, string FileName)
 			{
 			string path = "~/uploads/" + secretDirName + "/";
-			string sporky = path + FileName + ".odc";
-			return sporky;
+			return path + FileName + ".odc";
 			}
 		public static string ComposeFullPath(string secretDirName, string FileName)
 			{
 			string path = Functions.GetCurrentFullURL + "/uploads/" + secretDirName + "/";
-			string sporky = path + FileName + ".odc";
-			return sporky;
+			return path + FileName + ".odc";
 			}
 
 		public static string CreateODCFromSQL(ref string Name, string SQL)
