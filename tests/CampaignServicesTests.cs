@@ -93,8 +93,8 @@ namespace Tests
 			CampaignsTests.Sql("INSERT INTO crm_lists." + list + " VALUES ('Gama s.r.o.', 'Olomouc'), ('Delta a.s.', 'Zlín')");
 
 			Assert.Contains(list, Array.ConvertAll(ImportedDataListServices.GetAllImportedDataLists(), delegate(ImportedDataList l) { return l.Name; }));
-			SortedList guids;
-			Assert.True(ImportedDataListServices.GetColumnNames(new ReportQuery(list), ReportTypes.ImportedDataList, out guids).Contains("Mesto"));
+			SortedList integerColumns;
+			Assert.True(ImportedDataListServices.GetColumnNames(new ReportQuery(list), ReportTypes.ImportedDataList, out integerColumns).Contains("Mesto"));
 
 			Campaign campaign = CampaignServices.CreateCampaign(Unique("Veletrh "), "admin", new ReportQuery(list, "[crm_lists].[dbo].[" + list + "]"),
 				"crm_lists", ReportTypes.ImportedDataList, Mapping("Firma", "Mesto"), null);
