@@ -65,21 +65,20 @@ namespace Contacts.datalayer
         }
 
         /// <summary>
-        /// oldCode locates the existing row, so its code can change in the same call; the parameter
-        /// is named fc as in the firm version.
+        /// oldCode locates the existing row, so its code can change in the same call.
         /// </summary>
-        public static void UpdatePersonCategory(PersonCategory fc, string oldCode)
+        public static void UpdatePersonCategory(PersonCategory pc, string oldCode)
         {
             SqlConnection conn = Connections.Portal;
             SqlCommand command = new SqlCommand("proc_CON_UpdatePersonCategory", conn);
             command.CommandType = CommandType.StoredProcedure;
 
 
-            command.Parameters.Add(new SqlParameter("@Code", SqlDbType.NVarChar, 1)).Value = fc.Code;
+            command.Parameters.Add(new SqlParameter("@Code", SqlDbType.NVarChar, 1)).Value = pc.Code;
             command.Parameters.Add(new SqlParameter("@OldCode", SqlDbType.NVarChar, 1)).Value = oldCode;
-            command.Parameters.Add(new SqlParameter("@Description", SqlDbType.NVarChar, 200)).Value = fc.Description;
-            command.Parameters.Add(new SqlParameter("@Color", SqlDbType.NVarChar, 50)).Value = fc.Color;
-            command.Parameters.Add(new SqlParameter("@IsActive", SqlDbType.Bit)).Value = fc.IsActive;
+            command.Parameters.Add(new SqlParameter("@Description", SqlDbType.NVarChar, 200)).Value = pc.Description;
+            command.Parameters.Add(new SqlParameter("@Color", SqlDbType.NVarChar, 50)).Value = pc.Color;
+            command.Parameters.Add(new SqlParameter("@IsActive", SqlDbType.Bit)).Value = pc.IsActive;
             conn.Open();
             try
             {
@@ -91,17 +90,17 @@ namespace Contacts.datalayer
             }
         }
 
-        public static void CreatePersonCategory(PersonCategory fc)
+        public static void CreatePersonCategory(PersonCategory pc)
         {
             SqlConnection conn = Connections.Portal;
             SqlCommand command = new SqlCommand("proc_CON_CreatePersonCategory", conn);
             command.CommandType = CommandType.StoredProcedure;
 
 
-            command.Parameters.Add(new SqlParameter("@Code", SqlDbType.NVarChar, 1)).Value = fc.Code;
-            command.Parameters.Add(new SqlParameter("@Description", SqlDbType.NVarChar, 200)).Value = fc.Description;
-            command.Parameters.Add(new SqlParameter("@Color", SqlDbType.NVarChar, 50)).Value = fc.Color;
-            command.Parameters.Add(new SqlParameter("@IsActive", SqlDbType.Bit)).Value = fc.IsActive;
+            command.Parameters.Add(new SqlParameter("@Code", SqlDbType.NVarChar, 1)).Value = pc.Code;
+            command.Parameters.Add(new SqlParameter("@Description", SqlDbType.NVarChar, 200)).Value = pc.Description;
+            command.Parameters.Add(new SqlParameter("@Color", SqlDbType.NVarChar, 50)).Value = pc.Color;
+            command.Parameters.Add(new SqlParameter("@IsActive", SqlDbType.Bit)).Value = pc.IsActive;
             conn.Open();
 
             try
