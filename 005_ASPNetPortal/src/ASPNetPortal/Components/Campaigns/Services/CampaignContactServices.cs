@@ -83,11 +83,11 @@ namespace ASPNetPortal.Components.Campaigns.Services
 			Trace.Write("Processing the GetCampaignContactByPrimaryKey(" + campaignContactId + ") service.", className);
 
 			// retrieves CampaignContact from the data source using the data services
-			DataRow table = CampaignContactDataServices.GetCampaignContactByPrimaryKey(campaignContactId);
+			DataRow row = CampaignContactDataServices.GetCampaignContactByPrimaryKey(campaignContactId);
 
 			// The row is handed to the constructor as it is. A missing contact is not turned into
 			// null here, unlike the next and previous lookups below.
-			CampaignContact campaignContact = new CampaignContact(table);
+			CampaignContact campaignContact = new CampaignContact(row);
 
 			// return the CampaignContact
 			return campaignContact;
@@ -102,9 +102,9 @@ namespace ASPNetPortal.Components.Campaigns.Services
 
 			// The returned entity is built from the row the data layer gives back, not from
 			// createdCampaignContact itself.
-			DataRow table = CampaignContactDataServices.CreateCampaignContact(createdCampaignContact);
+			DataRow row = CampaignContactDataServices.CreateCampaignContact(createdCampaignContact);
 
-			return new CampaignContact(table);
+			return new CampaignContact(row);
 		}
 
 		#endregion
@@ -119,9 +119,9 @@ namespace ASPNetPortal.Components.Campaigns.Services
 		{
 			Trace.Write("Processing the UpdateCampaignContact() service.", className);
 
-            DataRow table = CampaignContactDataServices.UpdateCampaignContact(updatedCampaignContact);
+            DataRow row = CampaignContactDataServices.UpdateCampaignContact(updatedCampaignContact);
 
-			return new CampaignContact(table);
+			return new CampaignContact(row);
 		}
 
 		#endregion
@@ -167,9 +167,9 @@ namespace ASPNetPortal.Components.Campaigns.Services
 		{
 			Trace.Write("Processing the ListCampaignContactsInStates() service.", className);
 
-			DataRow[] table = CampaignContactDataServices.ListCampaignContactsInStates(campaignId, state, included);
+			DataRow[] rows = CampaignContactDataServices.ListCampaignContactsInStates(campaignId, state, included);
 
-			CampaignContact[] entities = CampaignContact.InstancesFromDataRowArray(table);
+			CampaignContact[] entities = CampaignContact.InstancesFromDataRowArray(rows);
 
 			return entities;
 		}
@@ -182,17 +182,17 @@ namespace ASPNetPortal.Components.Campaigns.Services
 		{
 			Trace.Write("Processing the GetNextCampaignContactInList() service.", className);
 
-			DataRow table 
+			DataRow row 
                 = CampaignContactDataServices.GetNextCampaignContactInList(
                         campaignId, 
                         state, 
                         included, 
                         position);
 
-            if ( table == null )
+            if ( row == null )
                 return null;
 
-            return new CampaignContact(table);
+            return new CampaignContact(row);
 		}
 
 		/// <summary>
@@ -202,17 +202,17 @@ namespace ASPNetPortal.Components.Campaigns.Services
 		{
 			Trace.Write("Processing the GetPreviousCampaignContactInList() service.", className);
 
-			DataRow table 
+			DataRow row 
                 = CampaignContactDataServices.GetPreviousCampaignContactInList(
                         campaignId, 
                         state, 
                         included, 
                         position);
 
-            if ( table == null )
+            if ( row == null )
                 return null;
 
-            return new CampaignContact(table);
+            return new CampaignContact(row);
 		}
 
 		#endregion

@@ -48,9 +48,9 @@ namespace ASPNetPortal.Components.Campaigns.Services
 			Trace.Write("Processing the GetCampaignByPrimaryKey(" + campaignId + ") service.", className);
 
 			// retrieves Campaign from the data source using the data services
-			DataRow table = CampaignDataServices.GetCampaignByPrimaryKey(campaignId);
+			DataRow row = CampaignDataServices.GetCampaignByPrimaryKey(campaignId);
 
-			Campaign campaign = new Campaign(table);
+			Campaign campaign = new Campaign(row);
 
 			// return the Campaign
 			return campaign;
@@ -80,9 +80,9 @@ namespace ASPNetPortal.Components.Campaigns.Services
 		{
 			Trace.Write("Processing the CreateCampaign() service.", className);
 
-            DataRow table = CampaignDataServices.CreateCampaign(createdCampaign);
+            DataRow row = CampaignDataServices.CreateCampaign(createdCampaign);
             
-            Campaign campaign = new Campaign(table);
+            Campaign campaign = new Campaign(row);
             return campaign;
 		}
 
