@@ -1064,13 +1064,13 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 			{
 				SqlConnection conn = Connections.TorlafenContacts;
 
-				SqlDataAdapter cmd = new SqlDataAdapter("proc_ACT_GetReminderSettingsForUser",conn);
-				cmd.SelectCommand.CommandType = CommandType.StoredProcedure;
+				SqlDataAdapter adapter = new SqlDataAdapter("proc_ACT_GetReminderSettingsForUser",conn);
+				adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
 
 				
 				SqlParameter param = new SqlParameter("@UserID"   , SqlDbType.Int, 4);
 				param.Value = PortalSecurity.UserId;
-				cmd.SelectCommand.Parameters.Add(param);
+				adapter.SelectCommand.Parameters.Add(param);
 			
 				// The columns are declared before Fill so that IDReminder and UserID are typed
 				// int. ActivityKind and Time have no type given, so they default to string. Fill
@@ -1090,7 +1090,7 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 				
 				try
 				{
-					cmd.Fill(resDT);
+					adapter.Fill(resDT);
 					return resDT;
 
 				}
