@@ -111,13 +111,13 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			bool returnst = true;
+			bool retVal = true;
 			if (obj==null)
 				return false;
 			if (obj is Email)
 			{
-				returnst &= string.Compare(this.address,((Email)obj).address,true)==0;
-				return returnst;
+				retVal &= string.Compare(this.address,((Email)obj).address,true)==0;
+				return retVal;
 			}
 			return false;
 		}
