@@ -30,7 +30,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 		}
 
 		/// <summary>
-		/// Calls the parameterless base constructor and then stores impl. impl2 expects this same
+		/// Calls the parameterless base constructor and then stores impl. favoriteImpl expects this same
 		/// object to be an IFavoriteImpl.
 		/// </summary>
 		protected internal Favorite(IMyFavoriteImpl impl)
@@ -54,7 +54,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 	    #endregion
         #region private Properties
 
-        private IFavoriteImpl impl2
+        private IFavoriteImpl favoriteImpl
 		{
 			
 			// Casts the shared impl. An impl that is not an IFavoriteImpl throws
