@@ -203,7 +203,7 @@ namespace ASPNetPortal.Components.Campaigns.Entities {
 					// checks.
 					tmpValue = StringNormalizer.NormalizeEmptyString(value);
 					StringNormalizer.CheckNotNullProperty("Name", tmpValue);
-					StringNormalizer.CheckPropertyLength(tmpValue, "Name", 100);
+					StringNormalizer.CheckPropertyLength(tmpValue, "Name", (int)CampaignStringsMaximumLengths.Name);
 					name = tmpValue;
 				}
 		}
@@ -214,7 +214,7 @@ namespace ASPNetPortal.Components.Campaigns.Entities {
 					// Same normalization and 100-character limit as Name.
 					tmpValue = StringNormalizer.NormalizeEmptyString(value);
 					StringNormalizer.CheckNotNullProperty("CreatedBy", tmpValue);
-					StringNormalizer.CheckPropertyLength(tmpValue, "CreatedBy", 100);
+					StringNormalizer.CheckPropertyLength(tmpValue, "CreatedBy", (int)CampaignStringsMaximumLengths.CreatedBy);
 					createdBy = tmpValue;
 				}
 		}
