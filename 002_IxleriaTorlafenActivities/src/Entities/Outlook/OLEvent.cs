@@ -320,7 +320,7 @@ namespace Ixleria.Torlafen.Activities.Entities.Outlook
             // Only sensitivity 2 marks the event private. Every other value, including unknown
             // ones, clears the flag, so a privacy setting made in the CRM is overwritten on each
             // conversion.
-            e.IsPrivate = m_Sensitivity == 2;
+            e.IsPrivate = m_Sensitivity == (int)OLSensitivity.olPrivate;
 
             string eventTitle = this.m_Subject;
             // The title is replaced only when the subject does not already end with the current
