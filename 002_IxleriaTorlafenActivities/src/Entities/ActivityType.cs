@@ -80,10 +80,10 @@ namespace Ixleria.Torlafen.Activities.Entities
 			this.description = DbToBusinessTypesConverter.GetNullableString(data, "Description");
 			this.activityKind = (Activity.Kinds)Convert.ToInt32(data["ActivityKind"]);
 			this.canModifyHistory = Convert.ToBoolean(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "CanModifyHistory", false));
-			this.showStartDate = (PropertyBehaviour)Convert.ToInt32(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "ShowStartDate", 1));
-			this.customerRelation = (PropertyBehaviour)Convert.ToInt32(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "CustomerRelation", 1));
-			this.businessOpportunityRelation = (PropertyBehaviour)Convert.ToInt32(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "BusinessOpportunityRelation", 1));
-			this.contactsRelation = (PropertyBehaviour)Convert.ToInt32(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "ContactsRelation", 1));
+			this.showStartDate = (PropertyBehaviour)Convert.ToInt32(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "ShowStartDate", (int)PropertyBehaviour.Optional));
+			this.customerRelation = (PropertyBehaviour)Convert.ToInt32(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "CustomerRelation", (int)PropertyBehaviour.Optional));
+			this.businessOpportunityRelation = (PropertyBehaviour)Convert.ToInt32(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "BusinessOpportunityRelation", (int)PropertyBehaviour.Optional));
+			this.contactsRelation = (PropertyBehaviour)Convert.ToInt32(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "ContactsRelation", (int)PropertyBehaviour.Optional));
 			this.isActive = Convert.ToBoolean(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "IsActive", true));
 			this.isStandard = Convert.ToBoolean(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "IsStandard", false));
 			this.followUpType = (FollowUpTypes)Convert.ToInt32(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "FollowUpType", (int)FollowUpTypes.None));

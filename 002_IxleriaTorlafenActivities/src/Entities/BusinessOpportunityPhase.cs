@@ -43,7 +43,7 @@ namespace Ixleria.Torlafen.Activities.Entities
 			this.phaseOrder = Convert.ToInt16(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "PhaseOrder", 0));
 			this.averageDuration = Convert.ToInt16(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "AverageDuration", -1));
 			this.maximumDuration = Convert.ToInt16(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "MaximumDuration", -1));
-			this.state = (States)Convert.ToInt32(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "State", 1));
+			this.state = (States)Convert.ToInt32(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "State", (int)States.Open));
 			this.quotaFactor = Convert.ToDouble(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "QuotaFactor", 0));
 			this.successProbability = Convert.ToByte(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "SuccessProbability", 0));
 			this.isActive = Convert.ToBoolean(DbToBusinessTypesConverter.NormalizeDataColumnValue(data, "IsActive", true));
