@@ -87,9 +87,9 @@ namespace Ixleria.Torlafen.Activities.Entities
 
 			ok = base.CheckIntegrity(out integrityErrors);
 
-			// The bounds 0..4 mirror Types; change them together if the enum changes. Enum casts
+			// The bounds are the first and last Types (Daily 0 to Yearly 4). Enum casts
 			// accept any number, so this is the only range check.
-			if (((int) this.repetitionType < 0) || ((int) this.repetitionType > 4))
+			if (((int) this.repetitionType < (int) Types.Daily) || ((int) this.repetitionType > (int) Types.Yearly))
 			{
 				ok = false;
 				integrityErrors.Add("The unknown value of 'RepetitionType' property.");

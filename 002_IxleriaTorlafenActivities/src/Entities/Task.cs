@@ -261,8 +261,8 @@ namespace Ixleria.Torlafen.Activities.Entities
 				integrityErrors.Add("The activity type assigned to this event does not represents 'Task' activity.");
 			}
 
-			// The bounds 0..3 mirror Priorities; change them together if the enum changes.
-			if (((int) priority < 0) || ((int) priority > 3))
+			// The bounds are the first and last Priorities (ASAP 0 to Low 3).
+			if (((int) priority < (int) Priorities.ASAP) || ((int) priority > (int) Priorities.Low))
 			{
 				ok = false;
 				integrityErrors.Add("The unknown value of 'Priority' property.");
