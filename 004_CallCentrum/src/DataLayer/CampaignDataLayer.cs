@@ -94,10 +94,10 @@ namespace CallCentrum.DataLayer
             return dt.Rows.Count > 0 ? dt.Rows[0] : null;
         }
 
-        public static DataTable GetAllCampaigns(bool witchClosed)
+        public static DataTable GetAllCampaigns(bool withClosed)
         {
             SqlCommand cmd = Procedure("proc_CC_GetAllCampaigns", new SqlConnection(CommonServices.ConnectionString));
-            cmd.Parameters.Add(new SqlParameter("@WithClosed", SqlDbType.Bit)).Value = witchClosed;
+            cmd.Parameters.Add(new SqlParameter("@WithClosed", SqlDbType.Bit)).Value = withClosed;
             return Fill(cmd).Tables[0];
         }
 
@@ -113,11 +113,11 @@ namespace CallCentrum.DataLayer
             return Fill(cmd).Tables[0];
         }
 
-        public static DataTable GetCampaignsForOwner(Guid idOwner, bool witchClosed)
+        public static DataTable GetCampaignsForOwner(Guid idOwner, bool withClosed)
         {
             SqlCommand cmd = Procedure("proc_CC_GetCampaignsForOwner", new SqlConnection(CommonServices.ConnectionString));
             cmd.Parameters.Add(new SqlParameter("@IdOwner", SqlDbType.UniqueIdentifier)).Value = idOwner;
-            cmd.Parameters.Add(new SqlParameter("@WithClosed", SqlDbType.Bit)).Value = witchClosed;
+            cmd.Parameters.Add(new SqlParameter("@WithClosed", SqlDbType.Bit)).Value = withClosed;
             return Fill(cmd).Tables[0];
         }
     }

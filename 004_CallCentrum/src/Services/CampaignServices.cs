@@ -66,9 +66,9 @@ namespace CallCentrum.Services
             return result;
         }
 
-        public static Campaign[] GetAllCampaigns(bool witchClosed)
+        public static Campaign[] GetAllCampaigns(bool withClosed)
         {
-            DataTable campaigns = CampaignDataLayer.GetAllCampaigns(witchClosed);
+            DataTable campaigns = CampaignDataLayer.GetAllCampaigns(withClosed);
             // An empty table gives an empty array, never null.
             Campaign[] result = new Campaign[campaigns.Rows.Count];
             for (int i = 0; i < campaigns.Rows.Count; i++)
@@ -98,9 +98,9 @@ namespace CallCentrum.Services
         }
 
 
-        public static Campaign[] GetCampaignsForOwner(Guid idOwner, bool witchClosed)
+        public static Campaign[] GetCampaignsForOwner(Guid idOwner, bool withClosed)
         {
-            DataTable campaigns = CampaignDataLayer.GetCampaignsForOwner(idOwner, witchClosed);
+            DataTable campaigns = CampaignDataLayer.GetCampaignsForOwner(idOwner, withClosed);
             Campaign[] result = new Campaign[campaigns.Rows.Count];
             for (int i = 0; i < campaigns.Rows.Count; i++)
             {
