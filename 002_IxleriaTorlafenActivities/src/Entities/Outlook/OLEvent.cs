@@ -339,7 +339,7 @@ namespace Ixleria.Torlafen.Activities.Entities.Outlook
             // The default type 1001 applies only when no type is set yet. A category match below
             // overrides either value, and -1 means no match, so the current type is kept.
             if (e.ActivityTypeId < 1)                
-                e.ActivityTypeId = 1001;            
+                e.ActivityTypeId = (int)OLTypes.OutlookEventId;            
             
             int activityTypeID = ActivityTypeServices.GetActivityTypeIdForCategory(m_Categories, Activity.Kinds.Event);
             if (activityTypeID != -1)
