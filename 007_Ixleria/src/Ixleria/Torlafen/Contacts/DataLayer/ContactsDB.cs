@@ -811,14 +811,14 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
 
         public static void UnDeleteSingle(Guid[] pole)
         {
-            SqlConnection cnn2 = Connections.TorlafenContacts;
+            SqlConnection cnn = Connections.TorlafenContacts;
             string sArr = "";
             foreach (Guid g in pole)
                 sArr = sArr + "'" + g + "', ";
             sArr = sArr + "NULL";
 
-            SqlCommand cmd = new SqlCommand("UPDATE Contact SET DeletedBy=NULL, DeletedDate=NULL WHERE id_Contact IN ( " + sArr + " )", cnn2);
-            cnn2.Open();
+            SqlCommand cmd = new SqlCommand("UPDATE Contact SET DeletedBy=NULL, DeletedDate=NULL WHERE id_Contact IN ( " + sArr + " )", cnn);
+            cnn.Open();
 
             try
             {
@@ -830,7 +830,7 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
             }
             finally
             {
-                cnn2.Close();
+                cnn.Close();
             }
         }
 
