@@ -105,8 +105,7 @@ namespace TALTERIA.CRM.ABRA.Services
             {
                 // ToArray(typeof(Invoice)) produces a typed Invoice[], which is what allows the
                 // cast; the array is returned as IInvoice[] through array covariance.
-                Invoice[] result = (Invoice[])invoices.ToArray(typeof(Invoice));
-                return result;
+                return (Invoice[])invoices.ToArray(typeof(Invoice));
             }
             return new Invoice[0];
         }
@@ -135,8 +134,7 @@ namespace TALTERIA.CRM.ABRA.Services
 
             if (invoices != null && invoices.Count > 0)
             {
-                Invoice[] result = (Invoice[])invoices.ToArray(typeof(Invoice));
-                return result;
+                return (Invoice[])invoices.ToArray(typeof(Invoice));
             }
             return new Invoice[0];
         }
@@ -166,8 +164,7 @@ namespace TALTERIA.CRM.ABRA.Services
 
             if (invoices != null && invoices.Count > 0)
             {
-                Invoice[] result = (Invoice[])invoices.ToArray(typeof(Invoice));
-                return result;
+                return (Invoice[])invoices.ToArray(typeof(Invoice));
             }
             return new Invoice[0];
         }

@@ -33,8 +33,7 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 				// Fill opens and closes the connection itself when it is closed, so no explicit
 				// Open is needed here.
 				Adapter.Fill(dswAll);
-				DataTable tbl = dswAll.Tables[0];
-				return tbl;
+				return dswAll.Tables[0];
 			}
 		}
 	}

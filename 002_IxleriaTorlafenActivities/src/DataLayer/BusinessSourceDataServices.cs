@@ -45,8 +45,7 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 			}
 			// The output value is read after the connection is closed; if the procedure leaves it
 			// as DBNull, ToString gives an empty string and int.Parse throws FormatException.
-			int id = int.Parse(comm.Parameters["@Id"].Value.ToString());
-			return id;
+			return int.Parse(comm.Parameters["@Id"].Value.ToString());
 		}
 		
 		/// <summary>

@@ -83,8 +83,7 @@ namespace Ixleria.Torlafen.Activities.DataLayer
 				ad.Fill(ds); 
 				// Only the first result set is returned; any further sets from the procedure are
 				// dropped.
-				DataTable dt = ds.Tables[0];
-				return dt;
+				return ds.Tables[0];
 			}
 		}
 		#endregion

@@ -72,9 +72,8 @@ namespace Ixleria.Torlafen.Activities.Entities
                 return string.Empty;
 
             // Here you should add characters that you need to escape for your parsing purpose.
-            String escapedScript = js.Replace("\\", "\\\\")
+            return js.Replace("\\", "\\\\")
                         .Replace("'", "\\'").Replace("\"", "\\\"").Replace("\r\n", "\\n").Replace("\n", "\\n");
-            return escapedScript;
         }
 
         private string GetPriority(Priorities priority)

@@ -25,8 +25,7 @@ namespace Ixleria.Torlafen.Activities.Services
 		/// <returns>The activity type name.</returns>
 		public static string GetActivityTypeNameById(int id)
 		{
-			string name = ActivityTypeDataServices.GetActivityTypeNameById(id);
-			return name;
+			return ActivityTypeDataServices.GetActivityTypeNameById(id);
 		}
 
 
@@ -36,8 +35,7 @@ namespace Ixleria.Torlafen.Activities.Services
 		/// <returns>The activity type id.</returns>
 		public static int GetActivityTypeIdForCategory(string categories, Activity.Kinds kind)
 		{
-			int id = ActivityTypeDataServices.GetActivityTypeIdForCategory(categories, kind);
-			return id;
+			return ActivityTypeDataServices.GetActivityTypeIdForCategory(categories, kind);
 		}
 
 		/// <summary>
@@ -329,8 +327,7 @@ namespace Ixleria.Torlafen.Activities.Services
 		{
 			// Each id below is read from application settings at every call; no value is cached
 			// here.
-			int activity = Functions.GetIntFromAppSettings("PhoneCallMessageActivityID");
-			return activity;
+			return Functions.GetIntFromAppSettings("PhoneCallMessageActivityID");
 		}
 
 		/// <summary>
@@ -339,8 +336,7 @@ namespace Ixleria.Torlafen.Activities.Services
 		/// <returns>The Phone Call Message task id.</returns>
 		public static int GetPhoneCallMessageTaskID()
 		{
-			int task = Functions.GetIntFromAppSettings("PhoneCallMessageTaskID");
-			return task;
+			return Functions.GetIntFromAppSettings("PhoneCallMessageTaskID");
 		}
 
 		/// <summary>
@@ -349,8 +345,7 @@ namespace Ixleria.Torlafen.Activities.Services
 		/// <returns>The Planned Visit Task id.</returns>
 		public static int GetPlannedVisitTaskID()
 		{
-			int task = Functions.GetIntFromAppSettings("PlannedVisitTaskID");
-			return task;
+			return Functions.GetIntFromAppSettings("PlannedVisitTaskID");
 		}
 
 		/// <summary>
@@ -359,8 +354,7 @@ namespace Ixleria.Torlafen.Activities.Services
 		/// <returns>The Training Activity id.</returns>
 		public static int GetTrainingActivityID()
 		{
-			int activity = Functions.GetIntFromAppSettings("TrainingActivityID");
-			return activity;
+			return Functions.GetIntFromAppSettings("TrainingActivityID");
 		}
 	}
 }

@@ -90,8 +90,7 @@ namespace Ixleria.Torlafen.Activities.Services
 		public static bool IsBusinessOpportunityCancelationReasonVisible()
 		{
 			// Read from application settings at every call.
-			bool isVisible = Functions.GetBooleanFromAppSettings("BO_IsCancelationReasonVisible");
-			return isVisible;
+			return Functions.GetBooleanFromAppSettings("BO_IsCancelationReasonVisible");
 		}
 	}
 }

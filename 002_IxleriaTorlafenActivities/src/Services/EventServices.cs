@@ -32,8 +32,7 @@ namespace Ixleria.Torlafen.Activities.Services
 
         public static int GetWorkingHoursForDay(DateTime date)
         {
-            int workingHours = EventDataServices.GetWorkingHoursForDay(date);
-            return workingHours;
+            return EventDataServices.GetWorkingHoursForDay(date);
         }
 		/// <summary>
 		/// Lists the events for synchronization.
@@ -72,8 +71,7 @@ namespace Ixleria.Torlafen.Activities.Services
 
 		public static DataTable GetDateIntervalsForUserInInterval(int idUser, DateTime dateFrom, DateTime dateTo)
 		{
-			DataTable dt = EventDataServices.GetDateIntervalsForUserInInterval(idUser, dateFrom, dateTo);
-			return dt;
+			return EventDataServices.GetDateIntervalsForUserInInterval(idUser, dateFrom, dateTo);
 		}
 		
         /// <summary>

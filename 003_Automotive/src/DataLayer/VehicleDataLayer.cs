@@ -21,9 +21,7 @@ namespace Automotive.DataLayer
 				// rows, so the table stays usable after the using block disposes the connection.
 				dataAdapter.Fill(ds);
 				// Throws if the procedure returns no result set.
-				DataTable dt = ds.Tables[0];
-
-				return dt;
+				return ds.Tables[0];
 			}
 		}
 	}

@@ -19,9 +19,7 @@ namespace Automotive.DataLayer
 
 				DataSet ds = new DataSet();
 				dataAdapter.Fill(ds);
-				DataTable dt = ds.Tables[0];
-
-				return dt;
+				return ds.Tables[0];
 			}
 		}
 

@@ -9,17 +9,13 @@ namespace Automotive.Services
 		/// </summary>
 		public static DataTable GetVehicleOffers(int idBusinessOpportunity)
 		{
-			DataTable dt = Automotive.DataLayer.VehicleOffersDataLayer.GetVehicleOffers(idBusinessOpportunity);
-
-			return dt;
+			return Automotive.DataLayer.VehicleOffersDataLayer.GetVehicleOffers(idBusinessOpportunity);
 		}
 
 		public static int GetIdDevelopmentLine(int idProduct)
 		{
 			// Returns -1 when the model has no matching row.
-			int idDevelopmentLine = Automotive.DataLayer.VehicleOffersDataLayer.GetIdDevelopmentLine(idProduct);
-
-			return idDevelopmentLine;
+			return Automotive.DataLayer.VehicleOffersDataLayer.GetIdDevelopmentLine(idProduct);
 		}
 	}
 }

@@ -8,9 +8,7 @@ namespace Automotive.Services
 		public static DataTable GetVehiclesForCustomer(Guid idContact)
 		{
 			// Passes the data-layer table straight through, without filtering.
-			DataTable dt = Automotive.DataLayer.VehicleDataLayer.GetVehiclesForCustomer(idContact);
-
-			return dt;
+			return Automotive.DataLayer.VehicleDataLayer.GetVehiclesForCustomer(idContact);
 		}
 	}
 }

@@ -76,9 +76,7 @@ namespace CallCentrum.DataLayer
 
             // Only the first result set is returned; if the procedure returns none, this indexer
             // throws rather than returning an empty table.
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
 
         public static DataTable GetLeads()
@@ -91,9 +89,7 @@ namespace CallCentrum.DataLayer
             DataSet ds = new DataSet();
             da.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
 
         /// <summary>
@@ -188,9 +184,7 @@ namespace CallCentrum.DataLayer
             DataSet ds = new DataSet();
             da.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
 
         public static DataTable GetBackCallContactInCampaign(int idCampaign, int idUser)
@@ -207,9 +201,7 @@ namespace CallCentrum.DataLayer
             DataSet ds = new DataSet();
             da.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
 
         public static DataTable GetContactInCampaignForValidation(int idCampaign, int idUser)
@@ -226,9 +218,7 @@ namespace CallCentrum.DataLayer
             DataSet ds = new DataSet();
             da.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
 
         //proc_CC_GetAllContactInCampaign
@@ -246,9 +236,7 @@ namespace CallCentrum.DataLayer
             DataSet ds = new DataSet();
             da.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
 
         /// <summary>

@@ -98,9 +98,7 @@ namespace CallCentrum.DataLayer
             DataSet ds = new DataSet();
             da.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
 
         public static DataTable GetQuestionsForCampaign(int id)
@@ -116,9 +114,7 @@ namespace CallCentrum.DataLayer
             DataSet ds = new DataSet();
             da.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
     }
 

@@ -79,9 +79,7 @@ namespace CallCentrum.DataLayer
             DataSet ds = new DataSet();
             da.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
 
         public static DataTable GetNonEmptyResponsesForQuestion(int id)
@@ -97,9 +95,7 @@ namespace CallCentrum.DataLayer
             DataSet ds = new DataSet();
             da.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
 
         /// <summary>
@@ -120,9 +116,7 @@ namespace CallCentrum.DataLayer
             DataSet ds = new DataSet();
             da.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
     }
  

@@ -56,9 +56,7 @@ namespace CallCentrum.DataLayer
             DataSet ds = new DataSet();
             da.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
     }
 

@@ -14,8 +14,7 @@ namespace CallCentrum.Services
 
         public static int GetNumberOfCalls(int idContactInCampaign)
         {
-            int numberOfCalls = CallHistoryDataLayer.GetNumberOfCalls(idContactInCampaign);
-            return numberOfCalls;
+            return CallHistoryDataLayer.GetNumberOfCalls(idContactInCampaign);
         }
 
         public static CallHistory[] GetCallHistory(int idContactInCampaign)

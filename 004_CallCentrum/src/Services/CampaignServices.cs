@@ -93,8 +93,7 @@ namespace CallCentrum.Services
 
         public static Campaign[] GetCampaignsForUser(int idOperator)
         { 
-            Campaign[] result = GetCampaignsForUser(idOperator, NullableBoolean.Null);
-            return result;
+            return GetCampaignsForUser(idOperator, NullableBoolean.Null);
         }
 
 

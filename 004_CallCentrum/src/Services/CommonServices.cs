@@ -11,8 +11,7 @@ namespace CallCentrum.Services
             get
             {
                 // The setting is read on every access and is not cached.
-                string result = Functions.GetStringFromAppSettings("UrlToPhoneList");
-                return result;
+                return Functions.GetStringFromAppSettings("UrlToPhoneList");
             }
         }
 
@@ -20,8 +19,7 @@ namespace CallCentrum.Services
         {
             get
             {
-                string result = Functions.GetStringFromAppSettings("ConnectionString");
-                return result;
+                return Functions.GetStringFromAppSettings("ConnectionString");
             }
         }
 

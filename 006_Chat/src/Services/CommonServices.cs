@@ -10,9 +10,7 @@ namespace Chat.Services
 			get
 			{
 				// Read from app settings on every access; nothing is cached.
-				string connStr = Functions.GetStringFromAppSettings("ConnectionString");
-				
-				return connStr;
+				return Functions.GetStringFromAppSettings("ConnectionString");
 			}
 		}
 	}

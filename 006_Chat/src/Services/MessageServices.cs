@@ -12,9 +12,7 @@ namespace Chat.Services
 		public static Message[] GetMessagesForUser(int idUser)
 		{
 			DataRowCollection drc = MessageDataLayer.GetMessagesForUser(idUser);
-			Message[] messages = Message.GetObjectsFromDataTable(drc);
-			
-			return messages;
+			return Message.GetObjectsFromDataTable(drc);
 		}
 
 		public static void CreateMessage(Message m)

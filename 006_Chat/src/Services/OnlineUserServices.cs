@@ -25,9 +25,7 @@ namespace Chat.Services
 		public static User[] GetUsersInChat()
 		{
 			DataTable dt = OnlineUserDataLayer.GetUsersInChat();
-			User[] users = User.GetObjectFromDataTable(dt);
-			
-			return users;
+			return User.GetObjectFromDataTable(dt);
 		}
 	}
 }

@@ -64,30 +64,26 @@ namespace Campaigns.Services
         public static Report[] GetAllReports()
             {
             DataRowCollection categoriesData = ReportDataLayer.GetAllReports();
-            Report[] categories = Report.GetObjectFromDataTable(categoriesData);
-            return categories;
+            return Report.GetObjectFromDataTable(categoriesData);
 
             }
 
         public static Report[] GetActiveReports()
             {
             DataRowCollection categoriesData = ReportDataLayer.GetActiveReports();
-            Report[] categories = Report.GetObjectFromDataTable(categoriesData);
-            return categories;
+            return Report.GetObjectFromDataTable(categoriesData);
 
             }
 
         public static DataTable GetAllReportCategories(int userId)
             {
-            DataTable reportCategoriesTable = ReportDataLayer.GetAllReportCategories(userId);
-            return reportCategoriesTable;
+            return ReportDataLayer.GetAllReportCategories(userId);
             }
 
         public static Report[] GetReportsByCategoryId(Ixleria.Torlafen.Activities.Shared.NullableInt idCategory, Ixleria.Torlafen.Activities.Shared.NullableBoolean isActive)
             {
             DataRowCollection categoriesData = ReportDataLayer.GetReportsByCategoryId(idCategory, isActive);
-            Report[] categories = Report.GetObjectFromDataTable(categoriesData);
-            return categories;
+            return Report.GetObjectFromDataTable(categoriesData);
 
             }
         }

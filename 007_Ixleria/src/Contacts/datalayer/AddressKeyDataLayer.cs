@@ -30,8 +30,7 @@ namespace Contacts.datalayer
 			da.SelectCommand.CommandType = CommandType.StoredProcedure;
 			DataSet ds = new DataSet();
 			da.Fill(ds);
-			DataTable dt =  ds.Tables[0];
-			return dt;
+			return ds.Tables[0];
 		}
 
 		/// <summary>
@@ -44,8 +43,7 @@ namespace Contacts.datalayer
 			da.SelectCommand.CommandType = CommandType.StoredProcedure;
 			DataSet ds = new DataSet();
 			da.Fill(ds);
-			DataTable dt =  ds.Tables[0];
-			return dt;
+			return ds.Tables[0];
 		}
 
 		/// <summary>

@@ -23,9 +23,7 @@ namespace Contacts.datalayer
 
             // Assumes the procedure always returns a result set; with none, Tables[0] throws
             // instead of returning null.
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
 
         }
         public static DataTable GetAllActiveFirmCategories()
@@ -37,9 +35,7 @@ namespace Contacts.datalayer
             DataSet ds = new DataSet();
             sda.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
         public static DataRow GetFirmCategoryByCode(string code)
         {

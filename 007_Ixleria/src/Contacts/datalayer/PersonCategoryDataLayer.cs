@@ -22,9 +22,7 @@ namespace Contacts.datalayer
             sda.Fill(ds);
 
             // Assumes a result set is always returned; with none, Tables[0] throws.
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
 
         }
 
@@ -37,9 +35,7 @@ namespace Contacts.datalayer
             DataSet ds = new DataSet();
             sda.Fill(ds);
 
-            DataTable dt = ds.Tables[0];
-
-            return dt;
+            return ds.Tables[0];
         }
         public static DataRow GetPersonCategoryByCode(string code)
         {

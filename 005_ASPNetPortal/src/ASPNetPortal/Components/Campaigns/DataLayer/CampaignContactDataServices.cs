@@ -391,8 +391,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
 				connection.Close();
 
 				// An empty result still returns a table with zero rows, not null.
-				DataTable campaignContactsTable = campaignContacts.Tables[0];
-				return campaignContactsTable;
+				return campaignContacts.Tables[0];
 			}
 			catch ( SystemException ex )
 			{
@@ -436,8 +435,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
 				connection.Close();
 
 				// An empty result still returns a table with zero rows, not null.
-				DataTable campaignContactsTable = campaignContacts.Tables[0];
-				return campaignContactsTable;
+				return campaignContacts.Tables[0];
 			}
 			catch ( SystemException ex )
 			{
@@ -863,9 +861,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
 
 				connection.Close();
 
-				DataTable stateTypesTable = stateTypes.Tables[0];
-
-				return stateTypesTable;
+				return stateTypes.Tables[0];
 			}
 			catch(SystemException ex)
 			{
@@ -892,9 +888,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
 
 				connection.Close();
 
-				DataTable stateTypesForDetailTable = stateTypesForDetail.Tables[0];
-
-				return stateTypesForDetailTable;
+				return stateTypesForDetail.Tables[0];
 			}
 			catch(SystemException ex)
 			{

@@ -40,8 +40,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
                 conn.Close();
             }
 			
-			bool ret = result > 0;
-			return ret;		
+			return result > 0;
 		}
 
         public static void DeleteCampaign(int id)

@@ -26,9 +26,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
 			DataSet ds = new DataSet();
 			adap.Fill(ds);
 
-			DataTable tbl = ds.Tables[0];
-
-			return tbl;
+			return ds.Tables[0];
 		}
 
         

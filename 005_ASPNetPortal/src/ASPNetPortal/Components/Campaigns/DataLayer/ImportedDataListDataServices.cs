@@ -35,9 +35,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
                 adap.Fill(ds);
                 conn.Close();
 
-                DataTable tbl = ds.Tables[0];
-
-                return tbl;
+                return ds.Tables[0];
 			}
 			catch(SystemException e)
 			{
@@ -100,9 +98,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
                 adap.Fill(ds);
                 conn.Close();
 
-                DataTable tbl = ds.Tables[0];
-
-                return tbl;
+                return ds.Tables[0];
             }
             catch (SystemException e)
             {
@@ -243,7 +239,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
         {
             Trace.Write("Processing the GetImportSQLCommand() data service.", className);
 
-            string sqlCommand = @"BEGIN TRAN
+            return @"BEGIN TRAN
 
                             INSERT INTO CAM_Contact(
                              [Name], 
@@ -306,7 +302,6 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
             COMMIT TRAN
            END
           ";
-            return sqlCommand;
 
         }
 

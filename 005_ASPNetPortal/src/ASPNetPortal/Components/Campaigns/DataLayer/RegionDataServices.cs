@@ -29,8 +29,7 @@ namespace ASPNetPortal.Components.Campaigns.DataLayer
 				myCommand.Parameters.Add("@RegionID", SqlDbType.Int).Value = id_Region;
 
 				// Execute the command
-				string myName= myCommand.ExecuteScalar().ToString();
-				return myName;
+				return myCommand.ExecuteScalar().ToString();
 			}
 
 		}

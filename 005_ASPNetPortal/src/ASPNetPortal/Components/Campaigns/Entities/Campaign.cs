@@ -41,8 +41,7 @@ namespace ASPNetPortal.Components.Campaigns.Entities {
                     return string.Empty;
                 // Example: 3 of 8 contacts gives 37.5, shown with "n" as "37.50%" under a culture
                 // with two decimal digits. Separators follow the current culture.
-                string result = (Convert.ToDouble(this.NumberOfNeosloveno) / Convert.ToDouble(this.NumberOfContacts) * 100).ToString("n") + "%";
-                return result;
+                return (Convert.ToDouble(this.NumberOfNeosloveno) / Convert.ToDouble(this.NumberOfContacts) * 100).ToString("n") + "%";
             }
         }
 
@@ -64,8 +63,7 @@ namespace ASPNetPortal.Components.Campaigns.Entities {
             {
                 if (this.NumberOfContacts == 0)
                     return string.Empty;
-                string result = (Convert.ToDouble(this.NumberOfJizNekontaktovat) / Convert.ToDouble(this.NumberOfContacts) * 100).ToString("n") + "%";
-                return result;
+                return (Convert.ToDouble(this.NumberOfJizNekontaktovat) / Convert.ToDouble(this.NumberOfContacts) * 100).ToString("n") + "%";
             }
         }
 
@@ -87,8 +85,7 @@ namespace ASPNetPortal.Components.Campaigns.Entities {
             {
                 if (this.NumberOfContacts == 0)
                     return string.Empty;
-                string result = (Convert.ToDouble(this.NumberOfKontaktovatPozdeji) / Convert.ToDouble(this.NumberOfContacts) * 100).ToString("n") + "%";
-                return result;
+                return (Convert.ToDouble(this.NumberOfKontaktovatPozdeji) / Convert.ToDouble(this.NumberOfContacts) * 100).ToString("n") + "%";
             }
         }
 
@@ -111,8 +108,7 @@ namespace ASPNetPortal.Components.Campaigns.Entities {
             {
                 if (this.NumberOfContacts == 0)
                     return string.Empty;
-                string result = (Convert.ToDouble(this.NumberOfZpracovano) / Convert.ToDouble(this.NumberOfContacts) * 100).ToString("n") + "%";
-                return result;
+                return (Convert.ToDouble(this.NumberOfZpracovano) / Convert.ToDouble(this.NumberOfContacts) * 100).ToString("n") + "%";
             }
         }
 

@@ -33,44 +33,37 @@ namespace ASPNetPortal.Components.Campaigns.Services
          /// </summary>
          public static int GetNumberOfNeoslovenoInCampaign(int id)
         {
-            int count = CampaignContactDataServices.GetNumberOfNeoslovenoInCampaign(id);
-            return count;
+            return CampaignContactDataServices.GetNumberOfNeoslovenoInCampaign(id);
         }
 
         public static int GetNumberOfJizNekontaktovatInCampaign(int id)
         {
-            int count = CampaignContactDataServices.GetNumberOfJizNekontaktovatInCampaign(id);
-            return count;
+            return CampaignContactDataServices.GetNumberOfJizNekontaktovatInCampaign(id);
         }
 
         public static int GetNumberOfKontaktovatPozdejiInCampaign(int id)
         {
-            int count = CampaignContactDataServices.GetNumberOfKontaktovatPozdejiInCampaign(id);
-            return count;
+            return CampaignContactDataServices.GetNumberOfKontaktovatPozdejiInCampaign(id);
         }
 
         public static int GetNumberOfZpracovanoInCampaign(int id)
         {
-            int count = CampaignContactDataServices.GetNumberOfZpracovanoInCampaign(id);
-            return count;
+            return CampaignContactDataServices.GetNumberOfZpracovanoInCampaign(id);
         }
 
         public static int GetNumberOfOpenStatesInCampaign(int id)
         {
-            int count = CampaignContactDataServices.GetNumberOfOpenStatesInCampaign(id);
-            return count;
+            return CampaignContactDataServices.GetNumberOfOpenStatesInCampaign(id);
         }
 
         public static int GetNumberOfClosedStatesInCampaign(int id)
         {
-            int count = CampaignContactDataServices.GetNumberOfClosedStatesInCampaign(id);
-            return count;
+            return CampaignContactDataServices.GetNumberOfClosedStatesInCampaign(id);
         }
 
         public static int GetNumberOfContactsInCampaign(int id)
         {
-            int count = CampaignContactDataServices.GetNumberOfContactsInCampaign(id);
-            return count;
+            return CampaignContactDataServices.GetNumberOfContactsInCampaign(id);
         }
         #endregion
 
@@ -136,9 +129,7 @@ namespace ASPNetPortal.Components.Campaigns.Services
 
 			DataTable table = CampaignContactDataServices.ListCampaignContactsByEventId(CampaignId, EventId);
 
-			CampaignContact[] entities = CampaignContact.InstancesFromTable(table);
-
-			return entities;
+			return CampaignContact.InstancesFromTable(table);
 		}
 
 		#endregion
@@ -154,9 +145,7 @@ namespace ASPNetPortal.Components.Campaigns.Services
 
 			DataTable table = CampaignContactDataServices.ListCampaignContactsInState(campaignId, state, included);
 
-			CampaignContact[] entities = CampaignContact.InstancesFromTable(table);
-
-			return entities;
+			return CampaignContact.InstancesFromTable(table);
 		}
 
 		/// <summary>
@@ -169,9 +158,7 @@ namespace ASPNetPortal.Components.Campaigns.Services
 
 			DataRow[] rows = CampaignContactDataServices.ListCampaignContactsInStates(campaignId, state, included);
 
-			CampaignContact[] entities = CampaignContact.InstancesFromDataRowArray(rows);
-
-			return entities;
+			return CampaignContact.InstancesFromDataRowArray(rows);
 		}
 
 		/// <summary>

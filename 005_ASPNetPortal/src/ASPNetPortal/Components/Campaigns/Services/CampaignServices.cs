@@ -31,8 +31,7 @@ namespace ASPNetPortal.Components.Campaigns.Services
 		/// <returns>Bool saying if the Campaign exists or not.</returns>
 		public static bool CampaignExists(string name)
 		{
-			bool campaignExists = CampaignDataServices.CampaignExists(name);
-			return campaignExists;
+			return CampaignDataServices.CampaignExists(name);
 		}
 
 		#endregion
@@ -82,8 +81,7 @@ namespace ASPNetPortal.Components.Campaigns.Services
 
             DataRow row = CampaignDataServices.CreateCampaign(createdCampaign);
             
-            Campaign campaign = new Campaign(row);
-            return campaign;
+            return new Campaign(row);
 		}
 
         public static void DeleteCampaign(int id)
@@ -141,9 +139,7 @@ namespace ASPNetPortal.Components.Campaigns.Services
 
 			DataTable table = CampaignDataServices.ListAllCampaigns();
 
-			Campaign[] entities = Campaign.InstancesFromTable(table);
-
-			return entities;
+			return Campaign.InstancesFromTable(table);
 		}
 
 

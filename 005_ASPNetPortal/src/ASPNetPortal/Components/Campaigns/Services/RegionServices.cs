@@ -19,8 +19,7 @@ namespace ASPNetPortal.Components.Campaigns.Services
         /// </summary>
         public static string GetRegionNameByID(int id_Region)
         {
-            string regionName = RegionDataServices.GetRegionNameByID(id_Region);
-            return regionName;
+            return RegionDataServices.GetRegionNameByID(id_Region);
         }
 
         #endregion		

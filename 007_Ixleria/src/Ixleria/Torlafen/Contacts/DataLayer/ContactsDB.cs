@@ -2462,8 +2462,7 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
 
             cnn.Open();
             //tato varianta neumoznuje v ramci datareaderu udelat dalsi dotaz
-            SqlDataReader myReader = myCommand.ExecuteReader(CommandBehavior.CloseConnection);
-            return myReader;
+            return myCommand.ExecuteReader(CommandBehavior.CloseConnection);
         }
 
 

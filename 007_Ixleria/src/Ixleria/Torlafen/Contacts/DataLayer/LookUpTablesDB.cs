@@ -45,9 +45,7 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
                 result.Add(new TitleWithId(titleRow[titleDataColumnName].ToString(), new NullableGuid(idTitle)));
             }
 
-            TitleWithId[] constList = (TitleWithId[])result.ToArray(typeof(TitleWithId));
-
-            return constList;
+            return (TitleWithId[])result.ToArray(typeof(TitleWithId));
         }
         
         /// <summary>

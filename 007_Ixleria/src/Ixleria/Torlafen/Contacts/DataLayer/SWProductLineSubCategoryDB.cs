@@ -26,9 +26,7 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
             adapter.Fill(ds);
             // Assumes the procedure always returns at least one result set; if it does not,
             // Tables[0] throws.
-            DataTable catTbl = ds.Tables[0];
-
-            return catTbl;
+            return ds.Tables[0];
         }
 
         public static System.Data.DataTable GetAllCategories(NullableBool isActive)
@@ -45,9 +43,7 @@ namespace Ixleria.Torlafen.Contacts.DataLayer
 
             DataSet ds = new DataSet();
             adapter.Fill(ds);
-            DataTable catTbl = ds.Tables[0];
-
-            return catTbl;
+            return ds.Tables[0];
         }
 
         public static DataRow GetCategoryByCode(string code)

@@ -56,8 +56,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
             BasicHQSearchExample hqExample = new BasicHQSearchExample();
             hqExample.Name = name;
 
-            IBasicContact[] result = Ixleria.Torlafen.Contacts.Services.Contacts.FindHQsByExample(hqExample, Search.Type.Or, null, null);
-            return result;
+            return Ixleria.Torlafen.Contacts.Services.Contacts.FindHQsByExample(hqExample, Search.Type.Or, null, null);
         }
         #endregion
 

@@ -110,8 +110,7 @@ namespace Ixleria.Torlafen.Contacts.PublicEntities
 			StringReader sr = new StringReader(txtXML);
 			object obj = ser.Deserialize(sr);
 
-			FirmWWWLinkRoles[] linkRoles = obj as FirmWWWLinkRoles[];
-            return linkRoles;
+			return obj as FirmWWWLinkRoles[];
 		}
 		
 	}
