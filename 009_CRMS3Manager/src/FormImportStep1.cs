@@ -90,7 +90,7 @@ namespace CRMS3Manager
 		{
 			get
 			{
-				string ImportFile = TextBoxImportFile.Text.Trim().ToString();
+				string ImportFile = TextBoxImportFile.Text.Trim();
 				return ImportFile;
 			}
 			set

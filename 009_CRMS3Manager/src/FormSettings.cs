@@ -170,7 +170,7 @@ namespace CRMS3Manager
             {
                 // Same rule as LicenseKeyPath: the folder text is trimmed and a backslash is
                 // always inserted before the file name.
-                string strFilePath = System.IO.Path.Combine(((Control)this.TextBoxWebFolder).Text.Trim(), "LogForDeveloper_Export.txt");
+                string strFilePath = System.IO.Path.Combine(this.TextBoxWebFolder.Text.Trim(), "LogForDeveloper_Export.txt");
                 return strFilePath;
             }
 		}
@@ -178,7 +178,7 @@ namespace CRMS3Manager
 		{
             get
             {
-                string strFilePath = System.IO.Path.Combine(((Control)this.TextBoxWebFolder).Text.Trim(), "LogWebService.txt");
+                string strFilePath = System.IO.Path.Combine(this.TextBoxWebFolder.Text.Trim(), "LogWebService.txt");
                 return strFilePath;
             }
 		}
@@ -198,7 +198,7 @@ namespace CRMS3Manager
             {
                 // There is no trailing-backslash check here, unlike LogForUserPath and
                 // LogForDeveloperPath.
-                string strFilePath = System.IO.Path.Combine(((Control)this.TextBoxWebFolder).Text.Trim(), "Web.config");
+                string strFilePath = System.IO.Path.Combine(this.TextBoxWebFolder.Text.Trim(), "Web.config");
                 return strFilePath;
             }
 		}
@@ -207,7 +207,7 @@ namespace CRMS3Manager
 		{
 			get
 			{
-				string strWebPath = ((Control)this.TextBoxWebFolder).Text.Trim();
+				string strWebPath = this.TextBoxWebFolder.Text.Trim();
                 // An empty folder returns an empty string rather than a path at the drive root.
                 if (strWebPath != null && strWebPath.Length > 0)
                 {
@@ -224,7 +224,7 @@ namespace CRMS3Manager
 		{
 			get
 			{
-				string strWebPath = ((Control)this.TextBoxWebFolder).Text.Trim();
+				string strWebPath = this.TextBoxWebFolder.Text.Trim();
                 if (strWebPath != null && strWebPath.Length > 0)
                 {
                     // Same separator rule as LogForUserPath, giving e.g.

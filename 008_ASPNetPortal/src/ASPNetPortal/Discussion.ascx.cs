@@ -151,7 +151,7 @@ namespace ASPNetPortal
 				&& messageText.Length > messageLength) 
 			{
 				IsImgVisible = true;
-				return Dorledex.Core.StringFunctions.TrimStringToSpecifiedLength(messageText, (int)messageLength);
+				return Dorledex.Core.StringFunctions.TrimStringToSpecifiedLength(messageText, messageLength);
 			}
 			else 
 			{

@@ -142,7 +142,7 @@ namespace ASPNetPortal{
 
                         try{
                               iLinkType = short.Parse(dr["linkType"].ToString());
-                              strLinkString = (string)dr["linkString"].ToString();
+                              strLinkString = dr["linkString"].ToString();
                         }catch(Exception ex){
                               iLinkType = 0;
                               strLinkString = "";
@@ -157,33 +157,33 @@ namespace ASPNetPortal{
                                     break;
                               case 1:
                                     RadioEventDoc.Checked = true;
-                                    this.EventDocumentLabel.Text	= (string)strLinkString;
+                                    this.EventDocumentLabel.Text	= strLinkString;
                                     this.DocumentURL.Value		= "";
-                                    this.EventDocumentLabel.NavigateUrl	= (string)strLinkString;
+                                    this.EventDocumentLabel.NavigateUrl	= strLinkString;
                                     break;
                               case 2:
                                     RadioEventPage.Checked = true;
                                     EventDocumentLabel.Text	= "";
-                                    this.DocumentURL.Value		= (string)strLinkString;
+                                    this.DocumentURL.Value		= strLinkString;
                                     break;
                               case 3:
                                     RadioEventURL.Checked = true;
                                     this.EventDocumentLabel.Text	= "";
                                     this.DocumentURL.Value		= "";
-                                    this.rawURL.Text			= (string)strLinkString;
+                                    this.rawURL.Text			= strLinkString;
                                     break;
                         }
 
                         try{
-                              icon = (string) dr["icon"].ToString();
+                              icon = dr["icon"].ToString();
                         }catch(Exception ex){
                               icon = "";
                         }
 				
                         if((icon != null) && (icon.Length > 0)){
-                              this.ChoosedIcon.Text		= (string)icon;
+                              this.ChoosedIcon.Text		= icon;
                               this.RadioIconPicture.Checked = true;
-                              this.IconeImage.ImageUrl	= (string)icon;
+                              this.IconeImage.ImageUrl	= icon;
                         } else {
                               this.RadioIconNone.Checked	= true;
                               this.ChoosedIcon.Text		= "";

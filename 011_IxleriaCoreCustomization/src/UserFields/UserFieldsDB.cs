@@ -182,7 +182,7 @@ namespace Ixleria.Core.Customization.UserFields
             param.Value = ColumnName;
             cmd.Parameters.Add(param);
             conn.Open();
-            string sControl = (string) cmd.ExecuteScalar().ToString();
+            string sControl = cmd.ExecuteScalar().ToString();
             conn.Close();
             return sControl;
         }
@@ -199,7 +199,7 @@ namespace Ixleria.Core.Customization.UserFields
             param.Value = ColumnName;
             cmd.Parameters.Add(param);
             conn.Open();
-            string sControl = (string)cmd.ExecuteScalar().ToString();
+            string sControl = cmd.ExecuteScalar().ToString();
             conn.Close();
             return sControl;
         }

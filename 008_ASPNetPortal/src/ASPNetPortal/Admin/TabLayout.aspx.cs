@@ -630,7 +630,7 @@ namespace ASPNetPortal.Admin
 		private void Apply_Click(object Sender, EventArgs e)
 		{
 			LinkButton but = (LinkButton)Sender;
-			string ctlID = ((Control) ( (LinkButton) Sender )).ID;
+			string ctlID = ((LinkButton) Sender).ID;
 
 			SaveTabData();
 

@@ -188,11 +188,11 @@ namespace ASPNetPortal.DesktopModules
             ComparePaneValues(row, retNode);
           }
         }
-        retNode.NodeData = (string) row["itemID"].ToString();
+        retNode.NodeData = row["itemID"].ToString();
 
         if(row.IsNull("tabID") || int.Parse(row["tabID"].ToString()) == -1)
 					if(!row.IsNull("url"))
-            retNode.NavigateUrl = (string) row["url"].ToString();
+            retNode.NavigateUrl = row["url"].ToString();
 
         // Only menu nodes (rows of the menu, with ItemOrder) get the edit controls, not the tab and module rows.
         if (row.Table.Columns.Contains("ItemOrder") && PortalSecurity.IsInRoles(ModuleConfiguration.AuthorizedEditRoles))		
@@ -580,7 +580,7 @@ namespace ASPNetPortal.DesktopModules
         if(EnableModuleNodes)
         {
           topNode = new TreeNode();                               
-          topNode = SetNodeAttributes(topNode, moduleRow, (int) menuId, moduleTable);
+          topNode = SetNodeAttributes(topNode, moduleRow, menuId, moduleTable);
           
           topNode.Expandable = ExpandableValue.Auto;
           if(this.menuType == EnumMenuType.Menu)
