@@ -38,40 +38,35 @@ namespace CRMS3Manager
 			{
 				// Each of these settings is read on every access, so changes to the configuration
 				// are picked up without reopening the form.
-				string AlbertinaTableName = ASPNetPortal.Functions.GetStringFromAppSettings("AlbertinaTableName");
-				return AlbertinaTableName;
+				return ASPNetPortal.Functions.GetStringFromAppSettings("AlbertinaTableName");
 			}
 		}
 		private string CallCentrumCampaignTableName
 		{
 			get
 			{
-				string CallCentrumCampaignTableName = ASPNetPortal.Functions.GetStringFromAppSettings("CallCentrumCampaignTableName");
-				return CallCentrumCampaignTableName;
+				return ASPNetPortal.Functions.GetStringFromAppSettings("CallCentrumCampaignTableName");
 			}
 		}
 		private string OutlookConnectionString
 		{
 			get
 			{
-				string OutlookConnectionString = ASPNetPortal.Functions.GetStringFromAppSettings("OutlookConnectionString");
-				return OutlookConnectionString;
+				return ASPNetPortal.Functions.GetStringFromAppSettings("OutlookConnectionString");
 			}
 		}
 		private string AlbertinaConnectinString
 		{
 			get
 			{
-				string AlbertinaConnectinString = ASPNetPortal.Functions.GetStringFromAppSettings("AlbertinaConnectinString");
-				return AlbertinaConnectinString;
+				return ASPNetPortal.Functions.GetStringFromAppSettings("AlbertinaConnectinString");
 			}
 		}
 		private string CallCentrumCampaignConnectionString
 		{
 			get
 			{
-				string CallCentrumCampaignConnectionString = ASPNetPortal.Functions.GetStringFromAppSettings("CallCentrumCampaignConnectionString");
-				return CallCentrumCampaignConnectionString;
+				return ASPNetPortal.Functions.GetStringFromAppSettings("CallCentrumCampaignConnectionString");
 			}
 		}
 
@@ -90,8 +85,7 @@ namespace CRMS3Manager
 		{
 			get
 			{
-				string ImportFile = TextBoxImportFile.Text.Trim();
-				return ImportFile;
+				return TextBoxImportFile.Text.Trim();
 			}
 			set
 			{
@@ -939,8 +933,7 @@ namespace CRMS3Manager
 			// returns false, rather than throwing, for invalid paths.
 			if(ImportFile.Length > 0)
 			{
-				bool exists = System.IO.File.Exists(ImportFile);
-				return exists;
+				return System.IO.File.Exists(ImportFile);
 			}
 			else return false;
 		}

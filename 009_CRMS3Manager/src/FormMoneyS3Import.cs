@@ -82,21 +82,18 @@ namespace CRMS3Manager
 				Assembly assembly = Assembly.GetExecutingAssembly();
 				// Recomputed on every access from the running assembly's folder, in its MoneyS3
 				// subfolder.
-				string logFile = Path.Combine(Path.Combine(Path.GetDirectoryName(assembly.Location), "MoneyS3"), "LogForUser_Import.txt");
-				return logFile;
+				return Path.Combine(Path.Combine(Path.GetDirectoryName(assembly.Location), "MoneyS3"), "LogForUser_Import.txt");
 			}
 		}
 		string LogFileDeveloper {
 			get {
 				Assembly assembly = Assembly.GetExecutingAssembly();
-				string logFileDeveloper = Path.Combine(Path.Combine(Path.GetDirectoryName(assembly.Location), "MoneyS3"), "LogForDeveloper_Import.txt");
-				return logFileDeveloper;
+				return Path.Combine(Path.Combine(Path.GetDirectoryName(assembly.Location), "MoneyS3"), "LogForDeveloper_Import.txt");
 			}
 		}
 		string WebFolder {
 			get {
-				string webFolder = Functions.GetStringFromAppSettings("WebFolder");
-				return webFolder;
+				return Functions.GetStringFromAppSettings("WebFolder");
 			}
 		}
 

@@ -140,8 +140,7 @@ namespace CRMS3Manager
         {
             get
             {
-                string strDeveloperMail = ASPNetPortal.Functions.GetStringFromAppSettings("DeveloperMail");
-                return strDeveloperMail;
+                return ASPNetPortal.Functions.GetStringFromAppSettings("DeveloperMail");
             }
         }
 
@@ -149,8 +148,7 @@ namespace CRMS3Manager
         {
             get
             {
-                string strAdministratorMail = ASPNetPortal.Functions.GetStringFromAppSettings("AdministratorMail");
-                return strAdministratorMail;
+                return ASPNetPortal.Functions.GetStringFromAppSettings("AdministratorMail");
             }
         }
 		
@@ -170,16 +168,14 @@ namespace CRMS3Manager
             {
                 // Same rule as LicenseKeyPath: the folder text is trimmed and a backslash is
                 // always inserted before the file name.
-                string strFilePath = System.IO.Path.Combine(this.TextBoxWebFolder.Text.Trim(), "LogForDeveloper_Export.txt");
-                return strFilePath;
+                return System.IO.Path.Combine(this.TextBoxWebFolder.Text.Trim(), "LogForDeveloper_Export.txt");
             }
 		}
 		private string LogWebServicePath
 		{
             get
             {
-                string strFilePath = System.IO.Path.Combine(this.TextBoxWebFolder.Text.Trim(), "LogWebService.txt");
-                return strFilePath;
+                return System.IO.Path.Combine(this.TextBoxWebFolder.Text.Trim(), "LogWebService.txt");
             }
 		}
         
@@ -188,8 +184,7 @@ namespace CRMS3Manager
             get
             {
                 // Unlike the paths around it, this one does not depend on the web folder text box.
-                string strFilePath = ExtendedConfigurationSettings.getConfigMyFilePath();
-                return strFilePath;
+                return ExtendedConfigurationSettings.getConfigMyFilePath();
             }
 		}
 		private string WebConfigPath
@@ -198,8 +193,7 @@ namespace CRMS3Manager
             {
                 // There is no trailing-backslash check here, unlike LogForUserPath and
                 // LogForDeveloperPath.
-                string strFilePath = System.IO.Path.Combine(this.TextBoxWebFolder.Text.Trim(), "Web.config");
-                return strFilePath;
+                return System.IO.Path.Combine(this.TextBoxWebFolder.Text.Trim(), "Web.config");
             }
 		}
 
@@ -213,8 +207,7 @@ namespace CRMS3Manager
                 {
                     // A backslash is added only when the folder does not already end with one.
                     // Both "C:\Web" and "C:\Web\" give "C:\Web\LogForUser.txt".
-                    string strFilePath = System.IO.Path.Combine(strWebPath, "LogForUser.txt");
-                    return strFilePath;
+                    return System.IO.Path.Combine(strWebPath, "LogForUser.txt");
                 }
                 else return string.Empty;
 			}
@@ -229,8 +222,7 @@ namespace CRMS3Manager
                 {
                     // Same separator rule as LogForUserPath, giving e.g.
                     // "C:\Web\LogForDeveloper.txt".
-                    string strFilePath = System.IO.Path.Combine(strWebPath, "LogForDeveloper.txt");
-                    return strFilePath;
+                    return System.IO.Path.Combine(strWebPath, "LogForDeveloper.txt");
                 }
                 else return string.Empty;
 			}

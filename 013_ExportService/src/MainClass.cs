@@ -88,8 +88,7 @@ namespace ExportService
         {
             get
             {
-                bool res = Functions.GetBooleanFromAppSettings("RunOrders");
-                return res;
+                return Functions.GetBooleanFromAppSettings("RunOrders");
             }
         }
 
@@ -100,8 +99,7 @@ namespace ExportService
         {
             get
             {
-                string res = Functions.GetStringFromAppSettings("ExportYears");
-                return res;
+                return Functions.GetStringFromAppSettings("ExportYears");
             }
         }
 
@@ -167,8 +165,7 @@ namespace ExportService
         {
             get
             {
-                string res = Functions.GetStringFromAppSettings("ImportMoneyCallLine");
-                return res;
+                return Functions.GetStringFromAppSettings("ImportMoneyCallLine");
             }
         }
 
@@ -179,8 +176,7 @@ namespace ExportService
         {
             get
             {
-                string res = Functions.GetStringFromAppSettings("MoneyS3Application");
-                return res;
+                return Functions.GetStringFromAppSettings("MoneyS3Application");
             }
         }
 

@@ -77,8 +77,7 @@ namespace ASPNetPortal
 
 		protected SqlDataReader GetThreadMessages() 
 		{
-			SqlDataReader ItemThread = this.discussionDB.GetThreadMessages(this.TopLevelList.DataKeys[TopLevelList.SelectedIndex].ToString());
-			return ItemThread;
+			return this.discussionDB.GetThreadMessages(this.TopLevelList.DataKeys[TopLevelList.SelectedIndex].ToString());
 		}
 		
 		protected string FormatUrl(int item, int parentId) 

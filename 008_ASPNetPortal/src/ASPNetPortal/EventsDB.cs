@@ -230,8 +230,7 @@ namespace ASPNetPortal
 
 			// While this reader is open, the same connection cannot run another command unless the
 			// connection allows multiple active result sets.
-			SqlDataReader result = myCommand.ExecuteReader();
-			return result;
+			return myCommand.ExecuteReader();
 		}
 
 		/// <summary>

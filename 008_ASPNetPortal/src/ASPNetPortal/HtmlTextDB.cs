@@ -58,8 +58,7 @@ namespace ASPNetPortal
 			myConnection.Open();
 			// CloseConnection ties the connection to the reader. The connection stays open until
 			// the caller closes or disposes the returned reader.
-			SqlDataReader result = myCommand.ExecuteReader(CommandBehavior.CloseConnection);
-			return result;
+			return myCommand.ExecuteReader(CommandBehavior.CloseConnection);
 		}
 
 		/// <summary>
@@ -328,8 +327,7 @@ namespace ASPNetPortal
             // Execute the command
             myConnection.Open();
             // The connection stays open until the returned reader is closed.
-            SqlDataReader result = myCommand.ExecuteReader(CommandBehavior.CloseConnection);
-            return result;
+            return myCommand.ExecuteReader(CommandBehavior.CloseConnection);
         }
         /// <summary>
         /// The GetHtmlTextByFulltext_MSDE method returns a SqlDataReader containing
@@ -353,8 +351,7 @@ namespace ASPNetPortal
             // Execute the command
             myConnection.Open();
             // The connection stays open until the returned reader is closed.
-            SqlDataReader result = myCommand.ExecuteReader(CommandBehavior.CloseConnection);
-            return result;
+            return myCommand.ExecuteReader(CommandBehavior.CloseConnection);
         }
 
 

@@ -299,8 +299,7 @@ namespace ASPNetPortal
 		cultureCode.Value = cultureName;
 		myCommand.Parameters.Add(cultureCode);
 		myConnection.Open();
-		SqlDataReader result = myCommand.ExecuteReader(CommandBehavior.CloseConnection);
-		return result;
+		return myCommand.ExecuteReader(CommandBehavior.CloseConnection);
 	}
 	/// <summary>
 	/// The GetSingleLink method returns a SqlDataReader containing 
@@ -629,8 +628,7 @@ namespace ASPNetPortal
 		conn.Open();
 
 		// Execute the command and get back a SQL  Data Reader
-		SqlDataReader result = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-		return result;
+		return cmd.ExecuteReader(CommandBehavior.CloseConnection);
 	}
     }
 }

@@ -286,8 +286,7 @@ namespace ASPNetPortal
 			myConnection.Open();
 
 			// Execute the command
-			SqlDataReader dr = myCommand.ExecuteReader(CommandBehavior.CloseConnection);
-			return dr;
+			return myCommand.ExecuteReader(CommandBehavior.CloseConnection);
 		}
 
 		public string[] GetRoles(string email)
@@ -372,8 +371,7 @@ namespace ASPNetPortal
 			myCommand.Parameters.Add(parameter);
 
 			myConnection.Open();
-			SqlDataReader dr = myCommand.ExecuteReader(CommandBehavior.CloseConnection);
-			return dr;
+			return myCommand.ExecuteReader(CommandBehavior.CloseConnection);
 		}
 
 

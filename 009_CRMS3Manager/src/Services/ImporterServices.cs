@@ -64,8 +64,7 @@ namespace CRMS3Manager.Services {
         #region Properties
         public static string OutlookSchemaIni {
             get {
-                string file = Functions.GetStringFromAppSettings("OutlookSchemaIni");
-                return file;
+                return Functions.GetStringFromAppSettings("OutlookSchemaIni");
             }
         }               
         public static string CampaignName {
@@ -140,8 +139,7 @@ namespace CRMS3Manager.Services {
         #region ConnectionString
         public static string ConnectionString {
             get {
-                string cs = Functions.GetStringFromAppSettings("ConnectionString");
-                return cs;
+                return Functions.GetStringFromAppSettings("ConnectionString");
             }
         }
         #endregion ConnectionString
@@ -461,8 +459,7 @@ namespace CRMS3Manager.Services {
         #endregion ImportProduct
 
         public static int GetNumberOfImportFields() {
-            int numberOfImportFields = ImporterDataLayer.GetNumberOfImportFields();
-            return numberOfImportFields;
+            return ImporterDataLayer.GetNumberOfImportFields();
         }
 
         /// <summary>
@@ -477,8 +474,7 @@ namespace CRMS3Manager.Services {
 
         /// <summary> Get sample of import data </summary>
         public static DataSet GetDemoImportData() {
-            DataSet demoImportData = ImporterDataLayer.GetDemoImportData();
-            return demoImportData;
+            return ImporterDataLayer.GetDemoImportData();
         }
     }
 }

@@ -87,14 +87,12 @@ namespace Ixleria.Core.Customization.Lists
 
 		public IListItem GetItemByKey(int key)
 		{
-			IListItem item = new ListItem((IListItem)base.GetItemByPrimaryKey(key));
-			return item;
+			return new ListItem((IListItem)base.GetItemByPrimaryKey(key));
 		}
 
 		public IListItem GetItemByValue(string _value)
 		{
-			IListItem item = new ListItem((IListItem)base.GetItemBySortKey(_value));
-			return item;
+			return new ListItem((IListItem)base.GetItemBySortKey(_value));
 		}
 
 		public bool IsItemExisting(string _value)
@@ -241,8 +239,7 @@ namespace Ixleria.Core.Customization.Lists
             adapter.Fill(ds);
             conn.Close();
 
-            DataTable dt = ds.Tables[0];
-            return dt;
+            return ds.Tables[0];
         }
 
 		/// <summary>

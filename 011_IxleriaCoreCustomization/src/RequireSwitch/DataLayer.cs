@@ -31,8 +31,7 @@ namespace Ixleria.Core.Customization.RequireSwitch
 
             // Rows[0] throws IndexOutOfRangeException when the procedure returns no row, so every
             // queried name needs a setting row.
-            DataRow row = dt.Rows[0];
-            return row;
+            return dt.Rows[0];
         }
 
         public static DataRow UF_IsRequire(string columnName)
@@ -53,8 +52,7 @@ namespace Ixleria.Core.Customization.RequireSwitch
             adapter.Fill(dt);
 
             // Same rule as IsRequire: a column name without a setting row throws here.
-            DataRow row = dt.Rows[0];
-            return row;
+            return dt.Rows[0];
         }
 
         public static void SetRequireSwitchField(string fieldName, bool require)

@@ -12,16 +12,14 @@ namespace Ixleria.Core.Customization.RequireSwitch
         {
             DataRow fieldSetting = DataLayer.IsRequire(fieldName);
             // A NULL flag throws InvalidCastException, because DBNull cannot be cast to bool.
-            bool flag = (bool)fieldSetting["Require"];
-            return flag;
+            return (bool)fieldSetting["Require"];
         }
 
         public static bool UF_IsRequire(string columnName)
         {
             DataRow fieldSetting = DataLayer.UF_IsRequire(columnName);
             // Reads "Required", not "Require", matching the column returned by the UF procedure.
-            bool flag = (bool)fieldSetting["Required"];
-            return flag;
+            return (bool)fieldSetting["Required"];
         }
 
         public static void SetRequireSwitchFieldValue(string fieldName, bool require)

@@ -15,16 +15,14 @@ namespace Ixleria.Core.Customization.UserFields
         {
             get
             {
-                string Key = ASPNetPortal.Functions.GetStringFromAppSettings("UFAddressKeyFirm");
-                return Key;
+                return ASPNetPortal.Functions.GetStringFromAppSettings("UFAddressKeyFirm");
             }
         }
         public static string AddressKeyPerson  
         {
             get
             {
-                string Key = ASPNetPortal.Functions.GetStringFromAppSettings("UFAddressKeyPerson");
-                return Key;
+                return ASPNetPortal.Functions.GetStringFromAppSettings("UFAddressKeyPerson");
             }
 
         }
@@ -32,24 +30,21 @@ namespace Ixleria.Core.Customization.UserFields
         {
             get
             {
-                string Key = ASPNetPortal.Functions.GetStringFromAppSettings("UFActivityFirm");
-                return Key;
+                return ASPNetPortal.Functions.GetStringFromAppSettings("UFActivityFirm");
             }
         }
         public static string FirmCategory
         {
             get
             {
-                string Key = ASPNetPortal.Functions.GetStringFromAppSettings("UFFirmCategory");
-                return Key;
+                return ASPNetPortal.Functions.GetStringFromAppSettings("UFFirmCategory");
             }
         }
         public static string PersonCategory
         {
             get
             {
-                string Key = ASPNetPortal.Functions.GetStringFromAppSettings("UFPersonCategory");
-                return Key;
+                return ASPNetPortal.Functions.GetStringFromAppSettings("UFPersonCategory");
             }
         }
 
@@ -326,14 +321,12 @@ namespace Ixleria.Core.Customization.UserFields
 
         public static DataTable GetLookUpTablesByColumnName(string ColumnName)
         {
-            DataTable dt = UserFieldsDB.GetLookUpTablesByColumnName(ColumnName);
-            return dt;
+            return UserFieldsDB.GetLookUpTablesByColumnName(ColumnName);
         }
 
         public static DataRow GetLookUpRowByColumnNameAndPrimaryKey(string ColumnName, string PrimaryKeyColumn, string PrimaryKeyValue)
         {
-          DataRow dr = UserFieldsDB.GetLookUpRowByColumnNameAndPrimaryKey(ColumnName, PrimaryKeyColumn, PrimaryKeyValue);
-          return dr;
+          return UserFieldsDB.GetLookUpRowByColumnNameAndPrimaryKey(ColumnName, PrimaryKeyColumn, PrimaryKeyValue);
         }
 
 	}

@@ -112,8 +112,7 @@ namespace Ixleria.Core.Customization.UserFields {
 
         public static DataTable GetLookUpTablesByColumnName(string ColumnName)
         {
-            DataTable dt = UserFieldsDB.GetLookUpTablesByColumnName(ColumnName);
-            return dt;
+            return UserFieldsDB.GetLookUpTablesByColumnName(ColumnName);
         }
         public DataTable GetLookUpTablesByColumnName()
         {

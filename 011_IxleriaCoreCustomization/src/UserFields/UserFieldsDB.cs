@@ -219,8 +219,7 @@ namespace Ixleria.Core.Customization.UserFields
 
             adapter.Fill(ds);
 
-            DataRow dr = ds.Tables[0].Rows[0];
-            return dr;
+            return ds.Tables[0].Rows[0];
         }
 
 
@@ -373,8 +372,7 @@ namespace Ixleria.Core.Customization.UserFields
 
                 DataSet ds = new DataSet();
                 adapter.Fill(ds);
-                DataTable dt = ds.Tables[0];
-                return dt;
+                return ds.Tables[0];
             }
         }
 	}

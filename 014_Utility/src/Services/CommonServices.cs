@@ -13,8 +13,7 @@ namespace Utility.Services
             get
             {
                 // Read on every access, so each database call looks the setting up again.
-                string conString = ASPNetPortal.Functions.GetStringFromAppSettings("ConnectionString");
-                return conString;
+                return ASPNetPortal.Functions.GetStringFromAppSettings("ConnectionString");
             }
         }
 

@@ -162,8 +162,7 @@ namespace ASPNetPortal.Admin
 				friendlyName = Request.QueryString["friendlyname"];
 				friendlyName = Server.UrlDecode(friendlyName);
 
-				int valueED = Dorledex.PortalSecurity.GetModuleDefIdByFriendlyName(friendlyName);
-				return valueED;
+				return Dorledex.PortalSecurity.GetModuleDefIdByFriendlyName(friendlyName);
 			}
 			catch
 			{

@@ -23,8 +23,7 @@ namespace ASPNetPortal.Components
 					return null;
 				else 
 				{
-					string cLve = base.ItemID.ToString();
-					return cLve;
+					return base.ItemID.ToString();
 				}
 			}
 			set 
@@ -64,8 +63,7 @@ namespace ASPNetPortal.Components
 			{
 				try
 				{
-					int nModuleId = Convert.ToInt32(rw["ModuleId"]);
-					return nModuleId;
+					return Convert.ToInt32(rw["ModuleId"]);
 				}
 				catch
 				{

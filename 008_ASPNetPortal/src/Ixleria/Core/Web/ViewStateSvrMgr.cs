@@ -199,8 +199,7 @@ namespace Ixleria.Core.Web
 			}
 			else if(StoreViewStateInDatabaseEnabled)
 			{
-				string viewState = LoadViewStateFromDatabase(viewStateID);							
-				return viewState;
+				return LoadViewStateFromDatabase(viewStateID);
 			}
 			else
 				throw new Exception("Chyba ve ViewState (202)");
