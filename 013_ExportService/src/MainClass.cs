@@ -341,27 +341,27 @@ namespace ExportService
             try
             {
                 log.Debug(Translator.GetTranslation("ExportService_ImportIncomingOrders_Text1"));
-				Order[] oders = OrderServices.GetAllOrdersForExport(true);
+				Order[] orders = OrderServices.GetAllOrdersForExport(true);
 
-                ret.Total = oders.Length;
-                log.Debug(string.Format(Translator.GetTranslation("ExportService_ImportIncomingOrders_Text2"), oders.Length));
+                ret.Total = orders.Length;
+                log.Debug(string.Format(Translator.GetTranslation("ExportService_ImportIncomingOrders_Text2"), orders.Length));
                 // The array is sized to every order returned. An order whose conversion fails
                 // leaves a null slot at its index rather than shortening the list. Total therefore
                 // always equals Created plus SkippedWithError.
                 myMoneyData.SeznamObjPrij = new MoneyDataSeznamObjPrij();
-                myMoneyData.SeznamObjPrij.ObjPrij = new objednavkaType[oders.Length];
-                for (int i = 0; i < oders.Length; i++)
+                myMoneyData.SeznamObjPrij.ObjPrij = new objednavkaType[orders.Length];
+                for (int i = 0; i < orders.Length; i++)
                 {
                     try
                     {
-                        myMoneyData.SeznamObjPrij.ObjPrij[i] = oders[i].GetMoneyObject();
+                        myMoneyData.SeznamObjPrij.ObjPrij[i] = orders[i].GetMoneyObject();
                         ret.Created++;
                     }
                     catch (Exception ex)
                     {
                         ret.SkippedWithError++;
                         Dorledex.MoneyS3.Services.Services.CommonUserError(log, ex, Dorledex.MoneyS3.Services.Services.ErrorType.IntegrationError,
-                            string.Format(Translator.GetTranslation("ExportService_ImportIncomingOrders_Text3"), oders[i].Number, oders[i].Id));
+                            string.Format(Translator.GetTranslation("ExportService_ImportIncomingOrders_Text3"), orders[i].Number, orders[i].Id));
                     }
                 }
                 log.Debug(Translator.GetTranslation("ExportService_ImportIncomingOrders_Text4"));
@@ -387,27 +387,27 @@ namespace ExportService
             try
             {
                 log.Debug(Translator.GetTranslation("ExportService_ImportSendingOrders_Text1"));
-				Order[] oders = OrderServices.GetAllOrdersForExport(false);
+				Order[] orders = OrderServices.GetAllOrdersForExport(false);
 
-                ret.Total = oders.Length;
-                log.Debug(string.Format(Translator.GetTranslation("ExportService_ImportSendingOrders_Text2"), oders.Length));
+                ret.Total = orders.Length;
+                log.Debug(string.Format(Translator.GetTranslation("ExportService_ImportSendingOrders_Text2"), orders.Length));
                 // Sending orders go to SeznamObjVyd, so they coexist with the incoming orders held
                 // in SeznamObjPrij.
                 myMoneyData.SeznamObjVyd = new MoneyDataSeznamObjVyd();
-                myMoneyData.SeznamObjVyd.ObjVyd = new objednavkaType[oders.Length];
-                for (int i = 0; i < oders.Length; i++)
+                myMoneyData.SeznamObjVyd.ObjVyd = new objednavkaType[orders.Length];
+                for (int i = 0; i < orders.Length; i++)
                 {
                     try
                     {
 
-                        myMoneyData.SeznamObjVyd.ObjVyd[i] = oders[i].GetMoneyObject();
+                        myMoneyData.SeznamObjVyd.ObjVyd[i] = orders[i].GetMoneyObject();
                         ret.Created++;
                     }
                     catch (Exception ex)
                     {
                         ret.SkippedWithError++;
                         Dorledex.MoneyS3.Services.Services.CommonUserError(log, ex, Dorledex.MoneyS3.Services.Services.ErrorType.IntegrationError,
-                            string.Format(Translator.GetTranslation("ExportService_ImportSendingOrders_Text3"), oders[i].Number, oders[i].Id));
+                            string.Format(Translator.GetTranslation("ExportService_ImportSendingOrders_Text3"), orders[i].Number, orders[i].Id));
                     }
                 }
                 log.Debug(Translator.GetTranslation("ExportService_ImportSendingOrders_Text4"));

@@ -398,14 +398,14 @@ namespace ASPNetPortal{
             // take care about files (upload and such)
             this.saveFiles(out linkType, out linkUrl, out iconUrl);
 
-            string aaa = "";
+            string description = "";
             // bacause of IE?!?
             if(!this.DescriptionField.Visible)
-                  aaa = this.HtmlEditorWebControl1.Html;
+                  description = this.HtmlEditorWebControl1.Html;
             else 
-                  aaa = this.DescriptionField.Text;
+                  description = this.DescriptionField.Text;
 			
-            events.UpdateEvent(moduleId, itemId, PortalSecurity.UserEmail, TitleField.Text, _visibleTo, aaa, WhereWhenField.Text,
+            events.UpdateEvent(moduleId, itemId, PortalSecurity.UserEmail, TitleField.Text, _visibleTo, description, WhereWhenField.Text,
                          			 true,CategoryField.Text, this.Cultures.CurrentCultureInfo.Name,_visibleFrom,
                                iconUrl,linkType, linkUrl, int.Parse(this.OrderDropDown.SelectedItem.Value));
             GoBack();

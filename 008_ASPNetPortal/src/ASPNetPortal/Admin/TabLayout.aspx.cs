@@ -737,11 +737,11 @@ namespace ASPNetPortal.Admin
 				// selection after editing.
 				addQuery = "pane=" + pane + "&selected=" + currentListBox.SelectedIndex;
 
-				string retto = Coral.Components.StringFunctions.CheckAndRebuildUri(Request.Url, addQuery);
+				string returnUrl = Coral.Components.StringFunctions.CheckAndRebuildUri(Request.Url, addQuery);
 
 				string editModuleUrl = "ModuleSettings.aspx?mid=" + selectedMid + "&tabid=" + tabId;
 				editModuleUrl += "&friendlyname=" + Server.UrlEncode(Request.QueryString["FriendlyName"]);
-				editModuleUrl += "&GoBackUrl=" + Server.UrlEncode(retto);
+				editModuleUrl += "&GoBackUrl=" + Server.UrlEncode(returnUrl);
 
 				Response.Redirect(editModuleUrl);
 			}
