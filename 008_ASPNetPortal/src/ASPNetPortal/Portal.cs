@@ -536,7 +536,7 @@ namespace ASPNetPortal {
 
 			// The return value is unused; the call registers the page's postback script so
 			// __doPostBack exists for the injected override.
-			string sth = this.Page.GetPostBackEventReference(this);
+			this.Page.GetPostBackEventReference(this);
       
 			base.OnPreRender (e);
 		}
