@@ -10,7 +10,6 @@ using Dorledex;
 
 namespace ASPNetPortal
 {
-	using Coral = System.Web.HttpContext;
 	/// <summary>
 	/// The PortalFunctions are a series of utility functions that are used internally
 	/// and are available to the entire Portal application.
@@ -79,7 +78,7 @@ namespace ASPNetPortal
 		{
             // Relies on PortalSettings having been stored in the request items earlier in this
             // request. Without it, reading ActiveTab throws.
-            PortalSettings portalSettings = (PortalSettings)Coral.Current.Items["PortalSettings"];
+            PortalSettings portalSettings = (PortalSettings)HttpContext.Current.Items["PortalSettings"];
 			bool allowedToEditTab = PortalSecurity.IsInRoles(Dorledex.PortalSecurity.GetTabAuthorizedEditors(portalSettings.ActiveTab.TabId));
 			bool allowedToEditClassModule = false;
 			bool allowedToEditModule = false;
@@ -146,14 +145,14 @@ namespace ASPNetPortal
 
 		public static void GoToInitialTab(Guid selectedId, string additionalRequest)
 		{
-            PortalSettings portalSettings = (PortalSettings)Coral.Current.Items["PortalSettings"];
+            PortalSettings portalSettings = (PortalSettings)HttpContext.Current.Items["PortalSettings"];
             string tabIds = portalSettings.ActiveTab.TabId.ToString();
             string highlightedTabIds = portalSettings.ActiveTab.HighlightTabId.ToString();
 
 			// On the CRM tab, or a tab highlighted as it, the current URL is simply reloaded, so
 			// selectedId and additionalRequest are ignored.
 			if (tabIds.Equals(AdminDB.CRMTabID.ToString()) || highlightedTabIds.Equals(AdminDB.CRMTabID.ToString()) )
-				Coral.Current.Response.Redirect(Functions.GetCurrentFullURL);
+				HttpContext.Current.Response.Redirect(Functions.GetCurrentFullURL);
             else if (!Functions.IsEmptyString(tabIds) && tabIds != "0")
             {
                 StringBuilder q = new StringBuilder();
@@ -166,10 +165,10 @@ namespace ASPNetPortal
                 if (additionalRequest != null && additionalRequest.Length > 0) q.Append("&" + additionalRequest);
                 // Response.Redirect(string) ends the current response, so code after a redirect
                 // does not run.
-                Coral.Current.Response.Redirect(q.ToString());
+                HttpContext.Current.Response.Redirect(q.ToString());
             }
             else
-                Coral.Current.Response.Redirect("~/ShowTabs.aspx?tabid=-1");
+                HttpContext.Current.Response.Redirect("~/ShowTabs.aspx?tabid=-1");
 		}
 
 
