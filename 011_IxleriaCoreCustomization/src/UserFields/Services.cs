@@ -94,7 +94,7 @@ namespace Ixleria.Core.Customization.UserFields
         public static System.Collections.Hashtable GetTableItemsForEntity(IKeyEntity ke, Dorledex.MoneyS3.Entities.TypeOfTableItem toti)
         {
             string columnName = GetColumnName(ke, toti);
-            string values = (string.Empty + GetUserValueForEntity(ke, columnName)).ToString();
+            string values = string.Empty + GetUserValueForEntity(ke, columnName);
 
             Hashtable valuesTable = ASPNetPortal.Functions.GetHashTableFromString(values, ';');
 
