@@ -286,7 +286,7 @@ namespace ASPNetPortal{
                   while (slash >= 0) {
                         i = slash;
                         s		= str.IndexOf("/", i+1);
-                        d = d	= str.IndexOf("\\", i+1);
+                        d	= str.IndexOf("\\", i+1);
                         if (s > d) 
                               slash = s;
                         else
