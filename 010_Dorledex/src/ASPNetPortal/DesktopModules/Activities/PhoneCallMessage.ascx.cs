@@ -690,7 +690,7 @@ namespace ASPNetPortal.DesktopModules.Activities
                 {
                     // The new person must be created before GetContactIDs so the saved event and
                     // task can reference it.
-                    newContactPersonId = (System.Guid)NewPerson.CreatePerson(Ixleria.Torlafen.Contacts.Support.NullableGuid.Null);
+                    newContactPersonId = NewPerson.CreatePerson(Ixleria.Torlafen.Contacts.Support.NullableGuid.Null);
                 }
                 GetContactIDs();
 

@@ -169,11 +169,11 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
         // Any parse failure in this block is replaced by one localized message, so the exception
         // no longer names the parameter that was wrong. A missing parameter becomes 0 rather than
         // an error.
-        CampaignContactID = Convert.ToInt32((string)Request["CCCampaignContactID"]);
-        CampaignID =  Convert.ToInt32((string) Request["CCCampaignID"]);
-        ContactState = Convert.ToInt32((string) Request["CCContactState"]);
-        IsIncludedParam = Convert.ToInt32((string)Request["IsIncludedParam"]);
-        OldPosition = Convert.ToInt32((string)Request["OldPosition"]);
+        CampaignContactID = Convert.ToInt32(Request["CCCampaignContactID"]);
+        CampaignID =  Convert.ToInt32(Request["CCCampaignID"]);
+        ContactState = Convert.ToInt32(Request["CCContactState"]);
+        IsIncludedParam = Convert.ToInt32(Request["IsIncludedParam"]);
+        OldPosition = Convert.ToInt32(Request["OldPosition"]);
         GoBackURL = Request["GoBackURL"];
       }
       catch

@@ -464,7 +464,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
                 // The remove-persons confirmation names the selected persons only when selection
                 // is handled server-side. With DHTML selection, the server cannot know the
                 // selection, so a generic message is used.
-                if ((object[])SLCpersons.AllPersons.SelectedDataSourceObjectItems != null && ((object[])SLCpersons.AllPersons.SelectedDataSourceObjectItems).Length > 0)
+                if (SLCpersons.AllPersons.SelectedDataSourceObjectItems != null && SLCpersons.AllPersons.SelectedDataSourceObjectItems.Length > 0)
                 {
                     ButtonRemovePersonsFromHQ.Enabled = true;
                     Dorledex.Functions.RegisterConfirmFunction(this);
@@ -472,7 +472,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
                     {
                         ButtonRemovePersonsFromHQ.Attributes.Add("onclick",
                             "return ConfirmAction('" + _["CONTACTS_FirmDetail_CS_ButtonRemovePersonsFromHQ0"] + " " +
-                            EncodeForJsString(Dorledex.Components.Functions.GetNamesFromSelectedContacts((object[])SLCpersons.AllPersons.SelectedDataSourceObjectItems)) + "?');");
+                            EncodeForJsString(Dorledex.Components.Functions.GetNamesFromSelectedContacts(SLCpersons.AllPersons.SelectedDataSourceObjectItems)) + "?');");
                     }
                     else
                     {
@@ -494,7 +494,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
                     {
                         ButtonRemoveHQsFromFirm.Attributes.Add("onclick",
                             "return ConfirmAction('" + _["CONTACTS_FirmDetail_CS_ButtonRemoveHQsFromFirm0"] + "" +
-                            EncodeForJsString(Dorledex.Components.Functions.GetNamesFromSelectedContacts((object[])firms.AllFirms.SelectedDataSourceObjectItems)) + "?');");
+                            EncodeForJsString(Dorledex.Components.Functions.GetNamesFromSelectedContacts(firms.AllFirms.SelectedDataSourceObjectItems)) + "?');");
                     }
                     else
                     {
@@ -733,10 +733,10 @@ namespace ASPNetPortal.DesktopModules.Contacts
         /// </summary>
         private void ButtonRemovePersonsFromHQ_Click(object sender, ImageClickEventArgs e)
         {
-            if ((object[])SLCpersons.AllPersons.SelectedDataSourceObjectItems != null && ((object[])SLCpersons.AllPersons.SelectedDataSourceObjectItems).Length > 0)
+            if (SLCpersons.AllPersons.SelectedDataSourceObjectItems != null && SLCpersons.AllPersons.SelectedDataSourceObjectItems.Length > 0)
             {
                 ArrayList persons = new ArrayList();
-                persons.AddRange((object[])SLCpersons.AllPersons.SelectedDataSourceObjectItems);
+                persons.AddRange(SLCpersons.AllPersons.SelectedDataSourceObjectItems);
                 if (!ContactServices.RemovePersonsFromHQ((IBasicPerson[])persons.ToArray(typeof(IBasicPerson)), (IBasicHeadQuarters)contact, false))
                     Dorledex.Components.Functions.RegisterInformingFunction(this, _["CONTACTS_FirmDetail_CS_RegisterInformingFunction"]);
                 contact = (HeadQuarters)ContactServices.GetFirmById(id_Contact, false);
@@ -761,9 +761,9 @@ namespace ASPNetPortal.DesktopModules.Contacts
         /// </summary>
         private void ButtonRemoveHQsFromFirm_OnClick(object sender, EventArgs e)
         {
-            if ((object[])firms.AllFirms.SelectedDataSourceObjectItems != null && ((object[])firms.AllFirms.SelectedDataSourceObjectItems).Length > 0)
+            if (firms.AllFirms.SelectedDataSourceObjectItems != null && firms.AllFirms.SelectedDataSourceObjectItems.Length > 0)
             {
-                IBasicHeadQuarters selectedHQ = (IBasicHeadQuarters)((object[])firms.AllFirms.SelectedDataSourceObjectItems)[0];
+                IBasicHeadQuarters selectedHQ = (IBasicHeadQuarters)firms.AllFirms.SelectedDataSourceObjectItems[0];
                 if (selectedHQ is IBasicFirm)
                 {
                     // When the selected firm is the current primary HQ, the link is cleared
@@ -783,7 +783,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
                     else
                     {
                         ArrayList headQuarters = new ArrayList();
-                        headQuarters.Add(((object[])firms.AllFirms.SelectedDataSourceObjectItems)[0]);
+                        headQuarters.Add(firms.AllFirms.SelectedDataSourceObjectItems[0]);
                         ContactServices.RemoveHQsFromFirm((IBasicHeadQuarters[])headQuarters.ToArray(typeof(IBasicHeadQuarters)));
                         contact = (HeadQuarters)ContactServices.GetContactById(id_Contact);
                         firms.BindListingControl();

@@ -156,7 +156,7 @@ namespace ASPNetPortal.DesktopModules.WorkFlow
 			{
 				string cssClass = string.Empty;
 				int itemIndex = e.Item.DataSetIndex;
-				WFProcUser procUser = GetDataRow(Convert.ToInt32(((DataGridItem) e.Item).Cells[0].Text));
+				WFProcUser procUser = GetDataRow(Convert.ToInt32(e.Item.Cells[0].Text));
         switch (procUser.State) 
 				{
 					case WFProcUserState.Waiting :
