@@ -71,8 +71,7 @@ namespace ASPNetPortal.DesktopModules.Activities
         {
             get
             {
-                bool bValue = ASPNetPortal.Functions.GetBooleanFromAppSettings("BO_ChangePhaseAlert");
-                return bValue;
+                return ASPNetPortal.Functions.GetBooleanFromAppSettings("BO_ChangePhaseAlert");
             }
         }
 

@@ -71,8 +71,7 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
       get 
       {
         // Read on every access and not cached. A missing or non-numeric setting throws here.
-        int retVal = int.Parse(System.Configuration.ConfigurationSettings.AppSettings["IdBusinessOpportunityPhaseForBusinessOpportunityFromCampaign"]);
-        return retVal;
+        return int.Parse(System.Configuration.ConfigurationSettings.AppSettings["IdBusinessOpportunityPhaseForBusinessOpportunityFromCampaign"]);
       }
     }
 

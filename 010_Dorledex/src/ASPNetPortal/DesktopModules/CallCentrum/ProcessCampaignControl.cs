@@ -101,9 +101,8 @@ namespace ASPNetPortal.DesktopModules.CallCentrum
 		{
 		    get 
 		    {
-			bool val = bool.Parse(
+			return bool.Parse(
 				    Functions.GetStringFromAppSettings("CallCentrumAutomaticCall"));
-			return val;
 		    }
 		}
 

@@ -239,8 +239,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
         {
             get
             {
-                string functionName = TabStrip_Detail.ClientID + "OnSelectedIndexChangeClient";
-                return functionName;
+                return TabStrip_Detail.ClientID + "OnSelectedIndexChangeClient";
             }
         }
 

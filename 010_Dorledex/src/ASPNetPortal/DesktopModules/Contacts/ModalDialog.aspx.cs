@@ -21,8 +21,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 		{
 			get
 			{
-				string frameHeight = Request.QueryString["FrameHeight"];
-				return frameHeight;
+				return Request.QueryString["FrameHeight"];
 			}
 		}
 
@@ -30,8 +29,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 		{
 			get
 			{
-				string frameWidth = Request.QueryString["FrameWidth"];
-				return frameWidth;
+				return Request.QueryString["FrameWidth"];
 			}
 		}
 

@@ -73,8 +73,7 @@ namespace ASPNetPortal.DesktopModules.Documents
 					int boId = activity.BusinessOpportunityId;
 					if (boId > 0)
 					{
-						IBusinessOpportunity bo = BusinessOpportunityServices.GetBusinessOpportunityByPrimaryKey(boId);
-						return bo;
+						return BusinessOpportunityServices.GetBusinessOpportunityByPrimaryKey(boId);
 					}
 				}
 			}
