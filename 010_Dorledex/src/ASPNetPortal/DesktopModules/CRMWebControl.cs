@@ -228,7 +228,7 @@ namespace ASPNetPortal.DesktopModules
         /// ContentInfo div. Render opens and closes according to this value, so it must not change
         /// between the two.
         /// </summary>
-        protected bool y = true;
+        protected bool renderContentEdit = true;
 
         protected override void OnLoad(EventArgs e)
         {
@@ -444,7 +444,7 @@ namespace ASPNetPortal.DesktopModules
 
                 // AddAttribute applies to the next RenderBeginTag, so the ContentEdit class goes
                 // on the tag opened after the if/else.
-                if (y)
+                if (renderContentEdit)
                 {
                     writer.AddAttribute(HtmlTextWriterAttribute.Class, "ContentBasic");
                     writer.RenderBeginTag(HtmlTextWriterTag.Div);
@@ -462,7 +462,7 @@ namespace ASPNetPortal.DesktopModules
             // one open tag, so the number of closes must equal the number of divs opened above.
             if (Toolbar.Controls.Count != 0)
             {
-                if (y)
+                if (renderContentEdit)
                 {
                     writer.RenderEndTag();
                     writer.WriteLine("<!-- ContentBasic -->");

@@ -131,7 +131,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 
         public FirmDetail()
         {
-            y = false;
+            renderContentEdit = false;
         }
 
         public enum FirmDetailEnum : int
