@@ -226,11 +226,11 @@ namespace ASPNetPortal.DesktopModules.Campaigns
 				for(int i=0; i<this.ddlContactState.SelectedItems.Count; i++)
 					states[i] = int.Parse(this.ddlContactState.SelectedItems[i].Value);
 					
-				// The inclusion filter is -1 or 1 (see getIntegerFrochCheck).
-				values = CampaignContactServices.ListCampaignContactsInStates(id_Campaign, states, getIntegerFrochCheck());
+				// The inclusion filter is -1 or 1 (see getInclusionFilter).
+				values = CampaignContactServices.ListCampaignContactsInStates(id_Campaign, states, getInclusionFilter());
 			}
 			else
-				values = CampaignContactServices.ListCampaignContactsInState(id_Campaign, 0, getIntegerFrochCheck()); 
+				values = CampaignContactServices.ListCampaignContactsInState(id_Campaign, 0, getInclusionFilter()); 
 
 			slcCampaignContacts.DataSource = values;
 			slcCampaignContacts.DataBind();
@@ -265,7 +265,7 @@ namespace ASPNetPortal.DesktopModules.Campaigns
 		/// returns -1 | 1 depending on a state of the checkbox chbShowOnlyIncludedContacts
 		/// </summary>
 		/// <returns></returns>
-		private int getIntegerFrochCheck()
+		private int getInclusionFilter()
 		{
 			// With the box unchecked the value is -1, not 0, and it is passed as IsIncluded to the
 			// services, which read it as all contacts, as the export query does.
@@ -394,7 +394,7 @@ namespace ASPNetPortal.DesktopModules.Campaigns
 
 			actualValues.Add("IDCampaignContact", cmp.PrimaryKey);
 			// This is the -1/1 inclusion code; ReadQueryString treats only "1" as checked.
-			actualValues.Add("IsIncluded", getIntegerFrochCheck());
+			actualValues.Add("IsIncluded", getInclusionFilter());
 		
 			actualValues.Add("Position", cmp.Position); // nefunguje, jednou pozice obsahuje HTML tag obrázku a tak je jiná, so jako pozic nepouzivat
 			actualValues.Add("CampaignID", this.id_Campaign);
@@ -409,7 +409,7 @@ namespace ASPNetPortal.DesktopModules.Campaigns
 				  selectedItems += ",";
 			}
 			actualValues.Add("ContactStates", selectedItems);		//forRedirect
-			actualValues.Add("OnlyIncludedContacts", this.getIntegerFrochCheck().ToString());		//forRedirect
+			actualValues.Add("OnlyIncludedContacts", this.getInclusionFilter().ToString());		//forRedirect
 
 
 			return actualValues;
@@ -593,7 +593,7 @@ namespace ASPNetPortal.DesktopModules.Campaigns
 
 			// transformuj SQL
 			// -1 (the box unticked) is all contacts, as the list reads it: the column equals itself
-			sqlMain = string.Format(sqlMain, this.id_Campaign, getIntegerFrochCheck() == 1 ? "1" : "IsIncluded", statesWhereSQL);
+			sqlMain = string.Format(sqlMain, this.id_Campaign, getInclusionFilter() == 1 ? "1" : "IsIncluded", statesWhereSQL);
 			#endregion
 			#endregion
 
