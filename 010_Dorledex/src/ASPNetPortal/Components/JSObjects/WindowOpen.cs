@@ -436,7 +436,7 @@ namespace ASPNetPortal.Components.JSObjects
 			strAttributes += ";dialogHide:" + Convert.ToByte(_dialogHide).ToString();
 			strAttributes += ";dialogHeight:" + Convert.ToString(_height) + "px";
 			strAttributes += ";dialogWidth:" + Convert.ToString(_width) + "px";
-			strAttributes += ";edge:" + TranslageDialogEdgeEnum(_dialogEdge);
+			strAttributes += ";edge:" + TranslateDialogEdgeEnum(_dialogEdge);
 			strAttributes += ";help:" + Convert.ToByte(_dialogHelp).ToString();
 			strAttributes += ";resizable:" + Convert.ToByte(_resizable).ToString();
 			strAttributes += ";scroll:" + Convert.ToByte(_scrollBars).ToString();
@@ -528,7 +528,7 @@ namespace ASPNetPortal.Components.JSObjects
 		}
 
 		//Preklad enumeratoru
-		private string TranslageDialogEdgeEnum(WindowOpenEnumerationTypes.DialogEdge edge)
+		private string TranslateDialogEdgeEnum(WindowOpenEnumerationTypes.DialogEdge edge)
 		{
 			switch (edge)
 			{
