@@ -57,8 +57,8 @@ namespace ASPNetPortal.DHTMLeditor
               oFileStreamBytes = new byte[HTMLInputFileDocumentContent.PostedFile.ContentLength]; 
               HTMLInputFileDocumentContent.PostedFile.InputStream.Read(oFileStreamBytes, 0, oFileStreamBytes.Length);  
 
-              System.Text.Encoding myAscii = System.Text.Encoding.Default;
-              cObsah = myAscii.GetString(oFileStreamBytes);                     
+              System.Text.Encoding defaultEncoding = System.Text.Encoding.Default;
+              cObsah = defaultEncoding.GetString(oFileStreamBytes);                     
               if (cObsah==null) cObsah = string.Empty; 
               
               //Replace new lines
