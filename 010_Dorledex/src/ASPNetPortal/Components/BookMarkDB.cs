@@ -14,13 +14,13 @@ namespace ASPNetPortal.Components
 	/// </summary>
 	public class BookmarkDB
 	{
-		public static void Update(int favoriteContactGuid, string Name)
+		public static void Update(int id, string Name)
 		{
 			SqlCommand command = new SqlCommand("UpdateBookmark", Connections.Portal);
 			command.CommandType = CommandType.StoredProcedure;
 
 			SqlParameter parameterId = new SqlParameter("@Id", SqlDbType.Int, 4000);
-			parameterId.Value = favoriteContactGuid;
+			parameterId.Value = id;
 			command.Parameters.Add(parameterId);
 
 			SqlParameter parameterName = new SqlParameter("@Name", SqlDbType.NVarChar, 50);
