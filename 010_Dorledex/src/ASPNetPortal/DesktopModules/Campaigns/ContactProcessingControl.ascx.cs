@@ -545,7 +545,7 @@ namespace ASPNetPortal.DesktopModules.Campaigns
         }
         else
         {
-          if (Convert.ToInt32(this.SaveAsType.SelectedItem.Value) == 0)
+          if (Convert.ToInt32(this.SaveAsType.SelectedItem.Value) == (int)SubjectType.Person)
             ShowPersonDetail.Redirect(this, newSubjectId);
           else
             ShowFirmDetail.Redirect(this, newSubjectId);

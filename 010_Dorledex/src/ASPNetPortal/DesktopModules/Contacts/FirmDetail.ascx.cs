@@ -334,7 +334,7 @@ namespace ASPNetPortal.DesktopModules.Contacts
 
             // A deep link to an on-demand tab (7 to 15, or 20) fakes the show-button click so that
             // tab's list is made visible on this request.
-            if ((FirmBookmarkID >= 7 && FirmBookmarkID <= 15) || FirmBookmarkID == 20)
+            if ((FirmBookmarkID >= (int)FirmDetailEnum.IncomingInvoices && FirmBookmarkID <= (int)FirmDetailEnum.InvoicingOmega) || FirmBookmarkID == (int)FirmDetailEnum.Service)
                 ButtonShowTabs_Click(null, null);
 
             // Runs before the reload below. OffersList and BillList may therefore see the contact
