@@ -105,14 +105,14 @@ namespace Dorledex
           if (!Talteria.CRM.Core.Licensing.License.CurrentLicence.IsCRM_NET && Components.Functions.IsOnlyForCRMNet(MySettings)) 
             continue;
 
-          System.Web.UI.Control ctlToInjectModule = (Control)FindControl(((ModuleSettings)MySettings).PaneName + LayoutSettings);
+          System.Web.UI.Control ctlToInjectModule = FindControl(MySettings.PaneName + LayoutSettings);
 
           if (ctlToInjectModule != null)
             {
                 {
-                    PortalModuleControl portalModule = (PortalModuleControl)TemplateControl.LoadControl(((ModuleSettings)MySettings).DesktopSrc);
+                    PortalModuleControl portalModule = (PortalModuleControl)TemplateControl.LoadControl(MySettings.DesktopSrc);
                     portalModule.PortalId = portalSettings.PortalId;
-                    portalModule.ModuleConfiguration = ((ModuleSettings)MySettings);
+                    portalModule.ModuleConfiguration = MySettings;
                     portalModule.ShowTitleIfRight();
 
                     if (PortalSecurity.IsInRoles(portalModule.ModuleConfiguration.ModuleDefinitionAuthorizedAccessRoles) && PortalSecurity.IsInRoles(portalModule.ModuleConfiguration.AuthorizedAccessRoles))

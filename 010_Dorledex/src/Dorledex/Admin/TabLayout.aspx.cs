@@ -155,7 +155,7 @@ namespace Dorledex.Admin
         {
             try
             {
-                string name = (string)Request.QueryString["friendlyname"];
+                string name = Request.QueryString["friendlyname"];
                 name = Server.UrlDecode(name); //ASP .NET (<2.0) does not decode Query String by default
 
                 int moduleId = PortalSecurity.GetModuleDefIdByFriendlyName(name);

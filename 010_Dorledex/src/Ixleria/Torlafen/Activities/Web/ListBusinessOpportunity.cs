@@ -509,7 +509,7 @@ namespace Ixleria.Torlafen.Activities.Web
                 case "lastboactivitydate":
                     if (!item.LastBOActivityDate.IsNull)
                     {
-                        DateTime itemLastBOActivityDate = (DateTime)Convert.ToDateTime(item.LastBOActivityDate.ToString());
+                        DateTime itemLastBOActivityDate = Convert.ToDateTime(item.LastBOActivityDate.ToString());
                         return itemLastBOActivityDate;
                     }
                     else
@@ -626,7 +626,7 @@ namespace Ixleria.Torlafen.Activities.Web
             Int32 intPhase = Convert.ToInt32(Phase);
             if (BusinessOpportunityPhases.ItemWithPrimaryKeyExists(intPhase))
             {
-                IBusinessOpportunityPhase objPhase = (IBusinessOpportunityPhase)BusinessOpportunityPhases.GetItemByPrimaryKey(intPhase);
+                IBusinessOpportunityPhase objPhase = BusinessOpportunityPhases.GetItemByPrimaryKey(intPhase);
                 if (!Color.FromName(objPhase.HighlightColor).IsEmpty)
                     return Color.FromName(objPhase.HighlightColor);
             }

@@ -428,10 +428,10 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 			else
 			{
 				lblL0.Text = ((long)0).ToString("# ### ##0") + " Kč";
-				lblL1.Text = ((long)avg).ToString("# ### ##0") + " Kč";
-				lblL2.Text = ((long)(avg*2)).ToString("# ### ##0") + " Kč";
-				lblL3.Text = ((long)(avg*3)).ToString("# ### ##0") + " Kč";
-				lblL4.Text = ((long)(avg*4)).ToString("# ### ##0") + " Kč";
+				lblL1.Text = avg.ToString("# ### ##0") + " Kč";
+				lblL2.Text = (avg*2).ToString("# ### ##0") + " Kč";
+				lblL3.Text = (avg*3).ToString("# ### ##0") + " Kč";
+				lblL4.Text = (avg*4).ToString("# ### ##0") + " Kč";
 
 				LegendDescription legend = new LegendDescription();
 				legend.Color = Color.Red.ToArgb();

@@ -218,7 +218,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 				this.ddlProducts.DataBind();
 
 				// "ALL" is checked by value in SelectInfoPharmdata and means no product filter.
-				this.ddlProducts.Items.Insert(0, new ListItem((string)_.__["REPORTS_RegionSales_ALL"], "ALL"));
+				this.ddlProducts.Items.Insert(0, new ListItem(_.__["REPORTS_RegionSales_ALL"], "ALL"));
 
 				table.Dispose();
 			}
@@ -252,7 +252,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 
 				// "ALL" is turned into a DB null for the visit procedure, which then covers all
 				// representatives.
-				this.ddlReprezentants.Items.Insert(0, new ListItem((string)_.__["REPORTS_RegionSales_ALL"], "ALL"));
+				this.ddlReprezentants.Items.Insert(0, new ListItem(_.__["REPORTS_RegionSales_ALL"], "ALL"));
 			}
 		}
 
@@ -260,9 +260,9 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 		{
 			if (!Page.IsPostBack)
 			{
-				ddlExclude.Items.Add(new ListItem((string)_.__["REPORTS_RegionSales_ExcludeNone"], ExcludeType.None.ToString()));
-				ddlExclude.Items.Add(new ListItem((string)_.__["REPORTS_RegionSales_ExcludeLargest"], ExcludeType.Largest.ToString()));
-				ddlExclude.Items.Add(new ListItem((string)_.__["REPORTS_RegionSales_ExcludeTwoLargest"], ExcludeType.TwoLargest.ToString()));
+				ddlExclude.Items.Add(new ListItem(_.__["REPORTS_RegionSales_ExcludeNone"], ExcludeType.None.ToString()));
+				ddlExclude.Items.Add(new ListItem(_.__["REPORTS_RegionSales_ExcludeLargest"], ExcludeType.Largest.ToString()));
+				ddlExclude.Items.Add(new ListItem(_.__["REPORTS_RegionSales_ExcludeTwoLargest"], ExcludeType.TwoLargest.ToString()));
 			}
 		}
 
@@ -300,12 +300,12 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 			OnPreRender();
 
 			// set localization strings
-			lblProducts.Text = (string)_.__["REPORTS_RegionSales_Products"];
-			lblYear.Text = (string)_.__["REPORTS_RegionSales_Year"];
-			lblMonth.Text = (string)_.__["REPORTS_RegionSales_Month"];
-			lblExclude.Text = (string)_.__["REPORTS_RegionSales_Exclude"];
-			lblNoData.Text = (string)_.__["REPORTS_RegionSales_NoData"];
-			btnShow.Text = (string)_.__["REPORTS_RegionSales_Show"];
+			lblProducts.Text = _.__["REPORTS_RegionSales_Products"];
+			lblYear.Text = _.__["REPORTS_RegionSales_Year"];
+			lblMonth.Text = _.__["REPORTS_RegionSales_Month"];
+			lblExclude.Text = _.__["REPORTS_RegionSales_Exclude"];
+			lblNoData.Text = _.__["REPORTS_RegionSales_NoData"];
+			btnShow.Text = _.__["REPORTS_RegionSales_Show"];
 			lblReprezentants.Text =  "Reprezentant";
 
 			// get map data
@@ -521,11 +521,11 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 							location.Longitude = ParseLongitude(m_Longitude);
 							location.Description = 
 								"<table width=200 align=left><tr><td>" + 
-								(string)_.__["REPORTS_RegionSales_Doctor"] + 
+								_.__["REPORTS_RegionSales_Doctor"] + 
 								"</td><td>" + 
 								HttpUtility.HtmlEncode(m_ContactPersonName) +
 								"</td></tr><tr><td colsapn=2>&nbsp;</td></tr><tr><td colsapn=2>" +
-								(string)_.__["REPORTS_RegionSales_NumerOfVisit"] + 
+								_.__["REPORTS_RegionSales_NumerOfVisit"] + 
 								"</td></tr><tr><td colsapn=2>&nbsp;</td></tr>" +
 								"<tr><td>" + 
 								HttpUtility.HtmlEncode(m_ReprezentantName) + 
@@ -542,7 +542,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 
 							location.Description = location.Description + 
 								"<tr><td colsapn=2>&nbsp;</td></tr><tr><td>" +
-								(string)_.__["REPORTS_RegionSales_Sum"] +
+								_.__["REPORTS_RegionSales_Sum"] +
 								"</td><td>" + 
 								SumValueTotal.ToString() +
 								"</td></tr></table>";
@@ -556,11 +556,11 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 							location.Longitude = ParseLongitude(m_Longitude);
 							location.Description = 
 								"<table width=200 align=left><tr><td>" + 
-								(string)_.__["REPORTS_RegionSales_Doctor"] + 
+								_.__["REPORTS_RegionSales_Doctor"] + 
 								"</td><td>" + 
 								HttpUtility.HtmlEncode(m_ContactPersonName) +
 								"</td></tr><tr><td colsapn=2>&nbsp;</td></tr><tr><td colsapn=2>" +
-								(string)_.__["REPORTS_RegionSales_NumerOfVisit"] + 
+								_.__["REPORTS_RegionSales_NumerOfVisit"] + 
 								"</td></tr><tr><td colsapn=2>&nbsp;</td></tr>" +
 								"<tr><td>" + 
 								HttpUtility.HtmlEncode(m_ReprezentantName) + 
@@ -577,7 +577,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 
 					location.Description = location.Description + 
 						"<tr><td colsapn=2>&nbsp;</td></tr><tr><td>" +
-						(string)_.__["REPORTS_RegionSales_Sum"] +
+						_.__["REPORTS_RegionSales_Sum"] +
 						"</td><td>" + 
 						SumValueTotal.ToString() +
 						"</td></tr></table>";
@@ -693,7 +693,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 					location.Longitude = ParseLongitude(data[4]);
 					location.Description = 
 						"<table width=150 align=left><tr><td>" + 
-						(string)_.__["REPORTS_RegionSales_Pharmacy"] + 
+						_.__["REPORTS_RegionSales_Pharmacy"] + 
 						"</td><td>" + 
 						HttpUtility.HtmlEncode(data[1]) +
 						"</td></tr><tr><td colsapn=2>&nbsp;</td></tr>";
@@ -706,7 +706,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 
 					location.Description = location.Description + 
 						"<tr><td>" +
-						(string)_.__["REPORTS_RegionSales_Sale"] +
+						_.__["REPORTS_RegionSales_Sale"] +
 						"</td><td>" + 
 						Sum.ToString("# ### ##0") +
 						" Kč</td></tr></table>";
@@ -719,7 +719,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 					location.Longitude = ParseLongitude(data[4]);
 					location.Description = 
 						"<table width=150 align=left><tr><td>" + 
-						(string)_.__["REPORTS_RegionSales_Pharmacy"] + 
+						_.__["REPORTS_RegionSales_Pharmacy"] + 
 						"</td><td>" + 
 						HttpUtility.HtmlEncode(data[1]) +
 						"</td></tr><tr><td colsapn=2>&nbsp;</td></tr>";
@@ -732,7 +732,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
 					
 			location.Description = location.Description + 
 				"<tr><td>" +
-				(string)_.__["REPORTS_RegionSales_Sale"] +
+				_.__["REPORTS_RegionSales_Sale"] +
 				"</td><td>" + 
 				Sum.ToString("# ### ##0") +
 				" Kč</td></tr></table>";

@@ -253,7 +253,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports.Pharma
                 LegendDescription legendDescription = new LegendDescription();
                 legendDescription.Color = Color.Red.ToArgb();
 				// отображение регионов
-				service.SetRegionFormat(id, PolygonBubbleType.Description, PolygonDynamicBehavior.RedirectOnClick, (int)5, 0.5f, legendDescription);
+				service.SetRegionFormat(id, PolygonBubbleType.Description, PolygonDynamicBehavior.RedirectOnClick, 5, 0.5f, legendDescription);
 				service.AddRegions(id, ((GeoValueRegion[])regions.ToArray(typeof(GeoValueRegion))));
 				string key = ConfigurationSettings.AppSettings["GoogleAPIKey"];
 				// установка параметров отрисовки карты
