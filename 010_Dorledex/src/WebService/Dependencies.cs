@@ -386,8 +386,7 @@ namespace WebService
             try
             {
                 // Only start is passed on. The unfiltered listing does not use par.
-                Firm[] firms = ContactsServices.GetFirms(start);
-                return firms;
+                return ContactsServices.GetFirms(start);
             }
             catch (Exception ex)
             {
@@ -402,8 +401,7 @@ namespace WebService
         {
             try
             {
-                Firm[] firms = ContactsServices.GetFirmsForPerson(id, start);
-                return firms;
+                return ContactsServices.GetFirmsForPerson(id, start);
             }
             catch (Exception ex)
             {
@@ -418,8 +416,7 @@ namespace WebService
         {
             try
             {
-                Firm[] firms = ContactsServices.GetFirmsForActivity(id, start);
-                return firms;
+                return ContactsServices.GetFirmsForActivity(id, start);
             }
             catch (Exception ex)
             {
@@ -434,8 +431,7 @@ namespace WebService
         {
             try
             {
-                Firm[] firms = ContactsServices.GetFirmsForBusinessOpportunity(id, start);
-                return firms;
+                return ContactsServices.GetFirmsForBusinessOpportunity(id, start);
             }
             catch (Exception ex)
             {
@@ -454,8 +450,7 @@ namespace WebService
                 // "a%20b" or "a+b" becomes "a b". Text that is already decoded and contains "%" or
                 // "+" would be changed again.
                 key = Server.UrlDecode(key);
-                Firm[] firms = ContactsServices.SearchFirms(key, start);
-                return firms;
+                return ContactsServices.SearchFirms(key, start);
             }
             catch (Exception ex)
             {
@@ -471,8 +466,7 @@ namespace WebService
         {
             try
             {
-                Person[] persons = ContactsServices.GetPersons(start);
-                return persons;
+                return ContactsServices.GetPersons(start);
             }
             catch (Exception ex)
             {
@@ -487,8 +481,7 @@ namespace WebService
         {
             try
             {
-                Person[] persons = ContactsServices.GetPersonsForFirm(id, start);
-                return persons;
+                return ContactsServices.GetPersonsForFirm(id, start);
             }
             catch (Exception ex)
             {
@@ -503,8 +496,7 @@ namespace WebService
         {
             try
             {
-                Person[] persons = ContactsServices.GetPersonsForActivity(id, start);
-                return persons;
+                return ContactsServices.GetPersonsForActivity(id, start);
             }
             catch (Exception ex)
             {
@@ -519,8 +511,7 @@ namespace WebService
         {
             try
             {
-                Person[] persons = ContactsServices.GetPersonsForBusinessOpportunity(id, start);
-                return persons;
+                return ContactsServices.GetPersonsForBusinessOpportunity(id, start);
             }
             catch (Exception ex)
             {
@@ -537,8 +528,7 @@ namespace WebService
             {
                 // Decoded the same way as in SearchFirms before the search runs.
                 key = Server.UrlDecode(key);
-                Person[] persons = ContactsServices.SearchPersons(key, start);
-                return persons;
+                return ContactsServices.SearchPersons(key, start);
             }
             catch (Exception ex)
             {
@@ -554,8 +544,7 @@ namespace WebService
         {
             try
             {
-                Activity[] activities = ActivitiesServices.GetActivities(start);
-                return activities;
+                return ActivitiesServices.GetActivities(start);
             }
             catch (Exception ex)
             {
@@ -570,8 +559,7 @@ namespace WebService
         {
             try
             {
-                Activity[] activities = ActivitiesServices.GetActivitiesForFirm(id, start);
-                return activities;
+                return ActivitiesServices.GetActivitiesForFirm(id, start);
             }
             catch (Exception ex)
             {
@@ -586,8 +574,7 @@ namespace WebService
         {
             try
             {
-                Activity[] activities = ActivitiesServices.GetActivitiesForPerson(id, start);
-                return activities;
+                return ActivitiesServices.GetActivitiesForPerson(id, start);
             }
             catch (Exception ex)
             {
@@ -602,8 +589,7 @@ namespace WebService
         {
             try
             {
-                Activity[] activities = ActivitiesServices.GetActivitiesForBusinessOpportunity(id, start);
-                return activities;
+                return ActivitiesServices.GetActivitiesForBusinessOpportunity(id, start);
             }
             catch (Exception ex)
             {
@@ -620,8 +606,7 @@ namespace WebService
             {
                 // Decoded the same way as in SearchFirms before the search runs.
                 key = Server.UrlDecode(key);
-                Activity[] activities = ActivitiesServices.SearchActivities(key, start);
-                return activities;
+                return ActivitiesServices.SearchActivities(key, start);
             }
             catch (Exception ex)
             {

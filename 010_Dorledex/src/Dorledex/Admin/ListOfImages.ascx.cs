@@ -84,8 +84,7 @@ namespace Dorledex.Admin
           if (currentStyle == null || currentStyle.Length == 0)
             currentStyle = ASPNetPortal.Functions.DefaultStyle;
         
-          string retVal = "~/images/" + currentStyle;
-          return retVal;
+          return "~/images/" + currentStyle;
         }
     }
     /// <summary>Privatne public method. Check if public methods are initialized</summary>

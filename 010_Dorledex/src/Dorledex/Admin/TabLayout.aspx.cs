@@ -158,8 +158,7 @@ namespace Dorledex.Admin
                 string name = Request.QueryString["friendlyname"];
                 name = Server.UrlDecode(name); //ASP .NET (<2.0) does not decode Query String by default
 
-                int moduleId = PortalSecurity.GetModuleDefIdByFriendlyName(name);
-                return moduleId;
+                return PortalSecurity.GetModuleDefIdByFriendlyName(name);
             }
             catch
             {

@@ -89,13 +89,12 @@ namespace Dorledex.ErrorPages
 		{
 			get
 			{
-				string result = @"
+				return @"
               " + ExceptionHeader + @"
               <br />
               <b>StackTrace:</b>
               <br /><br />
               " + StactTrace;
-				return result;
 			}
 		}
 

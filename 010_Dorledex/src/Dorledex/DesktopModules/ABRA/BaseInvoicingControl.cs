@@ -40,8 +40,7 @@ namespace Dorledex.DesktopModules.ABRA
 
                     if (ContactId != Guid.Empty)
                     {
-                        IContact contact = Contacts.GetContactById(ContactId);
-                        return contact;
+                        return Contacts.GetContactById(ContactId);
                     }
                     else
                         return null;

@@ -46,8 +46,7 @@ namespace Dorledex.DesktopModules.Activities
             {
                 // The Guid constructor throws when idContact is missing from the request (null
                 // argument) or is not in Guid format, so the back button fails without it.
-                Guid id = new Guid(Request["idContact"]);
-                return id;
+                return new Guid(Request["idContact"]);
             }
         }
 
@@ -57,8 +56,7 @@ namespace Dorledex.DesktopModules.Activities
             {
                 // Convert.ToInt32 returns 0 for a missing IdBusinessOpportunity but throws on
                 // non-numeric text.
-                int id = Convert.ToInt32(Request["IdBusinessOpportunity"]);
-                return id;
+                return Convert.ToInt32(Request["IdBusinessOpportunity"]);
             }
         }
 
@@ -68,8 +66,7 @@ namespace Dorledex.DesktopModules.Activities
             {
                 // Each read of BO calls the service again, so GetUserFields fetches the deal once
                 // per loaded field, up to ten times per request.
-                IBusinessOpportunity item = BusinessOpportunityServices.GetBusinessOpportunityByPrimaryKey(idBusinessOpportunity);
-                return item;
+                return BusinessOpportunityServices.GetBusinessOpportunityByPrimaryKey(idBusinessOpportunity);
             }
         }
 

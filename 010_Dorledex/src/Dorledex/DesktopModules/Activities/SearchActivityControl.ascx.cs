@@ -423,12 +423,10 @@ namespace Dorledex.DesktopModules.Activities
                 case "UrlToActivity":
                     if (act is IEvent)
                     {
-                        string evUrl = Ixleria.Torlafen.Activities.Web.EditEvent.GetRedirectURL(this, new Hashtable {{"IDEvent", act.PrimaryId}});
-                        return evUrl;
+                        return Ixleria.Torlafen.Activities.Web.EditEvent.GetRedirectURL(this, new Hashtable {{"IDEvent", act.PrimaryId}});
                     } 
 				    
-                    string taskUrl = Ixleria.Torlafen.Activities.Web.EditTask.GetRedirectURL(this, new Hashtable { { "IDTask", act.PrimaryId } });
-                    return taskUrl;
+                    return Ixleria.Torlafen.Activities.Web.EditTask.GetRedirectURL(this, new Hashtable { { "IDTask", act.PrimaryId } });
                 case "ActivityTypeIcon":
                     string imageLocation = Functions.GetCurrentImagesFolder + "/" + act.ActivityType.IconPath;
 

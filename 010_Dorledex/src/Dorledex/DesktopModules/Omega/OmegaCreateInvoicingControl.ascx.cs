@@ -51,8 +51,7 @@ namespace Dorledex.DesktopModules.Omega
         {
             get
             {
-                String OmegaInvoicingFrom = ASPNetPortal.Functions.GetStringFromAppSettings("OmegaInvoicingFrom");
-                return OmegaInvoicingFrom;
+                return ASPNetPortal.Functions.GetStringFromAppSettings("OmegaInvoicingFrom");
             }
         }
 
@@ -60,8 +59,7 @@ namespace Dorledex.DesktopModules.Omega
         {
             get
             {
-                String OmegaInvoicingTo = ASPNetPortal.Functions.GetStringFromAppSettings("OmegaInvoicingTo");
-                return OmegaInvoicingTo;
+                return ASPNetPortal.Functions.GetStringFromAppSettings("OmegaInvoicingTo");
             }
         }
 
@@ -181,8 +179,7 @@ namespace Dorledex.DesktopModules.Omega
         {
             get
             {
-                int MaxNumberOfOmegaInvoicingItems = ASPNetPortal.Functions.GetIntFromAppSettings("MaxNumberOfOmegaInvoicingItems");
-                return MaxNumberOfOmegaInvoicingItems;
+                return ASPNetPortal.Functions.GetIntFromAppSettings("MaxNumberOfOmegaInvoicingItems");
             }
         }
 
@@ -249,8 +246,7 @@ namespace Dorledex.DesktopModules.Omega
         {
             get
             {
-                bool IsDetail = (IdInvoicing != -1);
-                return IsDetail;
+                return (IdInvoicing != -1);
             }
         }
         
@@ -258,8 +254,7 @@ namespace Dorledex.DesktopModules.Omega
         {
             get
             {
-                string Title = IsDetail ? "Detail fakturace" : "Vytvoření nové fakturace";
-                return Title;
+                return IsDetail ? "Detail fakturace" : "Vytvoření nové fakturace";
             }
         }
        

@@ -142,12 +142,10 @@ namespace Dorledex.DesktopModules.Omega
             switch( e.PropertyName )
             {
                 case "UrlToInvoicing":
-                    string url =  OmegaCreateInvoicing.GetRedirectURL(i.Id);
-                    return url;
+                    return OmegaCreateInvoicing.GetRedirectURL(i.Id);
 
                 case "PeriodicalIsActiveString":
-                    string isActive = ( i.PeriodicalIsActive ) ? "ano" : "ne" ;
-                    return isActive;
+                    return ( i.PeriodicalIsActive ) ? "ano" : "ne" ;
 
                 case "DateOfPeriodicalBeginDateTime":
                     if (i.DateOfPeriodicalBegin.IsNull)

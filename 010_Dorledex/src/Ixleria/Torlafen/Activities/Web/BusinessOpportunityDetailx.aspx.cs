@@ -32,8 +32,7 @@ namespace Ixleria.Torlafen.Activities.Web
 				int boId = int.Parse("0" +HttpContext.Current.Request["Id"]);
 				if (boId>0) 
 				{
-					IBusinessOpportunity businessOpportunity = BusinessOpportunityServices.GetBusinessOpportunityByPrimaryKey(boId);
-					return businessOpportunity;
+					return BusinessOpportunityServices.GetBusinessOpportunityByPrimaryKey(boId);
 				}
 				else return null;
 			}

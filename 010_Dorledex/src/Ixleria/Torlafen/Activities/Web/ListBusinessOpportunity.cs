@@ -467,19 +467,17 @@ namespace Ixleria.Torlafen.Activities.Web
                 case "expectedreceipts_tooltip":
                     // Advance share is receipts minus costs, e.g. 1000 receipts and 300 costs show
                     // 700 and 300, in the current culture's currency format.
-                    String result = String.Format("<table cellpadding=0 cellspacing=0><tr><td nowrap>"
+                    return String.Format("<table cellpadding=0 cellspacing=0><tr><td nowrap>"
                         + @_["BO_BOlist_ExpectedReceipts_AdvancePaymentTooltip"] + " </td><td nowrap>{0}</td></tr><tr><td nowrap>"
                         + @_["BO_BOlist_ExpectedReceipts_AfterPaymentTooltip"] + " </td><td nowrap>{1}</td></tr></table>",
                         (item.ExpectedReceipts - item.ExpectedCosts).ToString("c"),
                         item.ExpectedCosts.ToString("c"));
-                    return result;
 
                 case "expectedcontractdate_tooltip":
-                    String resultStore = String.Format("<table cellpadding=0 cellspacing=0><tr><td nowrap>"
+                    return String.Format("<table cellpadding=0 cellspacing=0><tr><td nowrap>"
                         + @_["BO_BOlist_ExpectedContractdate_AdvancePaymentCounted"] + " </td><td nowrap>{0}</td></tr><tr><td nowrap>"
                         + @_["BO_BOlist_ExpectedContractdate_AfterPaymentCounted"] + " </td><td nowrap>{1}</td></tr></table>",
                       item.ExpectedStoreDateInStatistic.ToShortDateString(), item.ExpectedBackPayDateInStatistic.ToShortDateString());
-                    return resultStore;
 
                 case "phase":
                     if (item.Phase != null)
@@ -509,8 +507,7 @@ namespace Ixleria.Torlafen.Activities.Web
                 case "lastboactivitydate":
                     if (!item.LastBOActivityDate.IsNull)
                     {
-                        DateTime itemLastBOActivityDate = Convert.ToDateTime(item.LastBOActivityDate.ToString());
-                        return itemLastBOActivityDate;
+                        return Convert.ToDateTime(item.LastBOActivityDate.ToString());
                     }
                     else
                         return null;

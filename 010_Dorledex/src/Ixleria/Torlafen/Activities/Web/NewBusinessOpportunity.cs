@@ -75,13 +75,11 @@ namespace Ixleria.Torlafen.Activities.Web
         /// </summary>
         public IBusinessOpportunity Save(Guid idContact)
         {
-            IBusinessOpportunity bo = BOEdit.SaveExternal(idContact);
-            return bo;
+            return BOEdit.SaveExternal(idContact);
         }
         public IBusinessOpportunity Save(Guid idContact, Int32 accountManagerId, Guid contactPersonId)
         {
-            IBusinessOpportunity bo = BOEdit.SaveExternal(idContact, accountManagerId, contactPersonId);
-            return bo;
+            return BOEdit.SaveExternal(idContact, accountManagerId, contactPersonId);
         }
 
         public void ClearTextBoxes()

@@ -42,8 +42,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules
         {
             get
             {
-                CRMPermission.Entities.EnumEntityType eet = (CRMPermission.Entities.EnumEntityType)int.Parse(Request["Entity"]);
-                return eet;
+                return (CRMPermission.Entities.EnumEntityType)int.Parse(Request["Entity"]);
             }
         }
 

@@ -58,8 +58,7 @@ namespace TALTERIA.CRM.Dorledex.WebService
 			BasicContactSearchExample.Type = type;
 			BasicContactSearchExample.Name = name; 
 			
-			DataSet dataSet=Ixleria.Torlafen.Contacts.Services.Contacts.FindContactsByExampleDataSet(BasicContactSearchExample, Ixleria.Torlafen.Contacts.PublicEntities.Search.Type.And, null, null );																
-			return dataSet;
+			return Ixleria.Torlafen.Contacts.Services.Contacts.FindContactsByExampleDataSet(BasicContactSearchExample, Ixleria.Torlafen.Contacts.PublicEntities.Search.Type.And, null, null );
         }
 		
 		[WebMethod]
@@ -86,15 +85,13 @@ namespace TALTERIA.CRM.Dorledex.WebService
 		[WebMethod]
 		public DataSet GetEventByExternalIdAndContactId(string entryId, Guid idContact)
 		{
-			DataSet ds = Ixleria.Torlafen.Activities.DataLayer.EventDataServices.GetEventByExternalIdAndContactId(entryId, idContact);
-			return ds;
+			return Ixleria.Torlafen.Activities.DataLayer.EventDataServices.GetEventByExternalIdAndContactId(entryId, idContact);
 		}
 		
 		[WebMethod]
 		public DataSet GetAllEventsForSynchronization(bool includeWithExternalId, int maxOldAge, int loggedUserId)
 		{
-			DataSet ds = Ixleria.Torlafen.Activities.DataLayer.EventDataServices.GetAllEventsForSynchronization(includeWithExternalId, maxOldAge, loggedUserId);
-			return ds;
+			return Ixleria.Torlafen.Activities.DataLayer.EventDataServices.GetAllEventsForSynchronization(includeWithExternalId, maxOldAge, loggedUserId);
 		}
 		
 		[WebMethod]
@@ -125,8 +122,7 @@ namespace TALTERIA.CRM.Dorledex.WebService
 		[WebMethod]
 		public DataSet GetEventByExternalId(string externalId)
 		{
-			DataSet ds = Ixleria.Torlafen.Activities.DataLayer.EventDataServices.GetEventByExternalId(externalId);
-			return ds;
+			return Ixleria.Torlafen.Activities.DataLayer.EventDataServices.GetEventByExternalId(externalId);
 		}
 		
 		#endregion
@@ -135,8 +131,7 @@ namespace TALTERIA.CRM.Dorledex.WebService
 		[WebMethod]
 		public DataSet GetAllTasksForSynchronization(bool includeWithExternalId, int maxOldAge, int loggedUserId)
 		{
-			DataSet ds = Ixleria.Torlafen.Activities.DataLayer.TaskDataServices.GetAllTasksForSynchronization(includeWithExternalId, maxOldAge, loggedUserId);
-			return ds;
+			return Ixleria.Torlafen.Activities.DataLayer.TaskDataServices.GetAllTasksForSynchronization(includeWithExternalId, maxOldAge, loggedUserId);
 		}
 		
 		[WebMethod]
@@ -154,8 +149,7 @@ namespace TALTERIA.CRM.Dorledex.WebService
 		[WebMethod]
 		public DataSet GetTaskByExternalId(string externalId)
 		{
-			DataSet ds = Ixleria.Torlafen.Activities.DataLayer.TaskDataServices.GetTaskByExternalId(externalId);
-			return ds;
+			return Ixleria.Torlafen.Activities.DataLayer.TaskDataServices.GetTaskByExternalId(externalId);
 		}
 		#endregion
 		
@@ -239,8 +233,7 @@ namespace TALTERIA.CRM.Dorledex.WebService
 		[WebMethod]
 		public DataSet GetFreeMailDomainsTable()
 		{		
-			DataSet dt = Talteria.CRM.Core.DataLayer.FreeMailDomainDataLayer.GetAllFreeMailDomain();		
-			return dt;
+			return Talteria.CRM.Core.DataLayer.FreeMailDomainDataLayer.GetAllFreeMailDomain();
 		}
 
 		#endregion

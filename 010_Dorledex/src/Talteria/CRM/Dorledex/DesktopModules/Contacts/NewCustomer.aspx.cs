@@ -46,8 +46,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Contacts
 		{
 			get
 			{
-				int id = Functions.GetIntFromAppSettings( "Quanonia_BO_IdAnotherSource" );
-				return id;
+				return Functions.GetIntFromAppSettings( "Quanonia_BO_IdAnotherSource" );
 			}
 		}
 		
