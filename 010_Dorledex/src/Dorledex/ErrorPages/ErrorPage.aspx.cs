@@ -225,10 +225,10 @@ namespace Dorledex.ErrorPages
 		{
 			#region senduSupportMailForm stuff - zdrojak portalCss
 			
-			string s_sxSupport_HttpContext = "http://tracking.vendor.example/external/crm/";
+			string helpDeskErrorReportingUrl = "http://tracking.vendor.example/external/crm/";
 			try
 			{
-				s_sxSupport_HttpContext = Functions.GetStringFromAppSettings("HelpDeskErrorReportingURL");
+				helpDeskErrorReportingUrl = Functions.GetStringFromAppSettings("HelpDeskErrorReportingURL");
 			}
 			catch{}
 			
@@ -251,7 +251,7 @@ namespace Dorledex.ErrorPages
 
 			string userName = Server.UrlEncode(Context.User.Identity.Name);
 			string requestBody = String.Format("submit=Submit&Description={0}&Version={1}&UILang={2}&CName={3}&LDate={4}&MDate={5}&UName={6}",messageBody,version,culture,customer,expireDate,maintenanceDate,userName);
-			HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(s_sxSupport_HttpContext);
+			HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(helpDeskErrorReportingUrl);
 			webRequest.Method = "POST";
 			webRequest.ContentLength = requestBody.Length;
 			webRequest.ContentType = "application/x-www-form-urlencoded";
