@@ -454,7 +454,7 @@ namespace Ixleria.Torlafen.Activities.Web
 			BusinessOpportunityServices.DeleteBusinessOpportunity(BusinessOpportunityId);
 			if(bo != null)
 			{
-				if(bo.CustomerType == 1)				// person
+				if(bo.CustomerType == (int)DomainEntities.BusinessOpportunityCustomerType.CD_PRSN)				// person
 					ShowPersonDetail.Redirect(bo.CustomerId, PersonDetail.PersonDetailEnum.Informations);
 				else									// firm
 					ShowFirmDetail.Redirect(bo.CustomerId, FirmDetail.FirmDetailEnum.BusinessOpportunities);		

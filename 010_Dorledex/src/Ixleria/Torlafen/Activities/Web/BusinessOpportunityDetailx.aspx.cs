@@ -83,7 +83,7 @@ namespace Ixleria.Torlafen.Activities.Web
 						IBasicContact bContact = Ixleria.Torlafen.Contacts.Services.Contacts.GetBasicContactByPrimaryKey((Guid)contactPersonId);
 						return bContact as IBasicPerson;
 					}
-					if (BusinessOpportunity.CustomerType == 1) // person is a customer
+					if (BusinessOpportunity.CustomerType == (int)BusinessOpportunityCustomerType.CD_PRSN) // person is a customer
 					{
 						IBasicContact bContact = Ixleria.Torlafen.Contacts.Services.Contacts.GetBasicContactByPrimaryKey(BusinessOpportunity.CustomerId);
 						return bContact as IBasicPerson;
