@@ -56,7 +56,7 @@ namespace WebService
             string firmAddressZIP, string firmAddressCity, string firmAddressNote, string firmAddressStreet,
             string firmAddressCountryId, string firmAddressCountry, string note, string managerOfContact)
 		{
-            // Trim all string datas with removing HTML space - bug 3358.
+            // Trim all string datas with removing HTML space.
             firmName = Dorledex.Core.StringFunctions.DecodeAndTrimStringDatas(firmName);
             firmCategory = Dorledex.Core.StringFunctions.DecodeAndTrimStringDatas(firmCategory);
             firmPhone = Dorledex.Core.StringFunctions.DecodeAndTrimStringDatas(firmPhone);
