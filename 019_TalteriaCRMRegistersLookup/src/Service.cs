@@ -120,9 +120,9 @@ namespace Talteria.CRM.Registers.Lookup
 			byte[] assembly;
 			using(FileStream reader = file.OpenRead())
 			{
-				assembly = new byte[((Stream)reader).Length];
-				((Stream)reader).Read(assembly, 0, (int)((Stream)reader).Length);
-				((Stream)reader).Close();
+				assembly = new byte[reader.Length];
+				reader.Read(assembly, 0, (int)reader.Length);
+				reader.Close();
 			}
 			return assembly;
 		}

@@ -352,7 +352,7 @@ namespace ASPNetPortal
 		/// <returns></returns>
 		public static string FilterSearchedText(string searchedString)
 		{
-			string searched = (string) searchedString;
+			string searched = searchedString;
 			string[]chars = {"[","'","%","_","-","^","/",".",";","=","~","|","<",">","@","&","*"};
 
 			foreach(string character in chars) 

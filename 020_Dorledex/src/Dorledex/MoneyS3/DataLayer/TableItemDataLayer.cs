@@ -140,10 +140,10 @@ namespace Dorledex.MoneyS3.DataLayer
 
       SqlParameter key = cm.Parameters.Add(new SqlParameter("@Key", SqlDbType.NVarChar, 50));
       // Key is limited to 50 characters and Description to 200 by the parameter sizes.
-      key.Value = (string)tableItem.Key;
+      key.Value = tableItem.Key;
 
       SqlParameter description = cm.Parameters.Add(new SqlParameter("@Description", SqlDbType.NVarChar, 200));
-      description.Value = (string)tableItem.Description;
+      description.Value = tableItem.Description;
 
       cn.Open();
       try
@@ -184,10 +184,10 @@ namespace Dorledex.MoneyS3.DataLayer
       cm.CommandType = CommandType.StoredProcedure;
 
       SqlParameter key = cm.Parameters.Add(new SqlParameter("@Key", SqlDbType.NVarChar, 50));
-      key.Value = (string)tableItem.Key;
+      key.Value = tableItem.Key;
 
       SqlParameter description = cm.Parameters.Add(new SqlParameter("@Description", SqlDbType.NVarChar, 200));
-      description.Value = (string)tableItem.Description;
+      description.Value = tableItem.Description;
 
       cn.Open();
       try
