@@ -92,8 +92,7 @@ namespace languageSupport
 
 		public static string GetStringFromAppSettings(string name)
 		{
-			string value=ConfigurationSettings.AppSettings[name];
-			return value;
+			return ConfigurationSettings.AppSettings[name];
 		}
 	}
 }

@@ -155,8 +155,7 @@ namespace ASPNetPortal
 		/// <returns>Retrieved string</returns>
 		public static string GetStringFromAppSettings(string name)
 		{
-			string str = GetStringFromAppSettings(name, false);
-			return str;
+			return GetStringFromAppSettings(name, false);
 		}
 
 		/// <summary>
@@ -286,8 +285,7 @@ namespace ASPNetPortal
 				if (style == null || style.Length == 0)
 					style = DefaultStyle;
 
-				string fullImagePath = GetCurrentFullURL + "/images/" + style;
-				return fullImagePath;
+				return GetCurrentFullURL + "/images/" + style;
 			}
 		}
 		
@@ -295,9 +293,7 @@ namespace ASPNetPortal
 		{
 			get
 			{
-				string imagePath = GetCurrentImagesFolder + "/" + License.CurrentLicence.IconPath;
-				
-				return imagePath;
+				return GetCurrentImagesFolder + "/" + License.CurrentLicence.IconPath;
 			}
 		}
 

@@ -303,8 +303,7 @@ namespace ASPNetPortal
 				if(email==null || email.Length<=0)
 				{
 					IIdentity identity = WindowsIdentity.GetCurrent();
-					string currentuser = identity.Name.ToLower();
-					return currentuser;
+					return identity.Name.ToLower();
 				}
 				else
 				{
@@ -318,8 +317,7 @@ namespace ASPNetPortal
 		{
 			get
 			{
-				HomePage homepage = Talteria.CRM.Core.Services.HomePageServices.GetUserHomePageByUserId(UserId);
-				return homepage;
+				return Talteria.CRM.Core.Services.HomePageServices.GetUserHomePageByUserId(UserId);
 			}
 		}
 
@@ -428,15 +426,13 @@ namespace ASPNetPortal
 			un = un.ToLower().Trim();
 			if (UserFriendlyNames.Contains(un))
 			{
-				string s = (string) UserFriendlyNames[un];
-				return s;
+				return (string) UserFriendlyNames[un];
 			}
 			
 			RefreshUserFriendlyNames();
 			if (UserFriendlyNames.Contains(un))
 			{
-				string s = (string) UserFriendlyNames[un];
-				return s;
+				return (string) UserFriendlyNames[un];
 			}
             
 			return "unknown";

@@ -25,8 +25,7 @@ public class SqlFunctions {
 	public static string DateTimeToSQL(DateTime dt) 
 	{
 		// Month and day are not zero-padded: 5 March 2024 gives "2024-3-5".
-		string sql = dt.Year + "-" + dt.Month + "-" + dt.Day;
-		return sql;
+		return dt.Year + "-" + dt.Month + "-" + dt.Day;
 	}
 
 	

@@ -143,8 +143,7 @@ namespace Core
 			StringReader sr = new StringReader(txtXML);
 			Object o = serializer.Deserialize(sr);
 
-			Roles[] roleses = o as Roles[];
-			return roleses;  
+			return o as Roles[];
 		}
 		#endregion
     }

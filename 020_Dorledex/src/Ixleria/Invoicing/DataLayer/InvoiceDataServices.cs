@@ -75,8 +75,7 @@ namespace Ixleria.Invoicing.DataLayer
 
             // Parsing through ToString throws if the procedure leaves @IdInvoice as DBNull, so a
             // failed insert surfaces here as a FormatException.
-            int id = int.Parse(myCommand.Parameters["@IdInvoice"].Value.ToString());
-            return id;
+            return int.Parse(myCommand.Parameters["@IdInvoice"].Value.ToString());
         }
 
         /// <summary>

@@ -76,8 +76,7 @@ namespace Ixleria.Invoicing.DataLayer
 
             // If @IdOrder comes back as DBNull, parsing throws a FormatException instead of
             // returning an id.
-            int id = int.Parse(myCommand.Parameters["@IdOrder"].Value.ToString());
-            return id;
+            return int.Parse(myCommand.Parameters["@IdOrder"].Value.ToString());
         }
 
         public static void FillParameters(ref SqlCommand comm, Order ord)

@@ -164,9 +164,7 @@ namespace Ixleria.Torlafen.Activities.Shared
 		public static DateTime RoundMinutes(DateTime date, int interval)
 		{
 			int minutes = date.Minute;
-			DateTime tempTime = date.Date.AddHours(date.Hour).AddMinutes((minutes / interval + 1) * interval);
-
-			return tempTime;
+			return date.Date.AddHours(date.Hour).AddMinutes((minutes / interval + 1) * interval);
 		}
 	}
 }

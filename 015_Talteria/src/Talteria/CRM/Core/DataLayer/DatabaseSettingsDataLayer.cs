@@ -226,9 +226,7 @@ namespace Talteria.CRM.Core.DataLayer
 
             DataTable dt = new DataTable();
             da.Fill(dt);
-            bool retval = (dt.Rows.Count > 0);
-
-            return retval;
+            return dt.Rows.Count > 0;
         }
 
         /// <summary>
@@ -338,8 +336,7 @@ namespace Talteria.CRM.Core.DataLayer
             DataTable dt = new DataTable();
             da.Fill(dt);
 
-            DataRowCollection retval = dt.Rows;
-            return retval;
+            return dt.Rows;
         }
 
         public static DataRowCollection GetConfigTableItems(string tableName)
@@ -352,8 +349,7 @@ namespace Talteria.CRM.Core.DataLayer
                 SqlDataAdapter da = new SqlDataAdapter(query, conn);
                 DataTable dt = new DataTable();
                 da.Fill(dt);
-                DataRowCollection retval = dt.Rows;
-                return retval;
+                return dt.Rows;
             }
         }
 

@@ -23,8 +23,7 @@ namespace Talteria.CRM.Core.DataLayer
             adapter.Fill(ds);
 
             // Throws if the procedure returns no result set.
-            DataTable table = ds.Tables[0];
-            return table;
+            return ds.Tables[0];
         }
 
         /// <summary>

@@ -19,8 +19,7 @@ namespace Talteria.CRM.Core.DataLayer
             adapter.Fill(ds);
 
             // Throws if proc_CORE_GetAllHourRates returns no result set.
-            DataTable table = ds.Tables[0];
-            return table;
+            return ds.Tables[0];
         }
     }
 }

@@ -71,14 +71,12 @@ namespace Talteria.CRM.Core.Services
                // Parts are not zero-padded and the current time is read separately for each part,
                // e.g. 5 March 2024 at 09:07:03 gives "CRMDB_5_3_2024_9_7_3.bck"; two backups in
                // the same second get the same name.
-               string path = "CRMDB_" + System.DateTime.Now.Day + 
+               return "CRMDB_" + System.DateTime.Now.Day + 
                              "_" + System.DateTime.Now.Month + 
                              "_" + System.DateTime.Now.Year + 
                              "_" + System.DateTime.Now.Hour + 
                              "_" + System.DateTime.Now.Minute +
                              "_" + System.DateTime.Now.Second +  ".bck";
-               
-               return path;
            }
        }
        
@@ -135,8 +133,7 @@ namespace Talteria.CRM.Core.Services
        
        public static Talteria.CRM.Core.Entities.Backup[] GetBackups()
        {    
-           Talteria.CRM.Core.Entities.Backup[] detailArray = DatabaseSettingsDataLayer.GetBackups();
-           return detailArray;
+           return DatabaseSettingsDataLayer.GetBackups();
        }
         
        /// <summary>

@@ -20,8 +20,7 @@ namespace Talteria.CRM.Core.Services
 		{
             // Maps every row of the data layer result to a HomePage.
             DataTable table = HomePageDataLayer.GetAllActiveHomePages();
-            HomePage[] arrHomePages = Talteria.CRM.Core.Entities.HomePage.GetObjectsFromDataTable(table);
-            return arrHomePages;
+            return Talteria.CRM.Core.Entities.HomePage.GetObjectsFromDataTable(table);
 		}
         
         /// <summary>

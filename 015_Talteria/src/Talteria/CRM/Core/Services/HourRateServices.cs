@@ -19,8 +19,7 @@ namespace Talteria.CRM.Core.Services
 		{
 			// Maps every row returned by the data layer to an HourRate.
 			DataTable table = HourRateDataLayer.GetAllHourRates();
-            HourRate[] arrHourRates = HourRate.GetObjectFromDataTable(table);
-            return arrHourRates;
+            return HourRate.GetObjectFromDataTable(table);
 		}
         #endregion
 	}

@@ -41,9 +41,7 @@ namespace Talteria.CRM.Core.Services
             // Maps every user row for the given role.
             DataTable table = UserDataLayer.GetUsersByRole(role);
             
-            User[] arrUsers = Talteria.CRM.Core.Entities.User.GetObjectFromDataTable(table);
-            
-            return arrUsers;
+            return Talteria.CRM.Core.Entities.User.GetObjectFromDataTable(table);
         }
         
         /// <summary>
@@ -54,9 +52,7 @@ namespace Talteria.CRM.Core.Services
         {	
             DataTable table = UserDataLayer.GetAllUsers();
             
-            User[] arrUsers = Talteria.CRM.Core.Entities.User.GetObjectFromDataTable(table);
-            
-            return arrUsers;
+            return Talteria.CRM.Core.Entities.User.GetObjectFromDataTable(table);
         }
 
         /// <summary>
@@ -67,9 +63,7 @@ namespace Talteria.CRM.Core.Services
         {	
             DataTable table = UserDataLayer.GetAllActiveUsers();
             
-            User[] arrUsers = Talteria.CRM.Core.Entities.User.GetObjectFromDataTable(table);
-            
-            return arrUsers;
+            return Talteria.CRM.Core.Entities.User.GetObjectFromDataTable(table);
         }
 
         /// <summary>
