@@ -85,13 +85,11 @@ namespace ASPNetPortal
 		{
 			get
 			{
-				string UserEmailFromIIS = String.Empty;
 				string UserEmail = null;
 				// The lock makes the refresh and the lookups in this block atomic.
 				lock(UserIds)
 				{
 					UserEmail = ASPNetPortal.PortalSecurity.UserEmail;
-					UserEmailFromIIS = UserEmail;
 
 					// Keys are the lower-cased identity names produced by UserEmail.
 					if (UserIds.Contains(UserEmail))
@@ -99,7 +97,7 @@ namespace ASPNetPortal
 
 					// On a cache miss the whole map is reloaded once before other sources are
 					// tried.
-					int i = ASPNetPortal.PortalSecurity.RefreshUserIds();
+					ASPNetPortal.PortalSecurity.RefreshUserIds();
 
 					if (UserIds.Contains(UserEmail))
 						return (int)UserIds[UserEmail];
