@@ -264,10 +264,10 @@ namespace TALTERIA.LanguageTranslator
             Hashtable strings = m_Languages[lowerLanguageId] as Hashtable;
             if (strings == null)
                 return String.Format("L={0}={1}", languageId, stringId);
-            string prefixedStringId = strings[lowerStringId] as string;
-            if (prefixedStringId == null)
+            string translation = strings[lowerStringId] as string;
+            if (translation == null)
                 return addTranslatePrefix ? String.Format("S={0}={1}", languageId, stringId) : stringId;
-            return prefixedStringId;
+            return translation;
         }
 
         protected void RegisterString(string stringId, string languageId, string newTranslation, StringDuplicityMode mode)

@@ -142,10 +142,10 @@ namespace Talteria.CRM.Registers.Lookup
 			// ends the search for one interface.
 			foreach(Type type in assembly.GetTypes())
 			{
-				foreach(Type ttype in type.GetInterfaces())
+				foreach(Type interfaceType in type.GetInterfaces())
 				{
 					foreach(AbstractRegisterCollection collection in m_Registers.Values)
-						if(collection.BaseType == ttype)
+						if(collection.BaseType == interfaceType)
 						{
 							collection.AddRegister(type);
 							break;

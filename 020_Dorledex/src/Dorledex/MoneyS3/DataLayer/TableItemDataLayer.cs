@@ -213,14 +213,14 @@ namespace Dorledex.MoneyS3.DataLayer
       SqlCommand cm = new SqlCommand("proc_CIGLER_UpdateAdKeyColor", cn);
       cm.CommandType = CommandType.StoredProcedure;
 
-      SqlParameter key = cm.Parameters.Add(new SqlParameter("@Id", SqlDbType.Int));
-      key.Value = id;
+      SqlParameter idParameter = cm.Parameters.Add(new SqlParameter("@Id", SqlDbType.Int));
+      idParameter.Value = id;
 
-      SqlParameter description = cm.Parameters.Add(new SqlParameter("@Color", SqlDbType.NVarChar, 50));
-      description.Value = color;
+      SqlParameter colorParameter = cm.Parameters.Add(new SqlParameter("@Color", SqlDbType.NVarChar, 50));
+      colorParameter.Value = color;
 
-      SqlParameter d = cm.Parameters.Add(new SqlParameter("@DisplayInSemaphore", SqlDbType.Bit));
-      d.Value = displayInSemaphore;
+      SqlParameter displayInSemaphoreParameter = cm.Parameters.Add(new SqlParameter("@DisplayInSemaphore", SqlDbType.Bit));
+      displayInSemaphoreParameter.Value = displayInSemaphore;
       cn.Open();
       try
       {

@@ -83,14 +83,14 @@ namespace Ixleria.Torlafen.Activities.Shared
 		/// <returns>Converted null-aware datetime object</returns>
 		public static NullableDateTime GetDateFromString2(string DateString)
 		{
-			NullableDateTime a = GetDateFromString(DateString);
-			if (a == null)
+			NullableDateTime date = GetDateFromString(DateString);
+			if (date == null)
 			{
 				return NullableDateTime.Null;
 			}
 			else
 			{
-				return new NullableDateTime(a.GetDateTime);
+				return new NullableDateTime(date.GetDateTime);
 			}
 		}
 		/// <summary>

@@ -64,16 +64,16 @@ namespace Talteria.CRM.Core.DataLayer
                 foreach (DataRow row in rows)
                 {
                     // A DBNull email makes this cast throw.
-                    string str = (string)row["Email"];
-                    int i = (int)row["UserId"];
+                    string email = (string)row["Email"];
+                    int userId = (int)row["UserId"];
 
-                    if (!ASPNetPortal.Functions.IsEmptyString(str))
+                    if (!ASPNetPortal.Functions.IsEmptyString(email))
                     {
                         // Emails are keyed in lower case, so lookups must lower-case as well; the
                         // first user with a given email wins.
-                        str = str.ToLower();
-                        if (!UserIds.Contains(str))
-                            UserIds.Add(str, i);
+                        email = email.ToLower();
+                        if (!UserIds.Contains(email))
+                            UserIds.Add(email, userId);
                     }
                 }
             }

@@ -74,23 +74,23 @@ namespace Talteria.CRM.Core.Services
             if (o == null || o == Convert.DBNull)
                  return string.Empty;
 
-            string xx = string.Empty;
+            string field = string.Empty;
 
             // Decimal separators written as a comma by the current culture become a dot, so
             // numbers do not split into two fields.
             if (o is decimal || o is double)
-                 xx = o.ToString().Replace(",", ".");
+                 field = o.ToString().Replace(",", ".");
             else
-                 xx = o.ToString();
+                 field = o.ToString();
 
             // Values containing a comma are wrapped in quotes; embedded quotes are doubled.
-            if (xx.IndexOf(",") != -1)
-                 xx = "\"" + xx.Replace("\"", "\"\"") + "\"";
+            if (field.IndexOf(",") != -1)
+                 field = "\"" + field.Replace("\"", "\"\"") + "\"";
 
             // Line breaks are removed so each row stays on one line; a lone "\r" is kept.
-            xx = xx.Replace("\r\n", "").Replace("\n\r", "").Replace("\n", "");
+            field = field.Replace("\r\n", "").Replace("\n\r", "").Replace("\n", "");
 
-            return xx;
+            return field;
         }
         #endregion Import/Export
 	}

@@ -92,15 +92,15 @@ namespace Talteria.CRM.Core.Services
                
                _DatabaseSettings = new Hashtable();
                
-               NameValueCollection DatabaseSettings1 = (NameValueCollection)ConfigurationSettings.GetConfig("DatabaseSettings");
+               NameValueCollection settingsSection = (NameValueCollection)ConfigurationSettings.GetConfig("DatabaseSettings");
                
                // A missing section leaves an empty table cached, so later reads also return empty
                // rather than retrying.
-               if(DatabaseSettings1 != null)
+               if(settingsSection != null)
                {
-                   foreach(string key in DatabaseSettings1.AllKeys)
+                   foreach(string key in settingsSection.AllKeys)
                    {
-                       string keyValue = DatabaseSettings1[key].ToString();
+                       string keyValue = settingsSection[key].ToString();
 
                        _DatabaseSettings.Add(key, keyValue);
                    }
