@@ -4,7 +4,7 @@ namespace ASPNetPortal
 {
 	/// <summary>
 	/// Members that callers in namespace ASPNetPortal expect here; they live in Dorledex.Functions
-	/// (023) and Coral.Components.Functions (008).
+	/// and Coral.Components.Functions.
 	/// </summary>
 	public partial class Functions
 	{
