@@ -21,7 +21,7 @@ namespace ASPNetPortal.Components.WebControls
     public Item this [int index]
     {
       get { return ( (Item) items[index] );}
-      set { items[index] = ((Item) value); }
+      set { items[index] = value; }
     }
     /// <summary>
     /// Assigning a value that is not an Item throws InvalidCastException before the list changes.

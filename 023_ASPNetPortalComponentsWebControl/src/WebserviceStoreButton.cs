@@ -410,7 +410,7 @@ namespace ASPNetPortal.Components.WebControls
 			this.Attributes.Add("onclick", "return SaveValuesFromWebServiceStoreButtonParams_" + this.ClientID + "(this);");
 
 			//my controls variables must be created before rendering -> so they are created here
-			( (HtmlContainerControl)this ).InnerHtml = _WebServiceStoreButtonText;
+			this.InnerHtml = _WebServiceStoreButtonText;
 			// These names come from ClientID and must be set before RegisterJSScript, which puts
 			// them into the script.
 			_WebServiceStoreButtonBehaviorTagId = "WebServiceStoreButtonBehaviorTagId_" + this.ClientID;

@@ -67,7 +67,7 @@ namespace Pharma.DataLayer
 						IContact contact = Contacts.GetContactByExternalId(externalId);
 						if (contact is IPerson)
 						{
-							return ((IBasicContact)contact).Id_Contact;
+							return contact.Id_Contact;
 						}
 					}
 					break;
