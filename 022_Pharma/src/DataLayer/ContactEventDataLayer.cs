@@ -202,7 +202,7 @@ namespace Pharma.DataLayer
 				SqlCommand cmd3 = new SqlCommand(sqlText, cnn);
 				cmd3.Parameters.Add("@idEvent", eventId);
 				cmd3.Parameters.Add("@eventNum", eventNum);
-				cmd3.Parameters.Add("@type", (object)5);
+				cmd3.Parameters.Add("@type", (int)Ixleria.Core.ExternalTypes.Activity);
 				cmd3.ExecuteNonQuery();
 
 			}
@@ -223,7 +223,7 @@ namespace Pharma.DataLayer
 				string sqlText = "INSERT INTO [UserField]([ExternalId],[ExternalType],[PersonCategory],[PharmaPersPublic],[PharmaPersNewsletter],[PharmaPersSubResource]) VALUES (@idContact,@type,@personCategory,@public,@newsletter,@subResource)";
 				SqlCommand cmd = new SqlCommand(sqlText, cnn);
 				cmd.Parameters.Add("@idContact", idContact);
-				cmd.Parameters.Add("@type", (object)1);
+				cmd.Parameters.Add("@type", (int)Ixleria.Core.ExternalTypes.Person);
 				cmd.Parameters.Add("@public", publicPerson ?  "True" : "False");
 				cmd.Parameters.Add("@newsletter", newsletter ? "True" : "False");
 				cmd.Parameters.Add("@subResource", subResource);
