@@ -445,7 +445,7 @@ namespace Pharma.Services
             if (researchSections != null && researchSections.Length > 0)
             {
                 foreach (ResearchSection section in researchSections)
-                    if (section.State != 2) return false;
+                    if (section.State != (int)ResearchSectionState.Closed) return false;
 
                 return true;
             }
@@ -477,7 +477,7 @@ namespace Pharma.Services
                         if (research != null)
                         {
                             // A research with State 3 is not closed again.
-                            if ((research.State != 3) && ((IsAllResearchSectionsClosed(research.PrimaryKey))))
+                            if ((research.State != (int)ResearchState.Closed) && ((IsAllResearchSectionsClosed(research.PrimaryKey))))
                                 CloseResearch(research.PrimaryKey);
                         }
 
