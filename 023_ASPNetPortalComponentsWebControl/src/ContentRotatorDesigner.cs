@@ -18,8 +18,7 @@ namespace ASPNetPortal.Components.WebControls
     public override string GetDesignTimeHtml()
     {
       // Base design-time output is returned unchanged.
-      string retStr = base.GetDesignTimeHtml();
-      return retStr;
+      return base.GetDesignTimeHtml();
 
     }
 

@@ -188,8 +188,7 @@ namespace Talteria.CRM.Stock.DataLayer
 			DataTable dt=new DataTable();
 			da.Fill(dt);
 			// Indexing [0] means an unknown id throws instead of returning null.
-			Product answer=Product.InstancesFromTable(dt)[0];
-			return answer;
+			return Product.InstancesFromTable(dt)[0];
 		}
 
         public static Product GetProduct(string pcode)
@@ -205,8 +204,7 @@ namespace Talteria.CRM.Stock.DataLayer
             DataTable dt = new DataTable();
             da.Fill(dt);
             // Expects at least one matching product; an unknown code throws.
-            Product answer = Product.InstancesFromTable(dt)[0];
-            return answer;
+            return Product.InstancesFromTable(dt)[0];
         }
 
 		public static Product[] GetProductByHierarchyParentID(int id_stock_ProductHierarchy)
@@ -220,8 +218,7 @@ namespace Talteria.CRM.Stock.DataLayer
 				
 			DataTable dt=new DataTable();
 			da.Fill(dt);
-			Product[] answer=Product.InstancesFromTable(dt);
-			return answer;
+			return Product.InstancesFromTable(dt);
 		}
 	}
 }

@@ -18,8 +18,7 @@ namespace Talteria.CRM.Stock.DataLayer
 			
 			DataTable dt=new DataTable();
 			dbsql.Fill(dt);
-			ProductHierarchy[] answer=ProductHierarchy.InstancesFromTable(dt);
-			return answer;
+			return ProductHierarchy.InstancesFromTable(dt);
 		}
 
         public static ProductHierarchy GetProductHierarchyById(int id)

@@ -21,8 +21,7 @@ namespace Pharma.DataLayer
 
                 DataSet ds = new DataSet();
                 da.Fill(ds);
-                DataTable dt = ds.Tables[0];
-                return dt;
+                return ds.Tables[0];
             }
         }
 

@@ -35,8 +35,7 @@ namespace Pharma.DataLayer
 				// Fill opens and closes the connection itself when it starts closed, so no
 				// explicit Open is needed on read paths.
 				da.Fill(ds);
-				DataTable dt = ds.Tables[0];
-				return dt;
+				return ds.Tables[0];
 			}
 		}
 
@@ -49,8 +48,7 @@ namespace Pharma.DataLayer
 				
 				DataSet ds = new DataSet();
 				da.Fill(ds);
-				DataTable dt = ds.Tables[0];
-				return dt;
+				return ds.Tables[0];
 			}
 		}
 

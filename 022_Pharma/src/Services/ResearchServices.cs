@@ -350,8 +350,7 @@ namespace Pharma.Services
                 return (int[])entities.ToArray(typeof(int));
             else
             {
-                int[] ids = new int[0];
-                return ids;
+                return new int[0];
             }
         }
 

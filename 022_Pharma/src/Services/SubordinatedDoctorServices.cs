@@ -48,8 +48,7 @@ namespace Pharma.Services
         public static Pharma.Entities.LabourHours SaveLabourHours(Guid doctorPrimaryKey, Guid HQPrimaryKey,Pharma.Entities.LabourHours labourHours)
         {
             System.Diagnostics.Trace.Write("Processing the SaveLabourHours() service.", className);
-            Pharma.Entities.LabourHours result = new Pharma.Entities.LabourHours(Pharma.DataLayer.LabourHoursDataLayer.SaveLabourHours(doctorPrimaryKey, HQPrimaryKey, labourHours));
-            return result;
+            return new Pharma.Entities.LabourHours(Pharma.DataLayer.LabourHoursDataLayer.SaveLabourHours(doctorPrimaryKey, HQPrimaryKey, labourHours));
         }
 
         /// <summary>
@@ -58,8 +57,7 @@ namespace Pharma.Services
         public static Pharma.Entities.LabourHours SaveLabourHours(Guid doctorPrimaryKey, Ixleria.Torlafen.Contacts.Support.NullableGuid HQPrimaryKey, Pharma.Entities.LabourHours labourHours)
         {
             System.Diagnostics.Trace.Write("Processing the SaveLabourHours() service.", className);
-            Pharma.Entities.LabourHours result = new Pharma.Entities.LabourHours(Pharma.DataLayer.LabourHoursDataLayer.SaveLabourHours(doctorPrimaryKey, HQPrimaryKey, labourHours));
-            return result;
+            return new Pharma.Entities.LabourHours(Pharma.DataLayer.LabourHoursDataLayer.SaveLabourHours(doctorPrimaryKey, HQPrimaryKey, labourHours));
         }
     }
 }

@@ -98,8 +98,7 @@ namespace Dorledex.SepNg2
 			{
 				// Reads the first key part as an int; this throws if the key is absent or not an
 				// int, as on a new record before saving.
-				int id = (int)PrimaryKey[0];
-				return id;
+				return (int)PrimaryKey[0];
 			}
 		}
 

@@ -12,8 +12,7 @@ namespace Talteria.CRM.Invoicing.Services
         public static Talteria.CRM.Invoicing.Entities.InvoiceItem[] GetItemsForInvoice(string id)
         {
             DataTable faktury = InvoiceItemDataServices.GetItemsForInvoice(id);
-            InvoiceItem[] polozky = InvoiceItem.GetObjectsFromDataTable(faktury);
-            return polozky;
+            return InvoiceItem.GetObjectsFromDataTable(faktury);
         }
     }
 }

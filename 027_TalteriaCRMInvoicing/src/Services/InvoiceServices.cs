@@ -16,8 +16,7 @@ namespace Talteria.CRM.Invoicing.Services
         {
             System.Data.DataRow invoice = InvoiceDataServices.GetInvoiceById(id);
 
-            Talteria.CRM.Invoicing.Entities.Invoice res = new Invoice(invoice);
-            return res;
+            return new Invoice(invoice);
         }
         public static DataTable GetAllGroups()
         {

@@ -16,8 +16,7 @@ namespace Talteria.CRM.Invoicing.Services
     {
         public static DataTable GetPeriodicalInvoicingForSending()
         {
-            DataTable periodicalInvoicesToSend = PeriodicalInvoicingDataServices.GetPeriodicalInvoicingForSending();
-            return periodicalInvoicesToSend;
+            return PeriodicalInvoicingDataServices.GetPeriodicalInvoicingForSending();
         }
 
         /// <summary>
@@ -26,8 +25,7 @@ namespace Talteria.CRM.Invoicing.Services
         /// </summary>
         public static int CreateOneTimeInvoicigByPeriodicalInvoicing(int idPeriodicalInvoicing)
         {
-            int idInvoicing = PeriodicalInvoicingDataServices.CreateOneTimeInvoicigByPeriodicalInvoicing(idPeriodicalInvoicing);
-            return idInvoicing;
+            return PeriodicalInvoicingDataServices.CreateOneTimeInvoicigByPeriodicalInvoicing(idPeriodicalInvoicing);
         }
 
         /// <summary>

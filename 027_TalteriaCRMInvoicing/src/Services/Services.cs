@@ -35,8 +35,7 @@ namespace Talteria.CRM.Invoicing.Services
             // Integer percentage truncated toward zero, e.g. done 2, summary 3 gives 66. A zero
             // summary makes the division yield infinity or NaN, so the cast result is meaningless;
             // callers must pass a positive summary.
-            int per_done = (int)((double)done / (double)summary * 100);
-            return per_done;
+            return (int)((double)done / (double)summary * 100);
         } // GetDone
 
         public static void CommonUserError(ILog log, Exception e, ErrorType errorType, string message)

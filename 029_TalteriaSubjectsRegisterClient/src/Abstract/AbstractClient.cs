@@ -127,8 +127,7 @@ namespace Talteria.SubjectsRegisterClient.Abstract
 
 		protected string GetExceptionDetail(Exception e)
 		{
-			string exceptionDetail = e.ToString();
-			return exceptionDetail;
+			return e.ToString();
 		}
 
 		protected void AppendToLog(string textToLog)
