@@ -7,7 +7,7 @@ using System.Xml;
 
 namespace Setup {
 	public class Program {
-		public void WriteWebConfig(string filePath, string connString, string culture, string currency, string defaultCountry, string smtpServer, string reportConnectionString) {
+		public void WriteWebConfig(string filePath, string connString, string culture, string customization, string defaultCountry, string smtpServer, string reportConnectionString) {
 			XmlDocument doc = new XmlDocument();
 			doc.Load(filePath);
 			string encoding = null;
@@ -43,7 +43,7 @@ namespace Setup {
 				new KeyValuePair<string, string>("ReportsConnectionString", reportConnectionString),
 				new KeyValuePair<string, string>("DefaultCulture", culture),
 				new KeyValuePair<string, string>("DefaultCountry", defaultCountry),
-				new KeyValuePair<string, string>("Customization", currency),
+				new KeyValuePair<string, string>("Customization", customization),
 				new KeyValuePair<string, string>("MailSmtpServer", smtpServer)
 			};
 			foreach (KeyValuePair<string, string> setting in settings) {
@@ -74,14 +74,14 @@ namespace Setup {
 			string filePath = args[0];
 			string connString = args[1];
 			string culture = args[2];
-			string currency = args[3];
+			string customization = args[3];
 			string defaultCountry = args[4];
 			string smtpServer = args[5];
 			string reportConnectionString = args[6];
 			try {
 				FileIOPermission fp = new FileIOPermission(FileIOPermissionAccess.AllAccess, filePath);
 				fp.Assert();
-				instance.WriteWebConfig(filePath, connString, culture, currency, defaultCountry, smtpServer, reportConnectionString);
+				instance.WriteWebConfig(filePath, connString, culture, customization, defaultCountry, smtpServer, reportConnectionString);
 				return 0;
 			} catch (Exception e) {
 				// Creating an event source needs administrative rights; failing here escapes the
