@@ -31,9 +31,7 @@ namespace Talteria.CRM.Stock.DataLayer
 			DataTable dt=new DataTable();
 			dbsql.Fill(dt);
 
-			DBStatus[] answer=DBStatus.InstancesFromTable(dt);
-
-			return answer;
+			return DBStatus.InstancesFromTable(dt);
 		}
 		/// <summary>
 		/// Get DBStatus by ID

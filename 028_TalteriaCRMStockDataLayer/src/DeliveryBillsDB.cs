@@ -25,9 +25,7 @@ namespace Talteria.CRM.Stock.DataLayer
 			
 			DataTable dt=new DataTable();
 			da.Fill(dt);
-			DeliveryBills[] answer=DeliveryBills.InstancesFromTable(dt);
-
-            return answer;
+			return DeliveryBills.InstancesFromTable(dt);
 		}
 
         /// <summary>
@@ -45,9 +43,7 @@ namespace Talteria.CRM.Stock.DataLayer
             da.SelectCommand.Parameters.Add(par);
             DataTable dt = new DataTable();
             da.Fill(dt);
-            DeliveryBills[] answer = DeliveryBills.InstancesFromTable(dt);
-
-            return answer;
+            return DeliveryBills.InstancesFromTable(dt);
         }
 
 

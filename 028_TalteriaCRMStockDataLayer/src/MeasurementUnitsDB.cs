@@ -31,9 +31,7 @@ namespace Talteria.CRM.Stock.DataLayer
 			DataTable dt=new DataTable();
 			dbsql.Fill(dt);
 
-			MeasurementUnits[] answer=MeasurementUnits.InstancesFromTable(dt);
-
-			return answer;
+			return MeasurementUnits.InstancesFromTable(dt);
 		}
 		/// <summary>
 		/// Get MeasurementUnits by ID

@@ -27,9 +27,7 @@ namespace Talteria.CRM.Stock.DataLayer
 			DataTable dt=new DataTable();
 			dbsql.Fill(dt);
 
-			Product[] answer=Product.InstancesFromTable(dt);
-
-			return answer;
+			return Product.InstancesFromTable(dt);
 		}
 
         /// <summary>
@@ -52,9 +50,7 @@ namespace Talteria.CRM.Stock.DataLayer
 
             DataTable dt = new DataTable();
             dbsql.Fill(dt);
-            Product[] answer = Product.InstancesFromTable(dt);
-
-            return answer;
+            return Product.InstancesFromTable(dt);
         }
         
 		public static void CreateProduct(string Name, string Description, string Code, float Price, int id_Measurement, int id_Status, int id_Hierarchy)

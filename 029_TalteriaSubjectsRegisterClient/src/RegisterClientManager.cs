@@ -63,9 +63,7 @@ namespace Talteria.SubjectsRegisterClient
 
 			// Counts clients that succeeded, e.g. 1 of 1 is All, 0 is None.
 			RegisterClientResult.Status processingStatus = receivedInfos == m_Clients.Length ? RegisterClientResult.Status.AllInfosReceived : (receivedInfos != 0 ? RegisterClientResult.Status.PartialInfosReceived : RegisterClientResult.Status.NoInfosReceived);
-			RegisterClientResult result = new RegisterClientResult(processingStatus, companyInfo);
-
-			return result;
+			return new RegisterClientResult(processingStatus, companyInfo);
 		}
 
 		protected Company CreateCompanyInfo(string registrationNumber)

@@ -18,9 +18,7 @@ namespace Pharma.Services
 		{
 			DataTable dt = DrugPromotionDataLayer.ListActivityDrugPromotion (activityPrimaryKey);
 			// Builds one DrugPromotion per row of the returned table.
-			DrugPromotion[] items = DrugPromotion.DataToInstances(dt);
-
-			return items;
+			return DrugPromotion.DataToInstances(dt);
 		}
 
 		/// <summary>

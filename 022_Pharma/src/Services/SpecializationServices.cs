@@ -25,9 +25,7 @@ namespace Pharma.Services
 
         public static DataTable GetSpecializations()
         {
-            DataTable result = DataLayer.SpecializationDataLayer.GetSpecializations();
-
-            return result;
+            return DataLayer.SpecializationDataLayer.GetSpecializations();
         }
 
         /// <summary>

@@ -35,9 +35,7 @@ namespace Pharma.Services
             int[] ids = (int[])userIds.ToArray(typeof(int));
             DataTable stockData = GetStockForUsers(ids);
 
-            StockItem[] result = StockItem.InstancesFromTable(stockData);
-
-            return result;
+            return StockItem.InstancesFromTable(stockData);
         }
 
         public static DataTable GetStockForUserOnEvent(int userID)
@@ -62,9 +60,7 @@ namespace Pharma.Services
         public static DataTable GetMaterialNotInUsersStock(int userID,
             NullableBool isActive)
         {
-            DataTable result = StockDataLayer.GetItemsNotInUsersStock(userID, isActive);
-
-            return result;
+            return StockDataLayer.GetItemsNotInUsersStock(userID, isActive);
         }
 
         /// <summary>
@@ -99,9 +95,7 @@ namespace Pharma.Services
         public static DataTable GetRegisteredMaterial(NullableBool isActive,
                                                       NullableBool isItemsAmountTracked)
         {
-            DataTable result = StockDataLayer.GetRegisteredMaterial(isActive, isItemsAmountTracked);
-
-            return result;
+            return StockDataLayer.GetRegisteredMaterial(isActive, isItemsAmountTracked);
         }
 
         /// <summary>
@@ -120,9 +114,7 @@ namespace Pharma.Services
         public static StockMovement[] GetMovementsForEvent(int eventId)
         {
             DataTable result = StockDataLayer.GetMovementsForEvent(eventId);
-            StockMovement[] movements = StockMovement.InstancesFromTable(result);
-
-            return movements;
+            return StockMovement.InstancesFromTable(result);
         }
 
         /// <summary>

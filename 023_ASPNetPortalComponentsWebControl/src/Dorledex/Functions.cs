@@ -131,9 +131,7 @@ namespace Dorledex
 				if(selectedSkin == null || selectedSkin.Length==0)
 					selectedSkin = Functions.DefaultStyle;
 
-			    string strResult = GetCurrentFullURL + "/images/" + selectedSkin;
-				
-				return strResult;
+			    return GetCurrentFullURL + "/images/" + selectedSkin;
 			}
 		}
 		

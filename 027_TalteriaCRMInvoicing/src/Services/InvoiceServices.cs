@@ -54,9 +54,7 @@ namespace Talteria.CRM.Invoicing.Services
                 // ToArray(typeof(Invoice)) builds an Invoice[], which is returned as IInvoice[]
                 // through array covariance. Storing any other IInvoice implementation into the
                 // returned array throws ArrayTypeMismatchException.
-                Talteria.CRM.Invoicing.Entities.IInvoice[] result = (Talteria.CRM.Invoicing.Entities.Invoice[])invoices.ToArray(typeof(Talteria.CRM.Invoicing.Entities.Invoice));
-               
-                return result;
+                return (Talteria.CRM.Invoicing.Entities.Invoice[])invoices.ToArray(typeof(Talteria.CRM.Invoicing.Entities.Invoice));
             }
             else return (new Talteria.CRM.Invoicing.Entities.Invoice[0]);
         }
@@ -77,9 +75,7 @@ namespace Talteria.CRM.Invoicing.Services
             } 
             if (invoices != null && invoices.Count > 0)
             {
-                Talteria.CRM.Invoicing.Entities.IInvoice[] result = (Talteria.CRM.Invoicing.Entities.Invoice[])invoices.ToArray(typeof(Talteria.CRM.Invoicing.Entities.Invoice));
-
-                return result;
+                return (Talteria.CRM.Invoicing.Entities.Invoice[])invoices.ToArray(typeof(Talteria.CRM.Invoicing.Entities.Invoice));
             }
             else return (new Talteria.CRM.Invoicing.Entities.Invoice[0]);
         }
@@ -99,9 +95,7 @@ namespace Talteria.CRM.Invoicing.Services
             }
             if (invoices != null && invoices.Count > 0)
             {
-                Talteria.CRM.Invoicing.Entities.IInvoice[] result = (Talteria.CRM.Invoicing.Entities.Invoice[])invoices.ToArray(typeof(Talteria.CRM.Invoicing.Entities.Invoice));
-
-                return result;
+                return (Talteria.CRM.Invoicing.Entities.Invoice[])invoices.ToArray(typeof(Talteria.CRM.Invoicing.Entities.Invoice));
             }
             else return (new Talteria.CRM.Invoicing.Entities.Invoice[0]);
         }
