@@ -334,20 +334,20 @@ namespace Pharma.Services
         {
             DataTable dataTable = ResearchDataServices.GetPatientUnitsIds(PatientId);
 
-            ArrayList entities = new ArrayList();
+            ArrayList unitIds = new ArrayList();
 
             if (dataTable != null)
             {
                 foreach (DataRow dataRow in dataTable.Rows)
                 {
-                    entities.Add(ResearchUnit.GetPrimaryKeyFromRow(dataRow));
+                    unitIds.Add(ResearchUnit.GetPrimaryKeyFromRow(dataRow));
                 }
             }
 
             // ArrayList.ToArray(typeof(int)) needs every element boxed as int, or the cast fails
             // at run time.
-            if (entities.Count > 0)
-                return (int[])entities.ToArray(typeof(int));
+            if (unitIds.Count > 0)
+                return (int[])unitIds.ToArray(typeof(int));
             else
             {
                 return new int[0];
