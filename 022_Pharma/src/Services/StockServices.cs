@@ -19,10 +19,7 @@ namespace Pharma.Services
     {
         public static DataTable GetStockForUsers(int[] userIDs)
         {
-            DataTable result =
-                StockDataLayer.GetStockForUsers(userIDs);
-
-            return result;
+            return StockDataLayer.GetStockForUsers(userIDs);
         }
 
         /// <summary>
@@ -40,10 +37,7 @@ namespace Pharma.Services
 
         public static DataTable GetStockForUserOnEvent(int userID)
         {
-            DataTable result =
-                StockDataLayer.GetStockForUserOnEvent(userID);
-
-            return result;
+            return StockDataLayer.GetStockForUserOnEvent(userID);
         }
 
         public static StockItem GetStockItemByID(Guid stockItemId)
