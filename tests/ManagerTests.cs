@@ -23,13 +23,13 @@ namespace Tests
 		static string Site;
 
 		// A copy of the program laid out as the checkout, where the shipped settings point: the program in
-		// 009_CRMS3Manager/bin, the Money S3 stand-in in stubs/MoneyS3/bin, the site's config in web/ (web null:
+		// CRMS3Manager/bin, the Money S3 stand-in in stubs/MoneyS3/bin, the site's config in web/ (web null:
 		// the shipped WebFolder); its config has the given settings (key, value, ...).
 		static AppDomain Start(string web, params string[] settings)
 		{
 			string bin = AppDomain.CurrentDomain.BaseDirectory;
 			string root = Path.Combine(Path.GetTempPath(), "manager-" + Path.GetRandomFileName());
-			string dir = Path.Combine(root, "009_CRMS3Manager/bin");
+			string dir = Path.Combine(root, "CRMS3Manager/bin");
 			Directory.CreateDirectory(Path.Combine(root, "stubs/MoneyS3/bin"));
 			Directory.CreateDirectory(Path.Combine(root, "web"));
 			// the program's own MoneyS3 folder (files exchanged with Money S3, logs)
