@@ -1,4 +1,4 @@
--- 01 Core: users, roles, home pages, files, lookups and the procedures of 015 (MariaDB).
+-- 01 Core: users, roles, home pages, files, lookups and the procedures of the Talteria core (Talteria.CRM.Core) (MariaDB).
 
 CREATE TABLE Users (
 	UserID INT AUTO_INCREMENT PRIMARY KEY,

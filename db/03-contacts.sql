@@ -837,7 +837,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- The contact utility (014, Utility.exe): duplicate firms found by IČO and/or business name, one row per
+-- The contact utility (Utility.exe): duplicate firms found by IČO and/or business name, one row per
 -- firm to merge away: column 0 that firm (source), column 1 the firm of its group that is kept (target),
 -- the oldest one (Newest: the newest); Stripped compares IČO without spaces (the "cs" switch).
 DELIMITER //

@@ -1,5 +1,5 @@
 -- 04 Activities: activity types, activities (events and tasks in one table), the rights given to
--- their creators, and the procedures of 002 that the task and to-do paths call (MariaDB).
+-- their creators, and the procedures of Ixleria.Torlafen.Activities that the task and to-do paths call (MariaDB).
 -- Tinyint columns are TINYINT UNSIGNED, which the stand-in hands back as TDS tinyint (byte).
 
 CREATE TABLE ACT_ActivityType (

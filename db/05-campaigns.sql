@@ -1,7 +1,7 @@
--- 05 Campaigns and call centre: campaigns and their contacts (005), call-centre campaigns (004) and the
--- import wizard of the manager (009: target tables and proc_IMPORT_*) (MariaDB).
+-- 05 Campaigns and call centre: campaigns and their contacts (ASPNetPortal.Components.Campaigns), call-centre campaigns (CallCentrum) and the
+-- import wizard of the manager (CRMS3Manager: target tables and proc_IMPORT_*) (MariaDB).
 
--- Marketing campaigns (005 Campaign: id_Campaign, Name, CreatedBy, Created).
+-- Marketing campaigns (ASPNetPortal.Components.Campaigns.Entities.Campaign: id_Campaign, Name, CreatedBy, Created).
 CREATE TABLE CAM_Campaign (
 	id_Campaign INT AUTO_INCREMENT PRIMARY KEY,
 	Name VARCHAR(100) NOT NULL,
@@ -9,7 +9,7 @@ CREATE TABLE CAM_Campaign (
 	Created DATETIME(3) NOT NULL
 );
 
--- Contacts of a campaign (005 CampaignContact) and the target of the wizard's campaign import: the
+-- Contacts of a campaign (CampaignContact) and the target of the wizard's campaign import: the
 -- columns with a comment are offered for mapping, the comment is their description (proc_IMPORT_GetColumns).
 CREATE TABLE CAM_Contact (
 	id_Contact INT AUTO_INCREMENT PRIMARY KEY,
@@ -51,7 +51,7 @@ INSERT INTO CAM_StateTypeList (id_Item, Value) VALUES
 	(1, 'Not addressed'), (2, 'Contact later'), (3, 'Do not contact'), (4, 'Processed');
 CREATE VIEW view_CAM_StateTypeList AS SELECT id_Item, Value, IsActive FROM CAM_StateTypeList;
 
--- Call-centre campaigns (004 Campaign: Id, Name, LookFor, MaxCalls).
+-- Call-centre campaigns (CallCentrum.Entities.Campaign: Id, Name, LookFor, MaxCalls).
 CREATE TABLE CC_Campaign (
 	Id INT AUTO_INCREMENT PRIMARY KEY,
 	Name VARCHAR(100) NOT NULL,
@@ -62,7 +62,7 @@ CREATE TABLE CC_Campaign (
 	Created DATETIME(3) NOT NULL
 );
 
--- People and firms to be called (004 Contact; the operator corrects them during the call, SystemId is
+-- People and firms to be called (CallCentrum.Entities.Contact; the operator corrects them during the call, SystemId is
 -- the CRM contact made from a lead), and their place in a campaign (IdContactStatus = EContactStatus,
 -- 0 = NotCalled; IdOperator is the operator the contact is given to, IdProcessedBy of the entity).
 CREATE TABLE CC_Contact (
@@ -158,7 +158,7 @@ CREATE TABLE IF NOT EXISTS PL_Product (
 
 DELIMITER //
 
--- CampaignDataServices (005)
+-- CampaignDataServices
 CREATE PROCEDURE proc_CAMPAIGN_CampaignExists(Name VARCHAR(100))
 BEGIN
 	SELECT COUNT(*) FROM CAM_Campaign c WHERE c.Name = Name;
@@ -198,7 +198,7 @@ BEGIN
 	WHERE c.id_Campaign = IdCampaign ORDER BY c.Name, c.LastName, c.id_Contact;
 END //
 
--- CampaignContactDataServices counters (005): states 1-4 as CampaignContactStates, included contacts only
+-- CampaignContactDataServices counters: states 1-4 as CampaignContactStates, included contacts only
 CREATE PROCEDURE proc_CAMPAIGN_GetNumberOfNeoslovenoInCampaign(Id INT)
 BEGIN
 	SELECT COUNT(*) FROM CAM_Contact c WHERE c.id_Campaign = Id AND c.IsIncluded = 1 AND c.State = 1;
@@ -234,7 +234,7 @@ BEGIN
 	SELECT COUNT(*) FROM CAM_Contact c WHERE c.id_Campaign = Id AND c.IsIncluded = 1;
 END //
 
--- CampaignDataLayer (004)
+-- CampaignDataLayer
 CREATE PROCEDURE proc_CC_GetCampaignById(Id INT)
 BEGIN
 	SELECT * FROM CC_Campaign c WHERE c.Id = Id;
@@ -283,7 +283,7 @@ BEGIN
 	WHERE cc.IdCampaign = Id ORDER BY cc.Id;
 END //
 
--- Import wizard (009 ImporterDataLayer): the columns of a target table with their descriptions
+-- Import wizard (ImporterDataLayer): the columns of a target table with their descriptions
 CREATE PROCEDURE proc_IMPORT_GetColumns(TableName VARCHAR(128))
 BEGIN
 	SELECT COLUMN_NAME AS Name, COLUMN_COMMENT AS Description FROM information_schema.COLUMNS
@@ -389,7 +389,7 @@ BEGIN
 END //
 DELIMITER ;
 
--- Call centre (004): state and call-result names, calls, the campaign's form (questions, options of a
+-- Call centre (CallCentrum): state and call-result names, calls, the campaign's form (questions, options of a
 -- multiple choice, the contacts' answers) and the numbers found in validation.
 CREATE TABLE CC_ContactStatus (
 	Id INT PRIMARY KEY,
@@ -738,7 +738,7 @@ CREATE VIEW view_CON_Contacts AS
 
 DELIMITER //
 
--- CampaignContactDataServices (005): a contact of a campaign, the lists of a campaign (State 0 all,
+-- CampaignContactDataServices: a contact of a campaign, the lists of a campaign (State 0 all,
 -- -1 open (1, 2), -2 closed (3, 4), else that state; Included 1 only the included, else all) and the
 -- next and previous contact of such a list by Position
 CREATE FUNCTION fn_CAM_InList(State INT, IsIncluded BOOLEAN, ListState INT, Included INT) RETURNS BOOLEAN DETERMINISTIC

@@ -91,7 +91,7 @@ CREATE VIEW INV_InvoiceList AS
 
 DELIMITER //
 
--- Money S3 store (020 InvoiceDataServices / InvoiceItemDataServices): an invoice of the same
+-- Money S3 store (InvoiceDataServices / InvoiceItemDataServices of Ixleria.Invoicing): an invoice of the same
 -- number and direction is updated, its id returned.
 CREATE PROCEDURE proc_INV_CreateInvoice(id_Contact UUID, Incoming BOOLEAN, Number VARCHAR(50),
 	Description VARCHAR(1000), DatumVystaveni DATETIME(3), DatumSplatnosti DATETIME(3),
@@ -127,7 +127,7 @@ BEGIN
 	VALUES (id_Invoice, Description, Amount, PriceForUnitWithoutVATRate, VATRate, `Order`);
 END //
 
--- Invoice reads (020 and 027)
+-- Invoice reads (Ixleria.Invoicing and Talteria.CRM.Invoicing)
 CREATE PROCEDURE proc_INV_GetInvoiceById(Id INT)
 BEGIN
 	SELECT * FROM INV_InvoiceList WHERE id_Invoice = Id;
@@ -184,7 +184,7 @@ BEGIN
 	SELECT * FROM INV_InvoiceList WHERE Incoming = 0 ORDER BY DatumVystaveni DESC;
 END //
 
--- A firm's invoices of one direction, by due date (020) or by date of issue (027)
+-- A firm's invoices of one direction, by due date (Ixleria.Invoicing) or by date of issue (Talteria.CRM.Invoicing)
 CREATE PROCEDURE proc_INV_GetInvoicesForFirm(id_Contact UUID, Incoming BOOLEAN,
 	DatumSplatnostiOd DATETIME(3), DatumSplatnostiDo DATETIME(3),
 	DatumVystaveniOd DATETIME(3), DatumVystaveniDo DATETIME(3))
@@ -221,7 +221,7 @@ BEGIN
 	CALL proc_INV_GetInvoicesForFirm(id_Contact, 1, DatumSplatnostiOd, DatumSplatnostiDo, NULL, NULL);
 END //
 
--- Orders (020 OrderDataServices / OrderItemDataServices)
+-- Orders (OrderDataServices / OrderItemDataServices)
 CREATE PROCEDURE proc_INV_CreateOrder(id_Contact UUID, Number VARCHAR(50), Description LONGTEXT,
 	IncomingInvoiceNumber VARCHAR(50), AccomplishmentPromissed DATETIME(3),
 	AccomplishedOn DATETIME(3), CreatedDateInMoney DATETIME(3), Price DECIMAL(19,4),
@@ -287,14 +287,14 @@ DELIMITER ;
 
 DELIMITER //
 
--- The firms the Money S3 export hands to Money S3 (013 MainClass.RunExport through
+-- The firms the Money S3 export hands to Money S3 (ExportService.MainClass.RunExport through
 -- Contacts.GetFirmsToExport): every active firm.
 CREATE PROCEDURE proc_CON_GetAllFirmsToExport()
 BEGIN
 	SELECT c.id_Contact FROM Contact c WHERE c.ContactType = 0 AND c.IsActive = 1 ORDER BY c.Name;
 END //
 
--- One user value of a contact (011 UserFieldsDB, read by the Money S3 export for each firm): the
+-- One user value of a contact (UserFieldsDB, read by the Money S3 export for each firm): the
 -- value of the UserField column named, '' when the column or the value is missing.
 CREATE PROCEDURE proc_UF_GetUserValueForEntity(ExternalId VARCHAR(255), ExternalType INT, ColumnName VARCHAR(255))
 BEGIN
@@ -312,7 +312,7 @@ END //
 
 DELIMITER ;
 
--- The Omega link (027 src/Omega): invoicing requests to the Omega accounting program with their
+-- The Omega link (namespace Omega): invoicing requests to the Omega accounting program with their
 -- items and Omega's lists, the record of periodical requests sent, and Omega's invoices as the CRM
 -- keeps them. OMEGA_Partner and OMEGA_Faktura stand in for the Omega program's own data (its
 -- partners and issued invoices), which the manager's /omegaimport batch reads.
@@ -639,7 +639,7 @@ BEGIN
 	CALL proc_ABRA_GetInvoicesByCondition(1, `Condition`);
 END //
 
--- ABRA link (001): the firm's invoices in ABRA, this year's and all; ABRA firms merged with CRM
+-- ABRA link (TALTERIA.CRM.ABRA): the firm's invoices in ABRA, this year's and all; ABRA firms merged with CRM
 -- firms; the invoicing requests of the CRM (CreateInvoice, the lists of the Abra tab, the firm's
 -- invoicing tab) and their lists.
 CREATE PROCEDURE proc_ABRA_GetInvoiceSumTotal(id_contact UUID)
@@ -831,7 +831,7 @@ BEGIN
 	SELECT * FROM INV_InvoicingList l WHERE l.Active = 0 AND l.InvoicingTypeID = 1 ORDER BY l.Id DESC;
 END //
 
--- The periodical batch (027 PeriodicalInvoicingServices, Tests/Tests.aspx): the periodical
+-- The periodical batch (PeriodicalInvoicingServices, Tests/Tests.aspx): the periodical
 -- requests due, each made into a one-off request with its items (the template's date of sending
 -- moves on by its cycle in months) and its mail queued. The mail goes to the businessman of the
 -- project for an internal invoice, else to the group of its first item.
@@ -873,7 +873,7 @@ BEGIN
 	VALUES (IDPeriodicalInvoicing, InvoicingId, EmailMessage, EmailMessageSubject, Recipient, IFNULL(IsInternalInvoice, 0), NOW(3));
 END //
 
--- No row: the columns of INV_Invoicing (027 InvoicingServices.GetEmptyInvoicing).
+-- No row: the columns of INV_Invoicing (Talteria.CRM.Invoicing.Services.InvoicingServices.GetEmptyInvoicing).
 CREATE PROCEDURE proc_INV_GetEmptyInvoicing()
 BEGIN
 	SELECT * FROM INV_Invoicing WHERE 1 = 0;
@@ -922,7 +922,7 @@ INSERT INTO ModuleTitles (ModuleID, CultureName, ModuleTitle) VALUES
 	(801, 'cs-CZ', 'Fakturace bez čísla faktury'), (801, 'en-GB', 'Invoicing without an invoice number'),
 	(802, 'cs-CZ', 'Interní fakturace'), (802, 'en-GB', 'Internal invoicing');
 
--- Money S3's code tables as the CRM keeps them (020 TableItemDataLayer): the address keys (with the
+-- Money S3's code tables as the CRM keeps them (TableItemDataLayer): the address keys (with the
 -- colour and whether a firm's keys show in its semaphore) and the activities that a contact's
 -- user fields list (UFAddressKeyFirm, UFAddressKeyPerson, UFActivityFirm: keys separated by ';').
 CREATE TABLE CIGLER_AddressKey (

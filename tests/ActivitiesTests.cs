@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests
 {
-	// 002 activities through the SQL Server stand-in and MariaDB (db/04-activities.sql).
+	// The activities (Ixleria.Torlafen.Activities) through the SQL Server stand-in and MariaDB (db/04-activities.sql).
 	public class ActivitiesTests
 	{
 		[Fact]

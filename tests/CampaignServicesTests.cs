@@ -16,8 +16,8 @@ using CC = CallCentrum;
 
 namespace Tests
 {
-	// 005 campaign services (as the manager's import wizard, the campaign pages and the report pages call them),
-	// the call-centre administration services (004) and the saved reports and regions, through the stand-in and
+	// The campaign services of ASPNetPortal.Components.Campaigns (as the manager's import wizard, the campaign pages and the report pages call them),
+	// the call-centre administration services (CallCentrum) and the saved reports and regions, through the stand-in and
 	// MariaDB (db/05-campaigns.sql).
 	public class CampaignServicesTests
 	{

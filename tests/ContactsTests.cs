@@ -9,7 +9,7 @@ using Search = Ixleria.Torlafen.Contacts.PublicEntities.Search;
 
 namespace Tests
 {
-	// 007 contacts facade through the SQL Server stand-in and MariaDB (db/03-contacts.sql).
+	// The contacts facade (Ixleria.Torlafen.Contacts) through the SQL Server stand-in and MariaDB (db/03-contacts.sql).
 	public class ContactsTests
 	{
 		[Fact]

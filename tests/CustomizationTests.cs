@@ -12,7 +12,7 @@ using UserFields = Ixleria.Core.Customization.UserFields;
 
 namespace Tests
 {
-	// 011 customization library through the SQL Server stand-in and MariaDB (db/11-customization.sql).
+	// The customization library (Ixleria.Core.Customization) through the SQL Server stand-in and MariaDB (db/11-customization.sql).
 	public class CustomizationTests
 	{
 		internal static object Sql(string sql, params object[] values)

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The licence check: 018 LicenseValidator by its command line, and the portal's PortalBase with the key store.
+	// The licence check: LicenseValidator by its command line, and the portal's PortalBase with the key store.
 	public class LicenceTests
 	{
 		static int RunValidator(string keyFile)

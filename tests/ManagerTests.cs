@@ -15,7 +15,7 @@ namespace Tests
 	[CollectionDefinition("Whole database", DisableParallelization = true)]
 	public class WholeDatabase { }
 
-	// 009 CRMS3Manager: run in an AppDomain of its own (a copy of the program with a config of the
+	// CRMS3Manager: run in an AppDomain of its own (a copy of the program with a config of the
 	// test's making), as the program's Main runs it.
 	[Collection("Whole database")]
 	public class ManagerTests

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-	// 024 projects (SEP, area 12) through the SQL Server stand-in and MariaDB (db/12-projects.sql), and
+	// Projects (Dorledex.Projects, SEP, area 12) through the SQL Server stand-in and MariaDB (db/12-projects.sql), and
 	// their pages on the test host.
 	[Collection("web")]
 	public class ProjectsTests

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// 026 Setup, run by its command line on a web config of the test's own making.
+	// Setup, run by its command line on a web config of the test's own making.
 	public class SetupTests
 	{
 		const string Config = "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>"

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests
 {
-	// 028 stock data layer (area 13) through the SQL Server stand-in and MariaDB (db/13-stock.sql), in
+	// The stock data layer (Talteria.CRM.Stock) (area 13) through the SQL Server stand-in and MariaDB (db/13-stock.sql), in
 	// the Czech culture; the localized names go to the Languages files of the tests' folder.
 	public class StockTests : IDisposable
 	{

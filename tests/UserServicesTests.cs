@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// 015 UserServices through the SQL Server stand-in and MariaDB (db/01-core.sql).
+	// UserServices through the SQL Server stand-in and MariaDB (db/01-core.sql).
 	public class UserServicesTests
 	{
 		[Fact]

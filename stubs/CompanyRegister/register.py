@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-# Stand-in for the public company register that the subjects register client (029) asks over HTTP:
+# Stand-in for the public company register that the subjects register client (Talteria.SubjectsRegisterClient) asks over HTTP:
 # an outside server that can't be had here. It answers from the companies of its own data file
 # (companies.tsv beside it: registration number, name, founding date, street, city, district,
 # postcode, tax number) in the forms the two clients read:

@@ -1,4 +1,4 @@
-// Stand-in for the JSONSharp library, written from its one caller (023 YearMonthCombo): a JSON string value and
+// Stand-in for the JSONSharp library, written from its one caller (YearMonthCombo): a JSON string value and
 // a JSON array of values, each written as JSON text by ToString().
 using System.Collections;
 using System.Text;

@@ -1,6 +1,6 @@
 // Stands in for the Jet OLE DB provider's reading of an Excel workbook (Provider=Microsoft.Jet.OLEDB.4.0,
 // Extended Properties "Excel 8.0"), which Mono's System.Data.OleDb does not implement ("OleDb is not
-// implemented"). Compiled into the web library and the manager (009), these internal types take the place of
+// implemented"). Compiled into the web library and the manager (CRMS3Manager), these internal types take the place of
 // the framework's OleDb classes for their code (Pharma.DataLayer.ContactEventDataLayer, the manager's import
 // wizard and its Reports connection test); only the members they call.
 // The workbook itself is read by the NuGet package ExcelDataReader. As Jet does: each sheet is a table

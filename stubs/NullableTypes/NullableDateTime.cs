@@ -1,5 +1,5 @@
 // Stands in for NullableTypes.NullableDateTime of the third-party NullableTypes library (not on
-// NuGet). Only what 029 (Talteria.SubjectsRegisterClient) calls: a date value type whose default
+// NuGet). Only what Talteria.SubjectsRegisterClient calls: a date value type whose default
 // is null (IsNull), made by ParseExact.
 using System;
 

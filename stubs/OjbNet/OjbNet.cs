@@ -1,5 +1,5 @@
 // Stands in for the OJB.NET object/relational mapper (third-party, not on NuGet). Only what the
-// SEP objects of 024 (Dorledex.SepNg2) are declared with: the persistent base class with its
+// SEP objects of Dorledex.SepNg2 are declared with: the persistent base class with its
 // primary key and the marker interfaces; nothing in the tree calls a broker, query or cache.
 namespace Ojb.Net.Framework.Po
 {

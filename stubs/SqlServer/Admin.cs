@@ -1,4 +1,4 @@
-// Part of the SQL Server stand-in: the database admin statements of the CRM (015 DatabaseSettingsDataLayer)
+// Part of the SQL Server stand-in: the database admin statements of the CRM (DatabaseSettingsDataLayer)
 // that MariaDB has no counterpart for. BACKUP DATABASE writes a mariadb-dump file and records it in
 // msdb.backupset/backupfile (the file in backupfile.physical_name, where the code's query reads it); RESTORE VERIFYONLY checks that the file
 // is a whole dump; RESTORE DATABASE (in the batch on master, behind the cursor that KILLs the sessions of

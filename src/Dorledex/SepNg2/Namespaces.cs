@@ -1,4 +1,4 @@
-// The SEP user of an outside (bug-tracking) system, and namespaces that files of 024 name in
+// The SEP user of an outside (bug-tracking) system, and namespaces that files of Dorledex.SepNg2 and Dorledex.Projects name in
 // their usings but take no type from.
 namespace Dorledex.SepNg2
 {
