@@ -299,8 +299,8 @@ INSERT INTO HtmlText (ModuleID, Culture, DesktopHtml, CreatedDate, Name) VALUES
 	(1, 'cs-CZ', '<p>Vítejte ve firemním portálu.</p>', NOW(3), 'Administrator'),
 	(1, 'en-GB', '<p>Welcome to the corporate portal.</p>', NOW(3), 'Administrator');
 
--- Menu, links, site map, language, logged user, full-text search, changes watcher, departments
--- (area 02, jobs 11, 12, 17-19, 25): tables, procedures and the modules on tab 21 "Nástroje".
+-- Menu, links, site map, language, logged user, full-text search, changes watcher, departments:
+-- tables, procedures and the modules on tab 21 "Nástroje".
 CREATE TABLE Menus (
 	MenuID INT PRIMARY KEY,
 	Name VARCHAR(100),
@@ -736,7 +736,7 @@ INSERT INTO Links (ModuleID, CreatedByUser, CreatedDate, Title, Description, Url
 	(24, 'admin', NOW(3), 'Intranet', '', 'http://intranet.example/', 1, '_blank', 'jana', 'heslo', 'cs-CZ'),
 	(25, 'admin', NOW(3), 'Pošta', '', 'http://mail.example/', 1, '_blank', '', '', 'cs-CZ');
 INSERT INTO Departments (IdDepartment, IdParent, Name) VALUES (1, NULL, 'Vedení'), (2, 1, 'Obchod');
--- Announcements, events, HTML text editing, discussion and IFrame modules (area 02, jobs 13-17):
+-- Announcements, events, HTML text editing, discussion and IFrame modules:
 -- tables, procedures and the modules on tab 11 "Aktuality".
 CREATE TABLE Announcements (
 	ItemID INT AUTO_INCREMENT PRIMARY KEY,
@@ -1109,8 +1109,8 @@ CREATE OR REPLACE VIEW sysobjects AS
 	SELECT TABLE_NAME AS name, 0 AS schema_ver FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()
 	UNION ALL SELECT ROUTINE_NAME, 0 FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE();
 
--- Department rights of an entity (PermissionEditor, area 02 job 24) and document folder rights
--- (FolderRoles on the admin tab, job 26). A rights bit mask has bit (IdDepartment - 1) per
+-- Department rights of an entity (PermissionEditor) and document folder rights
+-- (FolderRoles on the admin tab). A rights bit mask has bit (IdDepartment - 1) per
 -- department; IdEntity is the entity's Guid or int as text.
 CREATE TABLE EntityPermissions (
 	EntityType INT NOT NULL,

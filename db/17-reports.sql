@@ -1,4 +1,4 @@
--- 17 Reports and maps (areas 05 and 07): the districts drawn on the maps (REGION_District.id_District is the
+-- 17 Reports and maps: the districts drawn on the maps (REGION_District.id_District is the
 -- map-report server's polygon id, stubs/MapReport/Polygons.txt), where contacts lie, the sales the sales
 -- report sums, the procedures of the map reports, and the report list's entries.
 
@@ -115,7 +115,7 @@ END //
 
 DELIMITER ;
 
--- Pharma map reports (area 07): the bricks are the districts; the IMS market data of the products per brick and
+-- Pharma map reports: the bricks are the districts; the IMS market data of the products per brick and
 -- month; a representative's visit is an event of his at a contact (the doctor, else the customer).
 CREATE OR REPLACE VIEW view_PHARMA_District AS
 	SELECT id_District AS Id_Brick, DistrictName AS Name, CentralLatitude, CentralLongitude FROM REGION_District;

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Event and task editors (area 04, jobs 12 and 14): a new task / event posted with a subject lands in ACT_Activity.
+	// Event and task editors: a new task / event posted with a subject lands in ACT_Activity.
 	[Collection("web")]
 	public class ActivityEditorTests
 	{

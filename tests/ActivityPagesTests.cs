@@ -9,7 +9,7 @@ using Task = Ixleria.Torlafen.Activities.Entities.Task;
 
 namespace Tests
 {
-	// Activity pages of area 04 on the test host: training events, the new activity type page,
+	// Activity pages on the test host: training events, the new activity type page,
 	// assigning persons, the activity search of the Activities tab, the CTI web service, the PDA task
 	// page and the to-do window.
 	[Collection("web")]
@@ -192,7 +192,7 @@ namespace Tests
 
 		// Pages that the code opens: the opportunity detail's print window (with the opportunity of its Id), the
 		// opportunity creation page, the compact event editor, the ABRA lists of the requests without a number and
-		// of the internal ones (area 08), the web service folder's default page; each answers with what it shows.
+		// of the internal ones, the web service folder's default page; each answers with what it shows.
 		[Theory]
 		[InlineData("DesktopModules/Activities/PrintBODetail.aspx?Id=", "Tisk")]
 		[InlineData("DesktopModules/Activities/BusinessOpportunityCreate.aspx?idCustomer=3b0c5e7a-0000-4000-8000-000000000001", "name=\"BOEdit$TextBoxName\"")]

@@ -9,7 +9,7 @@ using Task = Ixleria.Torlafen.Activities.Entities.Task;
 
 namespace Tests
 {
-	// The calendar and activity-type services of area 04 (no page of the tree calls them) through the
+	// The calendar and activity-type services (no page of the tree calls them) through the
 	// SQL Server stand-in and MariaDB.
 	public class ActivityServicesTests
 	{

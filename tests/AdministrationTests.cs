@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Tab and module administration (area 02, jobs 3, 6-10) over HTTP, on the hidden draft tab 4 of
+	// Tab and module administration over HTTP, on the hidden draft tab 4 of
 	// db/02-portal.sql; each test adds the modules it works on.
 	[Collection("web")]
 	public class AdministrationTests

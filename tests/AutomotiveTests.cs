@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Automotive (area 14): a customer's vehicles on the firm detail (test host), the vehicle offers
+	// Automotive: a customer's vehicles on the firm detail (test host), the vehicle offers
 	// of an opportunity and the models' development lines (db/14-automotive.sql).
 	[Collection("web")]
 	public class AutomotiveTests

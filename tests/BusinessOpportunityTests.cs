@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Business opportunities (area 04): their services through the SQL Server stand-in and MariaDB
+	// Business opportunities: their services through the SQL Server stand-in and MariaDB
 	// (db/04-activities.sql), and their pages on the test host as the Activities tab (400) leads to them.
 	[Collection("web")]
 	public class BusinessOpportunityTests
@@ -136,7 +136,7 @@ namespace Tests
 			Assert.Contains("Popis " + name, System.Net.WebUtility.HtmlDecode(detail.Body));
 		}
 
-		// job 1: the list's Detail button (moved into the listing in Load) opens the opportunity selected in
+		// The list's Detail button (moved into the listing in Load) opens the opportunity selected in
 		// the list, not the first listed
 		[Fact]
 		public void TheOpenOpportunitiesListsDetailButtonOpensTheSelectedOpportunity()

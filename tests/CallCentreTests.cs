@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Call centre (area 05, jobs 7 and 8): the operator's call screen and a lead turned into a firm and person,
+	// Call centre: the operator's call screen and a lead turned into a firm and person,
 	// through the test host.
 	[Collection("web")]
 	public class CallCentreTests

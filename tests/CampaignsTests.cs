@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Campaigns (area 05, jobs 1-6, 11 and 16): the campaign list on tab 500, a campaign's contacts, their
+	// Campaigns: the campaign list on tab 500, a campaign's contacts, their
 	// processing into firms and persons, the state list editor, the report-definition lookup fields, the export of a list and the dependencies browser, through the test host.
 	[Collection("web")]
 	public class CampaignsTests
@@ -222,7 +222,7 @@ namespace Tests
 			Assert.Equal(2, Convert.ToInt32(Sql("SELECT COUNT(*) FROM " + view)));
 		}
 
-		// Area 04 job 22: the SQL that a list keeps in the session (here the campaign contacts' export) is given as CSV
+		// The SQL that a list keeps in the session (here the campaign contacts' export) is given as CSV
 		// by the session key.
 		[Fact]
 		public void TheSqlKeptInTheSessionIsGivenAsCsv()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The chat (area 10): the frame page, the user list and the message board refreshed by their MagicAjax
+	// The chat: the frame page, the user list and the message board refreshed by their MagicAjax
 	// callbacks (stubs/MagicAjax: a POST with __MAGICAJAXCALL=1 answers JavaScript), and the sender.
 	// Users of the seed: admin (Administrator), novak (Jan Novák), svobodova (Eva Svobodová).
 	[Collection("web")]

@@ -16,7 +16,7 @@ using CountryServices = Ixleria.Torlafen.Contacts.Services.CountryServices;
 
 namespace Tests
 {
-	// Area 03 (contacts) through the test host, as a browser and the web services' callers reach them.
+	// Contacts through the test host, as a browser and the web services' callers reach them.
 	[Collection("web")]
 	public class ContactsWebTests
 	{
@@ -105,7 +105,7 @@ namespace Tests
 			return (XmlElement)doc.SelectSingleNode("/soap:Envelope/soap:Body/*", names);
 		}
 
-		// job 22: the town lookup of the address input; a ZIP code typed with a space comes URL-encoded as the
+		// The town lookup of the address input; a ZIP code typed with a space comes URL-encoded as the
 		// browser sends it (encodeURI), as does a city.
 		[Fact]
 		public void TheCityZipCodeServiceFindsTownsByZipAndByCity()
@@ -118,7 +118,7 @@ namespace Tests
 		}
 	
 
-		// jobs 4-7: the person wizard from the firm detail: the person (an empty last name is refused), the primary
+		// The person wizard from the firm detail: the person (an empty last name is refused), the primary
 		// firm (the firm it started from, preselected), phones, e-mail and address, one more firm; the detail shows all.
 		[Fact]
 		public void ThePersonWizardCreatesAPersonWithItsFirmsAndContacts()
@@ -208,7 +208,7 @@ namespace Tests
 			Assert.Contains(linkedName, WebUtility.HtmlDecode(page.Body));
 		}
 
-		// job 1: a firm deleted from its detail is restored by the detail's refresh button and can be edited again.
+		// A firm deleted from its detail is restored by the detail's refresh button and can be edited again.
 		[Fact]
 		public void TheFirmDetailsRefreshButtonRestoresADeletedFirm()
 		{
@@ -225,7 +225,7 @@ namespace Tests
 			Assert.DoesNotContain("disabled=\"disabled\" id=\"Detail_ButtonEditFirm\"", page.Body);
 		}
 
-		// job 1: the firm detail's map link (its address written with %uXXXX escapes) reaches the map register whole.
+		// The firm detail's map link (its address written with %uXXXX escapes) reaches the map register whole.
 		[Fact]
 		public void TheFirmDetailsMapLinkTakesTheAddressWithItsCzechLettersToTheMap()
 		{
@@ -253,7 +253,7 @@ namespace Tests
 			Assert.Equal("Horní náměstí 5, Olomouc, Česká republika", WebUtility.UrlDecode(location.Groups[1].Value));
 		}
 
-		// job 3: a double click on a firm of the firm detail's firm list opens that firm's detail.
+		// A double click on a firm of the firm detail's firm list opens that firm's detail.
 		[Fact]
 		public void ADoubleClickInTheFirmDetailsFirmListOpensThatFirm()
 		{
@@ -284,7 +284,7 @@ namespace Tests
 		}
 	
 
-		// jobs 9, 10: merging two firms: the right one is picked in the contact list of the modal dialog frame, and
+		// Merging two firms: the right one is picked in the contact list of the modal dialog frame, and
 		// its persons pass to the left one, which the merge then shows.
 		[Fact]
 		public void MergingTwoFirmsMovesTheRightOnesPersonsToTheLeftOne()
@@ -342,7 +342,7 @@ namespace Tests
 			return sites.Licensed.Post(page, "admin", all);
 		}
 
-		// job 12: countries admin: list, new (an ISO code that exists is refused), edit, delete.
+		// Countries admin: list, new (an ISO code that exists is refused), edit, delete.
 		[Fact]
 		public void TheCountriesAdminCreatesEditsAndDeletesACountry()
 		{
@@ -370,7 +370,7 @@ namespace Tests
 			Assert.DoesNotContain(name, AdminTab().Body);
 		}
 
-		// job 13: firm categories (list, new, delete) on the tab; person categories (create, edit, delete) through its links.
+		// Firm categories (list, new, delete) on the tab; person categories (create, edit, delete) through its links.
 		[Fact]
 		public void TheCategoriesAdminEditsFirmAndPersonCategories()
 		{
@@ -399,7 +399,7 @@ namespace Tests
 			Assert.Null(global::Contacts.services.PersonCategoryServices.GetPersonCategoryByCode("P"));
 		}
 
-		// job 14: the lists of contact departments and divisions, linked from the tab, take a new item.
+		// The lists of contact departments and divisions, linked from the tab, take a new item.
 		[Fact]
 		public void TheContactDepartmentAndDivisionListsTakeANewItem()
 		{
@@ -427,7 +427,7 @@ namespace Tests
 			return result;
 		}
 
-		// job 18: the person web service creates a person in a firm (a last name with a hyphen), finds it and edits it
+		// The person web service creates a person in a firm (a last name with a hyphen), finds it and edits it
 		// (values come URL-encoded, as the browser's forms send them).
 		[Fact]
 		public void ThePersonsServiceCreatesFindsAndEditsAPerson()
@@ -454,7 +454,7 @@ namespace Tests
 			Assert.Equal("", Soap("/WebServices/Contacts/Persons.asmx", "GetPersonIdByNames", "FirstName", "Alena", "LastName", last).InnerText);
 		}
 
-		// job 19: the firm web service creates firms (the browser form's, the sync program's, with a forced id), finds and
+		// The firm web service creates firms (the browser form's, the sync program's, with a forced id), finds and
 		// edits them (an empty address clears the firm's own).
 		[Fact]
 		public void TheFirmsServiceCreatesFindsAndEditsFirms()
@@ -491,7 +491,7 @@ namespace Tests
 			Assert.Equal(synced + " 2", ContactServices.GetFirmById(second).Name);
 		}
 
-		// jobs 20, 21: the contact lookups (a firm and its persons, any contact, by a name with dots) and a centre created
+		// The contact lookups (a firm and its persons, any contact, by a name with dots) and a centre created
 		// under a firm.
 		[Fact]
 		public void TheContactLookupsFindContactsAndACentreIsCreated()
@@ -513,7 +513,7 @@ namespace Tests
 			Assert.Equal(center, centers[0].Name);
 		}
 
-		// jobs 23, 24: the firm service of the outside program (its own namespace) and the list filler found by reflection.
+		// The firm service of the outside program (its own namespace) and the list filler found by reflection.
 		[Fact]
 		public void TheMefistoServiceCreatesAndEditsAFirmAndTheListFillerFindsItsSource()
 		{
@@ -537,7 +537,7 @@ namespace Tests
 		}
 	
 
-		// job 11: the print settings of a print-out (linked from the administration tab) open the list, the records, the
+		// The print settings of a print-out (linked from the administration tab) open the list, the records, the
 		// labels (from the position chosen) and the envelopes of its contacts.
 		[Fact]
 		public void ThePrintSettingsOpenEachPrintPageWithTheContacts()
@@ -569,7 +569,7 @@ namespace Tests
 		}
 	
 
-		// job 15: the address input of the firm editor and the city input of the contact search: the browser's ZIP to town
+		// The address input of the firm editor and the city input of the contact search: the browser's ZIP to town
 		// and town to ZIP lookups (the service called as their script calls it, the ZIP without its space), the town
 		// picker in the modal dialog frame; the search by the town entered.
 		[Fact]
@@ -597,7 +597,7 @@ namespace Tests
 			Assert.Contains("ShowFirmDetail.aspx?Id_Contact=3b0c5e7a-0000-4000-8000-000000000001", search.Body);
 		}
 
-		// job 16: the small firm edit, the firm editor page with the small form in place of the full one.
+		// The small firm edit, the firm editor page with the small form in place of the full one.
 		[Fact]
 		public void TheSmallFirmEditChangesAFirm()
 		{
@@ -612,7 +612,7 @@ namespace Tests
 			Assert.Equal("Husova 5", stored.OfficeAddress.Street);
 		}
 
-		// job 17: the public catalogue order: a firm with its person, the user-field codes of both and the business
+		// The public catalogue order: a firm with its person, the user-field codes of both and the business
 		// opportunity "Objednávka katalogu" from a source typed in beside the "another source" choice.
 		[Fact]
 		public void TheCatalogueOrderStoresAFirmItsPersonAndABusinessOpportunity()
@@ -652,7 +652,7 @@ namespace Tests
 			}
 		}
 
-		// job 26: the merge console tool: a SQL file's procedure is created (createproc); then the licence read (no key
+		// The merge console tool: a SQL file's procedure is created (createproc); then the licence read (no key
 		// is stored: the key's decryption fails) stops the run, as it stops the merge of two firms of one IČO before
 		// anything is merged.
 		[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The content modules of tab 11 "Aktuality" and their edit pages (area 02, jobs 13-17) as the
+	// The content modules of tab 11 "Aktuality" and their edit pages as the
 	// administrator uses them; the seed is db/02-portal.sql.
 	[Collection("web")]
 	public class ContentModulesTests

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Documents (area 06): the Documents tab 600 (the folder list of module 600 on folder 600, the
+	// Documents: the Documents tab 600 (the folder list of module 600 on folder 600, the
 	// folder-tree browser 601, the advanced search 602), the document pages, the documents of an
 	// activity, a firm and a person.
 	[Collection("web")]
@@ -71,7 +71,7 @@ namespace Tests
 			return Scalar("SELECT ItemID FROM Documents WHERE FileFriendlyName = @p", title);
 		}
 
-		// Job 1: the list's new-document button opens the editor on the list's folder; the saved
+		// The list's new-document button opens the editor on the list's folder; the saved
 		// document with its uploaded file is listed and its file shown.
 		[Fact]
 		public void TheFolderListFilesANewDocumentWithItsFile()
@@ -89,7 +89,7 @@ namespace Tests
 			Assert.Equal("Rohlík 3 Kč", sites.Licensed.Get("/DesktopModules/Documents/ViewDocument.aspx?DocumentID=" + id, "admin").Body);
 		}
 
-		// Job 1: properties, header, check-in of a new version, copy, e-mail of a link and delete
+		// Properties, header, check-in of a new version, copy, e-mail of a link and delete
 		// of the selected document.
 		[Fact]
 		public void TheSelectedDocumentIsShownEditedCheckedInCopiedMailedAndDeleted()
@@ -135,7 +135,7 @@ namespace Tests
 			Assert.Equal("0", Scalar("SELECT COUNT(*) FROM Documents WHERE ItemID = @p", id));
 		}
 
-		// Job 1, folder rights: in a folder that only the administrators write to, another user
+		// Folder rights: in a folder that only the administrators write to, another user
 		// gets no edit buttons and the editor saves nothing.
 		[Fact]
 		public void AUserWithoutTheFoldersWriteRoleGetsNoEditLinks()
@@ -155,7 +155,7 @@ namespace Tests
 			Assert.Matches("name=\"DocumentForm\\$SaveButton\"[^>]*disabled", page.Body);
 		}
 
-		// Job 1: a new document from a template gets a copy of the template's file.
+		// A new document from a template gets a copy of the template's file.
 		[Fact]
 		public void ANewDocumentFromATemplateGetsTheTemplatesFile()
 		{
@@ -168,7 +168,7 @@ namespace Tests
 			Assert.Contains("Vážený zákazníku", sites.Licensed.Get("/DesktopModules/Documents/ViewDocument.aspx?DocumentID=" + id, "admin").Body);
 		}
 
-		// Job 2: a folder with a description shows it instead of its list; an .htm document is
+		// A folder with a description shows it instead of its list; an .htm document is
 		// shown inline; the folder settings save the description.
 		[Fact]
 		public void TheFolderTreeShowsADescriptionAndAnHtmlDocumentInline()
@@ -193,7 +193,7 @@ namespace Tests
 			Assert.Equal("1", Scalar("SELECT COUNT(*) FROM Folders WHERE ParentFolderId = 600 AND FolderName = @p", "Archiv"));
 		}
 
-		// Job 5: the search finds a document by its content only when the content is searched,
+		// The search finds a document by its content only when the content is searched,
 		// by its author and creation date, and by its contact's name.
 		[Fact]
 		public void TheAdvancedSearchFindsByContentAuthorAndDate()
@@ -231,7 +231,7 @@ namespace Tests
 			Assert.DoesNotContain(title, Results(found));
 		}
 
-		// Jobs 7 and 8: a document filed from a person's and a firm's Documents tab is filed
+		// A document filed from a person's and a firm's Documents tab is filed
 		// against the contact and listed on the tab; a new version checked in from the tab stays
 		// with the contact.
 		[Fact]
@@ -262,7 +262,7 @@ namespace Tests
 			}
 		}
 
-		// Jobs 4 and 9: the documents of an activity (IdTask) on the task page; for a task of a
+		// The documents of an activity (IdTask) on the task page; for a task of a
 		// firm the new-document helper presets the activity and the firm.
 		[Fact]
 		public void TheDocumentsOfATaskAreFiledWithTheTaskAndItsFirm()
@@ -283,7 +283,7 @@ namespace Tests
 			Assert.Contains(title, Text(sites.Licensed.Get("/DesktopModules/Activities/EditTask.aspx?IdTask=" + id, "admin")));
 		}
 
-		// Job 3: the documents tab of a firm's business opportunity files a new document with the
+		// The documents tab of a firm's business opportunity files a new document with the
 		// opportunity and the firm (EditFirmDocsControl's preset) and lists it.
 		[Fact]
 		public void TheDocumentsOfAnOpportunityAreFiledWithItAndItsFirm()

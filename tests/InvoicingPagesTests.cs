@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Area 08 through the portal: the ABRA invoicing requests and their lists, the firm detail's
+	// Invoicing through the portal: the ABRA invoicing requests and their lists, the firm detail's
 	// invoicing tabs, the Omega requests and the periodical batch of Tests/Tests.aspx.
 	[Collection("web")]
 	public class InvoicingPagesTests
@@ -131,7 +131,7 @@ namespace Tests
 			return sites.Licensed.Get(System.Net.WebUtility.HtmlDecode(link.Groups[1].Value), "admin");
 		}
 
-		// Area 08 job 1: a request for the firm with a sum and a units item, a project and a currency:
+		// A request for the firm with a sum and a units item, a project and a currency:
 		// the first save shows the preview, the second stores it with its items, makes the activity
 		// of the settings and mails the request (its detail page as the body) to the accounting; the
 		// firm's invoicing tab lists it. Without items the page offers no saving and refuses it.
@@ -167,7 +167,7 @@ namespace Tests
 			Assert.Contains("To: fakturace@localhost", mails[0]);
 		}
 
-		// Area 08 job 1, editing: a periodical request opened from the firm's invoicing tab is
+		// Editing a request: a periodical request opened from the firm's invoicing tab is
 		// editable (its project and periodicity fixed); its new cycle is stored, its items kept. The
 		// cycles' captions follow their values (5 months is "každých 5 měsíců").
 		[Fact]
@@ -190,7 +190,7 @@ namespace Tests
 			Assert.Equal(text, Sql("SELECT ItemText FROM INV_InvoicingItem WHERE InvoiceID = @p0", request));
 		}
 
-		// Area 08 job 2: the mail preview of a request (its firm found from the request) links to the
+		// The mail preview of a request (its firm found from the request) links to the
 		// view that gives it its number; saving the number mails the requester. An internal request's
 		// view changes its state, which mails the requester too.
 		[Fact]
@@ -224,7 +224,7 @@ namespace Tests
 			Assert.Contains("Schválená", mails[0]);
 		}
 
-		// Area 08 job 10: the firm's Omega invoicing tab lists its one-off and its periodical requests,
+		// The firm's Omega invoicing tab lists its one-off and its periodical requests,
 		// each list with its own button to a new request of its kind.
 		[Fact]
 		public void TheOmegaInvoicingTabListsTheOneOffAndThePeriodicalRequestsAndOpensANewOne()
@@ -246,7 +246,7 @@ namespace Tests
 			Assert.Contains("Vytvoření nové fakturace", page.Body);
 		}
 
-		// Area 08 job 9: a new Omega request with two items, posted as the page posts its item rows,
+		// A new Omega request with two items, posted as the page posts its item rows,
 		// is stored with its items and mailed to the accounting.
 		[Fact]
 		public void AnOmegaRequestWithTwoItemsIsStoredAndMailedToTheAccounting()
@@ -278,7 +278,7 @@ namespace Tests
 			return firm;
 		}
 
-		// Area 08 job 11: the firm's Omega invoices tab totals all, the outstanding (unpaid or partly
+		// The firm's Omega invoices tab totals all, the outstanding (unpaid or partly
 		// paid) and the overdue invoices of the chosen dates.
 		[Fact]
 		public void TheOmegaInvoicesTabTotalsAllOutstandingAndOverdueInvoicesOfTheDates()
@@ -311,7 +311,7 @@ namespace Tests
 			return firm;
 		}
 
-		// Area 08 job 6: the firm detail totals the invoices ABRA issued to the firm, this year's and all.
+		// The firm detail totals the invoices ABRA issued to the firm, this year's and all.
 		[Fact]
 		public void TheFirmDetailTotalsTheAbraInvoicesOfThisYearAndAll()
 		{
@@ -321,7 +321,7 @@ namespace Tests
 			Assert.Contains("ABRA letos 1 000,00 ABRA celkem 1 500,00", Text(page));
 		}
 
-		// Area 08 job 7: the firm's issued and received ABRA invoices tabs list this year's invoices of
+		// The firm's issued and received ABRA invoices tabs list this year's invoices of
 		// their direction, other dates when chosen.
 		[Fact]
 		public void TheAbraInvoicesTabsListTheIssuedAndTheReceivedInvoicesOfTheDates()
@@ -356,7 +356,7 @@ namespace Tests
 				+ "VALUES (@p0, @p1, @p2, @p2, @p3, @p3, @p4, @p5, @p6, @p7)", firm, incoming, number, issued, toBePaid == 0 ? (object)issued : DBNull.Value, amount, vat, toBePaid);
 		}
 
-		// Area 08 job 12: the firm detail totals the firm's issued Money S3 invoices (with VAT), the
+		// The firm detail totals the firm's issued Money S3 invoices (with VAT), the
 		// total per year in its tooltip, and what is still to be paid.
 		[Fact]
 		public void TheFirmDetailTotalsTheMoneyS3InvoicesPerYearAndTheOutstanding()
@@ -372,7 +372,7 @@ namespace Tests
 			Assert.Contains("id=\"Detail_SentInvoicingOutstandingAmount\">1 210,00</span>", body);
 		}
 
-		// Area 08 job 13: the firm's Money S3 tabs list its received and issued invoices and its
+		// The firm's Money S3 tabs list its received and issued invoices and its
 		// received and sent orders, each only its own.
 		[Fact]
 		public void TheMoneyS3TabsListTheFirmsInvoicesOrdersAndCourses()
@@ -392,7 +392,7 @@ namespace Tests
 			}
 		}
 
-		// Area 08 job 15: the Money S3 tab of the CRM navigation lists Money S3's address keys (with
+		// The Money S3 tab of the CRM navigation lists Money S3's address keys (with
 		// their colour) and activities; a new address key is added with its colour and semaphore, an
 		// activity's description changed. A contact is given address keys (its user field) and its
 		// partner code is read from its user field.
@@ -420,7 +420,7 @@ namespace Tests
 			Assert.Equal("P-" + code, Dorledex.MoneyS3.Services.MoneyS3Services.GetKodPartnByContactId(firm, "KodPartn"));
 		}
 
-		// Area 08 jobs 3, 4, 5: the Abra tab of the CRM navigation lists the periodical requests (an
+		// The Abra tab of the CRM navigation lists the periodical requests (an
 		// inactive one marked), the one-off requests without a number and the internal ones; a
 		// double-click on an internal one opens its mail preview in a new window.
 		[Fact]
@@ -446,7 +446,7 @@ namespace Tests
 			Assert.Contains("window.open( \"" + sites.Licensed.Root + "/DesktopModules/ABRA/InvoiceDetailForEmail.aspx?tabid=5000&mid=6&id_Contact=" + Firm + "&idInvoicing=" + internalRequest + "&Mail=true", page.Body);
 		}
 
-		// Area 08 job 17 (area 02 job 32): the batch button of Tests/Tests.aspx makes a one-off request
+		// The batch button of Tests/Tests.aspx makes a one-off request
 		// of each periodical one due, with its items, moves the template's date on by its cycle and
 		// queues the mail to the group of its item (an internal invoice's to the businessman of its
 		// project); one not yet due stays.

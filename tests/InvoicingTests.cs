@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The Money S3 store of Ixleria.Invoicing (area 08 job 14) and a firm's Money S3 totals (job 12): an issued invoice as
+	// The Money S3 store of Ixleria.Invoicing and a firm's Money S3 totals: an issued invoice as
 	// Money S3 exports it is stored for the firm, which then owes it, in the year it was issued.
 	public class InvoicingTests
 	{
@@ -52,7 +52,7 @@ namespace Tests
 				+ "VALUES (@p0, @p1, @p2, @p2, @p3, @p4, @p5, @p6, 0, @p7); SELECT LAST_INSERT_ID()", firm, incoming, number, issued, due, toBePaid == 0 ? (object)due : DBNull.Value, amount, toBePaid));
 		}
 
-		// Area 08 job 18: the invoice reading API of Talteria.CRM.Invoicing: an invoice by id
+		// The invoice reading API of Talteria.CRM.Invoicing: an invoice by id
 		// and its items, the firm's issued invoices by date of issue and its received ones, its
 		// outstanding amount and yearly summary, all issued invoices and the empty invoicing.
 		[Fact]
@@ -89,7 +89,7 @@ namespace Tests
 			Assert.True(empty.Columns.Contains("CXIdHq") && empty.Columns.Contains("IDFromAbra") && empty.Columns.Contains("Cycle"));
 		}
 
-		// Area 08 job 8: merging a CRM firm with an ABRA firm gives it the ABRA firm's number (the
+		// Merging a CRM firm with an ABRA firm gives it the ABRA firm's number (the
 		// merged list shows it, the firms left to merge no longer do) and unmerging takes it back;
 		// a firm's requests (one-off and periodical apart), one of them with its items, the firm of
 		// a request; the group's mail; the orders of a company's projects.

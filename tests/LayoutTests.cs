@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Area 02 jobs 5 and 22: the layout with the CRM menu and the banner, the empty CRM page.
+	// The layout with the CRM menu and the banner, the empty CRM page.
 	[Collection("web")]
 	public class LayoutTests
 	{

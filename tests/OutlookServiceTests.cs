@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The Outlook add-in's web service (WebService/CRM4Outlook.asmx, area 04) called over SOAP as the
+	// The Outlook add-in's web service (WebService/CRM4Outlook.asmx) called over SOAP as the
 	// add-in calls it, signed in as the administrator.
 	[Collection("web")]
 	public class OutlookServiceTests

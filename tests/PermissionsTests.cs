@@ -10,7 +10,7 @@ using ContactServices = Ixleria.Torlafen.Contacts.Services.Contacts;
 
 namespace Tests
 {
-	// Rights (area 02, jobs 9, 24, 26): department rights of a contact, document folder roles on the
+	// Rights: department rights of a contact, document folder roles on the
 	// admin tab, the module chooser pop-up.
 	[Collection("web")]
 	public class PermissionsTests

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Area 07 (pharma), jobs 1-14, through the test host as a user reaches them: the researches tab
+	// Pharma through the test host as a user reaches them: the researches tab
 	// 710 of the CRM navigation, the person detail's pharma tabs, the web services.
 	[Collection("web")]
 	public class PharmaTests
@@ -57,7 +57,7 @@ namespace Tests
 			return WebUtility.HtmlDecode(page.Body);
 		}
 
-		// Job 1: a representative plans a doctor's visits per month; the months of a quarter whose
+		// A representative plans a doctor's visits per month; the months of a quarter whose
 		// plans do not add up to its target show red. Others only read the plan.
 		[Fact]
 		public void ARepresentantPlansTheMonthlyVisitsAndAQuarterNotMatchingItsTargetShowsRed()
@@ -88,7 +88,7 @@ namespace Tests
 			Assert.DoesNotContain("<td style=\"color:Red;\">4</td>", page.Body);
 		}
 
-		// Job 1: from the doctor's monthly plan the representative opens his quarter and year
+		// From the doctor's monthly plan the representative opens his quarter and year
 		// targeting; the quarter plan of a specialization, the year's amount available and a year plan
 		// per potential are saved, the sums and what is left free shown; the quarter plan is the target
 		// of the doctor's monthly plan. Others only read it.
@@ -119,7 +119,7 @@ namespace Tests
 			Assert.Contains("id=\"Detail_TargetingControl_LabelPlanPCT1\">30<", month.Body);
 		}
 
-		// Job 2 and 3: the researches entry of the CRM menu leads to tab 710; a contract is created,
+		// The researches entry of the CRM menu leads to tab 710; a contract is created,
 		// edited (a nameless one is refused) and deleted there.
 		[Fact]
 		public void TheResearchesMenuLeadsToTheContractsThatAreCreatedEditedAndDeleted()
@@ -152,7 +152,7 @@ namespace Tests
 			Assert.DoesNotContain(name, Text(list));
 		}
 
-		// Job 4: the administrator creates a research with a representative's section and two units
+		// The administrator creates a research with a representative's section and two units
 		// and starts it; the representative adds a doctor found by name, a patient with a unit (not
 		// one without) and closes the doctor; closing the last section closes the research.
 		[Fact]
@@ -203,7 +203,7 @@ namespace Tests
 			Assert.Contains("Uzavřený", Text(page));
 		}
 
-		// Job 8 (promo stock): the representative takes leaflets in and hands some out on tab 710; he
+		// Promo stock: the representative takes leaflets in and hands some out on tab 710; he
 		// cannot hand out more than he has; pens are not counted, only their movement recorded. The
 		// administrator sees the representatives' stock.
 		[Fact]
@@ -226,7 +226,7 @@ namespace Tests
 			Assert.DoesNotContain("ButtonMove", admin.Body);
 		}
 
-		// Job 7: the administrator uploads an Excel sheet of info-line / web requests on tab 710: the
+		// The administrator uploads an Excel sheet of info-line / web requests on tab 710: the
 		// firms and persons of its rows are found or created and the requests added as their events;
 		// the same sheet again is refused, as its requests are recorded already.
 		[Fact]
@@ -256,7 +256,7 @@ namespace Tests
 			Assert.Equal("1", Scalar("SELECT COUNT(*) FROM PHARMA_ContactEventImport").ToString());
 		}
 
-		// Job 8 at a visit (the event editor of a saved event, pharma part): its result, the shares of
+		// At a visit (the event editor of a saved event, pharma part): its result, the shares of
 		// the drugs promoted and the material handed out from the user's stock (not more than he has)
 		// are saved, and shown again.
 		[Fact]
@@ -286,7 +286,7 @@ namespace Tests
 			Assert.Matches("value=\"60\"[^>]*name=\"" + Regex.Escape(drug) + "\\$TextBoxPercentage\"", page.Body);
 		}
 
-		// Job 6: the administrator erases a person's personal data from the person detail; the
+		// The administrator erases a person's personal data from the person detail; the
 		// button is his only.
 		[Fact]
 		public void TheAdministratorErasesAPersonsPersonalData()
@@ -351,7 +351,7 @@ namespace Tests
 			Assert.Matches("DropDownListMain\"[^>]*>(\\s*<option value=[^>]*>[^<]*</option>)*\\s*<option selected=\"selected\" value=\"2\">", page.Body);
 		}
 
-		// Job 5: the contact sources and sub-sources, as a SOAP client asks Resource.asmx for them;
+		// The contact sources and sub-sources, as a SOAP client asks Resource.asmx for them;
 		// an unknown or malformed id gives an empty answer.
 		[Fact]
 		public void ResourceServiceGivesTheSubSourcesOfASourceAndTheSourceOfASubSource()

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The portal's own pages (area 02, jobs 20, 21, 22, 24, 27): licence, About, error and notice pages.
+	// The portal's own pages: licence, About, error and notice pages.
 	[Collection("web")]
 	public class PortalPagesTests
 	{

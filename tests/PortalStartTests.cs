@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The portal's start (area 02, jobs 1, 2, 10) over HTTP; the seed is db/02-portal.sql.
+	// The portal's start over HTTP; the seed is db/02-portal.sql.
 	[Collection("web")]
 	public class PortalStartTests
 	{
@@ -52,7 +52,7 @@ namespace Tests
 		// The seeded firm of db/03-contacts.sql.
 		private const string Firm = "3b0c5e7a-0000-4000-8000-000000000001";
 
-		// Area 02 job 1: without a home page of their own the user gets the CRM at the last contact.
+		// Without a home page of their own the user gets the CRM at the last contact.
 		[Fact]
 		public void TheDefaultPageOpensTheStartPage()
 		{
@@ -61,7 +61,7 @@ namespace Tests
 			Assert.Contains("window.open( '" + sites.Licensed.Root + "/DesktopModules/Contacts/ShowFirmDetail.aspx?Id_Contact=" + Firm + "&tabId=2", page.Body);
 		}
 
-		// Area 03 job 1: the firm detail page shows the firm.
+		// The firm detail page shows the firm.
 		[Fact]
 		public void TheFirmDetailShowsTheFirm()
 		{

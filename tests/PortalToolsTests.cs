@@ -6,8 +6,8 @@ using Xunit;
 
 namespace Tests
 {
-	// The portal's tool modules on tab 21 and the departments on the admin tab (area 02, jobs 11, 12,
-	// 17-19, 25) over HTTP; the seed is db/02-portal.sql.
+	// The portal's tool modules on tab 21 and the departments on the admin tab over HTTP;
+	// the seed is db/02-portal.sql.
 	[Collection("web")]
 	public class PortalToolsTests
 	{

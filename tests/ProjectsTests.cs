@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Projects (Dorledex.Projects, SEP, area 12) through the SQL Server stand-in and MariaDB (db/12-projects.sql), and
+	// Projects (Dorledex.Projects, SEP) through the SQL Server stand-in and MariaDB (db/12-projects.sql), and
 	// their pages on the test host.
 	[Collection("web")]
 	public class ProjectsTests
@@ -30,7 +30,7 @@ namespace Tests
 			get { return UserServices.GetUserByLoginName("admin").UserID; }
 		}
 
-		// Area 12 jobs 1, 2: the project made from a won business opportunity opens at the link of the
+		// The project made from a won business opportunity opens at the link of the
 		// leaders' mail, in its detail page under its header.
 		[Fact]
 		public void AProjectMadeFromAWonOpportunityOpensInItsDetailUnderItsHeader()
@@ -68,7 +68,7 @@ namespace Tests
 			IProject own = CreateProject(Firm, "Vlastní " + Guid.NewGuid().ToString("N").Substring(0, 6), true, Admin);
 			IProject other = CreateProject(Firm, "Cizí " + Guid.NewGuid().ToString("N").Substring(0, 6), true, 0);
 			string menu = sites.Licensed.Get("/EmptyCRMPage.aspx?tabid=2", "admin").Body;
-			// the projects and stock (area 13) buttons show with their subsystems, disabled by the code
+			// the projects and stock buttons show with their subsystems, disabled by the code
 			Assert.Matches("disabled=\"disabled\"><img [^>]*> Projekty</button>", menu);
 			Assert.Matches("disabled=\"disabled\"><img [^>]*> Sklad</button>", menu);
 
@@ -110,7 +110,7 @@ namespace Tests
 			return project;
 		}
 
-		// Area 12 job 3: the invoicing request offers the firm's open projects, with the businessman's e-mail.
+		// The invoicing request offers the firm's open projects, with the businessman's e-mail.
 		[Fact]
 		public void TheOpenProjectsOfAFirmAreOfferedForAnInvoicingRequest()
 		{

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Business registers (area 15 jobs 1 and 3): the company register client against the register stand-in
+	// Business registers: the company register client against the register stand-in
 	// (stubs/CompanyRegister, started by scripts/services.sh), and the register plugin stored in the database.
 	public class RegistersTests
 	{

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The map reports (areas 05 and 07) and the map proxy (area 02 job 23), drawn by the map-report server
+	// The map reports and the map proxy, drawn by the map-report server
 	// stand-in (stubs/MapReport, MapReportServiceUrl).
 	[Collection("web")]
 	public class ReportsTests
@@ -42,7 +42,7 @@ namespace Tests
 			return sites.Licensed.Get(WebUtility.HtmlDecode(Regex.Match(report.Body, "<img src=\"([^\"]*MapProxy.aspx[^\"]*)\"").Groups[1].Value), "admin");
 		}
 
-		// Area 05 job 13: on the reports tab the pipeline counts the opportunities of each phase and the line graph sums
+		// On the reports tab the pipeline counts the opportunities of each phase and the line graph sums
 		// their expected receipts by the month of the expected contract.
 		[Fact]
 		public void ThePipelineAndTheLineGraphShowTheOpportunities()
@@ -55,7 +55,7 @@ namespace Tests
 			Assert.Matches("href=\"DesktopModules/Campaigns/Reports/ShowReport.aspx\"", tab);
 		}
 
-		// Area 05 job 14: the opportunities on the map, summed per region (the seeded firm lies in Praha, region Čechy),
+		// The opportunities on the map, summed per region (the seeded firm lies in Praha, region Čechy),
 		// per place and, of the last week, counted per region; the map picture can be saved.
 		[Fact]
 		public void TheOpportunitiesAreSummedPerRegionAndPlaceOnTheMap()
@@ -75,7 +75,7 @@ namespace Tests
 			Assert.Matches("Čechy<br/>Nových příležitostí: [1-9]", sites.Licensed.Get("/DesktopModules/Campaigns/Reports/ShowReport.aspx?IdReport=1703", "admin").Body);
 		}
 
-		// Area 05 job 14: the regions in their colours with their users, and the sales to the regions' contacts.
+		// The regions in their colours with their users, and the sales to the regions' contacts.
 		[Fact]
 		public void TheRegionsShowTheirUsersAndTheirSales()
 		{
@@ -87,7 +87,7 @@ namespace Tests
 			Assert.Equal("image/png", Picture(report).ContentType);
 		}
 
-		// Area 05 job 15: the call centre's cases counted on the map of the districts, a picture of the map server.
+		// The call centre's cases counted on the map of the districts, a picture of the map server.
 		[Fact]
 		public void TheCallCentreCasesAreCountedOnTheMap()
 		{
@@ -115,7 +115,7 @@ namespace Tests
 				+ "VALUES (0, 'Návštěva', NOW(3), 1, " + RepresentantId + ", '3b0c5e7a-0000-4000-8000-000000000001', NOW(3))");
 		}
 
-		// Area 07 job 15: the IMS sales of this month per brick (db/17-reports.sql seeds them).
+		// The IMS sales of this month per brick (db/17-reports.sql seeds them).
 		[Fact]
 		public void TheMarketShareShowsTheBricksSales()
 		{
@@ -137,7 +137,7 @@ namespace Tests
 			}
 		}
 
-		// Area 07 job 16: the bricks' sales of a month, and a brick's detail.
+		// The bricks' sales of a month, and a brick's detail.
 		[Fact]
 		public void TheRegionalSalesShowTheBricksAndABrick()
 		{
@@ -150,7 +150,7 @@ namespace Tests
 			Assert.Equal("image/png", Picture(brick).ContentType);
 		}
 
-		// Area 07 job 17: the visits of a month per brick; a brick opens its visits and the pharmacies' sales
+		// The visits of a month per brick; a brick opens its visits and the pharmacies' sales
 		// (the InfoPharm file of the site: as shipped without sales, then with one).
 		[Fact]
 		public void TheVisitsPerBrickOpenTheBricksVisitsAndPharmacySales()
@@ -173,7 +173,7 @@ namespace Tests
 			Assert.Equal("image/png", Picture(sites.Licensed.Get(link, "admin")).ContentType);
 		}
 
-		// Area 07 jobs 18 and 19: a representative's route of the day, and the visits against the sales per place.
+		// A representative's route of the day, and the visits against the sales per place.
 		[Fact]
 		public void TheRouteOfADayAndTheVisitsAgainstTheSalesShowOnTheMap()
 		{
@@ -188,7 +188,7 @@ namespace Tests
 			Assert.Equal("image/png", Picture(compare).ContentType);
 		}
 
-		// Area 02 job 23: the map picture of a rendering context reaches the browser through MapProxy.aspx.
+		// The map picture of a rendering context reaches the browser through MapProxy.aspx.
 		[Fact]
 		public void TheMapProxyHandsTheServersPictureOn()
 		{

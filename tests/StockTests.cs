@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The stock data layer (Talteria.CRM.Stock) (area 13) through the SQL Server stand-in and MariaDB (db/13-stock.sql), in
+	// The stock data layer (Talteria.CRM.Stock) through the SQL Server stand-in and MariaDB (db/13-stock.sql), in
 	// the Czech culture; the localized names go to the Languages files of the tests' folder.
 	public class StockTests : IDisposable
 	{
@@ -36,7 +36,7 @@ namespace Tests
 			Thread.CurrentThread.CurrentCulture = culture;
 		}
 
-		// Job 1: products, their categories, units and statuses.
+		// Products, their categories, units and statuses.
 		[Fact]
 		public void AProductIsCreatedUpdatedAndListedInItsCategoryAndStatus()
 		{
@@ -97,7 +97,7 @@ namespace Tests
 			return PortalSecurity.UserId;
 		}
 
-		// Job 2: a delivery bill with its movements and its event; updated, then cancelled.
+		// A delivery bill with its movements and its event; updated, then cancelled.
 		[Fact]
 		public void ADeliveryBillIsIssuedWithItsEventAndCancelledByReversingItsMovements()
 		{

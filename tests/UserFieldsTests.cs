@@ -5,7 +5,7 @@ using RequireSwitch = Ixleria.Core.Customization.RequireSwitch.Services;
 
 namespace Tests
 {
-	// User fields of firms, persons and business opportunities (area 11 jobs 1 and 2) on the test host: shown on the
+	// User fields of firms, persons and business opportunities on the test host: shown on the
 	// firm and person detail in their groups, edited on the user-field page the detail links, searched.
 	[Collection("web")]
 	public class UserFieldsTests

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Workflow (area 05 job 17, area 02 job 31): a process started through the workflow web service shows its
+	// Workflow: a process started through the workflow web service shows its
 	// state, a workflow administrator runs it on, skips users, stops, publishes and cancels it; the templates.
 	[Collection("web")]
 	public class WorkflowTests
