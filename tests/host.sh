@@ -1,5 +1,5 @@
 #!/bin/bash
-# The test host (PLAN.md "The licence"): a copy of web/ in DIR whose web.config adds the tests-only
+# The test host: a copy of web/ in DIR whose web.config adds the tests-only
 # TestLicenceModule (tests/TestLicence) and the customization ZakazkyBO, served by the web server stand-in (stubs/WebServer) on 127.0.0.1:PORT in the foreground.
 # Usage: tests/host.sh [PORT [DIR]]   (defaults 8081 and a new folder under /tmp; MariaDB and the
 # stand-in must run: scripts/services.sh start). The web tests start it the same way.

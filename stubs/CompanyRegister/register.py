@@ -5,8 +5,8 @@
 # postcode, tax number) in the forms the two clients read:
 #   GET /res?ico=N   the subject data as XML whose elements carry the literal prefix D: (D:OF name,
 #                    D:DV founding date yyyy-MM-dd, D:N city, D:NCO district, D:NU street, D:PSC
-#                    postcode; each parent's first child is an id, which MfcrResClient's reader
-#                    steps over); an unknown number gives an error report (D:E)
+#                    postcode; each parent's first child is an id, which MfcrResClient reads
+#                    and leaves aside); an unknown number gives an error report (D:E)
 #   GET /list?ico=N  a page linking the subject's VAT entry (&dic=<tax number without its
 #                    country prefix>"); an unknown number gives a page without it
 # Usage: register.py HOST PORT

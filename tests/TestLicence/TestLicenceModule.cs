@@ -1,4 +1,4 @@
-// Tests only (PLAN.md "The licence"): builds a License from the tests' own data with the
+// Tests only: builds a License from the tests' own data with the
 // License(DataRow, DataRowCollection) constructor and puts it where Portal.portalBase keeps it, by
 // reflection, at the start of each request. Added to the web.config of a copy of the site by tests/host.sh.
 using System;
