@@ -62,7 +62,7 @@ namespace ASPNetPortal
 					hyperLink.click();
 				</script>
 			";
-			url = url.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("<", "\\x3c").Replace(">", "\\x3e").Replace("\r", "\\r").Replace("\n", "\\n");
+			url = Dorledex.Core.JScriptUtils.ConvertToJScriptString(url);
 			scriptString = String.Format(scriptString,HyperLinkForBookmark.ClientID,url);
 			
 			Page.RegisterStartupScript("RegisterBookMark", scriptString);

@@ -125,7 +125,7 @@ namespace ASPNetPortal
 		public static void RegisterAlertScript(Page page, string message)
 		{
 			if (page != null && message != null && message.Length >0)
-				page.RegisterStartupScript("AlertScript", "<script>alert( \"" + message.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n").Replace("<", "\\x3C").Replace(">", "\\x3E").Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029") + "\" );</script>");
+				page.RegisterStartupScript("AlertScript", "<script>alert( \"" + Dorledex.Core.JScriptUtils.ConvertToJScriptString(message) + "\" );</script>");
 		}
 		
 		/// <summary>

@@ -150,7 +150,7 @@ namespace ASPNetPortal.DHTMLeditor
         </script>
         ";
         
-      cRegScript = string.Format(cRegScript,EscapeJSString(this.GetUploadFolder));
+      cRegScript = string.Format(cRegScript,Dorledex.Core.JScriptUtils.ConvertToJScriptString(this.GetUploadFolder));
       this.Page.RegisterClientScriptBlock("Script1", cRegScript);
     }
     
@@ -179,20 +179,6 @@ namespace ASPNetPortal.DHTMLeditor
       if (this.DropDownListImageAlign.SelectedIndex != 0) cRetValue += " align=\"" + this.DropDownListImageAlign.SelectedItem.Value + "\"";
       
       return cRetValue;      
-    }
-    
-    private static string EscapeJSString(string cText)
-    {
-      if (cText == null) return string.Empty;
-      System.Text.StringBuilder sbSB = new System.Text.StringBuilder(cText.Length);
-      foreach (char c in cText)
-      {
-        if (c == '\\' || c == '\'' || c == '"' || c == '<' || c == '>' || c == '&' || c < ' ' || c == '\u2028' || c == '\u2029')
-          sbSB.AppendFormat("\\u{0:x4}", (int)c);
-        else
-          sbSB.Append(c);
-      }
-      return sbSB.ToString();
     }
     
     private string GetUploadFolder
@@ -266,7 +252,7 @@ namespace ASPNetPortal.DHTMLeditor
               }}
             </script>
             ";
-            cRegScript = string.Format(cRegScript,EscapeJSString(cRelativePath),EscapeJSString(this.DoImagePropertiesFromControls()));
+            cRegScript = string.Format(cRegScript,Dorledex.Core.JScriptUtils.ConvertToJScriptString(cRelativePath),Dorledex.Core.JScriptUtils.ConvertToJScriptString(this.DoImagePropertiesFromControls()));
             this.Page.RegisterClientScriptBlock("Script2", cRegScript);
             HTMLBody.Attributes["onload"] = "InitPage();InsertUploadedPicture();";
           }

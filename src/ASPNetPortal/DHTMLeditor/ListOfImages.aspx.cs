@@ -148,18 +148,7 @@ namespace ASPNetPortal.DHTMLeditor
         </SCRIPT>
       ";
       
-      this.Page.RegisterClientScriptBlock("Script", string.Format(cJS, JsEncode(this.PathToUploadFolder)));
-    }
-
-    private static string JsEncode(string s)
-    {
-      System.Text.StringBuilder sb = new System.Text.StringBuilder();
-      foreach (char c in s)
-      {
-        if (c < 128 && (char.IsLetterOrDigit(c) || c == '/' || c == '.' || c == '_' || c == '-' || c == '~' || c == ' ')) sb.Append(c);
-        else sb.AppendFormat("\\u{0:x4}", (int)c);
-      }
-      return sb.ToString();
+      this.Page.RegisterClientScriptBlock("Script", string.Format(cJS, Dorledex.Core.JScriptUtils.ConvertToJScriptString(this.PathToUploadFolder)));
     }
     
     protected override void OnInit(EventArgs e)

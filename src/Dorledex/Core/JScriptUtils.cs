@@ -20,16 +20,24 @@ namespace Dorledex.Core
 		}
 
 		/// <summary>
-		/// Converts conventional string to JavaScript string.
+		/// Converts conventional string to JavaScript string. Backslashes, quotes, markup characters
+		/// and control characters become \uXXXX escapes, so the result can stand in a single- or
+		/// double-quoted literal, in a script block or in an HTML attribute.
 		/// </summary>
 		/// <param name="stringToReplace">String to use for convert.</param>
 		/// <returns>String as JavaScript string.</returns>
 		public static string ConvertToJScriptString(string stringToReplace)
 		{
-			string newString = string.Empty;
+			System.Text.StringBuilder newString = new System.Text.StringBuilder();
 			if (!ASPNetPortal.Functions.IsEmptyString(stringToReplace))
-				newString = stringToReplace.Replace("\\","\\\\").Replace("'","\\'").Replace("\r","\\r").Replace("\n","\\n");
-			return newString;
+				foreach (char c in stringToReplace)
+				{
+					if (c == '\\' || c == '\'' || c == '"' || c == '<' || c == '>' || c == '&' || c < ' ' || c == '\u2028' || c == '\u2029')
+						newString.AppendFormat("\\u{0:x4}", (int)c);
+					else
+						newString.Append(c);
+				}
+			return newString.ToString();
 		}
 	}
 }

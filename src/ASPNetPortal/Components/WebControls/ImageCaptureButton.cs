@@ -49,14 +49,6 @@ namespace ASPNetPortal.Components.WebControls
       return null;
     }
 
-    private static string EscapeJsString(string s)
-    {
-      if (s == null)
-        return string.Empty;
-      return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n")
-        .Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029");
-    }
-
     protected override void OnPreRender(EventArgs e)
     {
       Control oCaptureObject = FindControlRecurrent(ImageCaptureObjectID, Page.Controls);
@@ -102,7 +94,7 @@ namespace ASPNetPortal.Components.WebControls
             "}}" + Environment.NewLine +
             "//]]>      " + Environment.NewLine +
             "</script>",             
-            EscapeJsString(Talteria.CRM.Core.Localization.Translator.ReturnLocString("WEBCONTROLS_ImageCaptureButton_Failure"))));
+            Dorledex.Core.JScriptUtils.ConvertToJScriptString(Talteria.CRM.Core.Localization.Translator.ReturnLocString("WEBCONTROLS_ImageCaptureButton_Failure"))));
       
       // ClientIDs are used so lookup still works inside naming containers. Any onclick set earlier
       // is replaced.

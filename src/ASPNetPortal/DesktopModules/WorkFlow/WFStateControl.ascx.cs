@@ -110,21 +110,14 @@ namespace ASPNetPortal.DesktopModules.WorkFlow
 			ButtonCancel.Disabled = !(isAdministrator && wfProc.State == WFProcState.SleepingAfterDeadline);
 			ButtonPublish.Disabled = !(isAdministrator || isPublisher) || !publishingRequired;
 			
-			ButtonStart.ClientSideFunction = "confirm('Potvrďte spuštění procesu " + JsEscape(wfProc.ProcName) + "')";
-			ButtonStop.ClientSideFunction = "confirm('Potvrďte zastavení procesu " + JsEscape(wfProc.ProcName) + "')";
-			ButtonCancel.ClientSideFunction = "confirm('Potvrďte zrušení procesu "  + JsEscape(wfProc.ProcName) + " a odstranění procesních verzí dokumentu.')";
+			ButtonStart.ClientSideFunction = "confirm('Potvrďte spuštění procesu " + Dorledex.Core.JScriptUtils.ConvertToJScriptString(wfProc.ProcName) + "')";
+			ButtonStop.ClientSideFunction = "confirm('Potvrďte zastavení procesu " + Dorledex.Core.JScriptUtils.ConvertToJScriptString(wfProc.ProcName) + "')";
+			ButtonCancel.ClientSideFunction = "confirm('Potvrďte zrušení procesu "  + Dorledex.Core.JScriptUtils.ConvertToJScriptString(wfProc.ProcName) + " a odstranění procesních verzí dokumentu.')";
 			
 			if(!wfProc.FlowOrdered)
 				ButtonPublish.ClientSideFunction = "confirm('Bude publikována poslední verze dokumentu')";
 			else
 				ButtonPublish.ClientSideFunction = "confirm('Potvrďte, že byla publikována poslední verze dokumentu')";
-		}
-
-		private static string JsEscape(string s)
-		{
-			if (s == null)
-				return "";
-			return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\x22").Replace("<", "\\x3C").Replace(">", "\\x3E").Replace("&", "\\x26").Replace("\r", "\\r").Replace("\n", "\\n");
 		}
 
 		#endregion
