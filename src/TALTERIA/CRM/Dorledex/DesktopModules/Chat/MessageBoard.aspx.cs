@@ -63,7 +63,7 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Chat
 
 		// Escapes only the markup characters, so accented names stay as they are. The message
 		// text is stored already encoded by MessageSender (with its CRM link), so it is written as is.
-		private static string EncodeName(string name)
+		internal static string EncodeName(string name)
 		{
 			if (name == null)
 				return null;

@@ -44,21 +44,13 @@ namespace TALTERIA.CRM.Dorledex.DesktopModules.Chat
 				foreach (User user in this.OnlineUsers)
 				{
 					if (user.UserID == PortalSecurity.UserId)
-						_FormattedOnlineUsers += "<u>" + EncodeName(user.Name) + "</u>";
+						_FormattedOnlineUsers += "<u>" + MessageBoard.EncodeName(user.Name) + "</u>";
 					else
-						_FormattedOnlineUsers += EncodeName(user.Name);
+						_FormattedOnlineUsers += MessageBoard.EncodeName(user.Name);
 					_FormattedOnlineUsers += "<br />";
 				}
 				return _FormattedOnlineUsers;
 			}
-		}
-
-		// Escapes only the markup characters, so accented names stay as they are.
-		private static string EncodeName(string name)
-		{
-			if (name == null)
-				return null;
-			return name.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;");
 		}
 		#endregion
 
