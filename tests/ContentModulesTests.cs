@@ -128,6 +128,8 @@ namespace Tests
 				WebSite.Page uploaded = site.Post(image, "admin", "@InputFilePicture", "dot.gif:GIF89a\u0001\0\u0001\0\0\0\0,\0\0\0\0\u0001\0\u0001\0\0\u0002\u0002D\u0001\0;", "ButtonUploadFile", "Nahrát a vložit");
 				Assert.Contains("window.returnValue = '<IMG src=\"/data/uploadedImages/html/dot.gif\"", Text(uploaded));
 				Assert.Contains(">dot.gif<", Text(site.Get("/DHTMLeditor/ListOfImages.aspx?PathToUploadFolder=/data/uploadedImages/html", "admin")));
+				// no upload outside the folder of uploaded images
+				Assert.Contains("ErrorCaption", Text(site.Get("/DHTMLeditor/InsertImage.aspx?PathToUploadFolder=~/data/documents", "admin")));
 
 				WebSite.Page content = site.Get("/DHTMLeditor/InsertDocumentContent.aspx", "admin");
 				content = site.Post(content, "admin", "@HTMLInputFileDocumentContent", "text.txt:Obsah souboru", "ButtonGetContent", "Vložit");
@@ -161,6 +163,9 @@ namespace Tests
 			WebSite.Page thread = site.Post(tab, "admin", select + ".x", "1", select + ".y", "1");
 			Assert.Contains("Od července.", Text(thread));
 
+			// only the discussion's managers delete
+			site.Get("/DesktopModules/DiscussionDeleteMessage.aspx?itemID=" + reply + "&tabID=11", "novak");
+			Assert.NotNull(Scalar("SELECT Title FROM Discussion WHERE ItemID = @p", reply));
 			site.Get("/DesktopModules/DiscussionDeleteMessage.aspx?itemID=" + reply + "&tabID=11", "admin");
 			Assert.Null(Scalar("SELECT Title FROM Discussion WHERE ItemID = @p", reply));
 			Assert.NotNull(Scalar("SELECT Title FROM Discussion WHERE ItemID = @p", id));

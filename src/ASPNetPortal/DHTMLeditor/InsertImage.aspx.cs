@@ -33,6 +33,11 @@ namespace ASPNetPortal.DHTMLeditor
       //If folder pathname starts with ~ -> change it
       if (PathToUploadFolder.Value.StartsWith(@"~/")) PathToUploadFolder.Value = PathToUploadFolder.Value.Replace(@"~/", Portal.RequestApplicationPath + "/");            
       
+      //The folder must lie in the site's folder of uploaded images, where the editors upload
+      string cImagesFolder = System.IO.Path.GetFullPath(Server.MapPath("~/data/uploadedImages")) + System.IO.Path.DirectorySeparatorChar;
+      if (!(System.IO.Path.GetFullPath(Server.MapPath(PathToUploadFolder.Value)) + System.IO.Path.DirectorySeparatorChar).StartsWith(cImagesFolder, StringComparison.OrdinalIgnoreCase))
+        throw new Exception("Upload folder for DHTML editor \"" + PathToUploadFolder.Value + "\" isn't in the folder of uploaded images.");
+      
       //Set ImagesList.aspx page
       HtmlGenericControl _ImagesList = this.Page.FindControl("ImagesList") as HtmlGenericControl;
       _ImagesList.Attributes["src"] = "ListOfImages.aspx?PathToUploadFolder=" + Server.UrlEncode(this.GetUploadFolder); 

@@ -21,6 +21,12 @@ namespace ASPNetPortal.DesktopModules
 			if ( itemId!= 0 ) 
 			{
 				DiscussionDB discussion = new DiscussionDB();
+				System.Data.SqlClient.SqlDataReader message = discussion.GetSingleMessage(itemId);
+				int moduleId = message.Read() ? Convert.ToInt32(message["ModuleID"]) : -1;
+				message.Close();
+				// the managers of the module's definition, to whom the discussion shows the delete link
+				if (!PortalSecurity.IsInRoles(PortalSecurity.GetModuleDefinitionManagingPermissionRoles(PortalSecurity.GetModuleDefIdByInstanceId(moduleId))))
+					Admin.EditAccessDenied.Redirect(PortalSecurity.RightsNotApplicableReason.ModuleTypeEditor, moduleId);
 				discussion.DeleteMessage(itemId);
 			}
 
