@@ -856,6 +856,8 @@ BEGIN
 END //
 CREATE PROCEDURE proc_CON_SearchDuplicityByICOauto() BEGIN CALL proc_CON_SearchDuplicity(1, 0, 0, 0); END //
 CREATE PROCEDURE proc_CON_SearchDuplicityByICOautoCS() BEGIN CALL proc_CON_SearchDuplicity(1, 0, 1, 0); END //
+CREATE PROCEDURE proc_CON_SearchDuplicityByICOoldest() BEGIN CALL proc_CON_SearchDuplicity(1, 0, 0, 0); END //
+CREATE PROCEDURE proc_CON_SearchDuplicityByICOnewest() BEGIN CALL proc_CON_SearchDuplicity(1, 0, 0, 1); END //
 CREATE PROCEDURE proc_CON_SearchDuplicityByICOBN() BEGIN CALL proc_CON_SearchDuplicity(1, 1, 0, 0); END //
 CREATE PROCEDURE proc_CON_SearchDuplicityByICOBNoldest() BEGIN CALL proc_CON_SearchDuplicity(1, 1, 0, 0); END //
 CREATE PROCEDURE proc_CON_SearchDuplicityByICOBNnewest() BEGIN CALL proc_CON_SearchDuplicity(1, 1, 0, 1); END //

@@ -669,8 +669,7 @@ namespace Tests
 			Assert.NotEqual("", refusal.Trim());
 
 			string name = Unique("Duplicitni");
-			NewFirm(name);
-			NewFirm(name);
+			Guid first = NewFirm(name), second = NewFirm(name);
 			BusinessOpportunityTests.Scalar("UPDATE Contact SET ICO = '99887766' WHERE Name = @p", name);
 			Assert.Equal(1, RunUtility(folder, out output, "merge", "/p1:ic"));
 			Assert.Equal(refusal, output);
@@ -684,6 +683,13 @@ namespace Tests
 			Assert.Contains("merge /p1:ic", log);
 			Assert.DoesNotContain("Zakazník", log);
 			Assert.Empty(Directory.GetFiles(folder, "FCRM_*.csv"));
+
+			// the search by IČO alone (keeping the newest firm) pairs the two firms whatever their business names
+			BusinessOpportunityTests.Scalar("UPDATE Contact SET BusinessName = CONCAT('BN ', id_Contact) WHERE Name = @p", name);
+			bool paired = false;
+			foreach (System.Data.DataRow row in Utility.DataLayer.MergeContactsDataLayer.GetListDuplicateContactsByIco("b"))
+				paired |= row[0].Equals(first) && row[1].Equals(second) || row[0].Equals(second) && row[1].Equals(first);
+			Assert.True(paired);
 		}
 
 		// Item 2: the jubilee window that the portal opens for an administrator lists a person whose 50th birthday is

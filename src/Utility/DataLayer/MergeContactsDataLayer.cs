@@ -67,8 +67,8 @@ namespace Utility.DataLayer
 
             switch (parameter)
             {
-                case "a": storeProc = "proc_CON_SearchDuplicityByICOBNoldest"; break;
-                case "b": storeProc = "proc_CON_SearchDuplicityByICOBNnewest"; break;
+                case "a": storeProc = "proc_CON_SearchDuplicityByICOoldest"; break;
+                case "b": storeProc = "proc_CON_SearchDuplicityByICOnewest"; break;
             }
 
 
