@@ -168,6 +168,13 @@ namespace Tests
 			Assert.Equal(DateTime.Today.AddDays(-1).AddHours(9).AddMinutes(15), Convert.ToDateTime(Scalar("SELECT StartDate FROM ACT_Activity WHERE ActivityTypeId = 5 AND Text LIKE @p", "%" + message)));
 			int novak = UserServices.GetUserByLoginName("novak").UserID;
 			Assert.Equal(novak, Convert.ToInt32(Scalar("SELECT OwnerId FROM ACT_Activity WHERE ActivityTypeId = 6 AND Text = @p", message)));
+
+			// a template in another encoding is read in the encoding given to the mail
+			string template = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(template, "Vzkaz pro kolegu Nováka", System.Text.Encoding.GetEncoding(1250));
+			ASPNetPortal.Components.Mail templateMail = new ASPNetPortal.Components.Mail("Vzkaz", "novak@localhost", "admin@localhost", template, System.Text.Encoding.GetEncoding(1250));
+			templateMail.DoPreSend();
+			Assert.Equal("Vzkaz pro kolegu Nováka", templateMail.Body);
 			Assert.Equal(new DateTime(2027, 1, 14, 10, 30, 0), Convert.ToDateTime(Scalar("SELECT FinishDate FROM ACT_Activity WHERE ActivityTypeId = 6 AND Text = @p", message)));
 		}
 

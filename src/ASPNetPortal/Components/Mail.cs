@@ -88,6 +88,7 @@ namespace ASPNetPortal.Components
 		public Mail(string subject,string to, string from,string bodyContentPath, Encoding bodyContentEncoding)
 			:this(subject, to, from, bodyContentPath)
 		{
+			this.BodyContentEncoding = bodyContentEncoding;
 		}
 
 		/// <summary>
@@ -129,8 +130,8 @@ namespace ASPNetPortal.Components
 			{
 				_BodyContentPath = value;
 
-				// Path.GetFullPath throwing ArgumentException or PathTooLongException is what
-				// routes a value to the URL branch; any other exception marks the path NotValid.
+				// Path.GetFullPath throwing ArgumentException, NotSupportedException or PathTooLongException
+				// is what routes a value to the URL branch; any other exception marks the path NotValid.
 				if (!Functions.IsEmptyString(_BodyContentPath)) 
 				{
 					// BodyContentPathType specifies with number, of which type is path.
@@ -139,7 +140,7 @@ namespace ASPNetPortal.Components
 					try
 					{
 						Path.GetFullPath(_BodyContentPath);
-						// Windows refuses a URL here with ArgumentException; Mono takes it for a relative path.
+						// Windows refuses a URL here with NotSupportedException; Mono takes it for a relative path.
 						if (_BodyContentPath.IndexOf("://") > 0)
 							throw new ArgumentException("URI formats are not supported.");
 						BodyContentPathType = PathType.FileSystem;
@@ -149,6 +150,10 @@ namespace ASPNetPortal.Components
 						BodyContentPathType = PathType.Url;
 					}
 					catch(System.IO.PathTooLongException)    // is not a file system path
+					{
+						BodyContentPathType = PathType.Url;
+					}
+					catch(NotSupportedException) // Windows refuses a URL's colon with this
 					{
 						BodyContentPathType = PathType.Url;
 					}
