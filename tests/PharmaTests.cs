@@ -324,6 +324,7 @@ namespace Tests
 			Assert.Equal(15, Convert.ToInt32(Scalar("SELECT PatientCount FROM PHARMA_TreatmentStatistic WHERE id_Doctor = @p0", doctor)));
 			page = sites.Licensed.Post(page, "admin", "__EVENTTARGET", Name(page, "dgStatistics$ctl01$ctl01"), "__EVENTARGUMENT", "");
 			Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM PHARMA_TreatmentStatistic WHERE id_Doctor = @p0", doctor)));
+			Assert.Throws<Talteria.CRM.Core.DataLayer.DataLayerException>(delegate { Pharma.Services.TreatmentStatisticsServices.GetTreatmentStatisticById(Guid.NewGuid()); });
 
 			page = sites.Licensed.Post(page, "admin", "Detail$ReferenceListControl$TextBoxFrom", fromName, "Detail$ReferenceListControl$ButtonFind", "Najít");
 			page = sites.Licensed.Post(page, "admin", "Detail$ReferenceListControl$DropDownListType", "2", "Detail$ReferenceListControl$DropDownListFrom", from.ToString(),

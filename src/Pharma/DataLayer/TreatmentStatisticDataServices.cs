@@ -73,6 +73,10 @@ namespace Pharma.DataLayer
             {
                 throw new DataLayerException(ex);
             }
+            catch(IndexOutOfRangeException ex)
+            {
+                throw new DataLayerException(ex);
+            }
         }
         /// <summary>
         /// Deletes a record and returns the number of affected rows.

@@ -78,8 +78,8 @@ namespace Pharma.Services {
         public static TreatmentStatistic GetTreatmentStatisticById(Guid idTreatmentStatistic) {
             if(idTreatmentStatistic != Guid.Empty) {
                 DataRow rowStatistic = TreatmentStatisticDataServices.GetTreatmentStatisticById(idTreatmentStatistic);
-                // A non-empty id always builds an entity from whatever row the data layer returns,
-                // even when no statistic matches; only an empty id yields null.
+                // An id that matches no statistic throws a DataLayerException in the data layer;
+                // only an empty id yields null.
                 return new TreatmentStatistic(rowStatistic);
             } else
                 return null;
