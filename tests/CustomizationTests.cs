@@ -120,6 +120,19 @@ namespace Tests
 			list.DeleteItem(gama.Key);
 			Assert.Single(list.ListItems());
 			Assert.Empty(list.ListActiveItems());
+
+			// a missing value fails before the list is locked: another thread still adds an item
+			Assert.Throws<NullReferenceException>(delegate { list.GetItemByValue(null); });
+			Assert.Throws<NullReferenceException>(delegate { list.IsItemExisting(null); });
+			Exception error = null;
+			System.Threading.Thread writer = new System.Threading.Thread(delegate()
+			{
+				try { list.CreateItem(new Ixleria.Core.Customization.Lists.ListItem("Delta", true)); }
+				catch (Exception e) { error = e; }
+			});
+			writer.Start();
+			writer.Join();
+			Assert.Null(error);
 		}
 
 		[Fact]

@@ -101,8 +101,8 @@ namespace Ixleria.Torlafen.Activities.Shared
 		/// <exception cref="Exception"><c>ItemNotFoundException</c> if item with sort key is not found.</exception>
 		public object GetItemBySortKey(string sortKey)
 		{
-			rwLock.AcquireReaderLock(TimeOutInMilliseconds);
 			string sortItem = sortKey.ToLower();
+			rwLock.AcquireReaderLock(TimeOutInMilliseconds);
 			try
 			{
 				if (!isFilled || !sortedData.ContainsKey(sortItem)) 
@@ -149,8 +149,8 @@ namespace Ixleria.Torlafen.Activities.Shared
 		/// <returns>True if item exists</returns>
 		public bool ItemWithNameExists(object name)
 		{
-			rwLock.AcquireReaderLock(TimeOutInMilliseconds);
 			string sortItem = name.ToString().ToLower();
+			rwLock.AcquireReaderLock(TimeOutInMilliseconds);
 			try
 			{
 				if (!isFilled || !sortedData.ContainsKey(sortItem)) 
