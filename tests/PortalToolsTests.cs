@@ -101,6 +101,7 @@ namespace Tests
 				Assert.Contains("Texty (1)", page.Body);
 				Assert.Contains("Školení portálu pro obchod", page.Body);
 				Assert.Contains("Vítejte ve firemním portálu.", page.Body);
+				Assert.Contains("FulltextnodeAD_DataGridNode", page.Body);
 
 				page = sites.Licensed.Get("/ShowTabs.aspx?tabId=21", "admin");
 				Assert.Contains("Události (1)", page.Body);

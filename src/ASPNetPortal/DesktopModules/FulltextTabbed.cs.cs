@@ -241,6 +241,7 @@ namespace ASPNetPortal.DesktopModules
             SearchEvents();
             SearchHTML();
             SearchDiscusion();
+            SearchAD();
             ActualizeTabTexts();
         }
 
