@@ -48,6 +48,8 @@ namespace Tests
 			Assert.Contains("System.FormatException", error.Body);
 			Assert.Contains("Odeslat informace o chybě výrobci", error.Body);
 			Assert.Contains("/About.aspx</td>", error.Body);
+			// an error with no inner exception
+			Assert.Contains("<b>System.Web.HttpException</b>", sites.Licensed.Get("/NoSuchPage.aspx", "admin").Body);
 			string mails = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../run/mail/new");
 			int before = Directory.Exists(mails) ? Directory.GetFiles(mails).Length : 0;
 			WebSite.Page form = sites.Licensed.Get("/ErrorPages/SendNotification.aspx", "admin");

@@ -32,7 +32,7 @@ namespace Dorledex.ErrorPages
 				SimpleError err = new SimpleError();
 				err.Image = "erErr.gif";
 				err.Caption = string.Format(ErrorTranslation.GetTranslation("Exception_DefaultCaption"));
-				err.Description = string.Format(ErrorTranslation.GetTranslation("Exception_DefaultDescription")  + "<br />" + ErrorTranslation.GetTranslation("Exception_ErrorType") + " <b>{0}</b>",FirstInnerException.GetType().FullName);
+				err.Description = string.Format(ErrorTranslation.GetTranslation("Exception_DefaultDescription")  + "<br />" + ErrorTranslation.GetTranslation("Exception_ErrorType") + " <b>{0}</b>",FirstInnerException == null ? null : FirstInnerException.GetType().FullName);
 						
 				if (FirstInnerException is DefaultEmailTemplateNotCreatedException)
 				{				
@@ -182,13 +182,13 @@ namespace Dorledex.ErrorPages
 		}
 
 		/// <summary>
-		/// get first INNER exception
+		/// get first INNER exception, or the error itself when it has none
 		/// </summary>
 		public System.Exception FirstInnerException 
 		{
 			get 
 			{ 
-				return Exception.InnerException; 
+				return Exception == null || Exception.InnerException == null ? Exception : Exception.InnerException; 
 			}
 		}
         #endregion

@@ -31,7 +31,8 @@ namespace Dorledex.ErrorPages
 		{
 			get 
 			{
-				return LastHttpCurrentContext.Server.GetLastError().InnerException;
+				System.Exception lastError = LastHttpCurrentContext.Server.GetLastError();
+				return lastError == null || lastError.InnerException == null ? lastError : lastError.InnerException;
 			}
 			set 
 			{
