@@ -19,8 +19,8 @@ namespace Talteria.CRM.Stock.DataLayer
 		/// <returns>DBStatus[]</returns>
 		public static DBStatus[] GetAllDBStatus()
 		{
-			// Lists every delivery bill status, with names localized to the LCID of the current
-			// thread's culture.
+			// Lists every product status (those that ProductDB.GetActiveProducts takes), with names
+			// localized to the LCID of the current thread's culture.
 			SqlDataAdapter dbsql=new SqlDataAdapter("proc_STOCK_GetAllProductsStatus", ASPNetPortal.Connections.Portal);
 			dbsql.SelectCommand.CommandType=CommandType.StoredProcedure;
 			SqlParameter param=new SqlParameter("@LCID", SqlDbType.Int);

@@ -8,6 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Ixleria.Torlafen.Activities.Shared;
 using TALTERIA.CRM.Dorledex.MapService;
+using Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports;
 
 namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports
 {

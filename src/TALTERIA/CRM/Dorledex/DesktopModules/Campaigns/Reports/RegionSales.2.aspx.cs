@@ -9,13 +9,14 @@ using Ixleria.Torlafen.Activities.Shared;
 using ASPNetPortal;
 using TALTERIA.CRM.Dorledex.MapService;
 using Talteria.CRM.Core.Licensing;
+using Talteria.CRM.Dorledex.DesktopModules.Campaigns.Reports;
 
 namespace TALTERIA.CRM.Dorledex.DesktopModules.Campaigns.Reports
 {
 	public class RegionSales : RegionReportControl
 	{
 		protected System.Web.UI.HtmlControls.HtmlControl mapDivBorder;
-		protected Dorledex.DesktopModules.Campaigns.Reports.RegionCapture regionCapture;
+		protected RegionCapture regionCapture;
 		protected System.Web.UI.WebControls.Literal mapDiv;
 		protected System.Web.UI.WebControls.Literal litLegend;
 		protected System.Web.UI.WebControls.Label lblProduct;
